@@ -1,0 +1,13 @@
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.Runtime.CompilerServices;
+namespace Axes
+{
+	internal enum AxisPosition
+	{
+		Near,
+		Center,
+		Far,
+		Custom
+	}
+}

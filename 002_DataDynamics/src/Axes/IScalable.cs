@@ -1,0 +1,12 @@
+using DataDynamics.SharpGraph.Windows;
+namespace Axes
+{
+	internal interface IScalable
+	{
+		float Scale
+		{
+			get;
+			set;
+		}
+	}
+}

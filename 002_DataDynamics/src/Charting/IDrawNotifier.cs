@@ -1,0 +1,9 @@
+using DataDynamics.SharpGraph.Graphics;
+namespace Charting
+{
+	internal interface IDrawNotifier
+	{
+		event DrawEventHandler PreDraw;
+		event DrawEventHandler PostDraw;
+	}
+}

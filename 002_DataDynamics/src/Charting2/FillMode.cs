@@ -1,0 +1,10 @@
+namespace Charting2
+{
+	internal enum FillMode
+	{
+		Solid,
+		Hatch,
+		Gradient,
+		Texture
+	}
+}

@@ -1,0 +1,9 @@
+namespace Charting2
+{
+	internal enum LabelPosition
+	{
+		Above,
+		Below,
+		Center
+	}
+}

@@ -1,0 +1,11 @@
+namespace DataDynamics.SharpGraph.Graphics
+{
+    public enum AntiAliasMode
+    {
+        Auto,
+        None,
+        Graphics,
+        Text,
+        Both
+    }
+}

@@ -1,0 +1,13 @@
+namespace DataDynamics.SharpGraph.Graphics
+{
+    public enum PicturePutStyle
+    {
+        Stretched,
+        Tiled,
+        Centered,
+        Top,
+        Left,
+        Bottom,
+        Right
+    }
+}

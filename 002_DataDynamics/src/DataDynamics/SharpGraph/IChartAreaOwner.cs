@@ -1,0 +1,10 @@
+namespace DataDynamics.SharpGraph
+{
+	internal interface IChartAreaOwner
+	{
+		DataDynamics.SharpGraph.Windows.ChartArea OwnerArea
+		{
+			get;
+		}
+	}
+}

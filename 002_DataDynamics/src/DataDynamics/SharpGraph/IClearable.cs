@@ -1,0 +1,7 @@
+namespace DataDynamics.SharpGraph
+{
+	internal interface IClearable
+	{
+		void Clear();
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DataDynamics.SharpGraph
+{
+	/// <summary>
+	/// Marks a field.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field)]
+	sealed class PropertyMarkAttribute : System.Attribute
+	{}
+}

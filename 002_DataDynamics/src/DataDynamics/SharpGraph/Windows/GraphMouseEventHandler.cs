@@ -1,0 +1,4 @@
+namespace DataDynamics.SharpGraph.Windows
+{
+	public delegate void GraphMouseEventHandler(object sender, GraphMouseEventArgs e);
+}

@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+namespace DataDynamics.SharpGraph.Windows
+{
+	public enum LightType
+	{
+		Ambient,
+		InfiniteDirectional,
+		FiniteDirectional
+	}
+}

@@ -1,0 +1,8 @@
+namespace DataDynamics.SharpGraph.Windows
+{
+	internal enum ToggleState
+	{
+		Collapsed,
+		Expanded
+	}
+}
