@@ -5,9 +5,10 @@ namespace Axes
 {
 	internal enum AxisPosition
 	{
-		Near,
-		Center,
-		Far,
-		Custom
+		X,
+		Y,
+		HX,
+		Value,
+		Base
 	}
 }

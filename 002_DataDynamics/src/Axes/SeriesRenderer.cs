@@ -84,11 +84,11 @@ namespace Axes
 		{
 			// When the X axis is an AxisLayer, drawing starts at the data point given by the axis
 			// minimum, with the fraction truncated. A negative minimum is clamped to 0.
-			int first = chartLayer.AxisX is AxisLayer ? (int)chartLayer.AxisX.Minimum : 0;
+			int first = chartLayer.AxisX is AxisLayer ? (int)chartLayer.AxisX.MinimumValue : 0;
 			first = Math.Max(0, first);
 			// This keeps first + i inside the data source. For example, with 10 points, first 4
 			// and 8 marker points, only 6 markers are drawn.
-			int count = Math.Min(markerPoints.Length, sv.FirstDataSource.Count - first);
+			int count = Math.Min(markerPoints.Length, sv.FirstDataSource.PointCount - first);
 			for (int i = 0; i < count; i++)
 			{
 				Marker2 marker = sv.DataPoints[first + i].Marker;
@@ -100,11 +100,11 @@ namespace Axes
 				// point at (0, 0) is skipped too.
 				if (marker != null && markerPoints[i] != PointF.Empty)
 				{
-					marker.Label.Bounds = new RectangleF(0f, 0f, chartLayer.AxisX.Length, chartLayer.AxisY.Length);
+					marker.Label.ClipBounds = new RectangleF(0f, 0f, chartLayer.AxisX.Length, chartLayer.AxisY.Length);
 					using (new ChartUtilities.DrawScope(sv.Renderer, device, first + i))
 					{
-						marker.Fill.Gradient.IsInvertedY = true;
-						marker.Draw(device, markerPoints[i], chartLayer.GetLabelText(sv, first + i, marker.Label.Format));
+						marker.Fill.Backdrop.IsInvertedY = true;
+						marker.Draw(device, markerPoints[i], chartLayer.FormatLabel(sv, first + i, marker.Label.Text));
 					}
 				}
 			}
@@ -115,7 +115,7 @@ namespace Axes
 			// The array is indexed by visible series only. Hidden series do not use a slot, so the
 			// array must contain one row per visible series, in collection order.
 			int index = 0;
-			foreach (Series2 series in chartLayer.SeriesCollection)
+			foreach (Series2 series in chartLayer.DataSets)
 			{
 				if (series.IsVisible)
 					DrawSeriesMarkers(device, chartLayer, series, pointArrayArray[index++]);
@@ -157,10 +157,10 @@ namespace Axes
 				foreach (int index in indices)
 				{
 					LegendEntry entry = styles[index] as LegendEntry;
-					string text = LegendItemView.ResolveLabelText(seriesView, entry.Style as LineStyle, index);
+					string text = LegendItemView.ResolveLabelText(seriesView, entry.SeriesStyle as Charting2.LineStyle, index);
 					// Points whose resolved label is empty get no legend entry.
 					if (text.Length != 0)
-						items.Add(new LegendItemView(legendMarkerShape, entry.Style as LineStyle, text, entry.Marker));
+						items.Add(new LegendItemView(legendMarkerShape, entry.SeriesStyle as Charting2.LineStyle, text, entry.Marker));
 				}
 			}
 			else

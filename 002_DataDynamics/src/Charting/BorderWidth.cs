@@ -2,11 +2,10 @@ namespace Charting
 {
 	internal enum BorderWidth
 	{
-		/// <summary>
-		/// Values are widths in units; Medium is 4.
-		/// </summary>
-		Thin = 1,
-		Medium = 4,
-		Thick = 5
+		Regions = 1,
+		Others = 2,
+		Graph = Regions | Others,
+		HelpText = 4,
+		All = Graph | HelpText
 	}
 }

@@ -110,11 +110,11 @@ namespace Charting
 		/// drawn so callers stop searching.
 		/// </summary>
 		private bool DrawOthersRegion(ChartElement region, Device device) {
-			if(region.Plotting == null) return false;
-			foreach(CoreItem element in region.Plotting.Items) {
+			if(region.Container == null) return false;
+			foreach(CoreItem element in region.Container.Items) {
 				if(element is Chart3dView) {
 					foreach(ChartLayer stylePath in ((Chart3dView)element).Series) {
-						if(stylePath.DrawHighlightPath(device)) return true;
+						if(stylePath.DrawLabel(device)) return true;
 					}
 				}
 				else if(element is ChartElement) {

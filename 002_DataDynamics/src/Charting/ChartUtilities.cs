@@ -60,6 +60,12 @@ namespace Charting
 				return List.Add(value);
 			}
 
+			public void AddRange(string[] values)
+			{
+				foreach(string s in values)
+					Add(s);
+			}
+
 			public void SetValues(string[] initialValues)
 			{
 				// Null entries are stored as empty strings, so the indexer never returns null for
@@ -200,7 +206,7 @@ namespace Charting
 			{
 			}
 
-			public DrawScope(ChartElementBase drawnObject, Device device, DrawParameters drawParams) : this(drawnObject, device)
+			public DrawScope(ChartElementBase drawnObject, Device device, DrawParams drawParams) : this(drawnObject, device)
 			{
 				drawParameters = drawParams;
 			}
@@ -230,7 +236,7 @@ namespace Charting
 
 			private IMouseHandler	 mouseHandler = null;
 			private Device	targetDevice = null;
-			private DrawParameters	drawParameters = null;
+			private DrawParams	drawParameters = null;
 			private int	drawnItemCount = 0;
 			private bool	hasItemCount = false;
 		}

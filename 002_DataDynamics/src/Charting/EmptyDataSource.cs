@@ -15,6 +15,10 @@ namespace Charting
 		{}
 
 		public int PointCount	{get{return 0;}}
+		int IDataSeries.Count	{get{return 0;}}
+		int IDataSeries.Capacity	{get{return 0;}}
+		bool IDataSeries.IsNullable	{get{return true;}}
+		public bool m_isDate	{get{return false;}}
 
 		public double this[int index]
 		{get	{return 0;}}

@@ -23,5 +23,12 @@ namespace Charting
 		{
 			get;
 		}
+		/// <summary>
+		/// Whether the values are dates (OLE automation dates).
+		/// </summary>
+		bool m_isDate
+		{
+			get;
+		}
 	}
 }

@@ -5,10 +5,11 @@ namespace Charting
 	/// </summary>
 	internal enum MarkerShape
 	{
-		Square,
-		Circle,
-		Triangle,
-		Diamond,
-		Cross
+		none,
+		maximum,
+		minimum,
+		sum,
+		positiveSum,
+		sum_except_na
 	}
 }

@@ -26,6 +26,11 @@ namespace Charting
 		{}
 
 
+		int IDataSeries.Count {get {return 1;}}
+		int IDataSeries.Capacity {get {return pointCount;}}
+		bool IDataSeries.IsNullable {get {return false;}}
+		public bool m_isDate {get {return false;}}
+
 		public int PointCount
 		{
 			get {return pointCount;}

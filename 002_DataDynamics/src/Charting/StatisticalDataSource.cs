@@ -128,6 +128,11 @@ namespace Charting
 		}
 
 
+		int IDataSeries.Count {get {return Dimension;}}
+		int IDataSeries.Capacity {get {return PointCount;}}
+		bool IDataSeries.IsNullable {get {return IsSorted;}}
+		public bool m_isDate {get {return provider.m_isDate;}}
+
 		public int PointCount
 		{
 			get {return provider.Capacity;}

@@ -52,7 +52,7 @@ namespace Charting2
 
 			// The tick within half an increment of ActualMax closes the last category and gets an
 			// empty label.
-			if (ActualMax - tickValue > 0.5 * MajorTickSettings.Increment)
+			if (ActualMax - tickValue > 0.5 * MajorTickSettings.Interval)
 			{
 				// Labels fall back from the RangeInfoSource entry to the point name, then to the
 				// 1-based index; UnitSuffix is the format string for each.

@@ -74,7 +74,7 @@ namespace Charting2
 		public override void RecalcBoundRect(ref RectangleF rect, bool bDeflate)
 		{
 			int iDefl = bDeflate ? 1 : -1;
-			if (Border != null && Border.Style != LineStyle.None && Border.Weight > 0)
+			if (Border != null && Border.Style != DataDynamics.SharpGraph.Graphics.LineStyle.None && Border.Weight > 0)
 			{
 				rect.Offset(Border.Weight * iDefl, Border.Weight * iDefl);
 				rect.Width -= 2 * Border.Weight * iDefl;
@@ -89,7 +89,7 @@ namespace Charting2
 
 		protected override void draw(Device device) 
 		{
-			if (Border != null && Border.Style != LineStyle.None && Border.Weight > 0)
+			if (Border != null && Border.Style != DataDynamics.SharpGraph.Graphics.LineStyle.None && Border.Weight > 0)
 			{
 				RectangleF rc = m_boundRect;
 				int lineWeight = this.Border.Weight;

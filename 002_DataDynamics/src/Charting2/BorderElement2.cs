@@ -28,7 +28,7 @@ namespace Charting2
 		}
 		protected	override	void	draw(DataDynamics.SharpGraph.Graphics.Device device){
 			// Draws within the bounds computed for this element.
-			m_drawBorderHandler.DrawBorder(m_bounds,device);
+			m_drawBorderHandler.DrawBorder(m_boundRect,device);
 		}
 	}
 }

@@ -47,7 +47,7 @@ namespace Charting2
 		}
 
 
-		private Marker2.MarkerSymbol	shape = Marker2.MarkerSymbol.undefined;
+		private Marker2.MarkerSymbol	shape = Marker2.MarkerSymbol.None;
 		private float	size = 0.25f;
 		/// <summary>
 		/// NaN means no reference value has been set.

@@ -6,7 +6,7 @@ using Charting;
 using Axes;
 using DataDynamics.SharpGraph.Graphics;
 using DataDynamics.SharpGraph.Graphics.Devices;
-using Rectangle = DataDynamics.SharpGraph.Graphics.Rectangle;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Charting2
 {
@@ -39,7 +39,7 @@ namespace Charting2
 		private bool  infiniteLight    = true;
 		private Point3d lightPosition  = new Point3d(1, -1, 100);
 
-        private SeriesCollection2 layers    = null;
+        private LayerCollection layers    = null;
         private WallLineCollection overlays = null;
 
         private Point3d regionSize     = new Point3d(0, 0, 0);
@@ -61,7 +61,7 @@ namespace Charting2
         /// <summary>
         /// Gets reference to the collection of <see cref="ChartLayer"/> objects.
         /// </summary>
-        public SeriesCollection2 Series
+        public LayerCollection Series
         {
             get { return layers; }
         }
@@ -308,7 +308,7 @@ namespace Charting2
         /// </summary>
         public Chart3dView()
         {
-            layers = new SeriesCollection2(this);
+            layers = new LayerCollection(this);
 
 			// Only the X axis is an AxisLayer. CalculateAxisRanges gives that kind a point-count
 			// range rather than a value range.
@@ -417,18 +417,18 @@ namespace Charting2
             // create Hashtable of axes used to draw all the series
             foreach(ChartLayer series in layers)
             {
-                if(!series.Enabled)
+                if(!series.Visible)
                     continue;
                     
-                if(series.PrimaryAxis.Layout == 0 && series.SecondaryAxis.Layout == 0)
+                if(series.AxisX.Layout == 0 && series.AxisY.Layout == 0)
                     continue;
 
                 ArrayList axes = new ArrayList(2);
                 
-                if(series.PrimaryAxis.Layout != 0)
-                    axes.Add(series.PrimaryAxis);
-                if(series.SecondaryAxis.Layout != 0)
-                    axes.Add(series.SecondaryAxis);
+                if(series.AxisX.Layout != 0)
+                    axes.Add(series.AxisX);
+                if(series.AxisY.Layout != 0)
+                    axes.Add(series.AxisY);
 
                 foreach(ChartAxis axis in axes)
                 {
@@ -436,14 +436,14 @@ namespace Charting2
 
                     // The primary axis reads the series' X data columns and the secondary axis
                     // reads its Y columns.
-                    AxisPosition seriesRole = axis == series.PrimaryAxis ? AxisPosition.X : AxisPosition.Y;
+                    AxisPosition seriesRole = axis == series.AxisX ? AxisPosition.X : AxisPosition.Y;
 
                     if(!autoScaleAxes.Contains(axis))
                         autoScaleAxes.Add(axis, new AxisData());
                     data = autoScaleAxes[axis] as AxisData;
 
                     // add values
-                    IEnumerable seriesCollection = series.Renderer.GetFilteredSeriesColl(series.Filter);
+                    IEnumerable seriesCollection = series.Renderer.GetFilteredSeriesColl(series.DataSets);
                     foreach(Series2 columnValues in seriesCollection)
                     {
                         // Skips data that has fewer sources than the renderer's base index
@@ -536,9 +536,9 @@ namespace Charting2
                 smallDelta = RoundToNiceNumber(delta / (a - 1), true, out roundedFraction);
 
             if(axis.MajorTicks != null)
-                axis.MajorTicks.Step = smallDelta;
+                axis.MajorTicks.Interval = smallDelta;
             if(axis.MinorTicks != null)
-                axis.MinorTicks.Step = smallDelta / roundedFraction;
+                axis.MinorTicks.Interval = smallDelta / roundedFraction;
 
             // Snaps the ends outward to whole steps, so the data always lies inside the axis.
             axis.MinimumValue = Math.Floor(min / smallDelta) * smallDelta;
@@ -666,8 +666,8 @@ namespace Charting2
                     //force the visible part of axes to look 'nice'
                     double delta1 = 1;
                     // Without a positive major step, the ends snap to whole units.
-                    if(axis.MajorTicks != null && axis.MajorTicks.Step > 0)
-                        delta1 = axis.MajorTicks.Step;
+                    if(axis.MajorTicks != null && axis.MajorTicks.Interval > 0)
+                        delta1 = axis.MajorTicks.Interval;
 
                     axis.MinimumValue = Math.Floor(min / delta1) * delta1;
                     axis.MaximumValue = Math.Ceiling(max / delta1) * delta1;
@@ -738,7 +738,7 @@ namespace Charting2
             device.PushState();
 
             // calculate input region based upon the size of the area
-            regionSize = new Point3d(400, 400, 400 * (Projection != ProjectionType.None ? depthRatio : 0));
+            regionSize = new Point3d(400, 400, 400 * (Projection != ProjectionType.Identical ? depthRatio : 0));
             for(int i = 0; i < 5; i++)
             {
                 // we resize the graph rect to fit associated area
@@ -752,7 +752,7 @@ namespace Charting2
                 Point3d sizeB = (Point3d)regionSize.Clone();
                 sizeB.X += 10;
                 sizeB.Y += 10;
-                sizeB.Z = Math.Min(sizeB.X, sizeB.Y) * (Projection != ProjectionType.None ? depthRatio : 0);
+                sizeB.Z = Math.Min(sizeB.X, sizeB.Y) * (Projection != ProjectionType.Identical ? depthRatio : 0);
                     
                 Point3d originB = new Point3d(0, 0, 0);
                 device.InputRegion = new Bar((int)sizeB.X, (int)sizeB.Y, (int)sizeB.Z);
@@ -762,7 +762,7 @@ namespace Charting2
                 // try to achieve inflation performed on step #3
                 regionSize.X += ((clientRect.Width - rectA.Width) / (rectB.Width - rectA.Width + 0.001f)) * 10;
                 regionSize.Y += ((clientRect.Height - rectA.Height) / (rectB.Height - rectA.Height + 0.001f)) * 10;
-                regionSize.Z = Math.Min(regionSize.X, regionSize.Y) * (Projection != ProjectionType.None ? depthRatio : 0);
+                regionSize.Z = Math.Min(regionSize.X, regionSize.Y) * (Projection != ProjectionType.Identical ? depthRatio : 0);
             }
 
             // make graph to be within the center of the client area
@@ -844,7 +844,7 @@ namespace Charting2
                 }
 
                 // With no projection there is no depth, so the wall's grid line adds no Z space.
-                if(Projection != ProjectionType.None ? BaseWall.Visible : false)
+                if(Projection != ProjectionType.Identical ? BaseWall.Visible : false)
                 {
                     spaceOrigin.Z -= BaseWall.GridLineWidth;
                     spaceSize.Z   += BaseWall.GridLineWidth;
@@ -913,7 +913,7 @@ namespace Charting2
             try
             {
                 ApplyViewSettings(device);
-                CalculateRegion(device, Bounds);
+                CalculateRegion(device, m_boundRect);
 
                 // A solved size this large means the fit did not converge.
                 if(regionSize.X > 10000 || regionSize.Y > 10000 || regionSize.Z > 10000)
@@ -977,7 +977,7 @@ namespace Charting2
                 }
 
                 // draw area
-                RectangleF clipBounds = Bounds;
+                RectangleF clipBounds = m_boundRect;
                 clipBounds.Inflate(-12, -12);
                 device.SetClip(clipBounds);
 
@@ -985,10 +985,10 @@ namespace Charting2
                 ArrayList series = new ArrayList();
                 foreach(ChartLayer s in layers)
                 {
-                    if(s.Enabled)
+                    if(s.Visible)
                         series.Add(s);
                 }
-                series.Sort(new ChartLayer.SeriesOrderComparer(true));
+                series.Sort(new ChartLayer.LayerComparer(true));
                 
                 // draw series
                 {
@@ -997,14 +997,14 @@ namespace Charting2
                     float offset = 0;
                     foreach(ChartLayer s in series)
                     {
-                        s.DrawSeries(device, s.Offset - offset, regionSize.Z);
-                        offset = s.Offset;
+                        s.Draw(device, s.ZDepth - offset, regionSize.Z);
+                        offset = s.ZDepth;
                     }
                 }
 
                 // Takes off the inner clip so the front walls and axis labels can use the 12-pixel
                 // margin.
-                clipBounds = Bounds;
+                clipBounds = m_boundRect;
                 device.SetClip(clipBounds);
 
                 if(!hideWalls)

@@ -37,7 +37,7 @@ namespace Charting2
 		private double extent;
 		internal ChartAxisCollection ChildAxes;
 		private int percentage;
-		private AxisBand band;
+		private RangeScrollBar band;
 		internal float RequiredSpace;
 		private float tickLabelSpace;
 		protected float StartOffsetValue;
@@ -49,6 +49,41 @@ namespace Charting2
 		private ArrayList labelTickNumbers;
 		private double labelHeight;
 		private static readonly TextAnchor[,] anchorTable;
+
+		/// <summary>
+		/// An axis of the given orientation; placed on another axis when the parent is one.
+		/// </summary>
+		protected ChartAxis(CoreItem parent, FillMode orientation)
+		{
+			OrientationSetting = orientation;
+			placementAxis = parent as ChartAxis;
+			if (placementAxis != null)
+			{
+				if (placementAxis.ChildAxes == null)
+					placementAxis.ChildAxes = new ChartAxisCollection();
+				placementAxis.ChildAxes.Add(this);
+			}
+			spacing = double.NaN;
+			explicitStart = double.NaN;
+			extent = double.NaN;
+			RangeInfoSource = new Charting.ChartUtilities.StringList();
+			minimum = new Charting.ChartUtilities.TaggedValue(false, 0);
+			maximum = new Charting.ChartUtilities.TaggedValue(false, 1);
+			layout = Sides.AutoScale;
+			title = string.Empty;
+			titleStyle = new TextStyleData();
+			axisLine = new Line(Color.Black, 1);
+			MajorTickSettings = new AxisTick();
+			MajorTickSettings.Length = 5;
+			MinorTickSettings = new AxisTick();
+			labelInterval = 1;
+			TickLabelFormat = new TextStyleData();
+			UnitSuffix = string.Empty;
+			percentage = 100;
+			band = new RangeScrollBar();
+			labelTickNumbers = new ArrayList();
+			ScaleFactor = 1;
+		}
 
 		protected abstract string getPointLabel(int tickNumber, double tickValue);
 
@@ -109,12 +144,12 @@ namespace Charting2
 
 		public double ActualMin
 		{
-			get { return Band.IsActive ? Band.ViewMin : MinimumValue; }
+			get { return Band.Enabled ? Band.Position : MinimumValue; }
 		}
 
 		public double ActualMax
 		{
-			get { return Band.IsActive ? Band.ViewMax : MaximumValue; }
+			get { return Band.Enabled ? Band.EndPosition : MaximumValue; }
 		}
 
 		public bool MinFollowsPlacement
@@ -304,7 +339,7 @@ namespace Charting2
 			set { percentage = Math.Min(100, Math.Max(0, value)); }
 		}
 
-		public AxisBand Band
+		public RangeScrollBar Band
 		{
 			get { return band; }
 			set { band = value; }
@@ -371,7 +406,7 @@ namespace Charting2
 					child.Prepare(device);
 			}
 			band.SetRange(MinimumValue, MaximumValue);
-			band.Update();
+			band.ClampPosition();
 			if (!Visible)
 				return;
 			CalculateRequiredSpace(device);
@@ -420,7 +455,7 @@ namespace Charting2
 				space += GetTickLabelSpace(device);
 				space += tickLabelSpace;
 				if (band.Visible)
-					space += band.Height;
+					space += band.ButtonSize;
 				DrawTitle(device, ref space, false);
 			}
 			RequiredSpace = space;
@@ -458,9 +493,9 @@ namespace Charting2
 				device.RegisteredDrawStart();
 			if (band.Visible)
 			{
-				RectangleF bandRect = new RectangleF(StartOffsetValue, offset, EndOffsetValue - StartOffsetValue, band.Height);
+				RectangleF bandRect = new RectangleF(StartOffsetValue, offset, EndOffsetValue - StartOffsetValue, band.ButtonSize);
 				band.Draw(device, bandRect, this);
-				offset += band.Height;
+				offset += band.ButtonSize;
 			}
 			DrawAxisLine(device, ref offset);
 			DrawTicks(device, MinorTickSettings, offset);
@@ -474,7 +509,7 @@ namespace Charting2
 				// The hit region is closed around the children, so they register their own
 				// regions, and it is reopened afterwards for the title.
 				if (HitTestKey != null)
-					device.RegisteredDrawEnd(HitTestKey, new HitRegion(1, this));
+					device.RegisteredDrawEnd(HitTestKey, new DrawParams(1, this));
 				float childSpace = 0f;
 				foreach (ChartAxis child in ChildAxes)
 				{
@@ -492,12 +527,12 @@ namespace Charting2
 			}
 			DrawTitle(device, ref offset, true);
 			if (HitTestKey != null)
-				device.RegisteredDrawEnd(HitTestKey, new HitRegion(1, this));
+				device.RegisteredDrawEnd(HitTestKey, new DrawParams(1, this));
 		}
 
 		protected void DrawAxisLine(Device device, ref float offset)
 		{
-			if (axisLine == null || axisLine.Style == LineStyle.None)
+			if (axisLine == null || axisLine.Style == DataDynamics.SharpGraph.Graphics.LineStyle.None)
 				return;
 			float weight = axisLine.Weight;
 			// Half the weight (rounded down) goes before the line's centre and the rest after,
@@ -521,10 +556,10 @@ namespace Charting2
 				switch (ArrowStyle)
 				{
 					case LabelPosition.Filled:
-						device.FillPolygon(new Backdrop(axisLine.Color), arrow);
+						device.DrawPolygon(new Backdrop(axisLine.Color), arrow);
 						break;
 					case LabelPosition.Outline:
-						device.DrawPolyline(new Line(axisLine.Color, 1), arrow, false);
+						device.DrawLine(new Line(axisLine.Color, 1), arrow, false);
 						break;
 				}
 			}
@@ -536,7 +571,7 @@ namespace Charting2
 			string titleText = getAxisTitle();
 			if (titleText == null || titleText.Length == 0)
 				return;
-			TextStyle style = titleStyle.CreateTextStyle();
+			TextStyle style = titleStyle.ToTextStyle();
 			style.Anchor = TextAnchor.Center;
 			Shapes.Text text = new Shapes.Text(style, PointF.Empty, titleText);
 			SizeF size = device.MeasureText(text).Bounds.Size;
@@ -549,7 +584,7 @@ namespace Charting2
 				if (titleLength > Length + 3f)
 				{
 					float ratio = Length / (titleLength + 1f);
-					Font font = TitleStyle.Font;
+					Font font = TitleStyle.TextFont;
 					try
 					{
 						Font scaledFont = new Font(font.FontFamily, Math.Max(font.Size * ratio, 1f), font.Style, font.Unit, font.GdiCharSet, font.GdiVerticalFont);
@@ -606,7 +641,7 @@ namespace Charting2
 
 		private void DrawTicks(Device device, AxisTick tick, float verticalOffset)
 		{
-			if (!tick.Visible || tick.Interval <= 0d || tick.TickLine.Style == LineStyle.None || tick.Length <= 0f)
+			if (!tick.Visible || tick.Interval <= 0d || tick.TickLine.Style == DataDynamics.SharpGraph.Graphics.LineStyle.None || tick.Length <= 0f)
 				return;
 			Shapes.Line line = new Shapes.Line(tick.TickLine, PointF.Empty, PointF.Empty);
 			if (line.Style == null)
@@ -640,7 +675,7 @@ namespace Charting2
 			if (MajorTickSettings.Interval <= 0d || labelInterval <= 0 || TickLabelFormat == null)
 				return;
 			float maxSize = 0f;
-			TextStyle style = TickLabelFormat.CreateTextStyle();
+			TextStyle style = TickLabelFormat.ToTextStyle();
 			PointF anchorPoint = new PointF(0f, tickShift);
 			Shapes.Text text = new Shapes.Text(style, PointF.Empty, string.Empty);
 			text.Style.Anchor = GetLabelAnchor(TickLabelStyle.Angle);
@@ -654,7 +689,7 @@ namespace Charting2
 			bool stagger = StaggerLabels && TickLabelFormat.Angle == 0f;
 			if (!actuallyDraw)
 			{
-				labelHeight = TickLabelStyle.Font.GetHeight() * 1.2;
+				labelHeight = TickLabelStyle.TextFont.GetHeight() * 1.2;
 				labelTickNumbers.Clear();
 				int tickNumber = 0;
 				double lastPointX = double.MinValue;

@@ -46,6 +46,11 @@ namespace Charting2
 				_backdropElement = value;
 			}
 		}
+		public LegendLayout Container { get { return Elements; } set { Elements = value; } }
+		/// <summary>
+		/// The font and colour of the element's text.
+		/// </summary>
+		public TextStyleData TextFormat = new TextStyleData();
 		public LegendLayout Elements
 		{
 			get
@@ -64,6 +69,12 @@ namespace Charting2
 				return size;
 			}
 		}
+
+		// The layout sums these as the stretch weights of the stacking direction.
+		float ISizeProvider.Width { get { return ExpandsHeight; } }
+		float ISizeProvider.Height { get { return ExpandsWidth; } }
+		SizeF ISizeProvider.Size { get { return MeasuredSize; } }
+		IBorderDrawer IBorderOwner.Border { get { return Overlay; } set { Overlay = value; } }
 
 		private SizeF size = SizeF.Empty;
 		private BorderElement _frameElement = null;

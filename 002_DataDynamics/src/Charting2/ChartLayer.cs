@@ -39,6 +39,7 @@ namespace Charting2
 
 		private bool   m_bSaveAsImage	= true;
 		public  bool   Visible			{get{return m_bSaveAsImage;}set{this.m_bSaveAsImage=value;}}
+		public  bool   ShowInLegend	= true;
 
 		private ChartAxis m_axisX			= null;
 		public  ChartAxis AxisX			{get {return m_axisX;}}
@@ -124,7 +125,7 @@ namespace Charting2
 					device.PushState();
 					device.DirectionalLightRatio = 0;
 					device.OutputRegion = 
-						new DataDynamics.SharpGraph.Graphics.Rectangle(0,0,
+						new System.Drawing.Rectangle(0,0,
 						device.OutputRegion.Width,
 						device.OutputRegion.Height);
 					// Labels go on a flat screen-aligned plane, not on the layer's 3D plane.
@@ -233,7 +234,7 @@ namespace Charting2
 				// short to have it. A zero total gives a PPct of PositiveInfinity.
 				tmpV = 0.0;
 				foreach(Series2 s2 in this.DataSets)
-					if(pointNo < s2.DataSources[iseriesV].Length)
+					if(pointNo < s2.DataSources[iseriesV].PointCount)
 						tmpV = (double)tmpV + s2.DataSources[iseriesV][pointNo];
 				senderContainer(args,iper,j++,"PTotal",tmpV);
 				senderContainer(args,iper,j++,"PPct",((double)tmpV == 0)?double.PositiveInfinity :sv.DataSources[iseriesV][pointNo] *100 / (double)tmpV);
@@ -243,7 +244,7 @@ namespace Charting2
 			if(userReq.IndexOf("Total")>=0 || userReq.IndexOf("Pct")>=0){
 				// Total sums the whole series. For values 2, 3 and 5, Total is 10 and the point
 				// holding 3 has a Pct of 30.
-				tmpV = sv.DataSources[iseriesV].Sum(Charting.MarkerShape.sum_except_na);
+				tmpV = sv.DataSources[iseriesV].Aggregate(Charting.MarkerShape.sum_except_na);
 				senderContainer(args,iper,j++,"Total",tmpV);
 				senderContainer(args,iper,j++,"Pct",((double)tmpV == 0)?double.PositiveInfinity : sv.DataSources[iseriesV][pointNo] *100 / (double)tmpV);
 			}

@@ -2,9 +2,12 @@ namespace Charting2
 {
 	internal enum FillMode
 	{
-		Solid,
-		Hatch,
-		Gradient,
-		Texture
+		Horizontal,
+		Vertical,
+		Depth,
+		X = Horizontal,
+		Y = Vertical,
+		Z = Depth,
+		Bottom = Horizontal
 	}
 }

@@ -2,8 +2,8 @@ namespace Charting2
 {
 	internal enum LabelPosition
 	{
-		Above,
-		Below,
-		Center
+		None,
+		Filled,
+		Outline
 	}
 }

@@ -32,6 +32,11 @@ namespace Charting2
 			return (ChartLayer)base.List[index];
 		}
 
+		public void Sort()
+		{
+			InnerList.Sort(new ChartLayer.LayerComparer(true));
+		}
+
 		public int IndexOfLayer(ChartLayer layer)
 		{
 			return base.List.IndexOf(layer);

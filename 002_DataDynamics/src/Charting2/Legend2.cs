@@ -18,7 +18,7 @@ namespace Charting2
 		{
 		}
 
-		private LegendItemList customItems = null;
+		private SeriesAppearanceCollection customItems = null;
 
 		private System.Collections.ArrayList legendItems = null;
 
@@ -56,7 +56,7 @@ namespace Charting2
 			}
 		}
 
-		public LegendItemList CustomItems
+		public SeriesAppearanceCollection CustomItems
 		{
 			get
 			{
@@ -144,7 +144,7 @@ namespace Charting2
 
 			if (customItems != null)
 			{
-				foreach (LegendItemData li in customItems)
+				foreach (SeriesAppearance li in customItems)
 				{
 					legendItems.Add(new LegendItemView(li));
 				}
@@ -170,7 +170,7 @@ namespace Charting2
 		private void createLayout()
 		{
 			// Columns are placed left to right, and each column stacks its entries top to bottom.
-			Layout = new LegendLayout(LegendLayout.LegendOrientation.Vertical);
+			Container = new LegendLayout(LegendLayout.LegendOrientation.Vertical);
 
 			if (legendItems.Count == 0) return;
 
@@ -199,9 +199,9 @@ namespace Charting2
 			for (i = 0; i < rows; i++)
 			{
 				ChartElement column = new ChartElement();
-				column.Layout = new LegendLayout(LegendLayout.LegendOrientation.Horizontal);
+				column.Container = new LegendLayout(LegendLayout.LegendOrientation.Horizontal);
 				columns[i] = column;
-				Layout.SetAlignment(column, LegendLayout.LegendEdge.Start);
+				Container.SetAlignment(column, LegendLayout.LegendEdge.Start);
 			}
 
 			if (Interleaved)
@@ -211,7 +211,7 @@ namespace Charting2
 				// Round-robin: with 3 columns, items 0, 3 and 6 go to the first column.
 				foreach (LegendEntry2 li in legendItems)
 				{
-					columns[j].Layout.SetAlignment(li, LegendLayout.LegendEdge.Start);
+					columns[j].Container.SetAlignment(li, LegendLayout.LegendEdge.Start);
 					if (++j >= rows) j = 0;
 				}
 			}
@@ -224,7 +224,7 @@ namespace Charting2
 	 
 				foreach (LegendEntry2 li in legendItems)
 				{
-					columns[j2].Layout.SetAlignment(li, LegendLayout.LegendEdge.Start);
+					columns[j2].Container.SetAlignment(li, LegendLayout.LegendEdge.Start);
 					if (++j >= maxItemInaColumn)
 					{
 						j2++;

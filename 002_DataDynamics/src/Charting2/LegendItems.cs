@@ -19,7 +19,7 @@ namespace Charting2
 		{
 		}
 
-		private LegendItemData itemData = null;
+		private SeriesAppearance itemData = null;
 
 		protected Size MarkerSize = Size.Empty;
 
@@ -32,17 +32,17 @@ namespace Charting2
 			System.String text,
 			Marker2 marker)
 		{
-			itemData = new LegendItemData();
-			itemData.Kind = markerStyle;
-			itemData.Text = text;
+			itemData = new SeriesAppearance();
+			itemData.Pattern = markerStyle;
+			itemData.Name = text;
 			itemData.Marker = marker;
 			if (seriesStyle != null)
 			{
 				itemData.Fill = seriesStyle.Fill;
 				// The secondary line is wrapped in a new PenStyle, while the primary line is
 				// referenced directly.
-				itemData.Pen = new PenStyle(seriesStyle.SecondaryLine, 0); 	// 面設定はオブジェクトをコピー
-				itemData.Line = seriesStyle.PrimaryLine;				// これは seriesView が指す point の Line
+				itemData.Effects = new BorderElement(seriesStyle.SecondaryLine, 0); 	// 面設定はオブジェクトをコピー
+				itemData.Border = seriesStyle.PrimaryLine;				// これは seriesView が指す point の Line
 			}
 			// Area samples of an arrow style use its Arrow fill, replacing the series fill.
 			if (seriesStyle is ArrowStyle && markerStyle == ScaleKind.Area) 
@@ -55,14 +55,14 @@ namespace Charting2
 		/// Constructor for the <see cref="LegendItemView"/> class.
 		/// </summary>
 		public LegendItemView(
-			LegendItemData legendItem)
+			SeriesAppearance legendItem)
 		{
 			itemData = legendItem;
 		}
 
 		protected override System.Drawing.SizeF calcInternalSize(Device device)
 		{
-			Text text = new Text(TextFormat.CreateTextStyle(), PointF.Empty, itemData.Text);
+			Text text = new Text(TextFormat.ToTextStyle(), PointF.Empty, itemData.Name);
 			RectangleF rc = device.MeasureText(text).Bounds;
 			// Row height is 1.4 times the text height, rounded. Text 10 high gives 14.
 			int height = (int)(rc.Height * 1.4f + 0.5f);
@@ -78,7 +78,7 @@ namespace Charting2
 		///<param name="device">Device of output</param>
 		protected override void draw(Device device)
 		{
-			LegendItemData li = itemData;
+			SeriesAppearance li = itemData;
 
 			RectangleF rectLabel = ContentBounds;
 
@@ -106,7 +106,7 @@ namespace Charting2
 
 			RectangleF rcMarker = RectangleF.Empty;
 
-			if (li.Fill != null || li.Pen != null)
+			if (li.Fill != null || li.Effects != null)
 			{
 				if (li.Fill != null)
 				{
@@ -148,19 +148,19 @@ namespace Charting2
 			device.PreserveColorInfo = bkRgbMode;
 
 			//	ラベル表示
-			if (li.Text != string.Empty)
+			if (li.Name != string.Empty)
 			{
 				//	カスタムフォントにサイズを適応させる
 				bool problemEncountered = false;
 				TextStyleData style2 = new TextStyleData();
-				style2.ForeColor = TextFormat.ForeColor;
+				style2.TextColor = TextFormat.TextColor;
 				style2.BackColor = TextFormat.BackColor;
-				style2.Font = TextFormat.Font;
-				System.Drawing.Font baseFont = style2.Font;
+				style2.TextFont = TextFormat.TextFont;
+				System.Drawing.Font baseFont = style2.TextFont;
 				try
 				{
 					// The font scales with the smaller ratio, with a minimum size of 1.
-					style2.Font = new System.Drawing.Font(
+					style2.TextFont = new System.Drawing.Font(
 						baseFont.FontFamily,
 						Math.Max(baseFont.Size * Math.Min(xScale, yScale), 1),
 						baseFont.Style,
@@ -170,7 +170,7 @@ namespace Charting2
 				}
 				catch
 				{	//	new Font() でたまにエラーが起こる
-					style2.Font = baseFont;
+					style2.TextFont = baseFont;
 					problemEncountered = true;
 				}
 
@@ -178,9 +178,9 @@ namespace Charting2
 				// drawn at the wrong size.
 				if (!problemEncountered)
 				{
-					TextStyle ts = style2.CreateTextStyle();
+					TextStyle ts = style2.ToTextStyle();
 					ts.Anchor = TextAnchor.TopLeft;
-					device.Draw(new Text(ts, new PointF(rectLabel.Left + MarkerSize.Width*xScale + 5, rectLabel.Top), li.Text));
+					device.Draw(new Text(ts, new PointF(rectLabel.Left + MarkerSize.Width*xScale + 5, rectLabel.Top), li.Name));
 				}
 			}
 		}
@@ -188,26 +188,26 @@ namespace Charting2
 		///<summary>
 		///	Maker of returns for Legend.
 		///</summary>
-		protected virtual DataDynamics.SharpGraph.Graphics.Shapes.Shape getLegendMarker(LegendItemData li, RectangleF rcMarker)
+		protected virtual DataDynamics.SharpGraph.Graphics.Shapes.Shape getLegendMarker(SeriesAppearance li, RectangleF rcMarker)
 		{
 			DataDynamics.SharpGraph.Graphics.Shapes.Shape marker = null;
 
-			if (li.Kind == ScaleKind.Line && li.Line != null)
+			if (li.Pattern == ScaleKind.Line && li.Border != null)
 			{
 				// A line sample is drawn horizontally through the vertical middle of the marker
 				// area.
 				rcMarker.Offset(0, MarkerSize.Height / 2);
 				DataDynamics.SharpGraph.Graphics.Shapes.Line marker2 = new DataDynamics.SharpGraph.Graphics.Shapes.Line(
-					li.Line,
+					li.Border,
 					rcMarker.Location,
 					new PointF(rcMarker.Right, rcMarker.Top)
 					);
 				marker = marker2;
 			}
-			else if (li.Kind == ScaleKind.Bar || li.Kind == ScaleKind.Area)
+			else if (li.Pattern == ScaleKind.Bar || li.Pattern == ScaleKind.Area)
 			{
-				DataDynamics.SharpGraph.Graphics.Line tempLine = (li.Pen != null && li.Pen.Line != null) ?
-					li.Pen.Line.Clone() as DataDynamics.SharpGraph.Graphics.Line : new DataDynamics.SharpGraph.Graphics.Line();
+				DataDynamics.SharpGraph.Graphics.Line tempLine = (li.Effects != null && li.Effects.Border != null) ?
+					li.Effects.Border.Clone() as DataDynamics.SharpGraph.Graphics.Line : new DataDynamics.SharpGraph.Graphics.Line();
 				// The border weight is capped at 4. The rectangle is then inset by half the weight
 				// so that a thick border stays inside the area.
 				tempLine.Weight = Math.Min(4, tempLine.Weight);
@@ -221,7 +221,7 @@ namespace Charting2
 					li.Fill.Backdrop.FitToRectangle(rcMarker);
 					rectShp.FillStyle = li.Fill.Backdrop;
 				}
-				if (li.Kind == ScaleKind.Bar)
+				if (li.Pattern == ScaleKind.Bar)
 				{
 					// Bar samples move the bottom-left corner up to half height.
 					rectShp.BottomLeft = new PointF(rcMarker.X, rcMarker.Y + rcMarker.Height / 2);
@@ -240,19 +240,19 @@ namespace Charting2
 		{
 			System.Collections.Hashtable list = new System.Collections.Hashtable();
 
-			if (seriesView.ParentLayer != null && seriesView.DataPoints.HasStyles)
+			if (seriesView.ParentLayer != null && seriesView.DataPoints.HasPointStyles)
 			{
 				// Only indices with an explicit point style, a non-empty data value and a visible
 				// line style are collected.
 				for (int i = 0; i < seriesView.MinimumPointCount; i++)
 				{
-					if (seriesView.DataPoints.Contains(i) && 
+					if (seriesView.DataPoints.HasPointSeriesStyle(i) && 
 						!seriesView.FirstDataSource.IsEmpty(i))
 					{
 		     			LegendEntry ps = seriesView.DataPoints[i];
 						if (ps != null )
 						{
-							if (ps.Style is LineStyle &&	ps.Style.Visible)
+							if (ps.SeriesStyle is LineStyle &&	ps.SeriesStyle.Visible)
 							{
 								list[i] = ps;
 							}
@@ -299,7 +299,7 @@ namespace Charting2
 		/// <summary>
 		///	Candlestick marker.
 		/// </summary>
-		protected override DataDynamics.SharpGraph.Graphics.Shapes.Shape getLegendMarker(LegendItemData li, RectangleF rcMarker)
+		protected override DataDynamics.SharpGraph.Graphics.Shapes.Shape getLegendMarker(SeriesAppearance li, RectangleF rcMarker)
 		{
 			DataDynamics.SharpGraph.Graphics.Shapes.Shape marker = null;
 			Axes.CandlestickGlyph marker1a = new Axes.CandlestickGlyph();
@@ -329,7 +329,7 @@ namespace Charting2
 		/// <summary>
 		///	Open-high-low-close marker.
 		/// </summary>
-		protected override DataDynamics.SharpGraph.Graphics.Shapes.Shape getLegendMarker(LegendItemData li, RectangleF rcMarker)
+		protected override DataDynamics.SharpGraph.Graphics.Shapes.Shape getLegendMarker(SeriesAppearance li, RectangleF rcMarker)
 		{
 			DataDynamics.SharpGraph.Graphics.Shapes.Shape marker = null;
 			Axes.OhlcGlyph marker1a = new Axes.OhlcGlyph();

@@ -43,12 +43,13 @@ namespace Charting2
 			///<summary>
 			///	右寄せか下寄せ
 			///</summary>
-			End
+			End,
+			None
 		}
 
 		private SizeF actualSize;
 
-		private ElementList elements;
+		private ObjectCollection elements;
 
 		private LegendOrientation layoutOrientation;
 
@@ -61,7 +62,7 @@ namespace Charting2
 		///</summary>
 		public LegendLayout(LegendOrientation orientation) : base()
 		{
-			elements = new ElementList();
+			elements = new ObjectCollection();
 			layoutOrientation = orientation;
 			alignments = new System.Collections.Hashtable();
 		}
@@ -76,9 +77,9 @@ namespace Charting2
 		}
 
 		///<summary>
-		///	<see cref="ElementList">List</see> of <see cref="CoreItem">displayable objects</see>.
+		///	<see cref="ObjectCollection">List</see> of <see cref="CoreItem">displayable objects</see>.
 		///</summary>
-		public ElementList Items
+		public ObjectCollection Items
 		{
 			get
 			{
@@ -93,10 +94,10 @@ namespace Charting2
 		/// </summary>
 		public void SetAlignment(ChartElement component, LabelPosition2 alignment)
 		{
-			int index = elements.IndexOf(component);
+			int index = elements.IndexOfObject(component);
 			if (index < 0)
 			{
-				index = elements.Add(component);
+				index = elements.AddObject(component);
 			}
 
 			alignments[index] = alignment;
@@ -160,7 +161,7 @@ namespace Charting2
 					ChartElement component = obj2 as ChartElement;
 					// Every element must have an alignment entry, which SetAlignment provides.
 					// Without one, the unboxing cast would fail.
-					LabelPosition2 alignment = (LabelPosition2)alignments[elements.IndexOf(obj2)];
+					LabelPosition2 alignment = (LabelPosition2)alignments[elements.IndexOfObject(obj2)];
 
 					if (alignment.usesAlignment)
 					{
@@ -314,6 +315,41 @@ namespace Charting2
 			}
 		}
 
+		float ISizeProvider.Width { get { return actualSize.Width; } }
+		float ISizeProvider.Height { get { return actualSize.Height; } }
+		SizeF ISizeProvider.Size { get { return actualSize; } }
+
+		/// <summary>
+		/// Prepares the visible elements and sums their sizes along the stacking direction
+		/// (the largest one across it) into Size2. Elements placed by alignment only widen it.
+		/// </summary>
+		public void PrepareComponents(Device device)
+		{
+			float along = 0, across = 0;
+			foreach (CoreItem item in elements)
+			{
+				if (!item.Visible)
+					continue;
+				item.Prepare(device);
+				SizeF size = item.DesiredSize;
+				bool vertical = layoutOrientation == LegendOrientation.Horizontal;
+				float alongSize = vertical ? size.Height : size.Width;
+				float acrossSize = vertical ? size.Width : size.Height;
+				if (IsFixed(item))
+				{
+					LabelPosition2 alignment = (LabelPosition2)alignments[elements.IndexOfObject(item)];
+					along = Math.Max(along, alongSize + (vertical ? alignment.MarginY : alignment.MarginX));
+					acrossSize += vertical ? alignment.MarginX : alignment.MarginY;
+				}
+				else
+				{
+					along += alongSize;
+				}
+				across = Math.Max(across, acrossSize);
+			}
+			actualSize = layoutOrientation == LegendOrientation.Horizontal ? new SizeF(across, along) : new SizeF(along, across);
+		}
+
 		public SizeF MinSize
 		{
 			get
@@ -328,7 +364,7 @@ namespace Charting2
 		internal bool IsFixed(CoreItem obj)
 		{
             // マージンの影響を受けない
-            int index = elements.IndexOf(obj);
+            int index = elements.IndexOfObject(obj);
             // An element that is not in this layout counts as not fixed.
             if (index < 0)
             {

@@ -159,17 +159,17 @@ namespace Charting2
 						};
 						g3 = e2;
 
-						d.DrawLines(border, g2, false);
-						d.DrawLines(border, g3, false);
+						d.DrawLine(border, g2, false);
+						d.DrawLine(border, g3, false);
 					}
 					break;
 				case Marker2.MarkerSymbol.Circle:
 					// 6.2831855 is 2π, which draws a full ellipse.
-					d.DrawEllipseArc(border, fill, Center, 0, 0, rad, rad, 0, 6.2831855f, false);
+					d.DrawSector(border, fill, Center, 0, 0, rad, rad, 0, 6.2831855f, false);
 					break;
 				case Marker2.MarkerSymbol.FilledCircle:
 					// A filled circle takes its fill colour from Border, so it requires a border.
-					d.DrawEllipseArc(
+					d.DrawSector(
 						null, new Backdrop(Border.Color),
 						Center, 0, 0, rad, rad, 0, 6.2831855f, true);
 					break;
@@ -179,11 +179,11 @@ namespace Charting2
 			{
 				if (fill != null)
 				{
-					d.FillPolygon(fill, p);
+					d.DrawPolygon(fill, p);
 				}
 				if (border != null)
 				{ // closeFigure は塗りつぶし時に渡すと穴が開く
-					d.DrawLines(border, p, true);
+					d.DrawLine(border, p, true);
 				}
 			}
 		}

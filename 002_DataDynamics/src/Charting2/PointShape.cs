@@ -6,10 +6,7 @@ namespace Charting2
 	/// </summary>
 	internal enum PointShape
 	{
-		Circle,
-		Square,
-		Triangle,
-		Diamond,
-		Cross
+		Polygon,
+		Cone
 	}
 }

@@ -433,7 +433,7 @@ namespace Charting2
 				buttonRect.Height = ButtonSize;
 				device.RegisteredDrawStart();
 				this.drawButton(device, buttonRect, GripStyle.Grip);
-				device.RegisteredDrawEnd(btnMainFilter, new CoordReverser(-1, coordReverser));
+				device.RegisteredDrawEnd(btnMainFilter, new DrawParams(-1, coordReverser));
 
 				// Track left of the thumb pages back and track to its right pages forward. Either
 				// area is omitted when the thumb touches that end.

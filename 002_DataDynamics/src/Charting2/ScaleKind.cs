@@ -4,9 +4,9 @@ namespace Charting2
 {
 	internal enum ScaleKind
 	{
-		Linear,
-		Logarithmic,
-		Date,
-		Category
+		None,
+		Line,
+		Bar,
+		Area
 	}
 }

@@ -146,7 +146,7 @@ namespace Charting2
 		{
 			// A point's own style is used when one exists; otherwise the series-wide style is
 			// used, but only if it is a LineStyle.
-			LineStyle	pointStyle = ((DataPoints != null && DataPoints.HasPoint(pointIndex)) ? DataPoints[pointIndex].PointStyle : this.LabelSettings as LineStyle);
+			LineStyle	pointStyle = ((DataPoints != null && DataPoints.HasPointSeriesStyle(pointIndex)) ? DataPoints[pointIndex].SeriesStyle as LineStyle : this.LabelSettings as LineStyle);
 			if(pointStyle != null)
 				if(pointStyle.SecondaryLine != null)
 					return pointStyle.SecondaryLine;
@@ -160,7 +160,7 @@ namespace Charting2
 		/// </summary>
 		public Backdrop GetBackdrop(int pointIndex, System.Drawing.RectangleF rectangleToFeet, bool invertY)
 		{
-			LineStyle	pointStyle = (DataPoints != null && DataPoints.HasPoint(pointIndex)) ? DataPoints[pointIndex].PointStyle : LabelSettings as LineStyle;
+			LineStyle	pointStyle = (DataPoints != null && DataPoints.HasPointSeriesStyle(pointIndex)) ? DataPoints[pointIndex].SeriesStyle as LineStyle : LabelSettings as LineStyle;
 			if(pointStyle != null)
 			{
 				if(pointStyle.Fill != null)

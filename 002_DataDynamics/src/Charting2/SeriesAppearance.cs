@@ -12,7 +12,7 @@ namespace Charting2
 		private string					m_name		= string.Empty;
 		public  string					Name		{	get {return this.m_name ;}	set{ this.m_name =value;}}
 
-		private ScaleKind				m_groupType = ScaleKind.none;
+		private ScaleKind				m_groupType = ScaleKind.None;
 		public  ScaleKind				Pattern		{get{return this.m_groupType;}	set{this.m_groupType = value;}}
 
 

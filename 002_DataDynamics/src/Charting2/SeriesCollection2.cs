@@ -66,7 +66,7 @@ namespace Charting2
 				// A series belongs to only one layer at a time, so it is taken out of its previous
 				// layer's collection before being moved over.
 				if(series.ParentLayer != null && (Object)series.ParentLayer != (Object)parentLayer)
-					series.ParentLayer.Series.Remove(series);
+					series.ParentLayer.DataSets.Remove(series);
 
 				series.ParentLayer = parentLayer;
 			}

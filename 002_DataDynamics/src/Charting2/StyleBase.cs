@@ -1,6 +1,5 @@
 using System;
 using DataDynamics.SharpGraph.Graphics;
-using z = DataDynamics.SharpGraph.Utils;
 
 namespace Charting2
 {

@@ -14,7 +14,7 @@ namespace Charting2
 
 		public TextLabel()
 		{
-			this.text = new Text(new TextStyle(), BoundRect.Location, String.Empty);
+			this.text = new Text(new TextStyle(), m_boundRect.Location, String.Empty);
 		}
 
 		public bool Inverted
@@ -67,32 +67,32 @@ namespace Charting2
 				TextStyleData textStyle = TextFormat;
 				bool	error = false;
 				RectangleF	targetRect = new RectangleF(PointF.Empty, PreferredSize);
-				if(Border != null)
-					Border.RecalcBoundRect(ref targetRect, true);
+				if(Border2 != null)
+					Border2.RecalcBoundRect(ref targetRect, true);
 
 				// The font shrinks only when the preferred size is more than 3 units larger than
 				// the bounds, which stops tiny rounding differences from resizing the text.
-				if(targetRect.Width > (BoundRect.Width + 3) || targetRect.Height > (BoundRect.Height + 3))
+				if(targetRect.Width > (m_boundRect.Width + 3) || targetRect.Height > (m_boundRect.Height + 3))
 				{
 					textStyle = new TextStyleData();
-					textStyle.ForeColor = TextFormat.ForeColor;
+					textStyle.TextColor = TextFormat.TextColor;
 					textStyle.BackColor = TextFormat.BackColor;
 
-					textStyle.Font = TextFormat.Font;
+					textStyle.TextFont = TextFormat.TextFont;
 					// The scale is the smaller ratio of the two axes; the +1 guards against
 					// division by zero. For example, bounds of 50 against a target of 99 give a
 					// scale of about 0.5.
-					float	font_kof = Math.Min(BoundRect.Width / (targetRect.Width + 1), BoundRect.Height / (targetRect.Height + 1));
-					Font	f = textStyle.Font;
+					float	font_kof = Math.Min(m_boundRect.Width / (targetRect.Width + 1), m_boundRect.Height / (targetRect.Height + 1));
+					Font	f = textStyle.TextFont;
 					try
 					{
 						// The size is kept at 1 or more. If creating the font throws, the original
 						// font is kept and the text is skipped this time.
-						textStyle.Font = new Font(f.FontFamily, Math.Max(f.Size * font_kof, 1), f.Style, f.Unit, f.GdiCharSet, f.GdiVerticalFont);
+						textStyle.TextFont = new Font(f.FontFamily, Math.Max(f.Size * font_kof, 1), f.Style, f.Unit, f.GdiCharSet, f.GdiVerticalFont);
 					}
 					catch
 					{
-						textStyle.Font = f;
+						textStyle.TextFont = f;
 						error = true;
 					}
 				}
@@ -100,7 +100,7 @@ namespace Charting2
 				text.Style = textStyle.ToTextStyle();
 				text.Style.Anchor = TextAnchor.Center;
 				RectangleF realSize = device.MeasureText(text).Bounds;
-				RectangleF rectToDrawIn = DrawRect;
+				RectangleF rectToDrawIn = m_boundRect;
 				// The anchor starts at the centre of the draw rectangle. The dx and dy values then
 				// move it to an edge according to Alignment. Floor and Ceiling keep the positions
 				// on whole pixels.

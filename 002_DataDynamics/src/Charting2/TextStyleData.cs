@@ -11,6 +11,7 @@ namespace Charting2
 		public   Font  TextFont = null;
 		private Color   m_idxFontColor = Color.Black;
 		public Color TextColor{get{return this.m_idxFontColor;}set{this.m_idxFontColor=value;}}
+		public Color BackColor = Color.Empty;
 
 		public TextStyleData()
 		{

@@ -292,11 +292,11 @@ namespace Charting2
 		{
 			// Invisible ticks, a non-positive interval, and lines with zero weight, no dash or a
 			// transparent colour draw nothing. The interval check also stops an endless loop.
-			if(!tick.IsVisible || tick.Interval <= 0 || tick.LineParams.Weight <= 0 || tick.LineParams.Style == LineDashStyle.None || tick.LineParams.Color == Color.Transparent)
+			if(!tick.Visible || tick.Interval <= 0 || tick.TickLine.Weight <= 0 || tick.TickLine.Style == DataDynamics.SharpGraph.Graphics.LineStyle.None || tick.TickLine.Color == Color.Transparent)
 				return;
 
 
-			DataDynamics.SharpGraph.Graphics.Shapes.Line	line = new DataDynamics.SharpGraph.Graphics.Shapes.Line(tick.LineParams, PointF.Empty, PointF.Empty);
+			DataDynamics.SharpGraph.Graphics.Shapes.Line	line = new DataDynamics.SharpGraph.Graphics.Shapes.Line(tick.TickLine, PointF.Empty, PointF.Empty);
 			if(line == null || line.Style == null)
 				return;
 

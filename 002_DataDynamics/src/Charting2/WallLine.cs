@@ -88,8 +88,8 @@ namespace Charting2
 			}
 			
 			// The fill backdrop is inverted in Y to match the wall's plane orientation.
-			if(Fill != null)
-				Fill.Backdrop.IsInvertedY = true;
+			if(Backdrop != null)
+				Backdrop.Backdrop.IsInvertedY = true;
 		}
 
 		protected override void draw(Device device)

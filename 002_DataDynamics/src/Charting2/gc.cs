@@ -9,5 +9,5 @@ namespace Charting2 {
 		}
 	}
 
-	internal class DefaultLabelProvider:LabelProviderBase {}
+	internal class DefaultLabelProvider:PointStyleManager {}
 }

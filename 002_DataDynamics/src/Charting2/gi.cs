@@ -47,7 +47,7 @@ namespace Charting2 {
 				int dx,dy;
 				TextAnchor textAnchor;
 				ResolvePlacement(labelAlign,out textAnchor,out dx,out dy);
-				TextStyle tStyle = labelStyle.CreateStyle();
+				TextStyle tStyle = labelStyle.ToTextStyle();
 				tStyle.Anchor = textAnchor;
 				egt.Text tt = new egt.Text(tStyle,point,label);
 
@@ -79,8 +79,8 @@ namespace Charting2 {
 				if(markerFill!=null) {
 					// Gradient or texture fills are fitted to the measured text bounds before
 					// being attached.
-					markerFill.RealFillStyle.FitToRectangle(bounds);
-					tt.BoundFillStyle = markerFill.RealFillStyle;
+					markerFill.Backdrop.FitToRectangle(bounds);
+					tt.BoundFillStyle = markerFill.Backdrop;
 				}
 
 				device.Draw(tt);

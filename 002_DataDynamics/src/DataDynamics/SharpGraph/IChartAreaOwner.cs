@@ -6,5 +6,10 @@ namespace DataDynamics.SharpGraph
 		{
 			get;
 		}
+
+		DataDynamics.SharpGraph.Windows.DockType DockType
+		{
+			get;
+		}
 	}
 }

@@ -44,6 +44,10 @@ namespace DataDynamics.SharpGraph.Graphics
 
 		public bool IsDirty = false;
 		public bool IsFlipped = false;
+
+		public float DX = 0, DY = 0, LightRatio = 0;
+		public bool InfiniteLight = true;
+		public Point3d PlaneOrigin, PlaneOx, PlaneOy, LightSource;
         
 	}
 

@@ -520,6 +520,15 @@ namespace DataDynamics.SharpGraph.Windows
 		}
         internal Charting2.ChartAxis renderAxis;
 
+        /// <summary>
+        /// A series stopped using this axis: the axis is built again for the remaining ones.
+        /// </summary>
+        internal void RemoveSeries(Series series)
+        {
+            renderAxis = null;
+            ((IGraphItem)this).IsDirty = true;
+        }
+
 		/// <summary>
 		/// Deep-copies child objects so the clone shares no mutable state with this axis; the
 		/// labels are re-attached to the clone as their parent.

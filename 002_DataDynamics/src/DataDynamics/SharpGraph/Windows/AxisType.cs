@@ -12,6 +12,7 @@ namespace DataDynamics.SharpGraph.Windows
 		/// </summary>
 		Categorical = 0,
 		Numerical,
-		Logarithmic
+		Logarithmic,
+		Auto
 	}
 }

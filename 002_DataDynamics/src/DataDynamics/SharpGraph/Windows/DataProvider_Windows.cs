@@ -253,4 +253,29 @@ namespace DataDynamics.SharpGraph.Windows
 			}
 		}
 	}
+
+	//A data provider that references data Y values of other series
+	public sealed class SeriesReferenceYDataProvider : SeriesReferenceDataProvider
+	{
+		private int yIndex;
+
+		public SeriesReferenceYDataProvider(Series referencedSeries, int yIndex)
+			: base (referencedSeries)
+		{
+			this.yIndex = yIndex;
+		}
+
+		public override int Count
+		{
+			get {return this.ReferencedSeries.CachedData.Length;}
+		}
+
+		public override object this[int index]
+		{
+			get
+			{
+				return ReferencedSeries.CachedData[index].YValues[yIndex];
+			}
+		}
+	}
 }

@@ -179,9 +179,9 @@ namespace DataDynamics.SharpGraph.Windows
 				|| (generation != 0 && generation != m_fontInfoGen))
 			{
 				cachedStyle = new TextStyleData();
-                cachedStyle.dzm = this.Color;
-                cachedStyle.bmt = this.Font;
-				cachedStyle.dzl = this.Angle;
+                cachedStyle.TextColor = this.Color;
+                cachedStyle.TextFont = this.Font;
+				cachedStyle.Angle = this.Angle;
                 ((IGraphItem)this).IsDirty = false;
                 // Stores the requested generation so the next call with the same value reuses the
                 // cache.

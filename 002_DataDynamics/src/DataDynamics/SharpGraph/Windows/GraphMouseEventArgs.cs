@@ -27,13 +27,13 @@ namespace DataDynamics.SharpGraph.Windows
 
 			// Both are needed: the transform maps the mouse position into the area's device space,
 			// and the mapper then turns that into chart units.
-			if(shapeArea.Transform != null && shapeArea.Area.CoordinateMapper != null)
+			if(shapeArea.InverseMatrix != null && shapeArea.DrawParams.TransformInfo != null)
 			{
 				System.Drawing.PointF[]pt = new System.Drawing.PointF[]{ new System.Drawing.PointF(e.X,e.Y) };
 				// Transforms the array in place, so pt[0] holds the transformed point afterwards.
-				shapeArea.Transform.TransformPoints(pt);
+				shapeArea.InverseMatrix.TransformPoints(pt);
 
-				Point2d p = shapeArea.Area.CoordinateMapper.devicePointsToUserPoints(new Point2d(pt[0].X,pt[0].Y));
+				Point2d p = shapeArea.DrawParams.TransformInfo.devicePointsToUserPoints(new Point2d(pt[0].X,pt[0].Y));
 				m_userPoint = new Point2d(p.X,p.Y);
 			}
 		}

@@ -136,7 +136,7 @@ namespace DataDynamics.SharpGraph.Windows
 			// and white; otherwise colours are printed unchanged.
 			device.ColorMapper = ((Mode & DeviceModes.BlackWhite)!=0) ? new BlackWhiteColorMapper() : null;
 
-			m_chart.RenderToDevice(device,bounds,Charting.BorderWidth.Thin);			
+			m_chart.RenderToDevice(device,bounds,Charting.BorderWidth.Graph);			
 		}
 	}
 }

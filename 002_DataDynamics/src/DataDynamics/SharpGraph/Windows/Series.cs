@@ -318,7 +318,7 @@ namespace DataDynamics.SharpGraph.Windows
 
                     if (li != null)
                     {
-                        string tooltip = renderer.GetTooltipText(m_core, itemNumber,
+                        string tooltip = renderer.FormatLabel(m_core, itemNumber,
                             li.InternalFormat != null ? li.InternalFormat : li.Format);
 
                         graph.SetToolTipText(tooltip);
@@ -349,10 +349,10 @@ namespace DataDynamics.SharpGraph.Windows
         public override void OnMouseLeave(GraphMouseEventArgs e)
         {
             if (m_core != null && m_core.ParentLayer != null 
-                && m_core.ParentLayer.HighlightedPoint != null)
+                && m_core.ParentLayer.Data != null)
             {
                 SharpGraph graph = e.Control as SharpGraph;
-                m_core.ParentLayer.HighlightedPoint = null;
+                m_core.ParentLayer.Data = null;
                 graph.Invalidate();
             }
 
@@ -1349,7 +1349,7 @@ namespace DataDynamics.SharpGraph.Windows
                     m_core.Style = (Charting2.Marker2)marker.ToCoreObject(generation);
                 }
 
-                m_core.DataPoints.WidthCalculator = new PointWidthCalculator(this, m_core.LabelSettings, m_core.Style);
+                m_core.DataPoints.PointStyles = new PointWidthCalculator(this, m_core.LabelSettings, m_core.Style);
 
                 Charting.IDataSeries[] dataSeries = CreateSeriesArray();
                 // XY chart types consume the X series at index 0. Other types start at the first Y
@@ -1942,13 +1942,13 @@ namespace DataDynamics.SharpGraph.Windows
                      !(suggestedAxisBase.AxisType == AxisType.Categorical);
             }
 
-            protected override int Direction { get { return (int)AxisDirection.X;  } }
+            protected override int Direction { get { return (int)Charting2.FillMode.X;  } }
         }
 
         [BrowsableAttribute(false)]
         public sealed class FilteredYAxisConverter : FilteredAxisConverter
         {
-            protected override int Direction { get { return (int)AxisDirection.Y; } }
+            protected override int Direction { get { return (int)Charting2.FillMode.Y; } }
         }
 
         /// <summary>

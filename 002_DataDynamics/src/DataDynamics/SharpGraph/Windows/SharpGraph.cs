@@ -152,7 +152,7 @@ namespace DataDynamics.SharpGraph.Windows
 		internal void RenderToDevice(Device deviceContext, System.Drawing.Rectangle rectangle, BorderWidth drawnItems) 
 		{
 			deviceContext.InputRegion = new Bar(rectangle.Width,rectangle.Height,100);
-			deviceContext.OutputRegion = new DataDynamics.SharpGraph.Graphics.Rectangle(0,0,rectangle.Width, rectangle.Height);
+			deviceContext.OutputRegion = new System.Drawing.Rectangle(0,0,rectangle.Width, rectangle.Height);
 
 			this.m_coreEngine.Device = deviceContext;
 
@@ -306,10 +306,10 @@ namespace DataDynamics.SharpGraph.Windows
 		internal void UpdateCoreLayout(ChartRenderer coreEngine)
 		{				
 			coreEngine.Scene.Backdrop = (CoreBackdrop)this.Backdrop.GetCoreObject(m_dataTimeStamp);
-			coreEngine.Scene.Border = this.Border.GetCoreBorder(m_dataTimeStamp);
+			coreEngine.Scene.Border2 = this.Border.GetCoreBorder(m_dataTimeStamp);
 			if (ChartCustomBorderDrawer != null)
 			{
-				coreEngine.Scene.BorderDrawer = new CustomBorderDrawerAdapter(ChartCustomBorderDrawer);
+				coreEngine.Scene.Overlay = new CustomBorderDrawerAdapter(ChartCustomBorderDrawer);
 			}
 
 			// this is temporary objects
@@ -704,10 +704,10 @@ namespace DataDynamics.SharpGraph.Windows
 					// The first series of a group creates the layer, so the layer's settings come
 					// from that series.
 					chartContainer = chartSerie.CreateCoreSeries(this,m_dataTimeStamp);
-					chartContainer.ZOrder = zOrder;
+					chartContainer.ZDepth = zOrder;
 
 					// put into chart area
-					coreArea.Series.Add( chartContainer );
+					coreArea.Series.AddLayer( chartContainer );
 					serieContainerAgent[container] = chartContainer;
 				}
 
@@ -722,25 +722,25 @@ namespace DataDynamics.SharpGraph.Windows
 					{
 						// Later series of the same group add their annotations to the first
 						// series' holder.
-						if ( chartContainer.Annotation == null )
+						if ( chartContainer.Overlay == null )
 						{
-							chartContainer.Annotation = seAnno;
+							chartContainer.Overlay = seAnno;
 						}
 						else
 						{
-							chartContainer.Annotation.Items.AddRange(seAnno.Items.ToArray());
+							chartContainer.Overlay.Items.AddRange(seAnno.Items.ToArray());
 						}
 					}
 				}
 						
 				// setting values
 				Series2 coreSerie = chartSerie.GetCoreSeriesView(m_dataTimeStamp, n);
-				chartContainer.Series.Add(coreSerie);
+				chartContainer.DataSets.Add(coreSerie);
 
 				AxisLayer coreAxis = chartSerie.AxisX.GetCoreObject(m_dataTimeStamp) as AxisLayer;
 				// Only the first series bound to an X axis supplies its curve fitter.
-				if ( coreAxis != null && coreAxis.CurveFitter == null)
-					coreAxis.CurveFitter = coreSerie.CurveFitter;
+				if ( coreAxis != null && coreAxis.PointNames == null)
+					coreAxis.PointNames = coreSerie.CurveFitter;
 
 				// antialias flags
 				if ( chartContainer.AntiAliasMode == AntiAliasMode.Graphics &&
@@ -1403,8 +1403,8 @@ namespace DataDynamics.SharpGraph.Windows
 				{
 					int itemIndex = -1;
 					Item item = result.Handler as Item;
-					if ( result.Mapper != null )
-						itemIndex = result.Mapper.Index;
+					if ( result.DrawParams != null )
+						itemIndex = result.DrawParams.Index;
 					if ( item != null )
 						hitTest = new HitTest(item, itemIndex);
 				}
@@ -1430,8 +1430,8 @@ namespace DataDynamics.SharpGraph.Windows
 				{
 					args = new GraphMouseEventArgs(e, result, this);
 					handler = result.Handler;
-					if ( result.Mapper != null )
-						args.ItemCount = result.Mapper.Index;
+					if ( result.DrawParams != null )
+						args.ItemCount = result.DrawParams.Index;
 					handler.OnMouseMove(args);
 				}
 
@@ -1479,8 +1479,8 @@ namespace DataDynamics.SharpGraph.Windows
 				{
 					IMouseHandler handler = result.Handler;
 					GraphMouseEventArgs args = new GraphMouseEventArgs(e, result, this);
-					if ( result.Mapper != null )
-						args.ItemCount = result.Mapper.Index;
+					if ( result.DrawParams != null )
+						args.ItemCount = result.DrawParams.Index;
 					handler.OnMouseDown(args);
 				}
 			}
@@ -1510,8 +1510,8 @@ namespace DataDynamics.SharpGraph.Windows
 				{
 					IMouseHandler handler = result.Handler;
 					GraphMouseEventArgs args = new GraphMouseEventArgs(e, result, this);
-					if ( result.Mapper != null )
-						args.ItemCount = result.Mapper.Index;
+					if ( result.DrawParams != null )
+						args.ItemCount = result.DrawParams.Index;
 					handler.OnMouseUp(args);
 				}
 			}
@@ -1532,8 +1532,8 @@ namespace DataDynamics.SharpGraph.Windows
 				{
 					IMouseHandler handler = result.Handler;
 					GraphMouseEventArgs args = new GraphMouseEventArgs(e, result, this);
-					if ( result.Mapper != null )
-						args.ItemCount = result.Mapper.Index;
+					if ( result.DrawParams != null )
+						args.ItemCount = result.DrawParams.Index;
 					handler.OnMouseWheel(args);
 				}
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Design;
 
-using DataDynamics.SharpGraph.Specialized;
 using DataDynamics.SharpGraph.Graphics;
 
 namespace DataDynamics.SharpGraph.Windows

@@ -2,7 +2,6 @@ namespace DataDynamics.SharpGraph.Windows
 {
 	internal enum ToggleState
 	{
-		Collapsed,
-		Expanded
+		VB_NET
 	}
 }

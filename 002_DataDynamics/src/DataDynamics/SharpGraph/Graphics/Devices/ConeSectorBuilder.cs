@@ -133,8 +133,8 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
         public static void BuildConeSectors(Cone cone, Device2d device, ArrayList forwardSectors, ArrayList backwardSectors)
         {
             // The table maps the sorted order of face and arc angle keys to a case number; it is
-            // built on first call and kept in Registry2.drr.
-            if(Registry2.drr == null)
+            // built on first call and kept in Registry2.table.
+            if(Registry2.table == null)
             {
                 Hashtable sectorCases = new Hashtable(22, (float)0.5);
                 sectorCases.Add("a0a1f0f1f2f3", (int)0);
@@ -147,7 +147,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
                 sectorCases.Add("f0f1f2a0a1f3", (int)7);
                 sectorCases.Add("f0a0f1a1f2f3", (int)8);
                 sectorCases.Add("f0a0f1f2a1f3", (int)9);
-                Registry2.drr = sectorCases;
+                Registry2.table = sectorCases;
             }
 
             // step 1: determine start and sweep angles
@@ -241,7 +241,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 
                 // Key is the concatenated order of keys, e.g. "f0a0a1f1f2f3" gives case 6; an
                 // order not listed throws.
-                object sectorCase = Registry2.drr[caseToCalc.ToString()];
+                object sectorCase = Registry2.table[caseToCalc.ToString()];
                 if(sectorCase == null)
                     throw new InvalidOperationException("Wrong configuration occured");
 

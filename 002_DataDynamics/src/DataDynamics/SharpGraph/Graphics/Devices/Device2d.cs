@@ -6,6 +6,7 @@ using System.Drawing.Drawing2D;
 using DataDynamics.SharpGraph.Graphics.Shapes;
 
 using DrawingMatrix = System.Drawing.Drawing2D.Matrix;
+using Matrix = DataDynamics.SharpGraph.Graphics.Matrix3d;
 
 namespace DataDynamics.SharpGraph.Graphics.Devices
 {
@@ -258,7 +259,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				{
 					FillPolygonLit(fillStyle, array6, delegate(Backdrop _fillStyle, PointF[] polygon)
 					                            {
-					                                cqk(_fillStyle, polygon);
+					                                DrawPolygonUntransformed(_fillStyle, polygon);
 					                            }, delegate(PointF[] polygon, Color[] colors)
 					                                                                              	{
 					                                                                              		DrawPolygonLightMapUntransformed
@@ -267,7 +268,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				}
 				if (lineStyle != null)
 				{
-					cqc(lineStyle, array6, true, false);
+					DrawPolyLineUntransformed(lineStyle, array6, true, false);
 				}
 				PointF[] array8 = new PointF[4];
 				array8[0] = array3[0];
@@ -298,7 +299,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 					{
 						FillPolygonLit(fillStyle, array8, delegate(Backdrop _fillStyle, PointF[] polygon)
 						                            	{
-						                            		cqk(_fillStyle, polygon);
+						                            		DrawPolygonUntransformed(_fillStyle, polygon);
 						                            	}, delegate(PointF[] polygon, Color[] colors)
 						                                                                              	{
 						                                                                              		DrawPolygonLightMapUntransformed
@@ -309,7 +310,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				}
 				if (lineStyle != null)
 				{
-					cqc(lineStyle, array8, true, false);
+					DrawPolyLineUntransformed(lineStyle, array8, true, false);
 				}
 			}
 			else
@@ -391,7 +392,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				{
 					FillPolygonLit(fillStyle, array5, delegate(Backdrop _fillStyle, PointF[] polygon)
 					                            {
-					                                cqk(_fillStyle, polygon);
+					                                DrawPolygonUntransformed(_fillStyle, polygon);
 					                            }, delegate(PointF[] polygon, Color[] colors)
 					                                                                              	{
 					                                                                              		DrawPolygonLightMapUntransformed
@@ -400,7 +401,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				}
 				if (lineStyle != null)
 				{
-					cqc(lineStyle, array5, true, false);
+					DrawPolyLineUntransformed(lineStyle, array5, true, false);
 				}
 				PointF[] array9 = new PointF[4];
 				array9[0] = array3[pointCount - 1];
@@ -431,7 +432,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 					{
 						FillPolygonLit(fillStyle, array9, delegate(Backdrop _fillStyle, PointF[] polygon)
 						                            	{
-						                            		cqk(_fillStyle, polygon);
+						                            		DrawPolygonUntransformed(_fillStyle, polygon);
 						                            	}, delegate(PointF[] polygon, Color[] colors)
 						                                                                              	{
 						                                                                              		DrawPolygonLightMapUntransformed
@@ -442,7 +443,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				}
 				if (lineStyle != null)
 				{
-					cqc(lineStyle, array9, true, false);
+					DrawPolyLineUntransformed(lineStyle, array9, true, false);
 				}
 			}
 		}
@@ -466,7 +467,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				}
 				FillPolygonLit(fillStyle, array, delegate(Backdrop _fillStyle, PointF[] polygon)
 				                           	{
-				                           		cqk(_fillStyle, polygon);
+				                           		DrawPolygonUntransformed(_fillStyle, polygon);
 				                           	}, delegate(PointF[] polygon, Color[] colors)
 				                                                                         	{
 				                                                                         		DrawPolygonLightMapUntransformed(polygon,
@@ -475,7 +476,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			}
 			if (lineStyle != null)
 			{
-				cqd(lineStyle, array, true);
+				DrawPolyLineUntransformed(lineStyle, array, true, false);
 			}
 		}
 		/// <summary>
@@ -493,6 +494,45 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				result = fillStyle;
 			}
 			return result;
+		}
+		/// <summary>
+		/// Light values along the side of a cone sector. points receives the arc of the sector
+		/// in the base plane (SectorResolution steps); each value is the light on the side wall
+		/// at that point, whose normal leans up by slope when the cone narrows to the top.
+		/// </summary>
+		internal float[] CreateColorValues(float rx, float ry, PointF center, float bottomY, ConeSector rs, float slope, out PointF[] points, bool hasTop)
+		{
+			int count = SectorResolution + 1;
+			points = new PointF[count];
+			float[] values = new float[count];
+			for (int i = 0; i < count; i++)
+			{
+				double angle = rs.MinAngle + rs.Span*i/SectorResolution;
+				float cos = (float)Math.Cos(angle);
+				float sin = (float)Math.Sin(angle);
+				points[i] = new PointF(rx*cos, ry*sin);
+				// The base plane maps (x, y) to (center.X + x, bottomY, center.Y - y).
+				Point3d normal = new Point3d(cos, hasTop ? slope : 0f, -sin);
+				normal /= normal.Length;
+				Point3d direction;
+				if (InfiniteLightSource)
+				{
+					direction = NormalizedLightSource;
+				}
+				else
+				{
+					direction = LightSource + -new Point3d(center.X + points[i].X, bottomY, center.Y - points[i].Y);
+					direction /= direction.Length;
+				}
+				values[i] = ComputeDirectionalLight(direction, normal, DirectionalLightRatio);
+			}
+			return values;
+		}
+		internal override void ApplyTransform(DrawingMatrix matrix)
+		{
+			DrawingMatrix combined = matrix.Clone();
+			combined.Multiply(planeTransform, MatrixOrder.Append);
+			planeTransform = combined;
 		}
 		protected static float ComputeDirectionalLight(Point3d v, Point3d normal, float directionalLightRatio)
 		{
@@ -515,7 +555,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 		}
 		protected override void DrawPolygonInternal(Backdrop fillStyle, PointF[] polygon)
 		{
-			if (fillStyle.GraphicsBackdropStyle != BackdropStyle.None)
+			if (fillStyle.GraphicsBackdropStyle != BackdropStyle.Transparent)
 			{
 				ILightCalculator callbackCtx = null;
 				if (DirectionalLightRatio != 0f)
@@ -723,11 +763,11 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 					}
 					if (t.startPoint is ArcEdgeAngle)
 					{
-						DrawRadialPlane(t.startPoint.efm, t.cone);
+						DrawRadialPlane(t.startPoint.Angle, t.cone);
 					}
 					if (t.endPoint is ArcEdgeAngle)
 					{
-						DrawRadialPlane(t.endPoint.efm, t.cone);
+						DrawRadialPlane(t.endPoint.Angle, t.cone);
 					}
 					FinishCone(t.cone);
 				}
@@ -763,11 +803,11 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 					SetCurrentCone(l.cone);
 					if (l.startPoint is ArcEdgeAngle)
 					{
-						DrawRadialPlane(l.startPoint.efm, l.cone);
+						DrawRadialPlane(l.startPoint.Angle, l.cone);
 					}
 					if (l.endPoint is ArcEdgeAngle)
 					{
-						DrawRadialPlane(l.endPoint.efm, l.cone);
+						DrawRadialPlane(l.endPoint.Angle, l.cone);
 					}
 					try
 					{
@@ -881,7 +921,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				SetPlane(deviceData2d.BaseCenter, Device2d.ObserverRight, Device2d.ObserverForward);
 				// An edge-on base plane projects to a singular matrix, and then no lids are drawn.
 				needLids = MTransform2.IsInvertible;
-				if (cone.axb != null)
+				if (cone.MouseHandler != null)
 				{
 					RegisteredDrawStart();
 				}
@@ -914,9 +954,9 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 		}
 		protected void FinishCone(Cone cone)
 		{
-			if (cone.axb != null)
+			if (cone.MouseHandler != null)
 			{
-				cpz(cone.axb, cone.axc);
+				RegisteredDrawEnd(cone.MouseHandler, cone.HitParams);
 			}
 		}
 		protected virtual void StartConeDraw()
@@ -1100,13 +1140,13 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				ConeSector sector2 = (ConeSector)y;
 				DrawingMatrix topTransform = ((Device2d.ConeDeviceData)sector.cone.extraData).TopTransform;
 				DrawingMatrix topTransform2 = ((Device2d.ConeDeviceData)sector2.cone.extraData).TopTransform;
-				Point2d point2d = sector.col.cof(topTransform);
+				Point2d point2d = sector.coneStartPoint.GetTransformedPoint(topTransform);
 				// Normalized so that the dot products below are distances along the direction.
 				point2d = (double)(1f/point2d.Length)*point2d;
-				float num2 = point2d*sector.startPoint.cof(topTransform);
-				float num3 = point2d*sector.endPoint.cof(topTransform);
-				float num4 = point2d*sector2.startPoint.cof(topTransform2);
-				float num5 = point2d*sector2.endPoint.cof(topTransform2);
+				float num2 = point2d*sector.startPoint.GetTransformedPoint(topTransform);
+				float num3 = point2d*sector.endPoint.GetTransformedPoint(topTransform);
+				float num4 = point2d*sector2.startPoint.GetTransformedPoint(topTransform2);
+				float num5 = point2d*sector2.endPoint.GetTransformedPoint(topTransform2);
 				int num6 = Math.Sign(num2);
 				int num7 = Math.Sign(num3);
 				int num8 = Math.Sign(num4);

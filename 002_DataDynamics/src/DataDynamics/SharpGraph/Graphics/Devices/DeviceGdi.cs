@@ -58,7 +58,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
       Brush brush;
       if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Pattern) {
         brush = (Brush) new HatchBrush(fillStyle.Pattern, fillStyle.GraphicsColor1, fillStyle.GraphicsColor2);
-      } else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Solid || fillStyle.GraphicsBackdropStyle == BackdropStyle.None) {
+      } else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Solid || fillStyle.GraphicsBackdropStyle == BackdropStyle.Transparent) {
         brush = (Brush) new SolidBrush(fillStyle.GraphicsColor1);
       } else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Gradient && (fillStyle.Gradient == GradientType.DiagonalDown || fillStyle.Gradient == GradientType.DiagonalUp || fillStyle.Gradient == GradientType.Horizontal || fillStyle.Gradient == GradientType.Vertical)) {
         brush = (Brush) new LinearGradientBrush(fillStyle.GraphicsLinearStartPoint, fillStyle.GraphicsLinearEndPoint, fillStyle.GraphicsColor1, fillStyle.GraphicsColor2);
@@ -103,7 +103,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
       // The points are copied so that transforming them does not change the caller's array.
       PointF[] points = (PointF[]) polyLine.Clone();
       this.MTransform2.TransformPoints(points);
-      this.DrawPolyLineInternalUntransformed(style, points, isClosed, centerLine);
+      this.DrawPolyLineUntransformedInternal(style, points, isClosed, centerLine);
     }
 
     private bool IsTransformedAllowed(Matrix m) {
@@ -165,7 +165,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
       }
       polygon = TextRenderer.Render(this.g, this.MTransform2, textStyle, anchorPoint, text, true).Corners;
       if (boundStrokeStyle != null)
-        this.DrawPolygonUntransformedInternal(boundStrokeStyle, polygon, true);
+        this.DrawPolyLineUntransformedInternal(boundStrokeStyle, polygon, true, true);
       if (this.currRegion == null)
         return;
       GraphicsPath graphicsPath = new GraphicsPath();

@@ -467,7 +467,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 		{
 			// Only tiled or default pictures can be expressed as a repeating pattern; the others
 			// are drawn clipped by FillPolygon.
-			if ((bi.PictureAlignment != PicturePutStyle.Tiled) && (bi.PictureAlignment != PicturePutStyle.Default))
+			if ((bi.PictureAlignment != PicturePutStyle.Tiled) && (bi.PictureAlignment != PicturePutStyle.Stretched))
 			{
 				return null;
 			}
@@ -616,7 +616,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			// itself.
 			if ((fillStyle.GraphicsBackdropStyle != BackdropStyle.Picture) || 
 				((fillStyle.GraphicsBackdropStyle == BackdropStyle.Picture) && 
-				((fillStyle.PictureAlignment == PicturePutStyle.Tiled) || (fillStyle.PictureAlignment == PicturePutStyle.Default))))
+				((fillStyle.PictureAlignment == PicturePutStyle.Tiled) || (fillStyle.PictureAlignment == PicturePutStyle.Stretched))))
 			{
 				// иначе у нас проство заливка полигона
 				this.ApplyFill(fillStyle, polygonElement, polygon);
@@ -638,7 +638,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 
 			((XmlElement)this.container).AppendChild(imageData);
 
-			PointF loc = this.cqn(polygon, fillStyle);
+			PointF loc = GetPolygonPoint(polygon, fillStyle);
 
 			// само изображение
 			XmlElement image= document.CreateElement("image");
@@ -701,7 +701,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			// changed.
 			PointF[] transformedPolyLine= (PointF[]) polyLine.Clone();
 			this.MTransform2.TransformPoints(transformedPolyLine);
-			this.cqc(style, transformedPolyLine, isClosed, centerLine);
+			this.DrawPolyLineUntransformed(style, transformedPolyLine, isClosed, centerLine);
 		}
 		/// <summary>
 		/// Creates a path for the specified poly line
@@ -772,14 +772,14 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 
 			// Dash style
 			System.Text.StringBuilder dashStrBld= new System.Text.StringBuilder();
-			if (style.crn != null)
+			if (style.PenDashPattern != null)
 			{
 				// The first dash value uses the invariant culture; the values appended after it
 				// use the current culture's default formatting.
-				dashStrBld.Append(style.crn[0].ToString(CultureInfo.InvariantCulture));
-				for (int i= 1; i < style.crn.Length; ++i)
+				dashStrBld.Append(style.PenDashPattern[0].ToString(CultureInfo.InvariantCulture));
+				for (int i= 1; i < style.PenDashPattern.Length; ++i)
 				{
-					dashStrBld.Append(" ").Append(style.crn[i]);
+					dashStrBld.Append(" ").Append(style.PenDashPattern[i]);
 				}
 				attr= this.document.CreateAttribute("stroke-dasharray");
 				attr.Value= dashStrBld.ToString();
@@ -910,7 +910,47 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				this.measureGraphics= System.Drawing.Graphics.FromImage(new Bitmap(1, 1));
 			}
 			TextBounds r= TextRenderer.Render(this.measureGraphics, this.MTransform2, text.Style, text.AnchorPoint, text.TextValue, false);	
-			return new MeasureTextInfo(Device.cqo(r.Corners), r.Bounds);
+			return new MeasureTextInfo(Device.GetBoundingRectangle(r.Corners), r.Bounds);
+		}
+
+		/// <summary>
+		/// Writes the text as an svg text element, placed and rotated as TextRenderer lays it out,
+		/// over its box when the box has a fill or outline.
+		/// </summary>
+		protected override void DrawTextInternal(TextStyle textStyle, PointF anchorPoint, string text, Line boundStrokeStyle, Backdrop boundFillStyle)
+		{
+			if (this.measureGraphics == null)
+			{
+				this.measureGraphics= System.Drawing.Graphics.FromImage(new Bitmap(1, 1));
+			}
+			TextBounds r= TextRenderer.Render(this.measureGraphics, this.MTransform2, textStyle, anchorPoint, text, false);
+			if (boundFillStyle != null)
+				this.DrawPolygonUntransformed(boundFillStyle, r.Corners);
+			if (boundStrokeStyle != null)
+				this.DrawPolyLineUntransformed(boundStrokeStyle, r.Corners, true, true);
+			if (text == null || text.Length == 0)
+				return;
+			XmlElement textElement= this.document.CreateElement("text");
+			textElement.SetAttribute("x", r.Bounds.X.ToString(FloatFormat, numberFormat));
+			// The baseline sits one ascent below the top of the box.
+			float ascent= textStyle.Font.Size * textStyle.Font.FontFamily.GetCellAscent(textStyle.Font.Style) / textStyle.Font.FontFamily.GetEmHeight(textStyle.Font.Style);
+			textElement.SetAttribute("y", (r.Bounds.Y + ascent).ToString(FloatFormat, numberFormat));
+			textElement.SetAttribute("font-family", textStyle.Font.FontFamily.Name);
+			textElement.SetAttribute("font-size", textStyle.Font.SizeInPoints.ToString(FloatFormat, numberFormat) + "pt");
+			if (textStyle.Font.Bold)
+				textElement.SetAttribute("font-weight", "bold");
+			if (textStyle.Font.Italic)
+				textElement.SetAttribute("font-style", "italic");
+			textElement.SetAttribute("fill", this.FormatColor(textStyle.Color));
+			if (textStyle.Angle != 0)
+			{
+				PointF[] anchor= new PointF[] { anchorPoint };
+				this.MTransform2.TransformPoints(anchor);
+				textElement.SetAttribute("transform", "rotate(" + textStyle.Angle.ToString(FloatFormat, numberFormat) + " " +
+					anchor[0].X.ToString(FloatFormat, numberFormat) + " " + anchor[0].Y.ToString(FloatFormat, numberFormat) + ")");
+			}
+			textElement.AppendChild(this.document.CreateTextNode(text));
+			this.container.AppendChild(textElement);
 		}
 
 		internal override void RegisteredDrawStart()
@@ -1355,7 +1395,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				}
 				bool existTopRatio = rs.cone.TopRatio < 1.0f;
 				PointF [] graphScreenPts;
-				lightList= css(rx, ry,
+				lightList= CreateColorValues(rx, ry,
 					origin, rs.cone.BottomY, rs,
 					minZ, out graphScreenPts, existTopRatio);
 				Color [] colors= new Color[lightList.Length];
@@ -1462,7 +1502,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 		{	
 			// A light map is drawn with a single colour taken from all the colours, not as a true
 			// gradient.
-			Color fillColor= Device.cql(colors);
+			Color fillColor= Device.GetPointCenterColor(colors);
 			// these colors are RGBs
 			Backdrop fillStyle= new Backdrop(fillColor);
 			this.DrawPolygonSimple(fillStyle, polygon);
@@ -1470,10 +1510,10 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 
 		protected override void DrawPolygonLightMapUntransformed(PointF[] polygon, Color[] colors)
 		{
-			Color fillColor= Device.cql(colors);
+			Color fillColor= Device.GetPointCenterColor(colors);
 			// these colors are RGBs
 			Backdrop fillStyle= new Backdrop(fillColor);
-			this.cqk(fillStyle, polygon);
+			this.DrawPolygonUntransformed(fillStyle, polygon);
 		}
 		#endregion
 

@@ -41,7 +41,7 @@ namespace DataDynamics.SharpGraph.Windows.Exchange
             Charting.ChartRenderer renderer = new Charting.ChartRenderer();
             renderer.Device = sgd;
             sgd.InputRegion = new Bar(width, height, 100);
-            sgd.OutputRegion = new DataDynamics.SharpGraph.Graphics.Rectangle(0, 0, width, height);
+            sgd.OutputRegion = new System.Drawing.Rectangle(0, 0, width, height);
             // Layout must run against this renderer before Draw, otherwise Draw works from stale
             // or empty layout.
             sharpGraphControl.UpdateCoreLayout(renderer);

@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+
+namespace Telrino.Common.Utilities
+{
+	public static class Utils
+	{
+		private static ResourceManager _resourceManager;
+		private static string _applicationAssemblyPath;
+
+		/// <summary>
+		/// The folder the application runs from, ending with a directory separator.
+		/// </summary>
+		public static string ApplicationAssemblyPath
+		{
+			get { return _applicationAssemblyPath ?? AppDomain.CurrentDomain.BaseDirectory; }
+			set { _applicationAssemblyPath = value; }
+		}
+
+		/// <summary>
+		/// The string table of the client.
+		/// </summary>
+		public static ResourceManager GetResourceManager()
+		{
+			if( _resourceManager == null )
+			{
+				_resourceManager = new ResourceManager( "Telrino.OnTime.UserInterface.OnTimeWin", typeof( Utils ).Assembly );
+			}
+			return _resourceManager;
+		}
+
+		/// <summary>
+		/// The string of a key, with each item type name replaced by the one the replacements
+		/// give for it (a Dictionary&lt;string, string&gt;, or null for none).
+		/// </summary>
+		public static string GetResourceString( ResourceManager rm, string key, object replacements )
+		{
+			string text = rm.GetString( key ) ?? key;
+			IDictionary<string, string> names = replacements as IDictionary<string, string>;
+			if( names != null )
+			{
+				foreach( KeyValuePair<string, string> name in names )
+				{
+					if( !string.IsNullOrEmpty( name.Value ) )
+					{
+						text = text.Replace( name.Key, name.Value );
+					}
+				}
+			}
+			return text;
+		}
+
+		public static void LocalizeControls( Control control, ResourceManager rm, string prefix )
+		{
+			LocalizeControls( control, rm, prefix, null );
+		}
+
+		/// <summary>
+		/// Replaces every text and tool tip of a form or control that starts with the prefix by
+		/// the string whose key follows the prefix: its controls, tool strip items, list view
+		/// columns, and the menus and columns that its fields hold.
+		/// </summary>
+		public static void LocalizeControls( Control control, ResourceManager rm, string prefix, object replacements )
+		{
+			HashSet<object> done = new HashSet<object>();
+			Localize( control, rm, prefix, replacements, done );
+			foreach( FieldInfo field in control.GetType().GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic ) )
+			{
+				object value = field.GetValue( control );
+				if( value is Control || value is ToolStripItem || value is ColumnHeader || value is DataGridViewColumn )
+				{
+					Localize( value, rm, prefix, replacements, done );
+				}
+			}
+		}
+
+		private static void Localize( object target, ResourceManager rm, string prefix, object replacements, HashSet<object> done )
+		{
+			if( target == null || !done.Add( target ) )
+			{
+				return;
+			}
+			Control control = target as Control;
+			ToolStripItem item = target as ToolStripItem;
+			if( control != null )
+			{
+				control.Text = Translate( control.Text, rm, prefix, replacements );
+				foreach( Control child in control.Controls )
+				{
+					Localize( child, rm, prefix, replacements, done );
+				}
+				ToolStrip strip = control as ToolStrip;
+				if( strip != null )
+				{
+					foreach( ToolStripItem stripItem in strip.Items )
+					{
+						Localize( stripItem, rm, prefix, replacements, done );
+					}
+				}
+				ListView list = control as ListView;
+				if( list != null )
+				{
+					foreach( ColumnHeader column in list.Columns )
+					{
+						Localize( column, rm, prefix, replacements, done );
+					}
+				}
+				DataGridView grid = control as DataGridView;
+				if( grid != null )
+				{
+					foreach( DataGridViewColumn column in grid.Columns )
+					{
+						Localize( column, rm, prefix, replacements, done );
+					}
+				}
+			}
+			else if( item != null )
+			{
+				item.Text = Translate( item.Text, rm, prefix, replacements );
+				item.ToolTipText = Translate( item.ToolTipText, rm, prefix, replacements );
+				ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+				if( dropDown != null )
+				{
+					foreach( ToolStripItem child in dropDown.DropDownItems )
+					{
+						Localize( child, rm, prefix, replacements, done );
+					}
+				}
+			}
+			else if( target is ColumnHeader )
+			{
+				ColumnHeader column = ( ColumnHeader )target;
+				column.Text = Translate( column.Text, rm, prefix, replacements );
+			}
+			else if( target is DataGridViewColumn )
+			{
+				DataGridViewColumn column = ( DataGridViewColumn )target;
+				column.HeaderText = Translate( column.HeaderText, rm, prefix, replacements );
+			}
+		}
+
+		private static string Translate( string text, ResourceManager rm, string prefix, object replacements )
+		{
+			if( string.IsNullOrEmpty( text ) || !text.StartsWith( prefix, StringComparison.Ordinal ) )
+			{
+				return text;
+			}
+			return GetResourceString( rm, text.Substring( prefix.Length ), replacements );
+		}
+
+		public static void ClearImageList( ImageList imageList )
+		{
+			if( imageList != null )
+			{
+				imageList.Images.Clear();
+			}
+		}
+
+		/// <summary>
+		/// The configuration file of the current user.
+		/// </summary>
+		public static string GetConfigPath()
+		{
+			return Path.Combine( Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData ), "OnTime" ), "OnTime.config" );
+		}
+
+		/// <summary>
+		/// The folder the application runs from, ending with a directory separator.
+		/// </summary>
+		public static string GetWinAppPath()
+		{
+			string path = ApplicationAssemblyPath;
+			return path.EndsWith( Path.DirectorySeparatorChar.ToString() ) ? path : path + Path.DirectorySeparatorChar;
+		}
+	}
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Xml.Serialization;
+using MySqlConnector;
+using Telrino.Common.Data;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The settings shared by every user of a database, kept as XML in the one row of table
+	/// GlobalSettings (column GlobalSettingsXml).
+	/// </summary>
+	[Serializable]
+	public class GlobalSettings
+	{
+		private static GlobalSettings _cached;
+
+		public string DefectPluralString { get; set; } = "Defects";
+		public string FeaturePluralString { get; set; } = "Features";
+		public string TaskPluralString { get; set; } = "Tasks";
+		public string IncidentPluralString { get; set; } = "Incidents";
+
+		/// <summary>
+		/// The item type names of the string table, each mapped to the name this database uses
+		/// for it.
+		/// </summary>
+		[XmlIgnore]
+		public Dictionary<string, string> ItemTypeReplacementStrings
+		{
+			get
+			{
+				Dictionary<string, string> replacements = new Dictionary<string, string>();
+				replacements.Add( "Defects", DefectPluralString );
+				replacements.Add( "Features", FeaturePluralString );
+				replacements.Add( "Tasks", TaskPluralString );
+				replacements.Add( "Incidents", IncidentPluralString );
+				return replacements;
+			}
+		}
+
+		/// <summary>
+		/// The settings of the current database, read once and then served from the cache until
+		/// ResetCache is called.
+		/// </summary>
+		public static GlobalSettings Get()
+		{
+			if( _cached == null )
+			{
+				object xml = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT GlobalSettingsXml FROM GlobalSettings LIMIT 1" );
+				if( xml == null || ( ( string )xml ).Length == 0 )
+				{
+					_cached = new GlobalSettings();
+				}
+				else
+				{
+					using( StringReader reader = new StringReader( ( string )xml ) )
+					{
+						_cached = ( GlobalSettings )new XmlSerializer( typeof( GlobalSettings ) ).Deserialize( reader );
+					}
+				}
+			}
+			return _cached;
+		}
+
+		public static void ResetCache()
+		{
+			_cached = null;
+		}
+
+		public void Save()
+		{
+			StringWriter writer = new StringWriter();
+			new XmlSerializer( typeof( GlobalSettings ) ).Serialize( writer, this );
+			string connectionString = DataTools.GetConnectionString();
+			MySqlParameter xml = new MySqlParameter( "@xml", writer.ToString() );
+			if( SqlHelper.ExecuteNonQuery( connectionString, CommandType.Text, "UPDATE GlobalSettings SET GlobalSettingsXml = @xml", xml ) == 0 )
+			{
+				SqlHelper.ExecuteNonQuery( connectionString, CommandType.Text, "INSERT INTO GlobalSettings (GlobalSettingsXml) VALUES (@xml)", new MySqlParameter( "@xml", writer.ToString() ) );
+			}
+			_cached = this;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using System.Resources;
+using System.Windows.Forms;
+using Telrino.Common.Utilities;
+using Telrino.OnTime.DataLayer;
+
+namespace Telrino.WinControls
+{
+	/// <summary>
+	/// The base of the client's dialogs: the string table, the global settings of the database,
+	/// and the localisation of the "res_" texts of a form.
+	/// </summary>
+	public class BaseForm : Form
+	{
+		protected readonly ResourceManager _rm = Utils.GetResourceManager();
+		protected readonly GlobalSettings _gs = GlobalSettings.Get();
+
+		protected void LocalizeControl( Control control )
+		{
+			Utils.LocalizeControls( control, _rm, "res_", _gs.ItemTypeReplacementStrings );
+		}
+	}
+}

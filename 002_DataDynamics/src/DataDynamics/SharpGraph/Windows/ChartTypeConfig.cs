@@ -1,0 +1,188 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using DataDynamics.SharpGraph.Graphics;
+
+namespace DataDynamics.SharpGraph.Windows
+{
+	/// <summary>
+	/// A custom property a chart type declares: its key, value type and validator, and whether
+	/// single data points may override it.
+	/// </summary>
+	public class KeyValuePair
+	{
+		private string m_key;
+		private object m_value;
+		private ICustomPropertyValueValidator m_validator;
+		private bool m_isPointOverridable;
+
+		public KeyValuePair(string key, object value, ICustomPropertyValueValidator validator, bool isPointOverridable)
+		{
+			m_key = key;
+			m_value = value;
+			m_validator = validator;
+			m_isPointOverridable = isPointOverridable;
+		}
+
+		public string Key { get { return m_key; } }
+		public object Value { get { return m_value; } }
+		public ICustomPropertyValueValidator Validator { get { return m_validator; } }
+		public bool IsPointOverridable { get { return m_isPointOverridable; } }
+	}
+
+	/// <summary>
+	/// What a chart type needs: its axes, its number of Y values, its custom properties, how the
+	/// palette colours it, and the classes that draw it.
+	/// </summary>
+	public class ChartTypeConfig
+	{
+		private bool m_isXY;
+		private int m_requiredSeriesCount;
+		private Type m_coreRendererType;
+		private Type m_coreStyleType;
+		private ColorPaletteHandler m_colorPaletteHandler;
+		private ArrayList m_propertiesTypes = new ArrayList();
+
+		internal ChartTypeConfig(bool isXY, int requiredSeriesCount, ColorPaletteHandler colorPaletteHandler)
+		{
+			m_isXY = isXY;
+			m_requiredSeriesCount = requiredSeriesCount;
+			m_colorPaletteHandler = colorPaletteHandler;
+		}
+
+		/// <summary>
+		/// Whether the X axis is categorical (points in order) rather than numerical.
+		/// </summary>
+		public bool IsCategorical { get { return !m_isXY; } }
+		public bool IsXY { get { return m_isXY; } }
+		public int RequiredSeriesCount { get { return m_requiredSeriesCount; } }
+		public Type CoreRendererType { get { return m_coreRendererType; } }
+		public Type CoreStyleType { get { return m_coreStyleType; } }
+		public ColorPaletteHandler ColorPaletteHandler { get { return m_colorPaletteHandler; } }
+		public ICollection PropertiesTypes { get { return m_propertiesTypes; } }
+
+		internal void AddProperty(CustomPropertyType type, Type valueType, bool isPointOverridable)
+		{
+			m_propertiesTypes.Add(new KeyValuePair(ChartTypeConfigs.GetPropertyName(type), valueType, null, isPointOverridable));
+		}
+	}
+
+	/// <summary>
+	/// The configuration of each chart type.
+	/// </summary>
+	internal static class ChartTypeConfigs
+	{
+		private static Hashtable m_configs;
+
+		public static ChartTypeConfig GetConfigForChartType(ChartType type)
+		{
+			if (m_configs == null)
+				m_configs = CreateConfigs();
+			return (ChartTypeConfig)m_configs[type];
+		}
+
+		public static string GetPropertyName(CustomPropertyType type)
+		{
+			return type.ToString();
+		}
+
+		private static Hashtable CreateConfigs()
+		{
+			Hashtable configs = new Hashtable();
+			foreach (ChartType type in Enum.GetValues(typeof(ChartType)))
+			{
+				bool isXY = type == ChartType.BubbleXY || type == ChartType.LineXY || type == ChartType.PlotXY || type == ChartType.Scatter;
+				int yCount = 1;
+				if (type == ChartType.Bubble || type == ChartType.BubbleXY || type == ChartType.HiLo)
+					yCount = 2;
+				else if (type == ChartType.HiLoOpenClose || type == ChartType.Candle)
+					yCount = 4;
+				bool isLine = type == ChartType.Line || type == ChartType.LineXY || type == ChartType.Bezier || type == ChartType.PlotXY || type == ChartType.HiLo;
+				ChartTypeConfig config = new ChartTypeConfig(isXY, yCount, new ColorPaletteHandler(isLine ? CustomPropertyType.Line : CustomPropertyType.Backdrop));
+				config.AddProperty(CustomPropertyType.Backdrop, typeof(Backdrop), true);
+				config.AddProperty(CustomPropertyType.BorderLine, typeof(Line), true);
+				config.AddProperty(CustomPropertyType.Line, typeof(Line), true);
+				config.AddProperty(CustomPropertyType.Marker, typeof(Marker), true);
+				config.AddProperty(CustomPropertyType.Tooltip, typeof(LabelInfo), true);
+				configs[type] = config;
+			}
+			return configs;
+		}
+	}
+
+	/// <summary>
+	/// Colours a series with its palette colour: the line of line charts, the fill of the others.
+	/// </summary>
+	public class ColorPaletteHandler
+	{
+		private CustomPropertyType m_target;
+
+		internal ColorPaletteHandler(CustomPropertyType target)
+		{
+			m_target = target;
+		}
+
+		public void ApplyColor(CustomProperties properties, Color color)
+		{
+			string key = ChartTypeConfigs.GetPropertyName(m_target);
+			object value = properties[key];
+			if (value is Backdrop)
+				((Backdrop)value).Color = color;
+			else if (value is Line)
+				((Line)value).Color = color;
+		}
+	}
+
+	/// <summary>
+	/// The colours of a palette, handed out in turn.
+	/// </summary>
+	public class PaletteColorer
+	{
+		private Color[] m_colors;
+
+		internal PaletteColorer(Color[] colors)
+		{
+			m_colors = colors;
+		}
+
+		public Color GetNextColor(int index)
+		{
+			return m_colors[Math.Abs(index)%m_colors.Length];
+		}
+	}
+
+	internal static class PaletteColorerFactory
+	{
+		public static PaletteColorer GetColorer(ColorPalette palette)
+		{
+			switch (palette)
+			{
+				case ColorPalette.None:
+					return null;
+				case ColorPalette.Cascade:
+					return Create(Color.SteelBlue, Color.CornflowerBlue, Color.LightSkyBlue, Color.PowderBlue, Color.CadetBlue, Color.LightSteelBlue);
+				case ColorPalette.Springtime:
+					return Create(Color.YellowGreen, Color.Pink, Color.Gold, Color.LightGreen, Color.Plum, Color.LightSalmon);
+				case ColorPalette.Iceburg:
+					return Create(Color.LightCyan, Color.PaleTurquoise, Color.LightBlue, Color.SkyBlue, Color.Lavender, Color.Silver);
+				case ColorPalette.Confetti:
+					return Create(Color.Red, Color.Gold, Color.LimeGreen, Color.DodgerBlue, Color.Orchid, Color.Orange);
+				case ColorPalette.Greens:
+					return Create(Color.DarkGreen, Color.ForestGreen, Color.SeaGreen, Color.MediumSeaGreen, Color.LightGreen, Color.PaleGreen);
+				case ColorPalette.Berries:
+					return Create(Color.DarkViolet, Color.MediumVioletRed, Color.Crimson, Color.DarkMagenta, Color.MediumPurple, Color.PaleVioletRed);
+				case ColorPalette.Autumn:
+					return Create(Color.DarkOrange, Color.Firebrick, Color.Goldenrod, Color.Sienna, Color.OliveDrab, Color.Peru);
+				case ColorPalette.Murphy:
+					return Create(Color.DimGray, Color.SlateGray, Color.DarkKhaki, Color.RosyBrown, Color.Tan, Color.Gray);
+				default:
+					return Create(Color.RoyalBlue, Color.Orange, Color.ForestGreen, Color.Firebrick, Color.MediumPurple, Color.Goldenrod, Color.Teal, Color.HotPink);
+			}
+		}
+
+		private static PaletteColorer Create(params Color[] colors)
+		{
+			return new PaletteColorer(colors);
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace OnTime.Tests
+{
+	/// <summary>
+	/// Drives a form as a user would: reads its designer fields, raises the events a user's
+	/// action raises, and answers the message boxes it shows.
+	/// </summary>
+	public static class FormDriver
+	{
+		public static T Field<T>( object form, string name )
+		{
+			return ( T )form.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( form );
+		}
+
+		/// <summary>
+		/// Finishes a label edit of a list view item as the user typing the text and pressing
+		/// Enter (Escape for a null label) in the open edit box would; with no edit box open,
+		/// the event is raised as the list raises it.
+		/// </summary>
+		public static LabelEditEventArgs EndLabelEdit( ListView list, int index, string label )
+		{
+			// Mono keeps the edit box in a field of the list's item area.
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			object itemArea = typeof( ListView ).GetField( "item_control", flags ).GetValue( list );
+			TextBox editBox = ( TextBox )itemArea.GetType().GetField( "edit_text_box", flags ).GetValue( itemArea );
+			if( editBox != null && editBox.Visible )
+			{
+				editBox.Text = label ?? string.Empty;
+				typeof( Control ).GetMethod( "OnKeyDown", flags ).Invoke( editBox, new object[] { new KeyEventArgs( label == null ? Keys.Escape : Keys.Return ) } );
+				return null;
+			}
+			LabelEditEventArgs args = new LabelEditEventArgs( index, label );
+			typeof( ListView ).GetMethod( "OnAfterLabelEdit", flags ).Invoke( list, new object[] { args } );
+			return args;
+		}
+
+		/// <summary>
+		/// Runs an action that shows message boxes, pressing the button with the given result in
+		/// each of them. Returns how many boxes were answered.
+		/// </summary>
+		public static int AnswerMessageBoxes( DialogResult answer, Action action )
+		{
+			int answered = 0;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach( Form open in Application.OpenForms )
+				{
+					if( open.Modal && open.GetType().Name.Contains( "MessageBox" ) )
+					{
+						foreach( Control c in open.Controls )
+						{
+							Button button = c as Button;
+							// Mono's message box buttons carry their answer in their text alone.
+							if( button != null && ( button.DialogResult == answer || button.Text.Replace( "&", "" ) == answer.ToString() ) )
+							{
+								answered++;
+								button.PerformClick();
+								return;
+							}
+						}
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return answered;
+		}
+	}
+}
