@@ -98,25 +98,4 @@ namespace Axes
 				d.DrawLine(border, body, true);
 		}
 	}
-
-	/// <summary>
-	/// Base of the renderers that stack the values of their series.
-	/// </summary>
-	internal abstract class StackedSeries : SeriesRenderer
-	{
-	}
-
-	/// <summary>
-	/// Base of the renderers that put the bars of their series side by side or over each other.
-	/// </summary>
-	internal abstract class CoreClusteredRenderer : SeriesRenderer
-	{
-		private bool m_isClustered;
-
-		public bool IsClustered
-		{
-			get { return m_isClustered; }
-			set { m_isClustered = value; }
-		}
-	}
 }

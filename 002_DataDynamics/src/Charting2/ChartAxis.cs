@@ -79,7 +79,8 @@ namespace Charting2
 			labelInterval = 1;
 			TickLabelFormat = new TextStyleData();
 			UnitSuffix = string.Empty;
-			percentage = 100;
+			// The number of major ticks auto-scaling aims at.
+			percentage = 6;
 			band = new RangeScrollBar();
 			labelTickNumbers = new ArrayList();
 			ScaleFactor = 1;

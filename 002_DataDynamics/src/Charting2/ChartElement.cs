@@ -146,7 +146,7 @@ namespace Charting2
 				Backdrop.SetBoundRect(device, rc);
 			}
 			
-			this.m_boundRect = rc;
+			base.SetBoundRect(device, rc);
 			if (Elements != null)
 			{
 				Elements.Arrange(device, m_boundRect);
@@ -215,6 +215,21 @@ namespace Charting2
 
 				return 0;
 			}
+		}
+
+		/// <summary>
+		/// A panel stretches as its content does: by the sum of its items along the direction they
+		/// are stacked in, by the least of them across it. An element without items stretches by
+		/// its end factor in width and its start factor in height.
+		/// </summary>
+		public override float ElasticityX
+		{
+			get { return Elements != null && Elements.Items.Count > 0 ? ContentHeight : EndFactor; }
+		}
+
+		public override float ElasticityY
+		{
+			get { return Elements != null && Elements.Items.Count > 0 ? ContentWidth : StartFactor; }
 		}
 
 		public IBorderDrawer Overlay 

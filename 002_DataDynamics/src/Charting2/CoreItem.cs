@@ -105,7 +105,7 @@ namespace Charting2
 
 		public virtual float EndFactor
 		{
-			get { return 1f; }
+			get { return 0f; }
 		}
 	}
 }

@@ -34,6 +34,7 @@ namespace Charting2
 
 		public void Sort()
 		{
+			DistributeUnsetZDepths();
 			InnerList.Sort(new ChartLayer.LayerComparer(true));
 		}
 

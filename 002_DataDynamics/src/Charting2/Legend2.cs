@@ -170,7 +170,7 @@ namespace Charting2
 		private void createLayout()
 		{
 			// Columns are placed left to right, and each column stacks its entries top to bottom.
-			Container = new LegendLayout(LegendLayout.LegendOrientation.Vertical);
+			Container = new LegendLayout(LegendLayout.LegendOrientation.Horizontal);
 
 			if (legendItems.Count == 0) return;
 
@@ -199,7 +199,7 @@ namespace Charting2
 			for (i = 0; i < rows; i++)
 			{
 				ChartElement column = new ChartElement();
-				column.Container = new LegendLayout(LegendLayout.LegendOrientation.Horizontal);
+				column.Container = new LegendLayout(LegendLayout.LegendOrientation.Vertical);
 				columns[i] = column;
 				Container.SetAlignment(column, LegendLayout.LegendEdge.Start);
 			}

@@ -18,11 +18,11 @@ namespace Charting2
 		internal enum LegendOrientation
 		{
 			///<summary>
-			///	Items are stacked from top to bottom. 縦を決める場合のアライメント
+			///	Items are placed from left to right. 縦を決める場合のアライメント
 			///</summary>
 			Horizontal,
 			///<summary>
-			///	Items are placed from left to right. 横を決める場合のアライメント
+			///	Items are stacked from top to bottom. 横を決める場合のアライメント
 			///</summary>
 			Vertical
 		}
@@ -113,8 +113,6 @@ namespace Charting2
 		///</summary>
 		public void Arrange(Device device, RectangleF layoutRect)
 		{
-			// MinSize is never assigned in this class, so it stays empty unless a caller changes
-			// it.
 			SizeF size = MinSize;
 
 			if (float.IsNaN(size.Width) || float.IsNaN(size.Height))
@@ -138,7 +136,7 @@ namespace Charting2
 
 			float fixRate; float remainSize;
 
-			if (layoutOrientation == LegendOrientation.Horizontal)
+			if (layoutOrientation == LegendOrientation.Vertical)
 			{
 				// Total of the stretch weights that share the leftover space along the stacking
 				// direction. It is decremented as items take their share.
@@ -214,7 +212,7 @@ namespace Charting2
 							(float)Math.Floor(component.DesiredSize.Height * dispScaleY));
 						LegendEdge tp = alignment.Alignment;
 
-						if (layoutOrientation == LegendOrientation.Horizontal)
+						if (layoutOrientation == LegendOrientation.Vertical)
 						{
 							rect2.Height = size3.Height;
 							rect2.X = layoutRect.X;
@@ -289,7 +287,7 @@ namespace Charting2
 						component.SetBoundRect(device, rect2);
 
 						// Advances the cursor past this item and resets its size for the next one.
-						if (layoutOrientation == LegendOrientation.Horizontal)
+						if (layoutOrientation == LegendOrientation.Vertical)
 						{
 							rect2.Y = rect2.Y + rect2.Height;
 							rect2.Height = 0;
@@ -332,7 +330,7 @@ namespace Charting2
 					continue;
 				item.Prepare(device);
 				SizeF size = item.DesiredSize;
-				bool vertical = layoutOrientation == LegendOrientation.Horizontal;
+				bool vertical = layoutOrientation == LegendOrientation.Vertical;
 				float alongSize = vertical ? size.Height : size.Width;
 				float acrossSize = vertical ? size.Width : size.Height;
 				if (IsFixed(item))
@@ -347,7 +345,9 @@ namespace Charting2
 				}
 				across = Math.Max(across, acrossSize);
 			}
-			actualSize = layoutOrientation == LegendOrientation.Horizontal ? new SizeF(across, along) : new SizeF(along, across);
+			actualSize = layoutOrientation == LegendOrientation.Vertical ? new SizeF(across, along) : new SizeF(along, across);
+			// What the items need at least; Arrange shares out the rest.
+			minSize = actualSize;
 		}
 
 		public SizeF MinSize
@@ -379,7 +379,7 @@ namespace Charting2
 			{
 				float total = 0;
 
-				if (layoutOrientation == LegendOrientation.Horizontal)
+				if (layoutOrientation == LegendOrientation.Vertical)
 				{
 					foreach (CoreItem obj2 in elements)
 					{
@@ -416,7 +416,7 @@ namespace Charting2
 			{
 				float total = 0;
 
-				if (layoutOrientation == LegendOrientation.Vertical)
+				if (layoutOrientation == LegendOrientation.Horizontal)
 				{
 					foreach (CoreItem obj2 in elements)
 					{

@@ -116,6 +116,7 @@ namespace DataDynamics.SharpGraph
 			{
 				m_coreObject = ToCoreObject(generation);
 				m_coreGeneration = generation;
+				m_isDirty = false;
 			}
 			return m_coreObject;
 		}

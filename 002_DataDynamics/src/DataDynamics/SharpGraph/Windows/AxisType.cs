@@ -13,6 +13,9 @@ namespace DataDynamics.SharpGraph.Windows
 		Categorical = 0,
 		Numerical,
 		Logarithmic,
-		Auto
+		/// <summary>
+		/// The categorical type under the name the axis code gives it.
+		/// </summary>
+		Auto = Categorical
 	}
 }

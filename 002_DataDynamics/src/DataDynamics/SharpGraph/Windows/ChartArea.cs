@@ -21,6 +21,8 @@ namespace DataDynamics.SharpGraph.Windows
 			{
 				Axis axis = new Axis();
 				axis.Name = standardAxis.ToString();
+				// The second X and Y axes start hidden, as the view's opposite axes do.
+				axis.Visible = standardAxis != StandardAxis.AxisX2 && standardAxis != StandardAxis.AxisY2;
 				m_axes.Add(axis);
 			}
 			WallRanges = new WallRangesCollection();
@@ -92,7 +94,23 @@ namespace DataDynamics.SharpGraph.Windows
 			view.DY = m_projection.ProjectionDY;
 			view.RotationAngleX = m_projection.VerticalRotation;
 			view.RotationAngleY = m_projection.HorizontalRotation;
+			// The view draws the standard axes of the area, the ones the series are scaled on.
+			view.XAxis = CoreAxis(StandardAxis.AxisX, FillMode.Horizontal, generation);
+			view.XAxisOpposite = CoreAxis(StandardAxis.AxisX2, FillMode.Horizontal, generation);
+			view.YAxis = CoreAxis(StandardAxis.AxisY, FillMode.Vertical, generation);
+			view.YAxisOpposite = CoreAxis(StandardAxis.AxisY2, FillMode.Vertical, generation);
+			view.ZAxis = CoreAxis(StandardAxis.AxisZ, FillMode.Depth, generation);
+			// Custom axes join the render axis of their parent axis.
+			for (int i = (int)StandardAxis.AxisZ + 1; i < m_axes.Count; i++)
+				m_axes[i].GetCoreObject(generation);
 			return view;
+		}
+
+		private ChartAxis CoreAxis(StandardAxis index, FillMode direction, int generation)
+		{
+			AxisBase axis = m_axes[(int)index];
+			axis.Direction = direction;
+			return (ChartAxis)axis.GetCoreObject(generation);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using Charting2;
 using DataDynamics.SharpGraph.Graphics;
 
 namespace DataDynamics.SharpGraph.Windows
@@ -43,11 +44,13 @@ namespace DataDynamics.SharpGraph.Windows
 		private ColorPaletteHandler m_colorPaletteHandler;
 		private ArrayList m_propertiesTypes = new ArrayList();
 
-		internal ChartTypeConfig(bool isXY, int requiredSeriesCount, ColorPaletteHandler colorPaletteHandler)
+		internal ChartTypeConfig(bool isXY, int requiredSeriesCount, ColorPaletteHandler colorPaletteHandler, Type coreRendererType, Type coreStyleType)
 		{
 			m_isXY = isXY;
 			m_requiredSeriesCount = requiredSeriesCount;
 			m_colorPaletteHandler = colorPaletteHandler;
+			m_coreRendererType = coreRendererType;
+			m_coreStyleType = coreStyleType;
 		}
 
 		/// <summary>
@@ -64,6 +67,36 @@ namespace DataDynamics.SharpGraph.Windows
 		internal void AddProperty(CustomPropertyType type, Type valueType, bool isPointOverridable)
 		{
 			m_propertiesTypes.Add(new KeyValuePair(ChartTypeConfigs.GetPropertyName(type), valueType, null, isPointOverridable));
+		}
+
+		/// <summary>
+		/// A number of the series (not of its points) kept in [min, max], starting at its default.
+		/// </summary>
+		internal void AddProperty(CustomPropertyType type, Type valueType, double min, double max, double defaultValue)
+		{
+			m_propertiesTypes.Add(new KeyValuePair(ChartTypeConfigs.GetPropertyName(type), valueType, new DefaultedRange(min, max, defaultValue), false));
+		}
+
+		private sealed class DefaultedRange : ICustomPropertyValueValidator
+		{
+			private NumericRangeValidator m_range;
+			private double m_default;
+
+			public DefaultedRange(double min, double max, double defaultValue)
+			{
+				m_range = new NumericRangeValidator(min, max, true);
+				m_default = defaultValue;
+			}
+
+			public void Validate(object value)
+			{
+				m_range.Validate(value);
+			}
+
+			public object GetAnyValidValue()
+			{
+				return m_default;
+			}
 		}
 	}
 
@@ -91,19 +124,76 @@ namespace DataDynamics.SharpGraph.Windows
 			Hashtable configs = new Hashtable();
 			foreach (ChartType type in Enum.GetValues(typeof(ChartType)))
 			{
+				string name = type.ToString();
 				bool isXY = type == ChartType.BubbleXY || type == ChartType.LineXY || type == ChartType.PlotXY || type == ChartType.Scatter;
+				bool isBar = name.IndexOf("Bar") >= 0;
+				bool is3dBar = isBar && name.IndexOf("3D") >= 0;
+				bool isLine = type == ChartType.Line || type == ChartType.LineXY || type == ChartType.Bezier || type == ChartType.PlotXY || type == ChartType.HiLo;
+				bool isDoughnut = type == ChartType.Doughnut || type == ChartType.Doughnut3D;
 				int yCount = 1;
-				if (type == ChartType.Bubble || type == ChartType.BubbleXY || type == ChartType.HiLo)
+				if (type == ChartType.Bubble || type == ChartType.HiLo)
 					yCount = 2;
+				else if (type == ChartType.BubbleXY)
+					yCount = 3;
 				else if (type == ChartType.HiLoOpenClose || type == ChartType.Candle)
 					yCount = 4;
-				bool isLine = type == ChartType.Line || type == ChartType.LineXY || type == ChartType.Bezier || type == ChartType.PlotXY || type == ChartType.HiLo;
-				ChartTypeConfig config = new ChartTypeConfig(isXY, yCount, new ColorPaletteHandler(isLine ? CustomPropertyType.Line : CustomPropertyType.Backdrop));
+				// XY types also take the X values as their first source.
+				if (isXY && type != ChartType.BubbleXY)
+					yCount++;
+				Type styleType = is3dBar ? typeof(SliceStyle) : isDoughnut ? typeof(LineSeriesStyle) : type == ChartType.Line3D ? typeof(ArrowStyle)
+					: type == ChartType.Candle ? typeof(GridStyle) : type == ChartType.HiLoOpenClose ? typeof(WallStyle)
+					: type == ChartType.Bubble || type == ChartType.BubbleXY ? typeof(BubbleSeriesStyle) : typeof(Charting2.LineStyle);
+				CustomPropertyType paletted = isLine ? CustomPropertyType.Line : type == ChartType.Scatter ? CustomPropertyType.Marker : type == ChartType.Line3D ? CustomPropertyType.LineBackdrop
+					: type == ChartType.Candle ? CustomPropertyType.BodyUpswingBackdrop : type == ChartType.HiLoOpenClose ? CustomPropertyType.HiloLine
+					: CustomPropertyType.Backdrop;
+				ChartTypeConfig config = new ChartTypeConfig(isXY, yCount, new ColorPaletteHandler(paletted), Type.GetType("Axes." + name + "Renderer"), styleType);
 				config.AddProperty(CustomPropertyType.Backdrop, typeof(Backdrop), true);
 				config.AddProperty(CustomPropertyType.BorderLine, typeof(Line), true);
 				config.AddProperty(CustomPropertyType.Line, typeof(Line), true);
 				config.AddProperty(CustomPropertyType.Marker, typeof(Marker), true);
 				config.AddProperty(CustomPropertyType.Tooltip, typeof(LabelInfo), true);
+				if (isBar)
+					config.AddProperty(CustomPropertyType.Gap, typeof(float), 0, 0.95, 0.3);
+				if (is3dBar)
+				{
+					config.AddProperty(CustomPropertyType.BarType, typeof(BarType), false);
+					config.AddProperty(CustomPropertyType.BarTopPercent, typeof(float), 0, 100, 100);
+					config.AddProperty(CustomPropertyType.VertexNumber, typeof(int), 3, 20, 4);
+					config.AddProperty(CustomPropertyType.RotationAngle, typeof(float), -180, 180, 0);
+					config.AddProperty(CustomPropertyType.PointBarDepth, typeof(float), 0, 1000, 100);
+				}
+				if (isDoughnut)
+				{
+					config.AddProperty(CustomPropertyType.ExplodeFactor, typeof(float), 0, 1, 0);
+					config.AddProperty(CustomPropertyType.OutsideLabels, typeof(bool), false);
+					config.AddProperty(CustomPropertyType.HoleSize, typeof(float), 0, 0.9, 0.4);
+					config.AddProperty(CustomPropertyType.StartAngle, typeof(float), -360, 360, 0);
+				}
+				if (type == ChartType.Line3D)
+				{
+					config.AddProperty(CustomPropertyType.LineBackdrop, typeof(Backdrop), true);
+					config.AddProperty(CustomPropertyType.Thickness, typeof(float), 0, 100, 2);
+					config.AddProperty(CustomPropertyType.Width, typeof(float), 0, 100, 10);
+				}
+				if (type == ChartType.Candle)
+				{
+					config.AddProperty(CustomPropertyType.BodyDownswingBackdrop, typeof(Backdrop), true);
+					config.AddProperty(CustomPropertyType.BodyUpswingBackdrop, typeof(Backdrop), true);
+					config.AddProperty(CustomPropertyType.WickLine, typeof(Line), true);
+					config.AddProperty(CustomPropertyType.BodyWidth, typeof(float), 0, 100, 8);
+				}
+				if (type == ChartType.HiLoOpenClose)
+				{
+					config.AddProperty(CustomPropertyType.CloseLine, typeof(Line), true);
+					config.AddProperty(CustomPropertyType.OpenLine, typeof(Line), true);
+					config.AddProperty(CustomPropertyType.HiloLine, typeof(Line), true);
+					config.AddProperty(CustomPropertyType.TickLen, typeof(float), 0, 100, 5);
+				}
+				if (type == ChartType.Bubble || type == ChartType.BubbleXY)
+				{
+					config.AddProperty(CustomPropertyType.Shape, typeof(MarkerStyle), false);
+					config.AddProperty(CustomPropertyType.MaxSizeFactor, typeof(float), 0, 1, 0.25);
+				}
 				configs[type] = config;
 			}
 			return configs;
@@ -126,6 +216,8 @@ namespace DataDynamics.SharpGraph.Windows
 		{
 			string key = ChartTypeConfigs.GetPropertyName(m_target);
 			object value = properties[key];
+			if (value is Marker)
+				value = ((Marker)value).Backdrop;
 			if (value is Backdrop)
 				((Backdrop)value).Color = color;
 			else if (value is Line)

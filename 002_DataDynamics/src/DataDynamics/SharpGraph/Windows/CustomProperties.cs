@@ -70,10 +70,11 @@ namespace DataDynamics.SharpGraph.Windows
 			m_types[key] = type;
 			m_validators[key] = validator;
 			object value = m_values[key];
-			if (value != null && type.IsInstanceOfType(value))
+			// A data point keeps only what it sets itself; the rest comes from its series.
+			if (value != null && type.IsInstanceOfType(value) || Parent is DataPoint)
 				return;
 			if (validator != null)
-				value = validator.GetAnyValidValue();
+				value = Convert.ChangeType(validator.GetAnyValidValue(), type);
 			else if (type.IsValueType)
 				value = Activator.CreateInstance(type);
 			else

@@ -80,6 +80,7 @@ namespace DataDynamics.SharpGraph.Windows
 			label.Style = m_font.ResolveStyle(generation);
 			label.Placement = (Rounding)m_alignment;
 			label.AntiAliasMode = AntiAliasMode;
+			label.Text = m_internalFormat != null ? m_internalFormat : m_format;
 			return label;
 		}
 	}

@@ -104,7 +104,8 @@ namespace DataDynamics.SharpGraph.Windows
 		}
 
 		/// <summary>
-		/// The legend box laid out in the grid of the legend.
+		/// The legend box laid out in the grid of the legend, framed in a panel of its own (the
+		/// chart finds the box in the panel by its type).
 		/// </summary>
 		internal override CoreFill ToCoreObject(int generation)
 		{
@@ -112,8 +113,12 @@ namespace DataDynamics.SharpGraph.Windows
 			legend.Columns = m_gridLayout.Columns;
 			legend.ItemsPerColumn = m_gridLayout.Rows;
 			legend.TextFormat = m_font.ResolveStyle(generation);
-			legend.Visible = m_visible;
-			return legend;
+			legend.Border2 = new BorderElement(System.Drawing.Color.Gray, 1);
+			ChartElement panel = new ChartElement();
+			panel.Container = new LegendLayout(LegendLayout.LegendOrientation.Vertical);
+			panel.Container.SetAlignment(legend, LegendLayout.LegendEdge.None);
+			panel.Visible = m_visible;
+			return panel;
 		}
 	}
 }

@@ -70,8 +70,10 @@ namespace DataDynamics.SharpGraph.Windows
 			marker.Fill = m_backdrop == null ? null : (CoreBackdrop)m_backdrop.ToCoreObject(generation);
 			marker.Border = m_line;
 			marker.Visible = m_style != MarkerStyle.None || m_label.Visible;
-			if (m_label.Visible)
-				marker.Label = m_label.CreatePointLabel(generation);
+			// The renderers give every marker its clip; a hidden label has no text.
+			marker.Label = m_label.CreatePointLabel(generation);
+			if (!m_label.Visible)
+				marker.Label.Text = null;
 			return marker;
 		}
 
