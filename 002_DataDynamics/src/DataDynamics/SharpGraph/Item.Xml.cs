@@ -16,13 +16,16 @@ namespace DataDynamics.SharpGraph
 		#region Validation
 
 		/// <summary>
-		/// Checks the item against the chart it belongs to.
+		/// Checks the item against the chart it belongs to; an item outside a chart is not checked.
 		/// </summary>
 		public void CheckProperties()
 		{
-			IGraphItem[] parents = Parents;
-			SharpGraphPropertyHolder holder = parents.Length == 0 ? null : parents[parents.Length - 1] as SharpGraphPropertyHolder;
-			CheckPropertiesValidityImpl(holder != null ? holder.chart : null);
+			IGraphItem root = this;
+			while (root.Parent != null)
+				root = root.Parent;
+			SharpGraphPropertyHolder holder = root as SharpGraphPropertyHolder;
+			if (holder != null && holder.chart != null)
+				CheckPropertiesValidityImpl(holder.chart);
 		}
 
 		protected virtual void CheckPropertiesValidityImpl(SharpGraph.Windows.SharpGraph control)

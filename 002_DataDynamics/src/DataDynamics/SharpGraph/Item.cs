@@ -81,13 +81,15 @@ namespace DataDynamics.SharpGraph
 		[Browsable(false)]
 		public IGraphItem[] Parents
 		{
-			get
-			{
-				ArrayList parents = new ArrayList();
-				for (IGraphItem p = m_parent; p != null && !parents.Contains(p); p = p.Parent)
-					parents.Add(p);
-				return (IGraphItem[])parents.ToArray(typeof(IGraphItem));
-			}
+			get { return GetParents(); }
+		}
+
+		internal virtual IGraphItem[] GetParents()
+		{
+			ArrayList parents = new ArrayList();
+			for (IGraphItem p = m_parent; p != null && !parents.Contains(p); p = p.Parent)
+				parents.Add(p);
+			return (IGraphItem[])parents.ToArray(typeof(IGraphItem));
 		}
 
 		/// <summary>

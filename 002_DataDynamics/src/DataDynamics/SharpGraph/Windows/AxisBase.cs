@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Design;
 using Charting2;
@@ -520,11 +521,36 @@ namespace DataDynamics.SharpGraph.Windows
 		}
         internal Charting2.ChartAxis renderAxis;
 
+        private ArrayList m_series = new ArrayList();
+
+        /// <summary>
+        /// A series that takes the axis does not become its parent but one of the series it is
+        /// checked against: they follow its parents in Parents.
+        /// </summary>
+        internal override void AttachParent(IGraphItem parent)
+        {
+            if (parent is Series)
+            {
+                if (!m_series.Contains(parent))
+                    m_series.Add(parent);
+                return;
+            }
+            base.AttachParent(parent);
+        }
+
+        internal override IGraphItem[] GetParents()
+        {
+            ArrayList parents = new ArrayList(base.GetParents());
+            parents.AddRange(m_series);
+            return (IGraphItem[])parents.ToArray(typeof(IGraphItem));
+        }
+
         /// <summary>
         /// A series stopped using this axis: the axis is built again for the remaining ones.
         /// </summary>
         internal void RemoveSeries(Series series)
         {
+            m_series.Remove(series);
             renderAxis = null;
             ((IGraphItem)this).IsDirty = true;
         }

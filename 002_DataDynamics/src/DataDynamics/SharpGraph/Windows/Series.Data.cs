@@ -164,11 +164,16 @@ namespace DataDynamics.SharpGraph.Windows
 			{
 				if (i < 0 || i >= m_series.Points.Count)
 					return null;
-				CustomProperties own = m_series.Points[i].Properties;
-				if (own == null || own.GetCountOfNotNullProperties() == 0)
+				DataPoint point = m_series.Points[i];
+				CustomProperties own = point.Properties;
+				bool hasOwn = own != null && own.GetCountOfNotNullProperties() > 0;
+				// Each slice of a doughnut has a palette colour and a legend entry of its own.
+				bool eachPoint = m_series.Type == ChartType.Doughnut || m_series.Type == ChartType.Doughnut3D;
+				if (!hasOwn && !eachPoint)
 					return null;
 				CustomProperties props;
-				StyleBase style = GenerateStyleObject(m_series.Type, (StyleBase)Activator.CreateInstance(m_seriesStyle.GetType()), own, i, out props);
+				StyleBase style = GenerateStyleObject(m_series.Type, (StyleBase)Activator.CreateInstance(m_seriesStyle.GetType()), hasOwn ? own : m_series.Properties, i, out props);
+				style.Name = point.LegendText != null && point.LegendText.Length > 0 ? point.LegendText : eachPoint && point.XValue != null ? point.XValue.ToString() : string.Empty;
 				Marker2 marker = m_marker;
 				if (GetProperyLinkedValue(props, CustomPropertyType.Marker))
 					marker = (Marker2)((Marker)props[GetPropertyKey(CustomPropertyType.Marker)]).ToCoreObject(0);

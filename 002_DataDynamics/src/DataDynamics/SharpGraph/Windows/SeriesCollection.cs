@@ -69,14 +69,15 @@ namespace DataDynamics.SharpGraph.Windows
 		}
 
 		/// <summary>
-		/// Makes every series (or only those on the given axis) fetch its bound data again.
+		/// Makes every bound series (or only those on the given axis) fetch its data again; a series
+		/// of points keeps them.
 		/// </summary>
 		internal void ResetAllAxes(AxisBase axis)
 		{
 			foreach (Series series in List)
 			{
 				if (axis == null || series.AxisX == axis || series.AxisY == axis)
-					series.MarkForRefresh(true);
+					series.MarkForRefresh(false);
 			}
 			((IGraphItem)this).IsDirty = true;
 		}

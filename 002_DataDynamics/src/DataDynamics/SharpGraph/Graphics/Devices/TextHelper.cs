@@ -61,10 +61,11 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
             }
 
             // With neither a width nor a height limit the text stays on one line; a MaxWidth of 0
-            // makes MeasureString treat the width as unbounded.
+            // makes MeasureString treat the width as unbounded. A single line is not clipped to its
+            // measured box, which some renderers draw a little wider than they measure.
             if( textStyle.MaxWidth == 0 && textStyle.MaxHeight == 0 )
             {
-                formatFlags |= StringFormatFlags.NoWrap;
+                formatFlags |= StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
             }
 
             format.FormatFlags = formatFlags;
