@@ -7,8 +7,12 @@ namespace Charting2
 	/// <summary>
 	/// Element of the rendered scene: prepared for a device, placed in a bound rectangle, drawn.
 	/// </summary>
-	internal abstract class GraphElement : ChartElementBase
+	internal abstract class GraphElement : ChartElementBase, Charting.IDrawNotifier
 	{
+		public event Charting.DrawEventHandler PreDraw;
+
+		public event Charting.DrawEventHandler PostDraw;
+
 		protected RectangleF m_boundRect;
 
 		/// <summary>
@@ -24,9 +28,16 @@ namespace Charting2
 
 		protected abstract void draw(Device device);
 
+		/// <summary>
+		/// Draws the element between its PreDraw and PostDraw events.
+		/// </summary>
 		public void Draw(Device device)
 		{
+			if (PreDraw != null)
+				PreDraw(this, device);
 			draw(device);
+			if (PostDraw != null)
+				PostDraw(this, device);
 		}
 
 		public virtual void SetBoundRect(Device device, RectangleF rc)

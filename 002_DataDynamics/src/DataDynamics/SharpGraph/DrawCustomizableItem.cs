@@ -35,5 +35,25 @@ namespace DataDynamics.SharpGraph
 		public event CustomDrawEventHandler PreDraw;
 
 		public event CustomDrawEventHandler PostDraw;
+
+		/// <summary>
+		/// The events of the item are raised when its render-side object draws.
+		/// </summary>
+		internal void HookDrawEvents(Charting2.CoreFill core)
+		{
+			Charting.IDrawNotifier notifier = core as Charting.IDrawNotifier;
+			if (notifier == null)
+				return;
+			notifier.PreDraw += delegate(object source, Device device)
+			{
+				if (PreDraw != null)
+					PreDraw(this, new CustomDrawEventArgs(device));
+			};
+			notifier.PostDraw += delegate(object source, Device device)
+			{
+				if (PostDraw != null)
+					PostDraw(this, new CustomDrawEventArgs(device));
+			};
+		}
 	}
 }

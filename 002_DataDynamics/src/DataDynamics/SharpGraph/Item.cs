@@ -119,6 +119,8 @@ namespace DataDynamics.SharpGraph
 				m_coreObject = ToCoreObject(generation);
 				m_coreGeneration = generation;
 				m_isDirty = false;
+				if (this is DrawCustomizableItem)
+					((DrawCustomizableItem)this).HookDrawEvents(m_coreObject);
 			}
 			return m_coreObject;
 		}

@@ -103,6 +103,21 @@ namespace DataDynamics.SharpGraph.Windows
 			// Custom axes join the render axis of their parent axis.
 			for (int i = (int)StandardAxis.AxisZ + 1; i < m_axes.Count; i++)
 				m_axes[i].GetCoreObject(generation);
+			// A wall range is a band on the walls of its axis, across the adjacent axes.
+			foreach (WallRange range in m_wallRanges)
+			{
+				if (range.PrimaryAxis == null)
+					continue;
+				WallLine band = new WallLine();
+				band.TargetAxis = (ChartAxis)range.PrimaryAxis.GetCoreObject(generation);
+				band.StartValue = range.StartValue;
+				band.EndValue = range.EndValue;
+				band.Backdrop = range.Backdrop == null ? null : (CoreBackdrop)range.Backdrop.GetCoreObject(generation);
+				foreach (AxisBase axis in range.AdjacentAxes)
+					band.ChildAxes.Add((ChartAxis)axis.GetCoreObject(generation));
+				band.MouseHandler = range;
+				view.Overlays.Add(band);
+			}
 			return view;
 		}
 
