@@ -166,6 +166,14 @@ namespace DataDynamics.SharpGraph.Tests
 				Assert.Equal(1, hit.ItemCount);
 				HitTest outside = chart.HitTest(bar.Right + 2, bar.Top - 5);
 				Assert.True(outside == null || outside.Item != chart.Series[0]);
+
+				GraphMouseEventArgs pressed = null;
+				chart.Series[0].MouseDown += delegate(object sender, GraphMouseEventArgs e) { pressed = e; };
+				typeof(Chart).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(chart, new object[] {new MouseEventArgs(MouseButtons.Left, 1, bar.Left + bar.Width / 2, bar.Top + bar.Height / 2, 0)});
+				Assert.Equal(1, pressed.ItemCount);
+				// Half way up the bar of 8.
+				Assert.InRange(pressed.UserY, 3.5, 4.5);
 			}
 		}
 	}

@@ -13,7 +13,7 @@ namespace Axes
 	/// a category axis, the first source on an XY chart), y from the Y axis. Bars, lines and
 	/// areas stack (Stacking 1) or stack to 100 percent (Stacking 2) the series of the layer.
 	/// </summary>
-	internal abstract class CoreClusteredRenderer : SeriesRenderer, IScalable, IRangeCalculator
+	internal abstract class CoreClusteredRenderer : SeriesRenderer, IScalable, IRangeCalculator, IPointMapper
 	{
 		private bool m_isClustered;
 		private float m_gap = 0.3f;
@@ -366,10 +366,22 @@ namespace Axes
 			return (PointF[])points.ToArray(typeof(PointF));
 		}
 
+		/// <summary>
+		/// Draws a shape of the point; the series' mouse handler gets the point and its values
+		/// where the mouse is.
+		/// </summary>
 		protected void Draw(Series2 sv, int pointIndex, Shapes.Shape shape)
 		{
-			using (new ChartUtilities.DrawScope(sv.Renderer, Device, pointIndex))
-				Device.Draw(shape);
+			if (sv.Renderer != null)
+				Device.RegisteredDrawStart();
+			Device.Draw(shape);
+			if (sv.Renderer != null)
+				Device.RegisteredDrawEnd(sv.Renderer, new DrawParams(pointIndex, this));
+		}
+
+		Point2d IPointMapper.devicePointsToUserPoints(Point2d devicePoints)
+		{
+			return new Point2d(((IPointMapper)Layer.AxisX).devicePointsToUserPoints(devicePoints).X, ((IPointMapper)Layer.AxisY).devicePointsToUserPoints(devicePoints).Y);
 		}
 
 		protected float Depth
