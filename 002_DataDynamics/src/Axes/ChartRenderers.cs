@@ -220,11 +220,16 @@ namespace Axes
 			}
 			if (tops.Count < 2)
 				return;
+			Backdrop fill = sv.GetBackdrop(0, Device.GetBoundingRectangle((PointF[])tops.ToArray(typeof(PointF))), true);
+			// In depth the top of the area is a ribbon going back from its face.
+			if (Is3D && Depth > 0)
+				Draw(sv, -1, new Shapes.Line3d(fill, sv.GetLine(0), Depth * 0.5f, (PointF[])tops.ToArray(typeof(PointF))));
 			tops.AddRange(bottoms);
 			Shapes.PolyLine area = new Shapes.PolyLine((PointF[])tops.ToArray(typeof(PointF)));
 			area.IsClosed = true;
 			area.LineStyle = sv.GetLine(0);
-			area.FillStyle = sv.GetBackdrop(0, Device.GetBoundingRectangle(area.Points), true);
+			fill.FitToRectangle(Device.GetBoundingRectangle(area.Points));
+			area.FillStyle = fill;
 			Draw(sv, -1, area);
 		}
 
@@ -249,14 +254,30 @@ namespace Axes
 				float sweep = (float)(2 * Math.PI * v / total);
 				float explode = style != null ? style.Brightness * ring : 0;
 				double middle = angle + sweep / 2;
-				Shapes.Sector sector = new Shapes.Sector(null, sv.GetLine(i));
-				sector.Center = new PointF(center.X + explode * (float)Math.Cos(middle), center.Y + explode * (float)Math.Sin(middle));
+				PointF at = new PointF(center.X + explode * (float)Math.Cos(middle), center.Y + explode * (float)Math.Sin(middle));
+				Backdrop fill = sv.GetBackdrop(i, new RectangleF(center.X - outer, center.Y - outer, 2 * outer, 2 * outer), true);
+				Shapes.Sector sector;
+				if (Is3D && Depth > 0)
+				{
+					// In depth a slice is a flat piece of a cylinder lying in the middle of the
+					// depth, its ring in the plane of the floor.
+					Shapes.Cone cone = new Shapes.Cone(fill, sv.GetLine(i));
+					cone.Center = new PointF(at.X, Depth / 2);
+					cone.BottomY = at.Y - ring / 4;
+					cone.Height = ring / 2;
+					cone.InnerRatio = (outer - ring) / outer;
+					sector = cone;
+				}
+				else
+				{
+					sector = new Shapes.Sector(fill, sv.GetLine(i));
+					sector.Center = at;
+					sector.InnerRX = sector.InnerRY = outer - ring;
+				}
 				sector.OuterRX = sector.OuterRY = outer;
-				sector.InnerRX = sector.InnerRY = outer - ring;
 				sector.StartAngle = (float)angle;
 				sector.SweepAngle = sweep;
-				sector.FillStyle = sv.GetBackdrop(i, new RectangleF(center.X - outer, center.Y - outer, 2 * outer, 2 * outer), true);
-				SetMarkerPoint(index, i, new PointF(sector.Center.X + (outer - ring / 2) * (float)Math.Cos(middle), sector.Center.Y + (outer - ring / 2) * (float)Math.Sin(middle)));
+				SetMarkerPoint(index, i, new PointF(at.X + (outer - ring / 2) * (float)Math.Cos(middle), at.Y + (outer - ring / 2) * (float)Math.Sin(middle)));
 				Draw(sv, i, sector);
 				angle += sweep;
 			}
@@ -372,11 +393,9 @@ namespace Axes
 		/// </summary>
 		protected void Draw(Series2 sv, int pointIndex, Shapes.Shape shape)
 		{
-			if (sv.Renderer != null)
-				Device.RegisteredDrawStart();
+			shape.MouseHandler = sv.Renderer;
+			shape.HitParams = new DrawParams(pointIndex, this);
 			Device.Draw(shape);
-			if (sv.Renderer != null)
-				Device.RegisteredDrawEnd(sv.Renderer, new DrawParams(pointIndex, this));
 		}
 
 		Point2d IPointMapper.devicePointsToUserPoints(Point2d devicePoints)
