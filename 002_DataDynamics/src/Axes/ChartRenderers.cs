@@ -78,8 +78,8 @@ namespace Axes
 
 		public override LegendEntry2[] CreateLegendItems(Series2 seriesView)
 		{
-			if (Kind == Family.Ohlc || Kind == Family.HiLo && seriesView.LabelSettings is WallStyle)
-				return new LegendEntry2[] {new OhlcLegendItem(seriesView, Kind == Family.Ohlc)};
+			if (Kind == Family.Ohlc)
+				return new LegendEntry2[] {new OhlcLegendItem(seriesView, true)};
 			if (Kind == Family.Candle)
 				return new LegendEntry2[] {new CandlestickLegendItem(seriesView)};
 			return CreateLegendItemsFor(seriesView, Kind == Family.Area ? ScaleKind.Area : Kind != Family.Bar && Kind <= Family.Scatter || Kind == Family.HiLo ? ScaleKind.Line : ScaleKind.Bar);
@@ -119,7 +119,7 @@ namespace Axes
 			Stacking = stacking;
 		}
 
-		protected virtual void DrawSeries(Series2 sv, int index, int count)
+		private void DrawSeries(Series2 sv, int index, int count)
 		{
 			switch (Kind)
 			{
@@ -183,7 +183,7 @@ namespace Axes
 
 		private void DrawLine(Series2 sv, int index)
 		{
-			PointF[] points = Points(sv, index, false);
+			PointF[] points = Points(sv, index);
 			if (points.Length < 2 || Kind == Family.Scatter)
 				return;
 			Line line = sv.GetLine(0);
@@ -371,7 +371,7 @@ namespace Axes
 		/// <summary>
 		/// The points of the series that have a value, with their marker positions set.
 		/// </summary>
-		protected PointF[] Points(Series2 sv, int index, bool stacked)
+		protected PointF[] Points(Series2 sv, int index)
 		{
 			ArrayList points = new ArrayList();
 			for (int i = 0; i < sv.MinimumPointCount; i++)
@@ -380,7 +380,7 @@ namespace Axes
 					continue;
 				double bottom, top;
 				GetRange(sv, i, out bottom, out top);
-				PointF p = new PointF(X(sv, i), Y(stacked ? top : Value(sv, i)));
+				PointF p = new PointF(X(sv, i), Y(top));
 				SetMarkerPoint(index, i, p);
 				points.Add(p);
 			}
