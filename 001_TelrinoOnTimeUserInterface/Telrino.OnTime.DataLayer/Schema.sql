@@ -27,3 +27,61 @@ INSERT INTO ReleaseStatusTypes (ReleaseTypeId, Name, SortOrder) VALUES
 	(1, 'Planned', 1), (1, 'In Progress', 2), (1, 'Released', 3),
 	(2, 'Planned', 1), (2, 'In Progress', 2), (2, 'Reached', 3),
 	(3, 'Planned', 1), (3, 'In Progress', 2), (3, 'Complete', 3);
+
+-- Fields of each record type (RecordType: 0 defect, 1 feature, 2 task, 3 incident): the built-in
+-- ones and the custom fields (IsCustomField = 1); field templates, workflows and their steps.
+CREATE TABLE Fields (
+	FieldId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	RecordType INT NOT NULL,
+	TableFieldName VARCHAR(255) NULL,
+	FieldLabel VARCHAR(255) NOT NULL,
+	FieldType INT NOT NULL DEFAULT 0,
+	StringSize INT NOT NULL DEFAULT 0,
+	Format VARCHAR(255) NOT NULL DEFAULT '',
+	PickListId INT NOT NULL DEFAULT 0,
+	MultiSelect TINYINT(1) NOT NULL DEFAULT 0,
+	IsCustomField TINYINT(1) NOT NULL DEFAULT 0,
+	DisplayOrder INT NOT NULL DEFAULT 0
+);
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
+	SELECT r.RecordType, f.TableFieldName, f.FieldLabel, f.DisplayOrder
+	FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r,
+		(SELECT 'Name' AS TableFieldName, 'Name' AS FieldLabel, 1 AS DisplayOrder
+		UNION ALL SELECT 'Description', 'Description', 2
+		UNION ALL SELECT 'StatusTypeId', 'Status', 3
+		UNION ALL SELECT 'PriorityTypeId', 'Priority', 4
+		UNION ALL SELECT 'AssignedToId', 'Assigned to', 5) f
+	ORDER BY r.RecordType, f.DisplayOrder;
+
+CREATE TABLE FieldTemplates (
+	FieldTemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	Description VARCHAR(1000) NULL
+);
+
+CREATE TABLE FieldTemplateDetails (
+	FieldTemplateDetailId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	FieldTemplateId INT NOT NULL,
+	FieldId INT NOT NULL
+);
+
+CREATE TABLE Workflows (
+	WorkflowId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	WorkflowName VARCHAR(255) NOT NULL,
+	WorkflowDescription VARCHAR(1000) NULL
+);
+INSERT INTO Workflows (WorkflowId, ItemType, WorkflowName, WorkflowDescription) VALUES
+	(1, 0, 'Default', NULL), (2, 1, 'Default', NULL), (3, 2, 'Default', NULL), (4, 3, 'Default', NULL);
+
+CREATE TABLE WorkflowSteps (
+	WorkflowStepId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	WorkflowId INT NOT NULL,
+	StepName VARCHAR(255) NOT NULL,
+	StepOrder INT NOT NULL
+);
+INSERT INTO WorkflowSteps (WorkflowId, StepName, StepOrder)
+	SELECT w.WorkflowId, s.StepName, s.StepOrder
+	FROM Workflows w, (SELECT 'New' AS StepName, 1 AS StepOrder UNION ALL SELECT 'In progress', 2 UNION ALL SELECT 'Done', 3) s
+	ORDER BY w.WorkflowId, s.StepOrder;

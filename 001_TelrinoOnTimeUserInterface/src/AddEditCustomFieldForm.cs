@@ -1,7 +1,6 @@
 #region Using directives
 
 using Telrino.Common.Utilities;
-using Telrino.Common.WinControls;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTimeWinControls;
 using Telrino.WinControls;

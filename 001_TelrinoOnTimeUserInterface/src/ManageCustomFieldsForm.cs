@@ -512,7 +512,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void Localize()
 		{
-			OnTimeApplication.LocalizeControl(this);
+			Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", Telrino.OnTime.DataLayer.GlobalSettings.Get().ItemTypeReplacementStrings);
 		}
 
 		private void RefreshCustomFieldsListView()

@@ -473,7 +473,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void Localize()
 		{
-			OnTimeApplication.LocalizeControl(this);
+			Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
 		}
 
 		private void LoadTemplates()

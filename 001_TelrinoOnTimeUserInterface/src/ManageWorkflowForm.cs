@@ -7,7 +7,6 @@ using System.Resources;
 using System.Windows.Forms;
 
 using Telrino.Common.Utilities;
-using Telrino.Common.WinControls;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
 using Telrino.WinControls;

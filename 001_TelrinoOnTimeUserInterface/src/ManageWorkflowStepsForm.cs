@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
-using Telrino.Common.WinControls;
 using System.Resources;
 using System.Reflection;
 

@@ -77,5 +77,37 @@ namespace OnTime.Tests
 			}
 			return answered;
 		}
+
+		/// <summary>
+		/// Runs an action that opens a modal dialog of type T, and fills in the dialog with
+		/// answer (which closes it, e.g. by clicking its OK button) once it is shown.
+		/// </summary>
+		public static void AnswerDialog<T>( Action<T> answer, Action action ) where T : Form
+		{
+			bool answered = false;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach( Form open in Application.OpenForms )
+				{
+					if( !answered && open is T && open.Visible )
+					{
+						answered = true;
+						answer( ( T )open );
+						return;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+		}
 	}
 }

@@ -1,0 +1,10 @@
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The user the application published in its AppDomain under the name "CurrentUser".
+	/// </summary>
+	public class User
+	{
+		public int UserId { get; set; }
+	}
+}

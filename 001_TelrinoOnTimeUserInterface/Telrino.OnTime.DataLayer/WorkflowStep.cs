@@ -1,0 +1,20 @@
+using System;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// One step of a workflow; steps sort by their StepOrder (1 to N within a workflow).
+	/// </summary>
+	public class WorkflowStep : IComparable<WorkflowStep>
+	{
+		public int WorkflowStepId { get; internal set; }
+		public int WorkflowId { get; set; }
+		public string StepName { get; set; }
+		public int StepOrder { get; set; }
+
+		public int CompareTo( WorkflowStep other )
+		{
+			return StepOrder.CompareTo( other.StepOrder );
+		}
+	}
+}
