@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using Telrino.OnTime.Settings;
 
 namespace Telrino.OnTime.DataLayer
@@ -13,6 +14,14 @@ namespace Telrino.OnTime.DataLayer
 		{
 			AppSettings settings = AppDomain.CurrentDomain.GetData( "AppSettings" ) as AppSettings;
 			return settings == null ? null : settings.ConString;
+		}
+
+		/// <summary>
+		/// A new table with the rows of a table that a filter selects, in the order sort gives.
+		/// </summary>
+		public static DataTable CopySubTable( DataTable table, string filter, string sort )
+		{
+			return new DataView( table, filter, sort, DataViewRowState.CurrentRows ).ToTable();
 		}
 	}
 }

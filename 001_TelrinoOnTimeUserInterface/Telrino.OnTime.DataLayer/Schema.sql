@@ -85,3 +85,18 @@ INSERT INTO WorkflowSteps (WorkflowId, StepName, StepOrder)
 	SELECT w.WorkflowId, s.StepName, s.StepOrder
 	FROM Workflows w, (SELECT 'New' AS StepName, 1 AS StepOrder UNION ALL SELECT 'In progress', 2 UNION ALL SELECT 'Done', 3) s
 	ORDER BY w.WorkflowId, s.StepOrder;
+
+-- Pick lists (issue 3 defines these too: keep one copy when merging).
+CREATE TABLE PickLists (
+	PickListId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentPickListId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL
+);
+
+CREATE TABLE PickListValues (
+	PickListValueId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	PickListId INT NOT NULL,
+	ParentPickListValueId INT NOT NULL DEFAULT 0,
+	Value VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0
+);
