@@ -5,6 +5,5 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class User
 	{
-		public int UserId { get; set; }
 	}
 }

@@ -132,5 +132,26 @@ namespace OnTime.Tests
 				Assert.Equal( new object[] { "Browser", 4, 50, true, 2 }, db.Query( "SELECT FieldLabel, FieldType, StringSize, MultiSelect, RecordType FROM Fields f JOIN PickLists p ON p.PickListId = f.PickListId WHERE IsCustomField = 1" ).Rows[0].ItemArray );
 			}
 		}
+
+		[Fact]
+		public void DeletingAFieldTakesItOutOfTemplatesAndOrdersCountPerRecordType()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				CustomFields customFields = new CustomFields();
+				int fieldId = customFields.AddCustomField( new CustomField { RecordType = CustomRecordTypes.Defect, FieldLabel = "Browser", DisplayOrder = customFields.GetNextDisplayOrder( CustomRecordTypes.Defect ) } );
+				Assert.Equal( 2, customFields.GetNextDisplayOrder( CustomRecordTypes.Defect ) );
+				Assert.Equal( 1, customFields.GetNextDisplayOrder( CustomRecordTypes.Task ) );
+
+				FieldTemplate template = new FieldTemplate { Name = "Support" };
+				new FieldTemplates().AddFieldTemplate( template );
+				FieldTemplateDetails details = new FieldTemplateDetails();
+				details.AddFieldTemplateDetail( new FieldTemplateDetail { FieldTemplateId = template.FieldTemplateId, FieldId = 1 } );
+				details.AddFieldTemplateDetail( new FieldTemplateDetail { FieldTemplateId = template.FieldTemplateId, FieldId = fieldId } );
+				customFields.Delete( fieldId );
+				Assert.Equal( 1, ( ( FieldTemplateDetail )Assert.Single( template.CopyDetails() ) ).FieldId );
+				Assert.Null( customFields.GetByCustomFieldId( fieldId ) );
+			}
+		}
 	}
 }

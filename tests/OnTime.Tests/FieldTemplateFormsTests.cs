@@ -60,8 +60,8 @@ namespace OnTime.Tests
 
 					templates.Items[0].Selected = true;
 					Click( form, "taskCopyTemplateButton" );
-					Assert.Equal( new[] { "Copy name: Support|For support", "Support|For support" }, Texts( templates ) );
-					Assert.Equal( "Name,Status", Details( db, "Copy name: Support" ) );
+					Assert.Equal( new[] { "Copy of Support|For support", "Support|For support" }, Texts( templates ) );
+					Assert.Equal( "Name,Status", Details( db, "Copy of Support" ) );
 
 					templates.Items[1].Selected = true;
 					FormDriver.AnswerDialog<AddEditFieldTemplateForm>( f =>
