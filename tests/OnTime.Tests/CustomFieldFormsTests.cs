@@ -75,13 +75,13 @@ namespace OnTime.Tests
 					Assert.Equal( new[] { "Browser|Single line text", "Due|Date", "Approved|Yes/No" }, Texts( fields ) );
 					Assert.True( fields.Items[1].Selected );
 
-					Select( fields, 0 );
+					Select( fields, 2 );
 					FormDriver.AnswerDialog<AddEditCustomFieldForm>( f =>
 					{
 						Assert.False( FormDriver.Field<DataComboBox>( f, "fieldTypesComboBox" ).Enabled );
 						Assert.False( FormDriver.Field<TextBox>( f, "fieldSizeTextBox" ).Enabled );
-						Assert.Equal( "80", FormDriver.Field<TextBox>( f, "fieldSizeTextBox" ).Text );
-						FormDriver.Field<TextBox>( f, "fieldLabelTextBox" ).Text = "Web browser";
+						Assert.Equal( "Y/N", FormDriver.Field<ComboBox>( f, "formatComboBox" ).SelectedValue );
+						FormDriver.Field<TextBox>( f, "fieldLabelTextBox" ).Text = "Signed off";
 						Click( f, "okButton" );
 					}, () => Click( form, "editFeatureFieldButton" ) );
 
@@ -91,12 +91,12 @@ namespace OnTime.Tests
 
 				using( ManageCustomFieldsForm form = Open() )
 				{
-					Assert.Equal( new[] { "Web browser|Single line text", "Approved|Yes/No" }, Texts( FormDriver.Field<ListView>( form, "featureCustomFieldsListView" ) ) );
+					Assert.Equal( new[] { "Browser|Single line text", "Signed off|Yes/No" }, Texts( FormDriver.Field<ListView>( form, "featureCustomFieldsListView" ) ) );
 					Assert.Empty( FormDriver.Field<ListView>( form, "defectCustomFieldsListView" ).Items );
 				}
 				DataTable rows = db.Query( "SELECT FieldLabel, StringSize, Format, RecordType FROM Fields WHERE IsCustomField = 1 ORDER BY DisplayOrder" );
-				Assert.Equal( new object[] { "Web browser", 80, "", 1 }, rows.Rows[0].ItemArray );
-				Assert.Equal( new object[] { "Approved", 8, "Y/N", 1 }, rows.Rows[1].ItemArray );
+				Assert.Equal( new object[] { "Browser", 80, "", 1 }, rows.Rows[0].ItemArray );
+				Assert.Equal( new object[] { "Signed off", 8, "Y/N", 1 }, rows.Rows[1].ItemArray );
 			}
 		}
 

@@ -80,11 +80,13 @@ namespace OnTime.Tests
 
 		/// <summary>
 		/// Runs an action that opens a modal dialog of type T, and fills in the dialog with
-		/// answer (which closes it, e.g. by clicking its OK button) once it is shown.
+		/// answer (which closes it, e.g. by clicking its OK button) once it is shown. A failure
+		/// in answer cancels the dialog and is thrown when the action returns.
 		/// </summary>
 		public static void AnswerDialog<T>( Action<T> answer, Action action ) where T : Form
 		{
 			bool answered = false;
+			Exception failure = null;
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
@@ -93,7 +95,15 @@ namespace OnTime.Tests
 					if( !answered && open is T && open.Visible )
 					{
 						answered = true;
-						answer( ( T )open );
+						try
+						{
+							answer( ( T )open );
+						}
+						catch( Exception e )
+						{
+							failure = e;
+							open.DialogResult = DialogResult.Cancel;
+						}
 						return;
 					}
 				}
@@ -107,6 +117,10 @@ namespace OnTime.Tests
 			{
 				timer.Stop();
 				timer.Dispose();
+			}
+			if( failure != null )
+			{
+				throw failure;
 			}
 		}
 	}
