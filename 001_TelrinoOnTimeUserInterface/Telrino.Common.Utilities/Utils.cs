@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Resources;
@@ -158,6 +159,23 @@ namespace Telrino.Common.Utilities
 			{
 				imageList.Images.Clear();
 			}
+		}
+
+		/// <summary>
+		/// A swatch of a colour coding: the size filled with the colour, framed in the border
+		/// colour.
+		/// </summary>
+		public static Image CreateColorCodingImage( Color color, Color borderColor, Size size )
+		{
+			Bitmap image = new Bitmap( size.Width, size.Height );
+			using( Graphics g = Graphics.FromImage( image ) )
+			using( SolidBrush brush = new SolidBrush( color ) )
+			using( Pen pen = new Pen( borderColor ) )
+			{
+				g.FillRectangle( brush, 0, 0, size.Width - 1, size.Height - 1 );
+				g.DrawRectangle( pen, 0, 0, size.Width - 1, size.Height - 1 );
+			}
+			return image;
 		}
 
 		/// <summary>

@@ -23,6 +23,11 @@ namespace Telrino.OnTime.DataLayer
 		public string IncidentPluralString { get; set; } = "Incidents";
 
 		/// <summary>
+		/// The item relation type that links an item to its copy; 0 for none.
+		/// </summary>
+		public int DefaultItemCopyRelationTypeId { get; set; }
+
+		/// <summary>
 		/// The item type names of the string table, each mapped to the name this database uses
 		/// for it.
 		/// </summary>

@@ -27,3 +27,84 @@ INSERT INTO ReleaseStatusTypes (ReleaseTypeId, Name, SortOrder) VALUES
 	(1, 'Planned', 1), (1, 'In Progress', 2), (1, 'Released', 3),
 	(2, 'Planned', 1), (2, 'In Progress', 2), (2, 'Reached', 3),
 	(3, 'Planned', 1), (3, 'In Progress', 2), (3, 'Complete', 3);
+
+-- List types, pick lists and item relation types. DefaultColor holds the ARGB value of a
+-- colour, NULL for none.
+
+CREATE TABLE StatusTypes (
+	StatusTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0,
+	DefaultColor INT NULL
+);
+INSERT INTO StatusTypes (Name, DisplayOrder, DefaultColor) VALUES
+	('Not Started', 1, NULL), ('In Progress', 2, NULL), ('Completed', 3, NULL);
+
+CREATE TABLE PriorityTypes (
+	PriorityTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0,
+	DefaultColor INT NULL
+);
+INSERT INTO PriorityTypes (Name, DisplayOrder, DefaultColor) VALUES
+	('Low', 1, NULL), ('Medium', 2, NULL), ('High', 3, -23296), ('Critical', 4, -65536);
+
+CREATE TABLE SeverityTypes (
+	SeverityTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0,
+	DefaultColor INT NULL
+);
+INSERT INTO SeverityTypes (Name, DisplayOrder, DefaultColor) VALUES
+	('Minor', 1, NULL), ('Major', 2, -23296), ('Critical', 3, -65536);
+
+CREATE TABLE CategoryTypes (
+	CategoryTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0,
+	OwnerId INT NOT NULL DEFAULT 0
+);
+INSERT INTO CategoryTypes (Name, DisplayOrder, OwnerId) VALUES
+	('General', 1, 0);
+
+CREATE TABLE WorkLogTypes (
+	WorkLogTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0
+);
+INSERT INTO WorkLogTypes (Name, DisplayOrder) VALUES
+	('Development', 1), ('Testing', 2), ('Meeting', 3);
+
+CREATE TABLE TimeUnitTypes (
+	TimeUnitTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	Abbreviation VARCHAR(50) NOT NULL,
+	ConversionFactor DOUBLE NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0
+);
+INSERT INTO TimeUnitTypes (Name, Abbreviation, ConversionFactor, DisplayOrder) VALUES
+	('Minutes', 'min', 1, 1), ('Hours', 'hr', 60, 2), ('Days', 'days', 480, 3);
+
+CREATE TABLE PickLists (
+	PickListId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentPickListId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL
+);
+
+CREATE TABLE PickListValues (
+	PickListValueId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	PickListId INT NOT NULL,
+	ParentPickListValueId INT NOT NULL DEFAULT 0,
+	Value VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ItemRelationTypes (
+	ItemRelationTypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	ParentDescription VARCHAR(255) NOT NULL,
+	ChildDescription VARCHAR(255) NOT NULL,
+	DisplayOrder INT NOT NULL DEFAULT 0
+);
+INSERT INTO ItemRelationTypes (Name, ParentDescription, ChildDescription, DisplayOrder) VALUES
+	('Related', 'Related to', 'Related to', 1), ('Duplicate', 'Duplicated by', 'Duplicate of', 2), ('Copy', 'Copied to', 'Copied from', 3);

@@ -1,3 +1,4 @@
+using System;
 using System.Resources;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
@@ -17,6 +18,15 @@ namespace Telrino.WinControls
 		protected void LocalizeControl( Control control )
 		{
 			Utils.LocalizeControls( control, _rm, "res_", _gs.ItemTypeReplacementStrings );
+		}
+
+		/// <summary>
+		/// The "res_" texts of the form are replaced before it is shown.
+		/// </summary>
+		protected override void OnLoad( EventArgs e )
+		{
+			LocalizeControl( this );
+			base.OnLoad( e );
 		}
 	}
 }

@@ -275,6 +275,8 @@ namespace Telrino.OnTime.UserInterface
 			PickLists pickListsTable = new PickLists();
 			_pickLists = pickListsTable.GetAllDataSet();
 			this.pickListsTreeView.Nodes.Clear();
+			// Mono keeps the selected node of a cleared tree.
+			this.pickListsTreeView.SelectedNode = null;
 			RefreshPickListTreeView(pickListsTreeView.Nodes, 0);
 			pickListsTreeView.ExpandAll();
 			RefreshButtons();
@@ -296,6 +298,7 @@ namespace Telrino.OnTime.UserInterface
 		private void RefreshPickListValues()
 		{
 			this.pickListValuesTreeView.Nodes.Clear();
+			this.pickListValuesTreeView.SelectedNode = null;
 			// With no list selected, the values tree stays empty and the buttons fall back to
 			// disabled.
 			if (pickListsTreeView.SelectedNode != null)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -76,6 +77,38 @@ namespace OnTime.Tests
 				timer.Dispose();
 			}
 			return answered;
+		}
+
+		/// <summary>
+		/// Runs an action that opens modal dialogs, handing each dialog whose type has the name to
+		/// answer once it shows (answer fills it in and closes it). Returns how many were answered.
+		/// </summary>
+		public static int AnswerDialogs( string typeName, Action<Form> answer, Action action )
+		{
+			HashSet<Form> answered = new HashSet<Form>();
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach( Form open in Application.OpenForms )
+				{
+					if( open.Modal && open.Visible && open.GetType().Name == typeName && answered.Add( open ) )
+					{
+						answer( open );
+						return;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return answered.Count;
 		}
 	}
 }
