@@ -82,6 +82,7 @@ namespace Telrino.OnTimeWinControls
 			promptLabel.SetBounds( 8, 30, 320, 18 );
 			valueTextBox.SetBounds( 8, 50, pickColor ? 280 : 320, 20 );
 			colorButton.SetBounds( 296, 49, 32, 22 );
+			colorButton.Text = "...";
 			colorButton.Visible = pickColor;
 			colorButton.Click += new EventHandler( colorButton_Click );
 			okButton.SetBounds( 172, 82, 75, 23 );
