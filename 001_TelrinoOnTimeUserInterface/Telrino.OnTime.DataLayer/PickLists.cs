@@ -16,16 +16,7 @@ namespace Telrino.OnTime.DataLayer
 		{
 			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT PickListId, ParentPickListId, Name FROM PickLists WHERE PickListId = @id", new MySqlParameter( "@id", pickListId ) ) )
 			{
-				if( ds.Tables[0].Rows.Count == 0 )
-				{
-					return null;
-				}
-				DataRow row = ds.Tables[0].Rows[0];
-				PickList pickList = new PickList();
-				pickList.PickListId = ( int )row["PickListId"];
-				pickList.ParentPickListId = ( int )row["ParentPickListId"];
-				pickList.Name = ( string )row["Name"];
-				return pickList;
+				return ds.Tables[0].Rows.Count == 0 ? null : new PickList( ds.Tables[0].Rows[0] );
 			}
 		}
 
@@ -38,24 +29,26 @@ namespace Telrino.OnTime.DataLayer
 
 		public void UpdatePickList( PickList pickList )
 		{
-			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE PickLists SET Name = @name WHERE PickListId = @id",
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE PickLists SET ParentPickListId = @parentId, Name = @name WHERE PickListId = @id",
+				new MySqlParameter( "@parentId", pickList.ParentPickListId ),
 				new MySqlParameter( "@name", pickList.Name ),
 				new MySqlParameter( "@id", pickList.PickListId ) );
 		}
 
 		/// <summary>
-		/// Deletes the list with its values and its child lists.
+		/// Deletes a list with its values and its child lists, whose values hang under its own.
 		/// </summary>
 		public void Delete( int pickListId )
 		{
-			using( DataSet children = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT PickListId FROM PickLists WHERE ParentPickListId = @id", new MySqlParameter( "@id", pickListId ) ) )
+			string connectionString = DataTools.GetConnectionString();
+			using( DataSet children = SqlHelper.ExecuteDataset( connectionString, CommandType.Text, "SELECT PickListId FROM PickLists WHERE ParentPickListId = @id", new MySqlParameter( "@id", pickListId ) ) )
 			{
-				foreach( DataRow row in children.Tables[0].Rows )
+				foreach( DataRow child in children.Tables[0].Rows )
 				{
-					Delete( ( int )row["PickListId"] );
+					Delete( ( int )child["PickListId"] );
 				}
 			}
-			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM PickListValues WHERE PickListId = @id; DELETE FROM PickLists WHERE PickListId = @id", new MySqlParameter( "@id", pickListId ) );
+			SqlHelper.ExecuteNonQuery( connectionString, CommandType.Text, "DELETE FROM PickListValues WHERE PickListId = @id; DELETE FROM PickLists WHERE PickListId = @id", new MySqlParameter( "@id", pickListId ) );
 		}
 	}
 }

@@ -1,89 +1,134 @@
 using System;
-using System.Data;
 using System.Drawing;
-using System.Resources;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
-using Telrino.WinControls;
 
 namespace Telrino.OnTimeWinControls
 {
-	public static class UIUtils
+	public static partial class UIUtils
 	{
 		/// <summary>
-		/// Fills a list with the rows of a table: each shows the string whose key its textField
-		/// holds and stands for the integer of its idField; sort orders the rows (empty for
-		/// table order).
+		/// Asks for one line of text with OK and Cancel buttons. The value is the text typed on
+		/// OK and the default value on Cancel.
 		/// </summary>
-		public static void FillDataComboBoxFromDataSetResource( DataComboBox comboBox, DataTable table, string textField, string idField, string sort )
+		public static DialogResult InputBox( string title, string header, string prompt, string defaultValue, out string value )
 		{
-			ResourceManager rm = Utils.GetResourceManager();
-			comboBox.Items.Clear();
-			foreach( DataRowView row in new DataView( table, string.Empty, sort, DataViewRowState.CurrentRows ) )
-			{
-				comboBox.Items.Add( new DataComboBox.DataComboBoxItem( Utils.GetResourceString( rm, row[textField].ToString(), null ), Convert.ToInt32( row[idField] ) ) );
-			}
+			return InputBox( title, header, prompt, defaultValue, out value, "res_ok_Button", "res_cancel_Button", 0 );
 		}
 
 		/// <summary>
-		/// Binds a list to the rows of a table: each shows the string whose key its textField
-		/// holds, and its valueField is the list's SelectedValue; sort orders the rows.
+		/// As above, with the texts of the two buttons ("res_" keys are looked up) and the
+		/// longest text that may be typed (0 for no limit).
 		/// </summary>
-		public static void FillListFromDataSetResource( ComboBox comboBox, DataTable table, string textField, string valueField, string sort )
+		public static DialogResult InputBox( string title, string header, string prompt, string defaultValue, out string value, string okText, string cancelText, int maxLength )
 		{
-			ResourceManager rm = Utils.GetResourceManager();
-			DataTable list = new DataTable();
-			list.Columns.Add( "DisplayText", typeof( string ) );
-			list.Columns.Add( valueField, table.Columns[valueField].DataType );
-			foreach( DataRowView row in new DataView( table, string.Empty, sort, DataViewRowState.CurrentRows ) )
-			{
-				list.Rows.Add( Utils.GetResourceString( rm, row[textField].ToString(), null ), row[valueField] );
-			}
-			comboBox.DataSource = null;
-			comboBox.DisplayMember = "DisplayText";
-			comboBox.ValueMember = valueField;
-			comboBox.DataSource = list;
+			Color color = Color.Empty;
+			return ShowInputBox( title, header, prompt, defaultValue, out value, false, ref color, okText, cancelText, maxLength );
 		}
 
 		/// <summary>
-		/// Asks for one line of text in a dialog titled title, with header above the message.
-		/// The value is the text entered on OK, and defaultValue otherwise.
+		/// As above, with a colour that the user can pick too (Color.Empty for none); it is
+		/// changed on OK only.
 		/// </summary>
-		public static DialogResult InputBox( string title, string header, string message, string defaultValue, out string value )
+		public static DialogResult InputBox( string title, string header, string prompt, string defaultValue, out string value, ref Color color, string okText, string cancelText )
 		{
-			using( Form form = new Form() )
-			using( Label headerLabel = new Label() )
-			using( Label messageLabel = new Label() )
-			using( TextBox textBox = new TextBox() )
-			using( Button okButton = new Button() )
-			using( Button cancelButton = new Button() )
+			return ShowInputBox( title, header, prompt, defaultValue, out value, true, ref color, okText, cancelText, 0 );
+		}
+
+		private static DialogResult ShowInputBox( string title, string header, string prompt, string defaultValue, out string value, bool pickColor, ref Color color, string okText, string cancelText, int maxLength )
+		{
+			using( InputBoxForm form = new InputBoxForm( pickColor ) )
 			{
-				headerLabel.Text = header;
-				headerLabel.Font = new Font( headerLabel.Font, FontStyle.Bold );
-				headerLabel.SetBounds( 8, 8, 300, 16 );
-				messageLabel.Text = message;
-				messageLabel.SetBounds( 8, 28, 300, 16 );
-				textBox.Name = "inputTextBox";
-				textBox.Text = defaultValue;
-				textBox.SetBounds( 8, 48, 300, 20 );
-				okButton.Text = Utils.GetResourceString( Utils.GetResourceManager(), "ok_Button", null );
-				okButton.DialogResult = DialogResult.OK;
-				okButton.SetBounds( 152, 76, 75, 23 );
-				cancelButton.Text = Utils.GetResourceString( Utils.GetResourceManager(), "cancel_Button", null );
-				cancelButton.DialogResult = DialogResult.Cancel;
-				cancelButton.SetBounds( 233, 76, 75, 23 );
 				form.Text = title;
-				form.ClientSize = new Size( 316, 107 );
-				form.Controls.AddRange( new Control[] { headerLabel, messageLabel, textBox, okButton, cancelButton } );
-				form.FormBorderStyle = FormBorderStyle.FixedDialog;
-				form.StartPosition = FormStartPosition.CenterParent;
-				form.MinimizeBox = form.MaximizeBox = form.ShowInTaskbar = false;
-				form.AcceptButton = okButton;
-				form.CancelButton = cancelButton;
+				form.headerLabel.Text = header;
+				form.headerLabel.Visible = !string.IsNullOrEmpty( header );
+				form.promptLabel.Text = prompt;
+				form.valueTextBox.Text = defaultValue;
+				form.valueTextBox.MaxLength = maxLength > 0 ? maxLength : 32767;
+				form.okButton.Text = okText;
+				form.cancelButton.Text = cancelText;
+				form.Color = color;
+				Utils.LocalizeControls( form, Utils.GetResourceManager(), "res_" );
 				DialogResult result = form.ShowDialog();
-				value = result == DialogResult.OK ? textBox.Text : defaultValue;
+				value = result == DialogResult.OK ? form.valueTextBox.Text : defaultValue;
+				if( result == DialogResult.OK )
+				{
+					color = form.Color;
+				}
 				return result;
 			}
+		}
+	}
+
+	/// <summary>
+	/// The dialog of UIUtils.InputBox: a header, a prompt, the text box, a colour button when a
+	/// colour is asked for, and OK and Cancel.
+	/// </summary>
+	internal sealed class InputBoxForm : Form
+	{
+		internal readonly Label headerLabel = new Label();
+		internal readonly Label promptLabel = new Label();
+		internal readonly TextBox valueTextBox = new TextBox();
+		internal readonly Button colorButton = new Button();
+		internal readonly ColorDialog colorDialog = new ColorDialog();
+		internal readonly Button okButton = new Button();
+		internal readonly Button cancelButton = new Button();
+		private Color _color;
+
+		public InputBoxForm( bool pickColor )
+		{
+			headerLabel.Font = new Font( Font, FontStyle.Bold );
+			headerLabel.SetBounds( 8, 8, 320, 18 );
+			promptLabel.SetBounds( 8, 30, 320, 18 );
+			valueTextBox.SetBounds( 8, 50, pickColor ? 280 : 320, 20 );
+			colorButton.SetBounds( 296, 49, 32, 22 );
+			colorButton.Text = "...";
+			colorButton.Visible = pickColor;
+			colorButton.Click += new EventHandler( colorButton_Click );
+			okButton.SetBounds( 172, 82, 75, 23 );
+			okButton.DialogResult = DialogResult.OK;
+			cancelButton.SetBounds( 253, 82, 75, 23 );
+			cancelButton.DialogResult = DialogResult.Cancel;
+			Controls.AddRange( new Control[] { headerLabel, promptLabel, valueTextBox, colorButton, okButton, cancelButton } );
+			AcceptButton = okButton;
+			CancelButton = cancelButton;
+			ClientSize = new Size( 336, 113 );
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterParent;
+		}
+
+		/// <summary>
+		/// The colour picked; the colour button shows it.
+		/// </summary>
+		public Color Color
+		{
+			get { return _color; }
+			set
+			{
+				_color = value;
+				colorButton.BackColor = value.IsEmpty ? SystemColors.Control : value;
+			}
+		}
+
+		private void colorButton_Click( object sender, EventArgs e )
+		{
+			colorDialog.Color = Color;
+			if( colorDialog.ShowDialog( this ) == DialogResult.OK )
+			{
+				Color = colorDialog.Color;
+			}
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				colorDialog.Dispose();
+			}
+			base.Dispose( disposing );
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -79,25 +80,24 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
-		/// Runs an action that opens a modal dialog of type T, and fills in the dialog with
-		/// answer (which closes it, e.g. by clicking its OK button) once it is shown. A failure
-		/// in answer cancels the dialog and is thrown when the action returns.
+		/// Runs an action that opens modal dialogs, handing each dialog whose type has the name to
+		/// answer once it shows (answer fills it in and closes it). A failure in answer cancels
+		/// the dialog and is thrown when the action returns. Returns how many were answered.
 		/// </summary>
-		public static void AnswerDialog<T>( Action<T> answer, Action action ) where T : Form
+		public static int AnswerDialogs( string typeName, Action<Form> answer, Action action )
 		{
-			bool answered = false;
+			HashSet<Form> answered = new HashSet<Form>();
 			Exception failure = null;
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
 				foreach( Form open in Application.OpenForms )
 				{
-					if( !answered && open is T && open.Visible )
+					if( open.Modal && open.Visible && open.GetType().Name == typeName && answered.Add( open ) )
 					{
-						answered = true;
 						try
 						{
-							answer( ( T )open );
+							answer( open );
 						}
 						catch( Exception e )
 						{
@@ -122,6 +122,12 @@ namespace OnTime.Tests
 			{
 				throw failure;
 			}
+			return answered.Count;
+		}
+
+		public static void AnswerDialog<T>( Action<T> answer, Action action ) where T : Form
+		{
+			AnswerDialogs( typeof( T ).Name, form => answer( ( T )form ), action );
 		}
 	}
 }

@@ -1,0 +1,47 @@
+using System;
+using System.Data;
+using System.Resources;
+using System.Windows.Forms;
+using Telrino.Common.Utilities;
+using Telrino.WinControls;
+
+namespace Telrino.OnTimeWinControls
+{
+	public static partial class UIUtils
+	{
+		/// <summary>
+		/// Fills a list with the rows of a table: each shows the string whose key its textField
+		/// holds and stands for the integer of its idField; sort orders the rows (empty for
+		/// table order).
+		/// </summary>
+		public static void FillDataComboBoxFromDataSetResource( DataComboBox comboBox, DataTable table, string textField, string idField, string sort )
+		{
+			ResourceManager rm = Utils.GetResourceManager();
+			comboBox.Items.Clear();
+			foreach( DataRowView row in new DataView( table, string.Empty, sort, DataViewRowState.CurrentRows ) )
+			{
+				comboBox.Items.Add( new DataComboBox.DataComboBoxItem( Utils.GetResourceString( rm, row[textField].ToString(), null ), Convert.ToInt32( row[idField] ) ) );
+			}
+		}
+
+		/// <summary>
+		/// Binds a list to the rows of a table: each shows the string whose key its textField
+		/// holds, and its valueField is the list's SelectedValue; sort orders the rows.
+		/// </summary>
+		public static void FillListFromDataSetResource( ComboBox comboBox, DataTable table, string textField, string valueField, string sort )
+		{
+			ResourceManager rm = Utils.GetResourceManager();
+			DataTable list = new DataTable();
+			list.Columns.Add( "DisplayText", typeof( string ) );
+			list.Columns.Add( valueField, table.Columns[valueField].DataType );
+			foreach( DataRowView row in new DataView( table, string.Empty, sort, DataViewRowState.CurrentRows ) )
+			{
+				list.Rows.Add( Utils.GetResourceString( rm, row[textField].ToString(), null ), row[valueField] );
+			}
+			comboBox.DataSource = null;
+			comboBox.DisplayMember = "DisplayText";
+			comboBox.ValueMember = valueField;
+			comboBox.DataSource = list;
+		}
+	}
+}
