@@ -64,7 +64,7 @@ namespace OnTime.Tests
 				using( ManageListTypesForm form = Open() )
 				{
 					ListView list = FormDriver.Field<ListView>( form, "listView" );
-					Assert.Equal( "Tab status types", FormDriver.Field<TabPage>( form, "statusTabPage" ).Text );
+					Assert.Equal( "Status types", FormDriver.Field<TabPage>( form, "statusTabPage" ).Text );
 					Assert.Equal( new[] { "Not Started", "In Progress", "Completed" }, ManageItemRelationTypesFormTests.Texts( list ) );
 
 					Assert.Equal( 1, FormDriver.AnswerDialogs( "InputBoxForm", box => AnswerInputBox( box, "Blocked", Color.Red ), () => Click( form, "addToolStripButton" ) ) );
