@@ -8,12 +8,13 @@ namespace Telrino.WinControls
 {
 	/// <summary>
 	/// The base of the client's dialogs: the string table, the global settings of the database,
-	/// and the localisation of the "res_" texts of a form.
+	/// the user the application published as "CurrentUser", and the localisation of the "res_" texts of a form.
 	/// </summary>
 	public class BaseForm : Form
 	{
 		protected readonly ResourceManager _rm = Utils.GetResourceManager();
 		protected readonly GlobalSettings _gs = GlobalSettings.Get();
+		protected readonly User _currentUser = AppDomain.CurrentDomain.GetData( "CurrentUser" ) as User;
 
 		protected void LocalizeControl( Control control )
 		{
