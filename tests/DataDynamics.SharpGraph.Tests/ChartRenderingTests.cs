@@ -126,10 +126,27 @@ namespace DataDynamics.SharpGraph.Tests
 		[Fact]
 		public void CandleBodiesSpanOpenToClose()
 		{
-			// High, low, open, close.
-			Rectangle[] bodies = Halves(Paint(CreateChart(ChartType.Candle, new double[] {9, 1, 3, 7}, new double[] {9, 1, 2, 8})));
+			// High, low, open, close. The wick runs up the middle: the left edge is the body's.
+			Bitmap bitmap = Paint(CreateChart(ChartType.Candle, new double[] {9, 1, 3, 7}, new double[] {9, 1, 2, 8}));
+			Rectangle[] bodies = Array.ConvertAll(Halves(bitmap), half => Extent(bitmap, IsBlue, half.Left, half.Left + 1));
 			Assert.InRange(bodies[1].Height / (double)bodies[0].Height, 1.4, 1.6);
 			Assert.InRange(bodies[0].Top + bodies[0].Height / 2 - bodies[1].Top - bodies[1].Height / 2, -2, 2);
+		}
+
+		[Fact]
+		public void PriceMarksAndRibbonsShowInTheSeriesColour()
+		{
+			foreach (ChartType type in new ChartType[] {ChartType.HiLo, ChartType.HiLoOpenClose, ChartType.Candle, ChartType.Line3D})
+			{
+				Chart chart = CreateChart(type, new double[] {9, 1, 3, 7}, new double[] {9, 1, 2, 8});
+				chart.Legends.Add(new Legend());
+				chart.Series[0].Legend = chart.Legends[0];
+				Bitmap bitmap = Paint(chart);
+				// The mark of the first point, wider than the grid line through its middle, and
+				// the sample in the legend right of the plot.
+				Assert.True(Extent(bitmap, IsBlue, 0, 180).Width >= 2, type.ToString());
+				Assert.InRange(Extent(bitmap, IsBlue, 320, bitmap.Width).Width, 2, 20);
+			}
 		}
 
 		[Fact]

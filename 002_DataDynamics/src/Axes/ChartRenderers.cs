@@ -78,11 +78,11 @@ namespace Axes
 
 		public override LegendEntry2[] CreateLegendItems(Series2 seriesView)
 		{
-			if (Kind == Family.Ohlc)
-				return new LegendEntry2[] {new OhlcLegendItem(seriesView, true)};
+			if (Kind == Family.Ohlc || Kind == Family.HiLo)
+				return new LegendEntry2[] {new OhlcLegendItem(seriesView, Kind == Family.Ohlc)};
 			if (Kind == Family.Candle)
 				return new LegendEntry2[] {new CandlestickLegendItem(seriesView)};
-			return CreateLegendItemsFor(seriesView, Kind == Family.Area ? ScaleKind.Area : Kind != Family.Bar && Kind <= Family.Scatter || Kind == Family.HiLo ? ScaleKind.Line : ScaleKind.Bar);
+			return CreateLegendItemsFor(seriesView, Kind == Family.Area || Kind == Family.Ribbon ? ScaleKind.Area : Kind != Family.Bar && Kind <= Family.Scatter ? ScaleKind.Line : ScaleKind.Bar);
 		}
 
 		public override void Draw(Device device, ChartLayer chartLayer)
@@ -305,13 +305,12 @@ namespace Axes
 				bubble.SweepAngle = (float)(2 * Math.PI);
 				Draw(sv, i, bubble);
 			}
-			else if (Kind == Family.HiLo)
-				Draw(sv, i, new Shapes.Line(sv.GetLine(i), new PointF(x, y), new PointF(x, Y(Value(sv, i, 1)))));
-			else if (Kind == Family.Ohlc)
+			else if (Kind == Family.Ohlc || Kind == Family.HiLo)
 			{
+				// A high-low line has no open and close ticks: the glyph leaves out those at 0.
 				OhlcGlyph glyph = new OhlcGlyph();
 				glyph.Style = sv.LabelSettings as WallStyle;
-				glyph.SetPosition(x, y, Y(Value(sv, i, 1)), Y(Value(sv, i, 2)), Y(Value(sv, i, 3)));
+				glyph.SetPosition(x, y, Y(Value(sv, i, 1)), Kind == Family.Ohlc ? Y(Value(sv, i, 2)) : 0, Kind == Family.Ohlc ? Y(Value(sv, i, 3)) : 0);
 				Draw(sv, i, glyph);
 			}
 			else

@@ -129,7 +129,7 @@ namespace Charting2
         }
         #endregion
     }
-    internal class GridStyle : StyleBase
+    internal class GridStyle : LineStyle
     {
         #region Member Data
 
@@ -173,7 +173,7 @@ namespace Charting2
         }
         #endregion
     }
-    internal class WallStyle : StyleBase
+    internal class WallStyle : LineStyle
     {
         #region Member Data
 

@@ -77,6 +77,33 @@ namespace DataDynamics.SharpGraph.Windows
 			m_propertiesTypes.Add(new KeyValuePair(ChartTypeConfigs.GetPropertyName(type), valueType, new DefaultedRange(min, max, defaultValue), false));
 		}
 
+		/// <summary>
+		/// A line of the series and its points, starting black at the given weight.
+		/// </summary>
+		internal void AddLine(CustomPropertyType type, int weight)
+		{
+			m_propertiesTypes.Add(new KeyValuePair(ChartTypeConfigs.GetPropertyName(type), typeof(Line), new DefaultedLine(weight), true));
+		}
+
+		private sealed class DefaultedLine : ICustomPropertyValueValidator
+		{
+			private int m_weight;
+
+			public DefaultedLine(int weight)
+			{
+				m_weight = weight;
+			}
+
+			public void Validate(object value)
+			{
+			}
+
+			public object GetAnyValidValue()
+			{
+				return new Line(Color.Black, m_weight);
+			}
+		}
+
 		private sealed class DefaultedRange : ICustomPropertyValueValidator
 		{
 			private NumericRangeValidator m_range;
@@ -128,7 +155,7 @@ namespace DataDynamics.SharpGraph.Windows
 				bool isXY = type == ChartType.BubbleXY || type == ChartType.LineXY || type == ChartType.PlotXY || type == ChartType.Scatter;
 				bool isBar = name.IndexOf("Bar") >= 0;
 				bool is3dBar = isBar && name.IndexOf("3D") >= 0;
-				bool isLine = type == ChartType.Line || type == ChartType.LineXY || type == ChartType.Bezier || type == ChartType.PlotXY || type == ChartType.HiLo;
+				bool isLine = type == ChartType.Line || type == ChartType.LineXY || type == ChartType.Bezier || type == ChartType.PlotXY;
 				bool isDoughnut = type == ChartType.Doughnut || type == ChartType.Doughnut3D;
 				int yCount = 1;
 				if (type == ChartType.Bubble || type == ChartType.HiLo)
@@ -141,11 +168,14 @@ namespace DataDynamics.SharpGraph.Windows
 				if (isXY && type != ChartType.BubbleXY)
 					yCount++;
 				Type styleType = is3dBar ? typeof(SliceStyle) : isDoughnut ? typeof(LineSeriesStyle) : type == ChartType.Line3D ? typeof(ArrowStyle)
-					: type == ChartType.Candle ? typeof(GridStyle) : type == ChartType.HiLoOpenClose ? typeof(WallStyle)
+					: type == ChartType.Candle ? typeof(GridStyle) : type == ChartType.HiLoOpenClose || type == ChartType.HiLo ? typeof(WallStyle)
 					: type == ChartType.Bubble || type == ChartType.BubbleXY ? typeof(BubbleSeriesStyle) : typeof(Charting2.LineStyle);
-				CustomPropertyType paletted = isLine ? CustomPropertyType.Line : type == ChartType.Scatter ? CustomPropertyType.Marker : type == ChartType.Line3D ? CustomPropertyType.LineBackdrop
-					: type == ChartType.Candle ? CustomPropertyType.BodyUpswingBackdrop : type == ChartType.HiLoOpenClose ? CustomPropertyType.HiloLine
-					: CustomPropertyType.Backdrop;
+				// A ribbon and a price mark take the colour on each of their lines too.
+				CustomPropertyType[] paletted = isLine ? new CustomPropertyType[] {CustomPropertyType.Line} : type == ChartType.Scatter ? new CustomPropertyType[] {CustomPropertyType.Marker}
+					: type == ChartType.Line3D ? new CustomPropertyType[] {CustomPropertyType.LineBackdrop, CustomPropertyType.BorderLine}
+					: type == ChartType.Candle ? new CustomPropertyType[] {CustomPropertyType.BodyUpswingBackdrop, CustomPropertyType.WickLine, CustomPropertyType.BorderLine}
+					: type == ChartType.HiLoOpenClose || type == ChartType.HiLo ? new CustomPropertyType[] {CustomPropertyType.HiloLine, CustomPropertyType.OpenLine, CustomPropertyType.CloseLine}
+					: new CustomPropertyType[] {CustomPropertyType.Backdrop};
 				ChartTypeConfig config = new ChartTypeConfig(isXY, yCount, new ColorPaletteHandler(paletted), Type.GetType("Axes." + name + "Renderer"), styleType);
 				config.AddProperty(CustomPropertyType.Backdrop, typeof(Backdrop), true);
 				config.AddProperty(CustomPropertyType.BorderLine, typeof(Line), true);
@@ -179,14 +209,17 @@ namespace DataDynamics.SharpGraph.Windows
 				{
 					config.AddProperty(CustomPropertyType.BodyDownswingBackdrop, typeof(Backdrop), true);
 					config.AddProperty(CustomPropertyType.BodyUpswingBackdrop, typeof(Backdrop), true);
-					config.AddProperty(CustomPropertyType.WickLine, typeof(Line), true);
+					config.AddLine(CustomPropertyType.WickLine, 2);
 					config.AddProperty(CustomPropertyType.BodyWidth, typeof(float), 0, 100, 8);
 				}
+				// Price marks draw their lines 2 wide, over the grid line through the middle of their
+				// category; a high-low line is the mark without its open and close ticks.
+				if (type == ChartType.HiLoOpenClose || type == ChartType.HiLo)
+					config.AddLine(CustomPropertyType.HiloLine, 2);
 				if (type == ChartType.HiLoOpenClose)
 				{
-					config.AddProperty(CustomPropertyType.CloseLine, typeof(Line), true);
-					config.AddProperty(CustomPropertyType.OpenLine, typeof(Line), true);
-					config.AddProperty(CustomPropertyType.HiloLine, typeof(Line), true);
+					config.AddLine(CustomPropertyType.CloseLine, 2);
+					config.AddLine(CustomPropertyType.OpenLine, 2);
 					config.AddProperty(CustomPropertyType.TickLen, typeof(float), 0, 100, 5);
 				}
 				if (type == ChartType.Bubble || type == ChartType.BubbleXY)
@@ -205,23 +238,25 @@ namespace DataDynamics.SharpGraph.Windows
 	/// </summary>
 	public class ColorPaletteHandler
 	{
-		private CustomPropertyType m_target;
+		private CustomPropertyType[] m_targets;
 
-		internal ColorPaletteHandler(CustomPropertyType target)
+		internal ColorPaletteHandler(CustomPropertyType[] targets)
 		{
-			m_target = target;
+			m_targets = targets;
 		}
 
 		public void ApplyColor(CustomProperties properties, Color color)
 		{
-			string key = ChartTypeConfigs.GetPropertyName(m_target);
-			object value = properties[key];
-			if (value is Marker)
-				value = ((Marker)value).Backdrop;
-			if (value is Backdrop)
-				((Backdrop)value).Color = color;
-			else if (value is Line)
-				((Line)value).Color = color;
+			foreach (CustomPropertyType target in m_targets)
+			{
+				object value = properties[ChartTypeConfigs.GetPropertyName(target)];
+				if (value is Marker)
+					value = ((Marker)value).Backdrop;
+				if (value is Backdrop)
+					((Backdrop)value).Color = color;
+				else if (value is Line)
+					((Line)value).Color = color;
+			}
 		}
 	}
 
