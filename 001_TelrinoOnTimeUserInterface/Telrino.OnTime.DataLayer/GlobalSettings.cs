@@ -23,6 +23,13 @@ namespace Telrino.OnTime.DataLayer
 		public string IncidentPluralString { get; set; } = "Incidents";
 
 		/// <summary>
+		/// The XSLT that turns the history of an item of each kind into the text shown for it.
+		/// </summary>
+		public string DefectHistoryXslt { get; set; }
+		public string FeatureHistoryXslt { get; set; }
+		public string TaskHistoryXslt { get; set; }
+
+		/// <summary>
 		/// The item relation type that links an item to its copy; 0 for none.
 		/// </summary>
 		public int DefaultItemCopyRelationTypeId { get; set; }

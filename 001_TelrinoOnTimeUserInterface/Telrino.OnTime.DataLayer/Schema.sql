@@ -166,3 +166,12 @@ CREATE TABLE ItemRelationTypes (
 );
 INSERT INTO ItemRelationTypes (Name, ParentDescription, ChildDescription, DisplayOrder) VALUES
 	('Related', 'Related to', 'Related to', 1), ('Duplicate', 'Duplicated by', 'Duplicate of', 2), ('Copy', 'Copied to', 'Copied from', 3);
+
+-- Projects: Path lists the ids from the root project down to the project itself, each between
+-- bars ("|2|5|7|"), so a project's path starts with the paths of all its parents.
+CREATE TABLE Projects (
+	ProjectId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Path VARCHAR(1000) NOT NULL DEFAULT ''
+);

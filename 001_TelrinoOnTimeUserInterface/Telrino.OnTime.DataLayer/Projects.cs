@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Data;
+using MySqlConnector;
+using Telrino.Common.Data;
+
+namespace Telrino.OnTime.DataLayer
+{
+	public class Projects
+	{
+		/// <summary>
+		/// Writes the Path of every project again from the ParentId chain: the ids from the root
+		/// project down to the project, each between bars.
+		/// </summary>
+		public void UpdateProjectPaths()
+		{
+			Dictionary<int, int> parents = new Dictionary<int, int>();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ProjectId, ParentId FROM Projects" ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					parents[( int )row["ProjectId"]] = ( int )row["ParentId"];
+				}
+			}
+			foreach( int projectId in parents.Keys )
+			{
+				string path = "|";
+				// A parent id without a project ends the chain.
+				for( int id = projectId; id != 0; )
+				{
+					path = "|" + id + path;
+					int parentId;
+					id = parents.TryGetValue( id, out parentId ) ? parentId : 0;
+				}
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Projects SET Path = @path WHERE ProjectId = @id",
+					new MySqlParameter( "@path", path ),
+					new MySqlParameter( "@id", projectId ) );
+			}
+		}
+	}
+}
