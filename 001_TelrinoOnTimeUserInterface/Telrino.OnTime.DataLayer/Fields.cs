@@ -10,6 +10,14 @@ namespace Telrino.OnTime.DataLayer
 	public class Fields
 	{
 		/// <summary>
+		/// The fields of every record type, each type's built-in ones first.
+		/// </summary>
+		public DataSet GetAllDataSet()
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, IsEditable, IsCustomField FROM Fields ORDER BY RecordType, IsCustomField, DisplayOrder, FieldId" );
+		}
+
+		/// <summary>
 		/// The fields of a record type, the built-in ones first and the custom fields in their
 		/// display order after them.
 		/// </summary>

@@ -7,6 +7,11 @@ namespace Telrino.OnTime.DataLayer
 {
 	public class Projects
 	{
+		public DataSet GetAllDataSet()
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ProjectId, ParentId, Name, Path FROM Projects ORDER BY Name, ProjectId" );
+		}
+
 		/// <summary>
 		/// Writes the Path of every project again from the ParentId chain: the ids from the root
 		/// project down to the project, each between bars.

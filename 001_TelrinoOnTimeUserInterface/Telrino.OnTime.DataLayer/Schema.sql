@@ -29,7 +29,8 @@ INSERT INTO ReleaseStatusTypes (ReleaseTypeId, Name, SortOrder) VALUES
 	(3, 'Planned', 1), (3, 'In Progress', 2), (3, 'Complete', 3);
 
 -- Fields of each record type (RecordType: 0 defect, 1 feature, 2 task, 3 incident): the built-in
--- ones and the custom fields (IsCustomField = 1); field templates, workflows and their steps.
+-- ones and the custom fields (IsCustomField = 1), and whether users edit them (IsEditable); field
+-- templates, workflows and their steps.
 CREATE TABLE Fields (
 	FieldId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	RecordType INT NOT NULL,
@@ -41,6 +42,7 @@ CREATE TABLE Fields (
 	PickListId INT NOT NULL DEFAULT 0,
 	MultiSelect TINYINT(1) NOT NULL DEFAULT 0,
 	IsCustomField TINYINT(1) NOT NULL DEFAULT 0,
+	IsEditable TINYINT(1) NOT NULL DEFAULT 1,
 	DisplayOrder INT NOT NULL DEFAULT 0
 );
 INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
@@ -174,4 +176,70 @@ CREATE TABLE Projects (
 	ParentId INT NOT NULL DEFAULT 0,
 	Name VARCHAR(255) NOT NULL,
 	Path VARCHAR(1000) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE Reports (
+	ReportId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL
+);
+
+-- Security roles and what each is granted: features (global ones and project ones), projects (0
+-- stands for all projects; a project comes with its subprojects), reports, and the fields its users
+-- may edit of the item kinds whose Use...Fields is set. An administrator role (IsAdmin) may do
+-- everything, whatever is stored. Users: the role of each user.
+CREATE TABLE SecurityRoles (
+	SecurityRoleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	RoleName VARCHAR(255) NOT NULL,
+	IsAdmin TINYINT(1) NOT NULL DEFAULT 0,
+	UseDefectFields TINYINT(1) NOT NULL DEFAULT 0,
+	UseFeatureFields TINYINT(1) NOT NULL DEFAULT 0,
+	UseTaskFields TINYINT(1) NOT NULL DEFAULT 0
+);
+INSERT INTO SecurityRoles (SecurityRoleId, RoleName, IsAdmin) VALUES (1, 'Administrators', 1);
+
+CREATE TABLE SecurityFeatures (
+	SecurityFeatureId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	FeatureName VARCHAR(255) NOT NULL,
+	IsProjectFeature TINYINT(1) NOT NULL DEFAULT 0
+);
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
+	('Manage users', 0), ('Manage customers', 0), ('Manage releases', 0), ('Manage release types', 0),
+	('Manage list types', 0), ('Manage pick lists', 0), ('Manage custom fields', 0), ('Manage field templates', 0),
+	('Manage workflow', 0), ('Manage e-mail templates', 0), ('Manage organization settings', 0),
+	('Import', 0), ('Export', 0), ('Change database', 0),
+	('View defects', 1), ('Add defects', 1), ('Edit defects', 1), ('Delete defects', 1),
+	('View features', 1), ('Add features', 1), ('Edit features', 1), ('Delete features', 1),
+	('View tasks', 1), ('Add tasks', 1), ('Edit tasks', 1), ('Delete tasks', 1),
+	('View incidents', 1), ('Add incidents', 1), ('Edit incidents', 1), ('Delete incidents', 1),
+	('Add projects', 1), ('Edit projects', 1), ('Delete projects', 1);
+
+CREATE TABLE SecurityRoleFeatures (
+	SecurityRoleId INT NOT NULL,
+	SecurityFeatureId INT NOT NULL,
+	PRIMARY KEY (SecurityRoleId, SecurityFeatureId)
+);
+INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures;
+
+CREATE TABLE SecurityRoleProjects (
+	SecurityRoleId INT NOT NULL,
+	ProjectId INT NOT NULL,
+	PRIMARY KEY (SecurityRoleId, ProjectId)
+);
+INSERT INTO SecurityRoleProjects (SecurityRoleId, ProjectId) VALUES (1, 0);
+
+CREATE TABLE SecurityRoleReports (
+	SecurityRoleId INT NOT NULL,
+	ReportId INT NOT NULL,
+	PRIMARY KEY (SecurityRoleId, ReportId)
+);
+
+CREATE TABLE SecurityRoleFields (
+	SecurityRoleId INT NOT NULL,
+	FieldId INT NOT NULL,
+	PRIMARY KEY (SecurityRoleId, FieldId)
+);
+
+CREATE TABLE Users (
+	UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	SecurityRoleId INT NOT NULL
 );

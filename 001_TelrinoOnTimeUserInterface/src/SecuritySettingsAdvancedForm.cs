@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 using Telrino.OnTime.DataLayer;
 using Telrino.WinControls;
+using ProjectItemType = Telrino.OnTime.DataLayer.Items.ItemTypes;
 
 
 namespace Telrino.OnTime.UserInterface
@@ -269,7 +270,7 @@ namespace Telrino.OnTime.UserInterface
 		#region Private Functions
 		private void Localize()
 		{
-			OnTimeApplication.LocalizeControl(this);
+			Telrino.Common.Utilities.Utils.LocalizeControls(this, Telrino.Common.Utilities.Utils.GetResourceManager(), "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
 		}
 
 		private void LoadFields()

@@ -435,7 +435,7 @@ namespace Telrino.OnTime.UserInterface
 				this.projectsTreeView.ExpandAll();
 				this.projectsTreeView.EndUpdate();
 			}
-			Reports reports = new Reports();
+			DataLayer.Reports reports = new DataLayer.Reports();
 			using (DataSet reportsData = reports.GetAllDataSet())
 			{
 				this.reportsCheckedListBox.DisplayMember = "Name";

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Data;
+using MySqlConnector;
+using Telrino.Common.Data;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// What a security role may reach, read once. An administrator role reaches every project;
+	/// another role reaches the projects stored for it with all their subprojects, and every
+	/// project when 0 (all projects) is stored.
+	/// </summary>
+	public class SecurityRolePermissions
+	{
+		private readonly bool _isAdmin;
+		private readonly HashSet<int> _projectIds = new HashSet<int>();
+
+		public SecurityRolePermissions( int securityRoleId )
+		{
+			SecurityRole role = new SecurityRoles().GetBySecurityRoleId( securityRoleId );
+			_isAdmin = role != null && role.IsAdmin;
+			// A project's Path holds the ids of all its parents, so a stored parent shows in it.
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT ProjectId FROM SecurityRoleProjects WHERE SecurityRoleId = @roleId AND ProjectId = 0 UNION SELECT p.ProjectId FROM Projects p JOIN SecurityRoleProjects rp ON rp.SecurityRoleId = @roleId AND (rp.ProjectId IN (0, p.ProjectId) OR p.Path LIKE CONCAT('%|', rp.ProjectId, '|%'))",
+				new MySqlParameter( "@roleId", securityRoleId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					_projectIds.Add( ( int )row["ProjectId"] );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the role may see the project (0: all projects).
+		/// </summary>
+		public bool HasProjectAccess( int projectId )
+		{
+			return _isAdmin || _projectIds.Contains( projectId );
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+namespace Telrino.WinControls
+{
+	/// <summary>
+	/// A tree view filled from the rows of a table: each row is a node showing its text field and
+	/// tagged with its id field, under the node of the row whose id its parent field holds. Rows
+	/// whose parent is not in the table are at the top, or under a root node (tagged 0) when
+	/// ShowRootParent is set.
+	/// </summary>
+	public class DataTreeView : TreeView
+	{
+		public DataTable DataTableSource { get; set; }
+		public string DataParentField { get; set; }
+		public string DataTagField { get; set; }
+		public string DataTextField { get; set; }
+		public bool ShowRootParent { get; set; }
+		public string RootNodeText { get; set; }
+
+		/// <summary>
+		/// Builds the nodes again from the rows of the table's default view, in its sort order.
+		/// </summary>
+		public void RefreshDataTree()
+		{
+			BeginUpdate();
+			Nodes.Clear();
+			TreeNodeCollection top = Nodes;
+			if( ShowRootParent )
+			{
+				TreeNode root = new TreeNode( RootNodeText );
+				root.Tag = 0;
+				Nodes.Add( root );
+				top = root.Nodes;
+			}
+			if( DataTableSource != null )
+			{
+				Dictionary<int, TreeNode> nodes = new Dictionary<int, TreeNode>();
+				foreach( DataRowView row in DataTableSource.DefaultView )
+				{
+					TreeNode node = new TreeNode( row[DataTextField].ToString() );
+					node.Tag = Convert.ToInt32( row[DataTagField] );
+					nodes[( int )node.Tag] = node;
+				}
+				foreach( DataRowView row in DataTableSource.DefaultView )
+				{
+					TreeNode node = nodes[Convert.ToInt32( row[DataTagField] )];
+					TreeNode parent;
+					if( nodes.TryGetValue( Convert.ToInt32( row[DataParentField] ), out parent ) && parent != node )
+					{
+						parent.Nodes.Add( node );
+					}
+					else
+					{
+						top.Add( node );
+					}
+				}
+			}
+			EndUpdate();
+		}
+	}
+}
