@@ -25,5 +25,25 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, PickListId, MultiSelect, IsCustomField, DisplayOrder FROM Fields WHERE RecordType = @recordType ORDER BY IsCustomField, DisplayOrder, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
 		}
+
+		/// <summary>
+		/// The field of a record type stored under the column name, or null when there is none.
+		/// </summary>
+		public Field GetByTableFieldName( string tableFieldName, FieldRecordTypes recordType )
+		{
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, TableFieldName, FieldType FROM Fields WHERE TableFieldName = @name AND RecordType = @recordType", new MySqlParameter( "@name", tableFieldName ), new MySqlParameter( "@recordType", ( int )recordType ) ) )
+			{
+				if( ds.Tables[0].Rows.Count == 0 )
+				{
+					return null;
+				}
+				DataRow row = ds.Tables[0].Rows[0];
+				Field field = new Field();
+				field.FieldId = ( int )row["FieldId"];
+				field.TableFieldName = ( string )row["TableFieldName"];
+				field.FieldType = ( FieldTypes )( int )row["FieldType"];
+				return field;
+			}
+		}
 	}
 }

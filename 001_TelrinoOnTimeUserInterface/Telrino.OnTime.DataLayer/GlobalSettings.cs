@@ -35,6 +35,11 @@ namespace Telrino.OnTime.DataLayer
 		public int DefaultItemCopyRelationTypeId { get; set; }
 
 		/// <summary>
+		/// Which item kinds have their main tab shown; a hidden kind is left out of the screens.
+		/// </summary>
+		public MainTabSettings MainTabSettings { get; set; } = new MainTabSettings();
+
+		/// <summary>
 		/// The item type names of the string table, each mapped to the name this database uses
 		/// for it.
 		/// </summary>

@@ -29,7 +29,8 @@ INSERT INTO ReleaseStatusTypes (ReleaseTypeId, Name, SortOrder) VALUES
 	(3, 'Planned', 1), (3, 'In Progress', 2), (3, 'Complete', 3);
 
 -- Fields of each record type (RecordType: 0 defect, 1 feature, 2 task, 3 incident): the built-in
--- ones and the custom fields (IsCustomField = 1), and whether users edit them (IsEditable); field
+-- ones and the custom fields (IsCustomField = 1), and whether users edit them (IsEditable); FieldType
+-- is a CustomFieldTypes number for a custom field, 7 for the long text of Description; field
 -- templates, workflows and their steps.
 CREATE TABLE Fields (
 	FieldId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -45,14 +46,14 @@ CREATE TABLE Fields (
 	IsEditable TINYINT(1) NOT NULL DEFAULT 1,
 	DisplayOrder INT NOT NULL DEFAULT 0
 );
-INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
-	SELECT r.RecordType, f.TableFieldName, f.FieldLabel, f.DisplayOrder
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, FieldType)
+	SELECT r.RecordType, f.TableFieldName, f.FieldLabel, f.DisplayOrder, f.FieldType
 	FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r,
-		(SELECT 'Name' AS TableFieldName, 'Name' AS FieldLabel, 1 AS DisplayOrder
-		UNION ALL SELECT 'Description', 'Description', 2
-		UNION ALL SELECT 'StatusTypeId', 'Status', 3
-		UNION ALL SELECT 'PriorityTypeId', 'Priority', 4
-		UNION ALL SELECT 'AssignedToId', 'Assigned to', 5) f
+		(SELECT 'Name' AS TableFieldName, 'Name' AS FieldLabel, 1 AS DisplayOrder, 0 AS FieldType
+		UNION ALL SELECT 'Description', 'Description', 2, 7
+		UNION ALL SELECT 'StatusTypeId', 'Status', 3, 0
+		UNION ALL SELECT 'PriorityTypeId', 'Priority', 4, 0
+		UNION ALL SELECT 'AssignedToId', 'Assigned to', 5, 0) f
 	ORDER BY r.RecordType, f.DisplayOrder;
 
 CREATE TABLE FieldTemplates (
@@ -186,7 +187,8 @@ CREATE TABLE Reports (
 -- Security roles and what each is granted: features (global ones and project ones), projects (0
 -- stands for all projects; a project comes with its subprojects), reports, and the fields its users
 -- may edit of the item kinds whose Use...Fields is set. An administrator role (IsAdmin) may do
--- everything, whatever is stored. Users: the role of each user.
+-- everything, whatever is stored. FeatureKey names the feature in SecuredFeatures, where code
+-- checks it. Users: the name and role of each user.
 CREATE TABLE SecurityRoles (
 	SecurityRoleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	RoleName VARCHAR(255) NOT NULL,
@@ -200,7 +202,8 @@ INSERT INTO SecurityRoles (SecurityRoleId, RoleName, IsAdmin) VALUES (1, 'Admini
 CREATE TABLE SecurityFeatures (
 	SecurityFeatureId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	FeatureName VARCHAR(255) NOT NULL,
-	IsProjectFeature TINYINT(1) NOT NULL DEFAULT 0
+	IsProjectFeature TINYINT(1) NOT NULL DEFAULT 0,
+	FeatureKey VARCHAR(255) NULL
 );
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
 	('Manage users', 0), ('Manage customers', 0), ('Manage releases', 0), ('Manage release types', 0),
@@ -212,6 +215,8 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
 	('View tasks', 1), ('Add tasks', 1), ('Edit tasks', 1), ('Delete tasks', 1),
 	('View incidents', 1), ('Add incidents', 1), ('Edit incidents', 1), ('Delete incidents', 1),
 	('Add projects', 1), ('Edit projects', 1), ('Delete projects', 1);
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Manage all users'' filters', 0, 'Misc_System_ManageAllUsersFilters');
 
 CREATE TABLE SecurityRoleFeatures (
 	SecurityRoleId INT NOT NULL,
@@ -241,5 +246,76 @@ CREATE TABLE SecurityRoleFields (
 
 CREATE TABLE Users (
 	UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-	SecurityRoleId INT NOT NULL
+	SecurityRoleId INT NOT NULL,
+	FirstName VARCHAR(255) NOT NULL DEFAULT '',
+	LastName VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- Filters of each item kind (FilterType: 0 defects, 1 features, 2 tasks, 3 incidents), made by a
+-- user (UserId) and seen by everyone unless Private; their conditions in ConditionOrder 1 to N.
+-- FilterableColumns: the columns conditions can test per filter type, with the table a list or
+-- hierarchy column takes its values from; FilterOperators: the operators of each column type
+-- (ColumnType: 0 text, 1 number, 3 date, 4 boolean, 5 list, 7 hierarchy).
+CREATE TABLE Filters (
+	FilterId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	FilterType INT NOT NULL,
+	UserId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	Private TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE FilterConditions (
+	FilterConditionId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	FilterId INT NOT NULL,
+	ConditionOrder INT NOT NULL,
+	IsAnd TINYINT(1) NOT NULL DEFAULT 1,
+	OpenParenthesis VARCHAR(10) NOT NULL DEFAULT '',
+	CloseParenthesis VARCHAR(10) NOT NULL DEFAULT '',
+	FilterableColumnId INT NOT NULL,
+	FilterOperatorId INT NOT NULL,
+	FilterValue1 VARCHAR(4000) NOT NULL DEFAULT '',
+	FilterValue2 VARCHAR(4000) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE FilterableColumns (
+	FilterableColumnId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	FilterType INT NOT NULL,
+	DatabaseField VARCHAR(255) NOT NULL,
+	ResourceName VARCHAR(255) NOT NULL,
+	UseResourceName TINYINT(1) NOT NULL DEFAULT 1,
+	ColumnType INT NOT NULL,
+	ListTable VARCHAR(255) NULL,
+	ListValueColumn VARCHAR(255) NULL,
+	ListDisplayColumn VARCHAR(255) NULL,
+	ListParentColumn VARCHAR(255) NULL
+);
+INSERT INTO FilterableColumns (FilterType, DatabaseField, ResourceName, ColumnType, ListTable, ListValueColumn, ListDisplayColumn, ListParentColumn)
+	SELECT t.FilterType, c.DatabaseField, c.ResourceName, c.ColumnType, c.ListTable, c.ListValueColumn, c.ListDisplayColumn, c.ListParentColumn
+	FROM (SELECT 0 AS FilterType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) t,
+		(SELECT 1 AS Position, 'Name' AS DatabaseField, 'filterColumn_Name' AS ResourceName, 0 AS ColumnType, NULL AS ListTable, NULL AS ListValueColumn, NULL AS ListDisplayColumn, NULL AS ListParentColumn
+		UNION ALL SELECT 2, 'Description', 'filterColumn_Description', 0, NULL, NULL, NULL, NULL
+		UNION ALL SELECT 3, 'StatusTypeId', 'filterColumn_Status', 5, 'StatusTypes', 'StatusTypeId', 'Name', NULL
+		UNION ALL SELECT 4, 'PriorityTypeId', 'filterColumn_Priority', 5, 'PriorityTypes', 'PriorityTypeId', 'Name', NULL
+		UNION ALL SELECT 5, 'ProjectId', 'filterColumn_Project', 7, 'Projects', 'ProjectId', 'Name', 'ParentId'
+		UNION ALL SELECT 6, 'CreatedDateTime', 'filterColumn_Created', 3, NULL, NULL, NULL, NULL
+		UNION ALL SELECT 7, 'ItemNumber', 'filterColumn_Number', 1, NULL, NULL, NULL, NULL
+		UNION ALL SELECT 8, 'Archived', 'filterColumn_Archived', 4, NULL, NULL, NULL, NULL) c
+	ORDER BY t.FilterType, c.Position;
+
+CREATE TABLE FilterOperators (
+	FilterOperatorId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ColumnType INT NOT NULL,
+	Operator VARCHAR(50) NOT NULL,
+	ResourceName VARCHAR(255) NOT NULL
+);
+INSERT INTO FilterOperators (ColumnType, Operator, ResourceName) VALUES
+	(0, '=', 'filterOperator_Equal'), (0, '<>', 'filterOperator_NotEqual'), (0, 'contains', 'filterOperator_Contains'),
+	(0, 'does not contain', 'filterOperator_NotContains'), (0, 'starts with', 'filterOperator_StartsWith'), (0, 'ends with', 'filterOperator_EndsWith'),
+	(1, '=', 'filterOperator_Equal'), (1, '<>', 'filterOperator_NotEqual'), (1, '<', 'filterOperator_Less'), (1, '>', 'filterOperator_Greater'),
+	(1, '<=', 'filterOperator_LessOrEqual'), (1, '>=', 'filterOperator_GreaterOrEqual'), (1, 'between', 'filterOperator_Between'),
+	(3, '=', 'filterOperator_On'), (3, '<', 'filterOperator_Before'), (3, '>', 'filterOperator_After'), (3, 'between', 'filterOperator_Between'),
+	(3, 'within', 'filterOperator_Within'), (3, 'older than', 'filterOperator_OlderThan'), (3, 'within last', 'filterOperator_WithinLast'),
+	(3, 'within next', 'filterOperator_WithinNext'), (3, 'beyond next', 'filterOperator_BeyondNext'), (3, 'is empty', 'filterOperator_IsEmpty'),
+	(4, '=', 'filterOperator_Is'),
+	(5, 'in', 'filterOperator_In'), (5, 'not in', 'filterOperator_NotIn'),
+	(7, 'in', 'filterOperator_In'), (7, 'not in', 'filterOperator_NotIn');

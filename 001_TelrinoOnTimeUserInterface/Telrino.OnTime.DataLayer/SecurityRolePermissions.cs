@@ -6,7 +6,8 @@ using Telrino.Common.Data;
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// What a security role may reach, read once. An administrator role reaches every project;
+	/// What a security role may reach, read once: the features it is granted, and the projects.
+	/// An administrator role has every feature and reaches every project;
 	/// another role reaches the projects stored for it with all their subprojects, and every
 	/// project when 0 (all projects) is stored.
 	/// </summary>
@@ -14,6 +15,7 @@ namespace Telrino.OnTime.DataLayer
 	{
 		private readonly bool _isAdmin;
 		private readonly HashSet<int> _projectIds = new HashSet<int>();
+		private readonly HashSet<string> _featureKeys = new HashSet<string>();
 
 		public SecurityRolePermissions( int securityRoleId )
 		{
@@ -29,6 +31,23 @@ namespace Telrino.OnTime.DataLayer
 					_projectIds.Add( ( int )row["ProjectId"] );
 				}
 			}
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT f.FeatureKey FROM SecurityFeatures f JOIN SecurityRoleFeatures rf ON rf.SecurityFeatureId = f.SecurityFeatureId WHERE rf.SecurityRoleId = @roleId AND f.FeatureKey IS NOT NULL",
+				new MySqlParameter( "@roleId", securityRoleId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					_featureKeys.Add( ( string )row["FeatureKey"] );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the role is granted the feature (one of SecuredFeatures).
+		/// </summary>
+		public bool HasFeatureAccess( string featureKey )
+		{
+			return _isAdmin || _featureKeys.Contains( featureKey );
 		}
 
 		/// <summary>

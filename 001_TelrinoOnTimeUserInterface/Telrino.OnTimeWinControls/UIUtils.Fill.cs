@@ -26,7 +26,8 @@ namespace Telrino.OnTimeWinControls
 
 		/// <summary>
 		/// Binds a list to the rows of a table: each shows the string whose key its textField
-		/// holds, and its valueField is the list's SelectedValue; sort orders the rows.
+		/// holds, and its valueField is the list's SelectedValue; the table's default view filters
+		/// the rows and sort orders them.
 		/// </summary>
 		public static void FillListFromDataSetResource( ComboBox comboBox, DataTable table, string textField, string valueField, string sort )
 		{
@@ -34,7 +35,7 @@ namespace Telrino.OnTimeWinControls
 			DataTable list = new DataTable();
 			list.Columns.Add( "DisplayText", typeof( string ) );
 			list.Columns.Add( valueField, table.Columns[valueField].DataType );
-			foreach( DataRowView row in new DataView( table, string.Empty, sort, DataViewRowState.CurrentRows ) )
+			foreach( DataRowView row in new DataView( table, table.DefaultView.RowFilter, sort, DataViewRowState.CurrentRows ) )
 			{
 				list.Rows.Add( Utils.GetResourceString( rm, row[textField].ToString(), null ), row[valueField] );
 			}
@@ -42,6 +43,23 @@ namespace Telrino.OnTimeWinControls
 			comboBox.DisplayMember = "DisplayText";
 			comboBox.ValueMember = valueField;
 			comboBox.DataSource = list;
+		}
+
+		/// <summary>
+		/// Builds a tree's nodes from the rows of a table: each shows its textField, is tagged with
+		/// its tagField and hangs under the node of the row its parentField names. Rows whose
+		/// parent is rootParentId, or not in the table, are at the top, under a root node showing
+		/// rootText when showRoot is set.
+		/// </summary>
+		public static void FillDataTreeView( DataTreeView tree, DataTable table, string tagField, string textField, string parentField, int rootParentId, string rootText, bool showRoot )
+		{
+			tree.DataTableSource = table;
+			tree.DataTagField = tagField;
+			tree.DataTextField = textField;
+			tree.DataParentField = parentField;
+			tree.RootNodeText = rootText;
+			tree.ShowRootParent = showRoot;
+			tree.RefreshDataTree();
 		}
 	}
 }

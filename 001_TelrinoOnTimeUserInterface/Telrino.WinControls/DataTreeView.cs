@@ -60,5 +60,48 @@ namespace Telrino.WinControls
 			}
 			EndUpdate();
 		}
+
+		/// <summary>
+		/// Checks the node tagged with the id, at any level; an id no node has is ignored.
+		/// </summary>
+		public void CheckNodeByTag( int tag )
+		{
+			foreach( TreeNode node in AllNodes( Nodes ) )
+			{
+				if( node.Tag is int && ( int )node.Tag == tag )
+				{
+					node.Checked = true;
+					return;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The tags of the checked nodes of every level, in tree order.
+		/// </summary>
+		public List<object> GetCheckedTags()
+		{
+			List<object> tags = new List<object>();
+			foreach( TreeNode node in AllNodes( Nodes ) )
+			{
+				if( node.Checked )
+				{
+					tags.Add( node.Tag );
+				}
+			}
+			return tags;
+		}
+
+		private static IEnumerable<TreeNode> AllNodes( TreeNodeCollection nodes )
+		{
+			foreach( TreeNode node in nodes )
+			{
+				yield return node;
+				foreach( TreeNode child in AllNodes( node.Nodes ) )
+				{
+					yield return child;
+				}
+			}
+		}
 	}
 }

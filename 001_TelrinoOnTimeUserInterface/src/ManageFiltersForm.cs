@@ -122,7 +122,7 @@ namespace Telrino.OnTime.UserInterface
 
         private void Localize()
         {
-            OnTimeApplication.LocalizeControl(this);
+            Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
         }
 
         private void RefreshFiltersListView()

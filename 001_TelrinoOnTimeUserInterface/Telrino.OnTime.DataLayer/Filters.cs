@@ -1,0 +1,68 @@
+using System;
+using System.Data;
+using MySqlConnector;
+using Telrino.Common.Data;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The filters of every user (table Filters); CreatorName is the name of the user who made it.
+	/// </summary>
+	public class Filters
+	{
+		private const string Columns = "f.FilterId, f.FilterType, f.UserId, f.Name, f.Private, TRIM(CONCAT(COALESCE(u.FirstName, ''), ' ', COALESCE(u.LastName, ''))) AS CreatorName FROM Filters f LEFT JOIN Users u ON u.UserId = f.UserId";
+
+		/// <summary>
+		/// The filters of a kind that the user sees: the user's own and the ones that are not
+		/// private, by name.
+		/// </summary>
+		public DataSet GetByUserAndFilterType( int userId, FilterTypes filterType )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " WHERE f.FilterType = @filterType AND (f.UserId = @userId OR f.Private = 0) ORDER BY f.Name, f.FilterId",
+				new MySqlParameter( "@filterType", ( int )filterType ),
+				new MySqlParameter( "@userId", userId ) );
+		}
+
+		/// <summary>
+		/// The filter with the id, or null when there is none.
+		/// </summary>
+		public Filter GetByFilterId( int filterId )
+		{
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " WHERE f.FilterId = @id", new MySqlParameter( "@id", filterId ) ) )
+			{
+				return ds.Tables[0].Rows.Count == 0 ? null : new Filter( ds.Tables[0].Rows[0] );
+			}
+		}
+
+		/// <summary>
+		/// Adds a new filter (FilterId 0) or updates a stored one.
+		/// </summary>
+		public void Save( Filter filter )
+		{
+			MySqlParameter[] parameters = new MySqlParameter[]
+			{
+				new MySqlParameter( "@filterType", ( int )filter.FilterType ),
+				new MySqlParameter( "@userId", filter.UserId ),
+				new MySqlParameter( "@name", filter.Name ),
+				new MySqlParameter( "@private", filter.Private ),
+				new MySqlParameter( "@id", filter.FilterId )
+			};
+			if( filter.FilterId == 0 )
+			{
+				filter.FilterId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO Filters (FilterType, UserId, Name, Private) VALUES (@filterType, @userId, @name, @private); SELECT LAST_INSERT_ID();", parameters ) );
+			}
+			else
+			{
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Filters SET FilterType = @filterType, UserId = @userId, Name = @name, Private = @private WHERE FilterId = @id", parameters );
+			}
+		}
+
+		/// <summary>
+		/// Deletes the filter with its conditions.
+		/// </summary>
+		public void Delete( int filterId )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM FilterConditions WHERE FilterId = @id; DELETE FROM Filters WHERE FilterId = @id", new MySqlParameter( "@id", filterId ) );
+		}
+	}
+}

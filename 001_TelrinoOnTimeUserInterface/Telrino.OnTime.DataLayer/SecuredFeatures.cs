@@ -1,0 +1,10 @@
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The global features that code checks, each the FeatureKey of its row of SecurityFeatures.
+	/// </summary>
+	public static class SecuredFeatures
+	{
+		public const string Misc_System_ManageAllUsersFilters = "Misc_System_ManageAllUsersFilters";
+	}
+}
