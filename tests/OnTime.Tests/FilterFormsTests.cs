@@ -19,7 +19,7 @@ namespace OnTime.Tests
 
 		private static void Click( Form form, string button )
 		{
-			object control = form.GetType().GetField( button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( form );
+			object control = FormDriver.Field<object>( form, button );
 			if( control is ToolStripButton )
 				( ( ToolStripButton )control ).PerformClick();
 			else
