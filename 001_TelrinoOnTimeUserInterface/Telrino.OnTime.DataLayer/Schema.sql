@@ -216,7 +216,8 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
 	('View incidents', 1), ('Add incidents', 1), ('Edit incidents', 1), ('Delete incidents', 1),
 	('Add projects', 1), ('Edit projects', 1), ('Delete projects', 1);
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
-	('Manage all users'' filters', 0, 'Misc_System_ManageAllUsersFilters');
+	('Manage all users'' filters', 0, 'Misc_System_ManageAllUsersFilters'),
+	('Modify views', 0, 'Administration_Views_AccessToModify');
 
 CREATE TABLE SecurityRoleFeatures (
 	SecurityRoleId INT NOT NULL,
@@ -319,3 +320,13 @@ INSERT INTO FilterOperators (ColumnType, Operator, ResourceName) VALUES
 	(4, '=', 'filterOperator_Is'),
 	(5, 'in', 'filterOperator_In'), (5, 'not in', 'filterOperator_NotIn'),
 	(7, 'in', 'filterOperator_In'), (7, 'not in', 'filterOperator_NotIn');
+
+-- Views of the item lists (ItemType: 0 defects, 1 features, 2 tasks, 3 incidents), saved by a user
+-- (UserId) and seen by everyone unless Private.
+CREATE TABLE Views (
+	ViewId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	UserId INT NOT NULL,
+	ItemType INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	Private TINYINT(1) NOT NULL DEFAULT 0
+);

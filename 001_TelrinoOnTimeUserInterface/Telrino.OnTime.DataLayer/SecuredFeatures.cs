@@ -6,5 +6,6 @@ namespace Telrino.OnTime.DataLayer
 	public static class SecuredFeatures
 	{
 		public const string Misc_System_ManageAllUsersFilters = "Misc_System_ManageAllUsersFilters";
+		public const string Administration_Views_AccessToModify = "Administration_Views_AccessToModify";
 	}
 }

@@ -175,7 +175,7 @@ namespace Telrino.OnTime.UserInterface
 			this.conditionsListView.MultiSelect = false;
 			this.conditionsListView.SetBounds(8, 60, 376, 160);
 			this.conditionsListView.Name = "conditionsListView";
-			this.conditionsListView.View = View.Details;
+			this.conditionsListView.View = System.Windows.Forms.View.Details;
 			this.conditionsListView.SelectedIndexChanged += new EventHandler(this.conditionsListView_SelectedIndexChanged);
 			this.conditionsListView.DoubleClick += new EventHandler(this.editConditionButton_Click);
 			this.addConditionButton.SetBounds(8, 226, 75, 23);

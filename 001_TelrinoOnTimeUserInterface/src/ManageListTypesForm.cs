@@ -1049,7 +1049,7 @@ namespace Telrino.OnTime.UserInterface
 			this.listView.SmallImageList = this.imageList;
 			this.listView.TabIndex = 10;
 			this.listView.UseCompatibleStateImageBehavior = false;
-			this.listView.View = View.Details;
+			this.listView.View = System.Windows.Forms.View.Details;
 			this.listView.SelectedIndexChanged += new EventHandler(this.listView_SelectedIndexChanged);
 			this.listView.DoubleClick += new EventHandler(this.listView_DoubleClick);
 			// 

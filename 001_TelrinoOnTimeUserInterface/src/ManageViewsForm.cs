@@ -115,8 +115,7 @@ namespace Telrino.OnTime.UserInterface {
 		}
 
 		private void Localize() {
-			OnTimeApplication.LocalizeControl(this);
-			OnTimeApplication.LocalizeMenuItems(toolStrip.Items);
+			Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
 		}
 
 		private void InitViewsData() {
