@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Resources;
@@ -53,6 +54,25 @@ namespace Telrino.Common.Utilities
 				}
 			}
 			return text;
+		}
+
+		/// <summary>
+		/// The string of an enum value, keyed by its type and name ("MessageType.Html"); the key
+		/// itself when the table has none.
+		/// </summary>
+		public static string GetEnumResourceString( ResourceManager rm, Enum value )
+		{
+			return FindEnumResourceString( rm, value ) ?? value.GetType().Name + "." + value;
+		}
+
+		/// <summary>
+		/// As GetEnumResourceString, the key's case aside ("MessageType.HTML" names Html); null
+		/// when the table has none.
+		/// </summary>
+		public static string FindEnumResourceString( ResourceManager rm, Enum value )
+		{
+			string key = value.GetType().Name + "." + value;
+			return rm.GetString( key ) ?? rm.GetResourceSet( CultureInfo.InvariantCulture, true, true ).GetString( key, true );
 		}
 
 		public static void LocalizeControls( Control control, ResourceManager rm, string prefix )

@@ -6,6 +6,8 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public enum FieldTypes
 	{
-		BigText = 7
+		BigText = 7,
+		File = 8,
+		Image = 9
 	}
 }

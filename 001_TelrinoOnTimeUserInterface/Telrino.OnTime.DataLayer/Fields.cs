@@ -1,6 +1,7 @@
 using System.Data;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
 {
@@ -24,6 +25,16 @@ namespace Telrino.OnTime.DataLayer
 		public DataSet GetByRecordType( FieldRecordTypes recordType )
 		{
 			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, PickListId, MultiSelect, IsCustomField, DisplayOrder FROM Fields WHERE RecordType = @recordType ORDER BY IsCustomField, DisplayOrder, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
+		}
+
+		/// <summary>
+		/// The fields of an item kind, as GetByRecordType orders them, keyed on FieldId.
+		/// </summary>
+		public DataSet GetByItemType( ItemTypes itemType )
+		{
+			DataSet ds = GetByRecordType( ( FieldRecordTypes )( int )itemType );
+			ds.Tables[0].PrimaryKey = new DataColumn[] { ds.Tables[0].Columns["FieldId"] };
+			return ds;
 		}
 
 		/// <summary>

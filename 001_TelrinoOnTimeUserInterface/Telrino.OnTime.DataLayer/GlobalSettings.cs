@@ -5,6 +5,7 @@ using System.IO;
 using System.Xml.Serialization;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
 {
@@ -40,6 +41,13 @@ namespace Telrino.OnTime.DataLayer
 		public MainTabSettings MainTabSettings { get; set; } = new MainTabSettings();
 
 		/// <summary>
+		/// The minutes a lock holds without being refreshed, and whether screens refresh the locks
+		/// they hold before that.
+		/// </summary>
+		public int LockTimeout { get; set; } = 5;
+		public bool AutoRefreshLock { get; set; } = true;
+
+		/// <summary>
 		/// The item type names of the string table, each mapped to the name this database uses
 		/// for it.
 		/// </summary>
@@ -54,6 +62,24 @@ namespace Telrino.OnTime.DataLayer
 				replacements.Add( "Tasks", TaskPluralString );
 				replacements.Add( "Incidents", IncidentPluralString );
 				return replacements;
+			}
+		}
+
+		/// <summary>
+		/// The name this database uses for the items of a kind.
+		/// </summary>
+		public string GetItemReplacementString( ItemTypes itemType )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect:
+					return DefectPluralString;
+				case ItemTypes.Feature:
+					return FeaturePluralString;
+				case ItemTypes.Task:
+					return TaskPluralString;
+				default:
+					return IncidentPluralString;
 			}
 		}
 

@@ -9,5 +9,25 @@ namespace Telrino.OnTime.DataLayer
 		public bool ShowFeaturesTab { get; set; } = true;
 		public bool ShowTasksTab { get; set; } = true;
 		public bool ShowIncidentsTab { get; set; } = true;
+
+		/// <summary>
+		/// Whether a main tab is shown; only the item kinds' tabs can be hidden.
+		/// </summary>
+		public bool ShowTab( MainTabs tab )
+		{
+			switch( tab )
+			{
+				case MainTabs.Defects:
+					return ShowDefectsTab;
+				case MainTabs.Features:
+					return ShowFeaturesTab;
+				case MainTabs.Tasks:
+					return ShowTasksTab;
+				case MainTabs.Incidents:
+					return ShowIncidentsTab;
+				default:
+					return true;
+			}
+		}
 	}
 }

@@ -248,7 +248,8 @@ CREATE TABLE Users (
 	UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	SecurityRoleId INT NOT NULL,
 	FirstName VARCHAR(255) NOT NULL DEFAULT '',
-	LastName VARCHAR(255) NOT NULL DEFAULT ''
+	LastName VARCHAR(255) NOT NULL DEFAULT '',
+	Email VARCHAR(255) NOT NULL DEFAULT ''
 );
 
 -- Filters of each item kind (FilterType: 0 defects, 1 features, 2 tasks, 3 incidents), made by a
@@ -319,3 +320,59 @@ INSERT INTO FilterOperators (ColumnType, Operator, ResourceName) VALUES
 	(4, '=', 'filterOperator_Is'),
 	(5, 'in', 'filterOperator_In'), (5, 'not in', 'filterOperator_NotIn'),
 	(7, 'in', 'filterOperator_In'), (7, 'not in', 'filterOperator_NotIn');
+
+-- E-mail notifications. EmailTemplates: the e-mail of each template type (0 notification, 1 alert),
+-- recipient kind (UserType: 0 users of the program, 1 portal users), item kind (ItemType: 0-3 the
+-- item kinds, 4 wiki pages) and event (EmailTemplateDetailType: 0 added, 1 edited, 2 a detail
+-- changed, 3 due, 4 past due); MessageType 1 HTML, 2 text; EmailFields the ids of the fields listed,
+-- in order (empty for the default ones). NotificationSettings: the settings as XML. Locks: what a
+-- session edits, until Expires. NotificationLists: who is told of changes (NotificationType 0, item
+-- 0: of every change).
+CREATE TABLE EmailTemplates (
+	EmailTemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	EmailTemplateType INT NOT NULL,
+	UserType INT NOT NULL,
+	ItemType INT NOT NULL,
+	EmailTemplateDetailType INT NOT NULL,
+	EmailFrom VARCHAR(255) NOT NULL DEFAULT '',
+	EmailSubject VARCHAR(1000) NOT NULL,
+	EmailBody LONGTEXT NOT NULL,
+	MessageType INT NOT NULL DEFAULT 1,
+	EmailFields VARCHAR(4000) NOT NULL DEFAULT ''
+);
+INSERT INTO EmailTemplates (EmailTemplateType, UserType, ItemType, EmailTemplateDetailType, EmailSubject, EmailBody)
+	SELECT t.EmailTemplateType, u.UserType, i.ItemType, d.DetailType, REPLACE(d.Subject, '{0}', i.Name),
+		CONCAT('<p>', CASE WHEN i.ItemType = 4 THEN '{COMMENT}' WHEN d.DetailType = 2 THEN '{CHANGEDETAILS}' ELSE '{ITEMDETAILS}' END, '</p>', CASE WHEN d.DetailType = 4 THEN '' ELSE '<p>{ITEMLINK}</p>' END)
+	FROM (SELECT 0 AS EmailTemplateType UNION ALL SELECT 1) t,
+		(SELECT 0 AS UserType UNION ALL SELECT 1) u,
+		(SELECT 0 AS ItemType, 'Defects' AS Name UNION ALL SELECT 1, 'Features' UNION ALL SELECT 2, 'Tasks' UNION ALL SELECT 3, 'Incidents' UNION ALL SELECT 4, 'Wiki page') i,
+		(SELECT 0 AS DetailType, '{0}: added' AS Subject UNION ALL SELECT 1, '{0}: edited' UNION ALL SELECT 2, '{0}: {DETAILTYPE} {DETAILCHANGETYPE}'
+		UNION ALL SELECT 3, '{ALERTNAME}: {0} due' UNION ALL SELECT 4, '{ALERTNAME}: {0} past due') d
+	WHERE (t.EmailTemplateType = 0 AND d.DetailType < 3 AND (i.ItemType < 4 OR u.UserType = 0))
+		OR (t.EmailTemplateType = 1 AND d.DetailType >= 3 AND i.ItemType < 4 AND u.UserType = 0)
+	ORDER BY t.EmailTemplateType, u.UserType, i.ItemType, d.DetailType;
+
+CREATE TABLE NotificationSettings (
+	NotificationSettingsXml LONGTEXT NULL,
+	LastUpdated DATETIME(6) NOT NULL
+);
+INSERT INTO NotificationSettings (NotificationSettingsXml, LastUpdated) VALUES (NULL, NOW(6));
+
+CREATE TABLE Locks (
+	LockId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	LockType INT NOT NULL,
+	ItemId INT NOT NULL,
+	UserId INT NOT NULL,
+	UserType INT NOT NULL,
+	SessionId VARCHAR(64) NOT NULL,
+	TimeoutMinutes INT NOT NULL,
+	Expires DATETIME NOT NULL
+);
+
+CREATE TABLE NotificationLists (
+	NotificationListId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	NotificationType INT NOT NULL,
+	ItemId INT NOT NULL,
+	UserId INT NULL,
+	Email VARCHAR(255) NULL
+);

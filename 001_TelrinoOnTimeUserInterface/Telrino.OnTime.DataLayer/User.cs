@@ -10,6 +10,7 @@ namespace Telrino.OnTime.DataLayer
 
 		public int UserId { get; set; }
 		public int SecurityRoleId { get; set; }
+		public string Email { get; set; }
 
 		/// <summary>
 		/// The permissions of the user's security role, read on first use.

@@ -12,7 +12,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public User GetByUserId( int userId, bool loadPermissions )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, SecurityRoleId FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, SecurityRoleId, Email FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 )
 				{
@@ -21,6 +21,7 @@ namespace Telrino.OnTime.DataLayer
 				User user = new User();
 				user.UserId = ( int )ds.Tables[0].Rows[0]["UserId"];
 				user.SecurityRoleId = ( int )ds.Tables[0].Rows[0]["SecurityRoleId"];
+				user.Email = ( string )ds.Tables[0].Rows[0]["Email"];
 				if( loadPermissions )
 				{
 					user.LoadPermissions();

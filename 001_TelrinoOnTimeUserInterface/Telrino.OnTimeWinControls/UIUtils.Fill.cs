@@ -25,6 +25,56 @@ namespace Telrino.OnTimeWinControls
 		}
 
 		/// <summary>
+		/// Fills a list with the rows of a view: each shows its textField and stands for the
+		/// integer of its idField.
+		/// </summary>
+		public static void FillCombo( DataComboBox comboBox, DataView view, string idField, string textField )
+		{
+			comboBox.Items.Clear();
+			foreach( DataRowView row in view )
+			{
+				comboBox.Items.Add( new DataComboBox.DataComboBoxItem( row[textField].ToString(), Convert.ToInt32( row[idField] ) ) );
+			}
+		}
+
+		/// <summary>
+		/// Fills a list with the values of an enum that the string table names (Utils.FindEnumResourceString),
+		/// each showing that string and standing for the value's number.
+		/// </summary>
+		public static void FillComboFromEnum( DataComboBox comboBox, Type enumType, ResourceManager rm )
+		{
+			comboBox.Items.Clear();
+			foreach( Enum value in Enum.GetValues( enumType ) )
+			{
+				string text = Utils.FindEnumResourceString( rm, value );
+				if( text != null )
+				{
+					comboBox.Items.Add( new DataComboBox.DataComboBoxItem( text, Convert.ToInt32( value ) ) );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Calls the handler whenever the user changes a value in a control or any control in it:
+		/// text of a text box, check of a check box or radio button, selection of a list.
+		/// </summary>
+		public static void HookChangeEvent( Control control, EventHandler handler )
+		{
+			if( control is TextBoxBase )
+				control.TextChanged += handler;
+			else if( control is CheckBox )
+				( ( CheckBox )control ).CheckedChanged += handler;
+			else if( control is RadioButton )
+				( ( RadioButton )control ).CheckedChanged += handler;
+			else if( control is ComboBox )
+				( ( ComboBox )control ).SelectedIndexChanged += handler;
+			foreach( Control child in control.Controls )
+			{
+				HookChangeEvent( child, handler );
+			}
+		}
+
+		/// <summary>
 		/// Binds a list to the rows of a table: each shows the string whose key its textField
 		/// holds, and its valueField is the list's SelectedValue; the table's default view filters
 		/// the rows and sort orders them.

@@ -64,6 +64,14 @@ namespace Telrino.WinControls
 			return item == null ? -1 : item.Value;
 		}
 
+		/// <summary>
+		/// The text of the selected item; empty when none is selected.
+		/// </summary>
+		public string GetSelectedItemText()
+		{
+			return SelectedItem == null ? string.Empty : SelectedItem.ToString();
+		}
+
 		public sealed class DataComboBoxItem
 		{
 			public readonly string Text;

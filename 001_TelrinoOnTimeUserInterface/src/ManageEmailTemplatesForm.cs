@@ -170,22 +170,22 @@ namespace Telrino.OnTime.UserInterface
         {
             switch (itemType)
             {
-                case ItemTypes.DEFECTS:
+                case ItemTypes.Defect:
                         if(_defectFields == null)
                             _defectFields = _fields.GetByItemType(itemType);
                          return _defectFields;
 
-                case ItemTypes.FEATURES:
+                case ItemTypes.Feature:
                         if(_featureFields == null)
                             _featureFields = _fields.GetByItemType(itemType);
                          return _featureFields;
 
-                case ItemTypes.TASKS:
+                case ItemTypes.Task:
                         if(_taskFields == null)
                             _taskFields = _fields.GetByItemType(itemType);
                          return _taskFields;
 
-                case ItemTypes.INCIDENTS:
+                case ItemTypes.Incident:
                         if(_incidentFields == null)
                             _incidentFields = _fields.GetByItemType(itemType);
                          return _incidentFields;

@@ -1,0 +1,37 @@
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The activation key of the product and the licence it grants. Product activation accepts
+	/// no key, so none is ever stored and every caller gets the built-in key, an evaluation
+	/// licence.
+	/// </summary>
+	public class ActivationKey
+	{
+		public enum LicenseType
+		{
+			Evaluation,
+			Viewer,
+			Free
+		}
+
+		private readonly LicenseType _licenseType;
+
+		private ActivationKey( LicenseType licenseType )
+		{
+			_licenseType = licenseType;
+		}
+
+		public LicenseType ActivationKeyLicenseType
+		{
+			get { return _licenseType; }
+		}
+
+		/// <summary>
+		/// The stored key; with none stored, the built-in key.
+		/// </summary>
+		public static ActivationKey Deserialize()
+		{
+			return new ActivationKey( LicenseType.Evaluation );
+		}
+	}
+}
