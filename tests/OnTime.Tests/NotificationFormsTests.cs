@@ -167,10 +167,14 @@ namespace OnTime.Tests
 			using( TestDatabase db = new TestDatabase() )
 			{
 				SignIn( db );
+				db.Query( "INSERT INTO NotificationLists (NotificationType, ItemId, UserId, Email) VALUES (0, 0, 1, NULL), (0, 0, NULL, 'team@example.test'), (0, 7, NULL, 'other@example.test'); SELECT 1" );
 				int port;
 				Task<string> sink = SmtpSink( out port );
 				using( NotificationServicesForm form = Open( new NotificationServicesForm { ActivationKey = ActivationKey.Deserialize() } ) )
 				{
+					// Who is told of every change.
+					ListView recipients = FormDriver.Field<ListView>( FormDriver.Field<Control>( form, "notificationListControl" ), "_listView" );
+					Assert.Equal( new[] { " team@example.test", "Ann Admin ann@example.test" }, recipients.Items.Cast<ListViewItem>().Select( i => i.Text + " " + i.SubItems[1].Text ) );
 					// The Evaluation licence is no Free licence: the e-mail queue is offered.
 					Assert.True( FormDriver.Field<CheckBox>( form, "useEmailQueueCheckBox" ).Enabled );
 					Assert.Equal( "25", FormDriver.Field<TextBox>( form, "portNumberTextBox" ).Text );
