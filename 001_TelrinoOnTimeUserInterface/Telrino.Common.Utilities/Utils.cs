@@ -214,5 +214,58 @@ namespace Telrino.Common.Utilities
 			string path = ApplicationAssemblyPath;
 			return path.EndsWith( Path.DirectorySeparatorChar.ToString() ) ? path : path + Path.DirectorySeparatorChar;
 		}
+
+		/// <summary>
+		/// A font as kept in settings: "name;size in points;style number".
+		/// </summary>
+		public static string FontToString( Font font )
+		{
+			return font.Name + ";" + font.SizeInPoints.ToString( CultureInfo.InvariantCulture ) + ";" + ( int )font.Style;
+		}
+
+		/// <summary>
+		/// The font FontToString wrote; the default font of controls for an empty string.
+		/// </summary>
+		public static Font StringToFont( string value )
+		{
+			if( string.IsNullOrEmpty( value ) )
+			{
+				return Control.DefaultFont;
+			}
+			string[] parts = value.Split( ';' );
+			return new Font( parts[0], float.Parse( parts[1], CultureInfo.InvariantCulture ), ( FontStyle )int.Parse( parts[2], CultureInfo.InvariantCulture ) );
+		}
+
+		/// <summary>
+		/// The languages the client can be switched to: with allCultures every culture, else those
+		/// it has a translation of (a folder named after the culture beside the application, holding
+		/// OnTime.resources.dll), and with includeEnglish the English of its own string table.
+		/// </summary>
+		public static CultureInfo[] GetInstalledLanguages( bool includeEnglish, bool allCultures )
+		{
+			if( allCultures )
+			{
+				return CultureInfo.GetCultures( CultureTypes.AllCultures );
+			}
+			List<CultureInfo> cultures = new List<CultureInfo>();
+			if( includeEnglish )
+			{
+				cultures.Add( CultureInfo.GetCultureInfo( "en" ) );
+			}
+			foreach( string directory in Directory.GetDirectories( GetWinAppPath() ) )
+			{
+				if( File.Exists( Path.Combine( directory, "OnTime.resources.dll" ) ) )
+				{
+					try
+					{
+						cultures.Add( CultureInfo.GetCultureInfo( Path.GetFileName( directory ) ) );
+					}
+					catch( CultureNotFoundException )
+					{
+					}
+				}
+			}
+			return cultures.ToArray();
+		}
 	}
 }

@@ -9,6 +9,10 @@ namespace Telrino.OnTime.DataLayer.Items
 		Defect = 0,
 		Feature = 1,
 		Task = 2,
-		Incident = 3
+		Incident = 3,
+		Defects = Defect,
+		Features = Feature,
+		Tasks = Task,
+		Incidents = Incident
 	}
 }

@@ -9,6 +9,11 @@ namespace Telrino.OnTime.DataLayer
 			return ( FieldRecordTypes )( int )filterType;
 		}
 
+		public static FieldRecordTypes ToFieldRecordType( ItemTypes itemType )
+		{
+			return ( FieldRecordTypes )( int )itemType;
+		}
+
 		/// <summary>
 		/// The item kind of a notification of an item (wiki pages have none).
 		/// </summary>

@@ -24,7 +24,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public DataSet GetByRecordType( FieldRecordTypes recordType )
 		{
-			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, PickListId, MultiSelect, IsCustomField, DisplayOrder FROM Fields WHERE RecordType = @recordType ORDER BY IsCustomField, DisplayOrder, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, PickListId, MultiSelect, MultiSelect AS IsMultiSelect, IsCustomField, DisplayOrder FROM Fields WHERE RecordType = @recordType ORDER BY IsCustomField, DisplayOrder, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
 		}
 
 		/// <summary>

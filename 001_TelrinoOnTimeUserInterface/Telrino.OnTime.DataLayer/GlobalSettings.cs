@@ -48,6 +48,25 @@ namespace Telrino.OnTime.DataLayer
 		public bool AutoRefreshLock { get; set; } = true;
 
 		/// <summary>
+		/// The fields that items of each kind can be edited in bulk by; "CustomFields" stands for
+		/// the custom fields of the kind.
+		/// </summary>
+		[XmlIgnore]
+		public Dictionary<ItemTypes, List<MultiEditField>> MultiEditFields
+		{
+			get
+			{
+				Dictionary<ItemTypes, List<MultiEditField>> fields = new Dictionary<ItemTypes, List<MultiEditField>>();
+				foreach( ItemTypes itemType in new[] { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task, ItemTypes.Incident } )
+				{
+					fields.Add( itemType, new List<MultiEditField> { new MultiEditField( "Status", "StatusTypeId" ), new MultiEditField( "Priority", "PriorityTypeId" ),
+						new MultiEditField( "AssignedTo", "AssignedToId" ), new MultiEditField( "CustomFields" ) } );
+				}
+				return fields;
+			}
+		}
+
+		/// <summary>
 		/// The item type names of the string table, each mapped to the name this database uses
 		/// for it.
 		/// </summary>

@@ -188,7 +188,7 @@ CREATE TABLE Reports (
 -- stands for all projects; a project comes with its subprojects), reports, and the fields its users
 -- may edit of the item kinds whose Use...Fields is set. An administrator role (IsAdmin) may do
 -- everything, whatever is stored. FeatureKey names the feature in SecuredFeatures, where code
--- checks it. Users: the name and role of each user.
+-- checks it. Users: the name and role of each user, the hash of the password and the user's settings (XML).
 CREATE TABLE SecurityRoles (
 	SecurityRoleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	RoleName VARCHAR(255) NOT NULL,
@@ -217,7 +217,8 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
 	('Add projects', 1), ('Edit projects', 1), ('Delete projects', 1);
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Manage all users'' filters', 0, 'Misc_System_ManageAllUsersFilters'),
-	('Modify views', 0, 'Administration_Views_AccessToModify');
+	('Modify views', 0, 'Administration_Views_AccessToModify'),
+	('Release enhancements', 0, 'CodeRelease_Enhancement');
 
 CREATE TABLE SecurityRoleFeatures (
 	SecurityRoleId INT NOT NULL,
@@ -250,7 +251,10 @@ CREATE TABLE Users (
 	SecurityRoleId INT NOT NULL,
 	FirstName VARCHAR(255) NOT NULL DEFAULT '',
 	LastName VARCHAR(255) NOT NULL DEFAULT '',
-	Email VARCHAR(255) NOT NULL DEFAULT ''
+	Email VARCHAR(255) NOT NULL DEFAULT '',
+	UseWindowsAuth TINYINT(1) NOT NULL DEFAULT 0,
+	Password VARCHAR(64) NOT NULL DEFAULT '',
+	SettingsXml LONGTEXT NULL
 );
 
 -- Filters of each item kind (FilterType: 0 defects, 1 features, 2 tasks, 3 incidents), made by a

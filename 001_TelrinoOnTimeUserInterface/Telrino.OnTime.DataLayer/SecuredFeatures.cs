@@ -7,5 +7,6 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public const string Misc_System_ManageAllUsersFilters = "Misc_System_ManageAllUsersFilters";
 		public const string Administration_Views_AccessToModify = "Administration_Views_AccessToModify";
+		public const string CodeRelease_Enhancement = "CodeRelease_Enhancement";
 	}
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
 {
@@ -14,12 +15,15 @@ namespace Telrino.OnTime.DataLayer
 	public class SecurityRolePermissions
 	{
 		private readonly bool _isAdmin;
+		private readonly SecurityRole _role;
+		private readonly HashSet<int> _fieldIds = new HashSet<int>();
 		private readonly HashSet<int> _projectIds = new HashSet<int>();
 		private readonly HashSet<string> _featureKeys = new HashSet<string>();
 
 		public SecurityRolePermissions( int securityRoleId )
 		{
 			SecurityRole role = new SecurityRoles().GetBySecurityRoleId( securityRoleId );
+			_role = role;
 			_isAdmin = role != null && role.IsAdmin;
 			// A project's Path holds the ids of all its parents, so a stored parent shows in it.
 			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
@@ -40,6 +44,14 @@ namespace Telrino.OnTime.DataLayer
 					_featureKeys.Add( ( string )row["FeatureKey"] );
 				}
 			}
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId FROM SecurityRoleFields WHERE SecurityRoleId = @roleId",
+				new MySqlParameter( "@roleId", securityRoleId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					_fieldIds.Add( ( int )row["FieldId"] );
+				}
+			}
 		}
 
 		/// <summary>
@@ -48,6 +60,28 @@ namespace Telrino.OnTime.DataLayer
 		public bool HasFeatureAccess( string featureKey )
 		{
 			return _isAdmin || _featureKeys.Contains( featureKey );
+		}
+
+		/// <summary>
+		/// Whether the role may edit the columns of items of the kind (fieldInfo: the kind's Fields
+		/// rows); a role that does not restrict the kind's fields may edit them all.
+		/// </summary>
+		public bool HasMultiEditFieldAccess( ItemTypes itemType, string[] tableFieldNames, string name, DataSet fieldInfo )
+		{
+			bool restricted = _role != null && ( itemType == ItemTypes.Defect && _role.UseDefectFields || itemType == ItemTypes.Feature && _role.UseFeatureFields || itemType == ItemTypes.Task && _role.UseTaskFields );
+			if( _isAdmin || !restricted )
+			{
+				return true;
+			}
+			foreach( string tableFieldName in tableFieldNames )
+			{
+				DataRow[] rows = fieldInfo.Tables[0].Select( "TableFieldName = '" + tableFieldName.Replace( "'", "''" ) + "'" );
+				if( rows.Length == 0 || !_fieldIds.Contains( ( int )rows[0]["FieldId"] ) )
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		/// <summary>

@@ -13,6 +13,16 @@ namespace Telrino.OnTime.DataLayer
 		public string Email { get; set; }
 
 		/// <summary>
+		/// Whether the user signs in with the Windows account (and so has no password of ours).
+		/// </summary>
+		public bool UseWindowsAuth { get; set; }
+
+		/// <summary>
+		/// The user's own options (column SettingsXml), saved with Users.UpdateUser.
+		/// </summary>
+		public UserSettings Settings { get; set; } = new UserSettings();
+
+		/// <summary>
 		/// The permissions of the user's security role, read on first use.
 		/// </summary>
 		public SecurityRolePermissions Permissions

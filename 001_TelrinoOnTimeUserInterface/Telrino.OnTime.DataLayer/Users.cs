@@ -1,4 +1,7 @@
+using System;
 using System.Data;
+using System.Security.Cryptography;
+using System.Text;
 using MySqlConnector;
 using Telrino.Common.Data;
 
@@ -12,7 +15,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public User GetByUserId( int userId, bool loadPermissions )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, SecurityRoleId, Email FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, SecurityRoleId, Email, UseWindowsAuth, SettingsXml FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 )
 				{
@@ -22,11 +25,48 @@ namespace Telrino.OnTime.DataLayer
 				user.UserId = ( int )ds.Tables[0].Rows[0]["UserId"];
 				user.SecurityRoleId = ( int )ds.Tables[0].Rows[0]["SecurityRoleId"];
 				user.Email = ( string )ds.Tables[0].Rows[0]["Email"];
+				user.UseWindowsAuth = ( bool )ds.Tables[0].Rows[0]["UseWindowsAuth"];
+				user.Settings = UserSettings.Deserialize( ds.Tables[0].Rows[0]["SettingsXml"] as string );
 				if( loadPermissions )
 				{
 					user.LoadPermissions();
 				}
 				return user;
+			}
+		}
+
+		/// <summary>
+		/// Saves the user's e-mail address and settings.
+		/// </summary>
+		public void UpdateUser( User user )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET Email = @email, SettingsXml = @settings WHERE UserId = @id",
+				new MySqlParameter( "@email", user.Email ?? string.Empty ), new MySqlParameter( "@settings", user.Settings.Serialize() ), new MySqlParameter( "@id", user.UserId ) );
+		}
+
+		/// <summary>
+		/// Sets a new password when the old one is the user's password (none set: empty); false
+		/// when it is not. Only a salted hash is stored.
+		/// </summary>
+		public bool ChangePassword( int userId, string oldPassword, string newPassword )
+		{
+			return SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET Password = @new WHERE UserId = @id AND Password = @old",
+				new MySqlParameter( "@new", HashPassword( userId, newPassword ) ), new MySqlParameter( "@id", userId ), new MySqlParameter( "@old", HashPassword( userId, oldPassword ) ) ) == 1;
+		}
+
+		/// <summary>
+		/// The stored form of a password: empty for none, else the SHA-256 (hex) of the user id and
+		/// the password.
+		/// </summary>
+		private static string HashPassword( int userId, string password )
+		{
+			if( string.IsNullOrEmpty( password ) )
+			{
+				return string.Empty;
+			}
+			using( SHA256 sha = SHA256.Create() )
+			{
+				return BitConverter.ToString( sha.ComputeHash( Encoding.UTF8.GetBytes( userId + ":" + password ) ) ).Replace( "-", "" );
 			}
 		}
 	}

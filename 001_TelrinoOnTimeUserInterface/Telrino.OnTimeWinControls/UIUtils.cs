@@ -16,6 +16,11 @@ namespace Telrino.OnTimeWinControls
 			return InputBox( title, header, prompt, defaultValue, out value, "res_ok_Button", "res_cancel_Button", 0 );
 		}
 
+		public static DialogResult InputBox( string title, string header, string prompt, string defaultValue, out string value, string okText, string cancelText )
+		{
+			return InputBox( title, header, prompt, defaultValue, out value, okText, cancelText, 0 );
+		}
+
 		/// <summary>
 		/// As above, with the texts of the two buttons ("res_" keys are looked up) and the
 		/// longest text that may be typed (0 for no limit).

@@ -11,7 +11,6 @@ using Telrino.Common.Utilities;
 using Telrino.OnTime.Settings;
 using Telrino.OnTime.DataLayer.Items;
 
-using Telrino.OnTimeApp;
 using Telrino.OnTimeWinControls;
 
 namespace Telrino.OnTime.UserInterface
@@ -1202,7 +1201,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void Localize()
 		{
-            OnTimeApplication.LocalizeControl(this);
+            Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", DataLayer.GlobalSettings.Get().ItemTypeReplacementStrings);
         }
 
 		/// <summary>
