@@ -53,6 +53,7 @@ namespace OnTime.Tests
 					using( UserOptionsForm form = Open() )
 					{
 						Assert.False( FormDriver.Field<CheckBox>( form, "showInactiveProjectsCheckBox" ).Checked );
+						Assert.True( FormDriver.Field<GroupBox>( form, "releaseGroupBox" ).Visible );
 						Assert.True( FormDriver.Field<RadioButton>( form, "markReadInstantlyRadioButton" ).Checked );
 						Assert.Equal( "5 seconds", FormDriver.Field<ComboBox>( form, "markReadDelayComboBox" ).Text );
 						Assert.Equal( "Edit the item", FormDriver.Field<DataComboBox>( form, "doubleClickActionComboBox" ).Text );
@@ -131,17 +132,27 @@ namespace OnTime.Tests
 		}
 
 		[Fact]
-		public void WindowsUserOfARestrictedRoleGetsNoPasswordAndOnlyHisFields()
+		public void WindowsUserOfARestrictedRoleGetsNoPasswordNorReleasesOnlyHisFieldsAndCategories()
 		{
 			using( TestDatabase db = new TestDatabase() )
 			{
 				try
 				{
 					SignIn( db, 2 );
+					db.Query( "INSERT INTO CategoryTypes (Name, DisplayOrder, OwnerId) VALUES ('Bob''s', 1, 2); SELECT 1" );
 					using( UserOptionsForm form = Open() )
 					{
 						Assert.False( FormDriver.Field<Button>( form, "changePasswordButton" ).Enabled );
+						Assert.False( FormDriver.Field<GroupBox>( form, "releaseGroupBox" ).Visible );
 						Assert.Equal( new[] { "Status|True" }, Fields( form ) );
+						// Deleting the user's last own category takes its tab away.
+						TabControl tabs = FormDriver.Field<TabControl>( form, "optionsTabControl" );
+						tabs.SelectedTab = FormDriver.Field<TabPage>( form, "categoryTypesTabPage" );
+						Application.DoEvents();
+						Assert.Equal( "Bob's", FormDriver.Field<ListBox>( form, "categoryListBox" ).Text );
+						Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => FormDriver.Field<Button>( form, "deleteCategoryButton" ).PerformClick() ) );
+						Assert.False( tabs.TabPages.Contains( FormDriver.Field<TabPage>( form, "categoryTypesTabPage" ) ) );
+						Assert.Equal( 0, db.Query( "SELECT * FROM CategoryTypes WHERE OwnerId = 2" ).Rows.Count );
 					}
 				}
 				finally
