@@ -48,6 +48,12 @@ namespace Telrino.OnTime.DataLayer
 		public bool AutoRefreshLock { get; set; } = true;
 
 		/// <summary>
+		/// Whether saving a wiki page asks the user for a comment, and whether the save then needs one.
+		/// </summary>
+		public bool AskForCommentSaveWikiPages { get; set; }
+		public bool RequireCommentSaveWikiPages { get; set; }
+
+		/// <summary>
 		/// The item type names of the string table, each mapped to the name this database uses
 		/// for it.
 		/// </summary>

@@ -5,6 +5,7 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public enum LockTypes
 	{
-		NotificationSettings = 0
+		NotificationSettings = 0,
+		WikiPage = 1
 	}
 }

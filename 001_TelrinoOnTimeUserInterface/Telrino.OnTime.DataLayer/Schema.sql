@@ -217,7 +217,9 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
 	('Add projects', 1), ('Edit projects', 1), ('Delete projects', 1);
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Manage all users'' filters', 0, 'Misc_System_ManageAllUsersFilters'),
-	('Modify views', 0, 'Administration_Views_AccessToModify');
+	('Modify views', 0, 'Administration_Views_AccessToModify'),
+	('Add and update wiki pages', 1, 'WikiPages_AddUpdate'), ('Revert wiki pages to a former version', 1, 'WikiPages_HistoryRevert'),
+	('View wiki page comments', 1, 'WikiPages_CommentView'), ('Change items where a comment is required', 1, 'CommentRequiredViewChange');
 
 CREATE TABLE SecurityRoleFeatures (
 	SecurityRoleId INT NOT NULL,
@@ -386,4 +388,46 @@ CREATE TABLE NotificationLists (
 	ItemId INT NOT NULL,
 	UserId INT NULL,
 	Email VARCHAR(255) NULL
+);
+
+-- WikiPages: the wiki pages of each project; WikiPageHistory: each version a page was stored in
+-- (AuditType: 0 added, 1 updated, 2 deleted), by whom, with the comment given (CommentId, 0: none).
+-- Comments: the comments given on items (ItemType: 1 wiki page).
+CREATE TABLE WikiPages (
+	WikiPageId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ProjectId INT NOT NULL,
+	Title VARCHAR(255) NOT NULL,
+	Body LONGTEXT NOT NULL,
+	PubliclyEditable TINYINT(1) NOT NULL DEFAULT 0,
+	PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0,
+	CreatedById INT NOT NULL,
+	CreatedByType INT NOT NULL,
+	CreatedDateTime DATETIME(6) NOT NULL,
+	LastUpdatedById INT NULL,
+	LastUpdatedByType INT NULL,
+	LastUpdatedDateTime DATETIME(6) NULL
+);
+
+CREATE TABLE WikiPageHistory (
+	WikiPageHistoryId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	WikiPageId INT NOT NULL,
+	ProjectId INT NOT NULL,
+	Title VARCHAR(255) NOT NULL,
+	Body LONGTEXT NOT NULL,
+	AuditType INT NOT NULL,
+	UserId INT NOT NULL,
+	UserType INT NOT NULL,
+	ChangeDateTime DATETIME(6) NOT NULL,
+	CommentId INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE Comments (
+	CommentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	CommentType INT NOT NULL,
+	Body LONGTEXT NOT NULL,
+	UserId INT NOT NULL,
+	UserType INT NOT NULL,
+	CreatedDateTime DATETIME(6) NOT NULL
 );

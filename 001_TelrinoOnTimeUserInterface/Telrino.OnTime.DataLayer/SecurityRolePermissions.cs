@@ -57,5 +57,14 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return _isAdmin || _projectIds.Contains( projectId );
 		}
+
+		/// <summary>
+		/// Whether the role may use the project feature in the project: it sees the project and
+		/// is granted the feature (its FeatureKey is the feature's name).
+		/// </summary>
+		public bool HasProjectFeatureAccess( int projectId, SecuredProjectFeatures feature )
+		{
+			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
+		}
 	}
 }

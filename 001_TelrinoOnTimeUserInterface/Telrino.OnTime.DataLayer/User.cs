@@ -13,6 +13,11 @@ namespace Telrino.OnTime.DataLayer
 		public string Email { get; set; }
 
 		/// <summary>
+		/// What the user has chosen in the program (the selected project, ...).
+		/// </summary>
+		public UserSettings Settings { get; } = new UserSettings();
+
+		/// <summary>
 		/// The permissions of the user's security role, read on first use.
 		/// </summary>
 		public SecurityRolePermissions Permissions

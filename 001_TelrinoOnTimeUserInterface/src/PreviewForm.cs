@@ -9,7 +9,8 @@ using Telrino.WinControls;
 namespace Telrino.OnTime.UserInterface
 {
 	/// <summary>
-	/// Shows an e-mail template as its e-mail reads: sender, subject and the text of its body.
+	/// Shows an e-mail template as its e-mail reads: sender, subject and the text of its body; or a
+	/// version of a wiki page (title and text), or a comment, under the labels the caller names.
 	/// </summary>
 	public class PreviewForm : BaseForm
 	{
@@ -47,13 +48,43 @@ namespace Telrino.OnTime.UserInterface
 		}
 
 		public EmailTemplate EmailTemplate { get; set; }
+		public WikiPage WikiPage { get; set; }
+		public Comment Comment { get; set; }
+
+		/// <summary>
+		/// The texts ("res_" keys) over the title, over the body group and over the body.
+		/// </summary>
+		public string SubjectLabel { get; set; }
+		public string GroupLabel { get; set; }
+		public string BodyLabel { get; set; }
 
 		protected override void OnLoad( EventArgs e )
 		{
+			if( EmailTemplate == null )
+			{
+				// The first row heads the body (the group's label or the body's), the second holds the title.
+				fromTextBox.Visible = false;
+				fromLabel.Width = 564;
+				fromLabel.Text = string.IsNullOrEmpty( GroupLabel ) ? BodyLabel : GroupLabel;
+				subjectLabel.Text = SubjectLabel;
+				subjectLabel.Visible = subjectTextBox.Visible = WikiPage != null;
+			}
 			base.OnLoad( e );
-			fromTextBox.Text = EmailTemplate.EmailFrom;
-			subjectTextBox.Text = EmailTemplate.EmailSubject;
-			bodyTextBox.Text = EmailTemplate.MessageType == MessageType.Html ? TextHelper.ConvertHtmlToText( EmailTemplate.EmailBody ) : EmailTemplate.EmailBody;
+			if( WikiPage != null )
+			{
+				subjectTextBox.Text = WikiPage.Title;
+				bodyTextBox.Text = TextHelper.ConvertHtmlToText( WikiPage.Body );
+			}
+			else if( Comment != null )
+			{
+				bodyTextBox.Text = Comment.Body;
+			}
+			else
+			{
+				fromTextBox.Text = EmailTemplate.EmailFrom;
+				subjectTextBox.Text = EmailTemplate.EmailSubject;
+				bodyTextBox.Text = EmailTemplate.MessageType == MessageType.Html ? TextHelper.ConvertHtmlToText( EmailTemplate.EmailBody ) : EmailTemplate.EmailBody;
+			}
 		}
 	}
 }

@@ -383,7 +383,7 @@ namespace Telrino.OnTime.UserInterface
                     wp.PubliclyEditable = false;
                     wp.PubliclyViewable = false;
                     wp.CreatedById = _currentUser.UserId;
-                    wp.CreatedByType = UserType.Person;
+                    wp.CreatedByType = UserTypes.Standard;
                     wp.CreatedDateTime = DateTime.Now;
                     // When save is false it is passed to Save, so a restored page takes a
                     // different save path from an update of an existing page.
@@ -396,7 +396,7 @@ namespace Telrino.OnTime.UserInterface
                     wp.PubliclyEditable = false;
                     wp.PubliclyViewable = false;
                     wp.CreatedById = _currentUser.UserId;
-                    wp.CreatedByType = UserType.Person;
+                    wp.CreatedByType = UserTypes.Standard;
                     wp.CreatedDateTime = DateTime.Now;
                     save = false;
                 }
@@ -408,7 +408,7 @@ namespace Telrino.OnTime.UserInterface
                     // The lock is taken before any changes, so two users cannot overwrite the same
                     // page at the same time. A return value of 0 means the lock failed, and
                     // errorMsg, when present, fills the lock-failed message.
-                    lockId = _lockManager.AcquireLock(wikiPageId, LockTypes.WikiPage, _currentUser.UserId, UserTypes.Person, ApplicationCheck.LockSessionId, _gs.LockTimeout, true, out errorMsg);
+                    lockId = _lockManager.AcquireLock(wikiPageId, LockTypes.WikiPage, _currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, _gs.LockTimeout, true, out errorMsg);
                     if (lockId == 0)
                     {
                         msg = !String.IsNullOrEmpty(errorMsg) ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), errorMsg) : _rm.GetString("lockManager_LockFailed_Message");
@@ -416,7 +416,7 @@ namespace Telrino.OnTime.UserInterface
                         return;
                     }
                     wp.LastUpdatedById = _currentUser.UserId;
-                    wp.LastUpdatedByType = UserType.Person;
+                    wp.LastUpdatedByType = UserTypes.Standard;
                     wp.LastUpdatedDateTime = DateTime.Now;
                     if (_gs.AskForCommentSaveWikiPages)
                     {

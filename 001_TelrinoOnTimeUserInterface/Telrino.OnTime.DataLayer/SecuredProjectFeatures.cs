@@ -1,0 +1,14 @@
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The project features that code checks, each named as the FeatureKey of its row of
+	/// SecurityFeatures (IsProjectFeature = 1).
+	/// </summary>
+	public enum SecuredProjectFeatures
+	{
+		WikiPages_AddUpdate,
+		WikiPages_HistoryRevert,
+		WikiPages_CommentView,
+		CommentRequiredViewChange
+	}
+}
