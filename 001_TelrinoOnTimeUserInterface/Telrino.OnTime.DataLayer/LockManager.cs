@@ -64,7 +64,7 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// When the locked item was last stored; only the notification settings are locked so far.
+		/// When the locked item was last stored; only locks of the notification settings are validated so far.
 		/// </summary>
 		private static DateTime GetLastUpdated( LockTypes lockType, int itemId )
 		{

@@ -118,9 +118,14 @@ namespace OnTime.Tests
 			using( TestDatabase db = new TestDatabase() )
 			{
 				int pageId = AddPage( db, 2, "WikiPages_AddUpdate", "WikiPages_CommentView" );
+				// A deleted page comes back, as a new page, with WikiPages_AddUpdate alone.
+				db.Query( "INSERT INTO WikiPageHistory (WikiPageId, ProjectId, Title, Body, AuditType, UserId, UserType, ChangeDateTime) VALUES (99, 1, 'Old', '<p>gone</p>', 2, 1, 0, NOW(6)); SELECT 1" );
 				ProjectWikiHistoryControl control = Host();
 				Select( control, 0 );
 				Assert.False( Button( control, "revertToolStripButton" ).Enabled );
+				Select( control, 3 );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => Button( control, "revertToolStripButton" ).PerformClick() ) );
+				Assert.Equal( "Old|<p>gone</p>|2", string.Join( "|", db.Query( "SELECT Title, Body, CreatedById FROM WikiPages WHERE WikiPageId <> @id", new MySqlConnector.MySqlParameter( "@id", pageId ) ).Rows[0].ItemArray ) );
 
 				db.Query( "INSERT INTO SecurityRoleFeatures SELECT 2, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey = 'WikiPages_HistoryRevert'; SELECT 1" );
 				User bob = new Users().GetByUserId( 2, false );
