@@ -31,6 +31,11 @@ namespace Telrino.OnTime.DataLayer
 		public string CultureInfo { get; set; } = string.Empty;
 
 		public AppearanceSettings AppearanceSettings { get; set; } = new AppearanceSettings();
+
+		/// <summary>
+		/// What the user has selected in the main window.
+		/// </summary>
+		public UserViewSettings UserView { get; set; } = new UserViewSettings();
 		public WindowSettings WindowSettings { get; set; } = new WindowSettings();
 
 		/// <summary>
@@ -76,6 +81,14 @@ namespace Telrino.OnTime.DataLayer
 			{
 				return ( UserSettings )new XmlSerializer( typeof( UserSettings ) ).Deserialize( reader );
 			}
+		}
+
+		public class UserViewSettings
+		{
+			/// <summary>
+			/// The project selected in the projects tree (-1: none).
+			/// </summary>
+			public int SelectedProjectId { get; set; } = -1;
 		}
 	}
 
