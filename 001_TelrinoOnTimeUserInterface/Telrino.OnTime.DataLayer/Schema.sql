@@ -435,3 +435,55 @@ CREATE TABLE Comments (
 	UserType INT NOT NULL,
 	CreatedDateTime DATETIME(6) NOT NULL
 );
+
+-- Items: the defects, features and tasks of the projects. Status, priority, severity, category
+-- and time units are ids of their list tables, the people ids of Users (0: none); durations are
+-- counted in their unit (DurationUnitTypeId for the estimate, ActualUnitTypeId for the work done).
+-- ImportTemplates: the saved field mappings of the import (TemplateType: 0 defects, 1 features,
+-- 2 tasks), as XML.
+CREATE TABLE Defects (
+	DefectId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ProjectId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StatusTypeId INT NOT NULL DEFAULT 0,
+	PriorityTypeId INT NOT NULL DEFAULT 0,
+	AssignedToId INT NOT NULL DEFAULT 0,
+	SeverityTypeId INT NOT NULL DEFAULT 0,
+	ReportedById INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE Features (
+	FeatureId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ProjectId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StatusTypeId INT NOT NULL DEFAULT 0,
+	PriorityTypeId INT NOT NULL DEFAULT 0,
+	AssignedToId INT NOT NULL DEFAULT 0,
+	RequestedById INT NOT NULL DEFAULT 0,
+	EstimatedDuration DOUBLE NOT NULL DEFAULT 0,
+	DurationUnitTypeId INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE Tasks (
+	TaskId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ProjectId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StatusTypeId INT NOT NULL DEFAULT 0,
+	PriorityTypeId INT NOT NULL DEFAULT 0,
+	AssignedToId INT NOT NULL DEFAULT 0,
+	CategoryTypeId INT NOT NULL DEFAULT 0,
+	EstimatedDuration DOUBLE NOT NULL DEFAULT 0,
+	DurationUnitTypeId INT NOT NULL DEFAULT 0,
+	ActualDuration DOUBLE NOT NULL DEFAULT 0,
+	ActualUnitTypeId INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ImportTemplates (
+	ImportTemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	TemplateType INT NOT NULL,
+	TemplateXml LONGTEXT NOT NULL
+);

@@ -10,6 +10,14 @@ namespace Telrino.OnTime.DataLayer
 	public class Users
 	{
 		/// <summary>
+		/// Every user with name, e-mail and role, by name.
+		/// </summary>
+		public DataSet GetAllDataSet()
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, FirstName, LastName, Email, SecurityRoleId FROM Users ORDER BY FirstName, LastName, UserId" );
+		}
+
+		/// <summary>
 		/// The user with the id, or null when there is none; with loadPermissions its role's
 		/// permissions are read at once, else on their first use.
 		/// </summary>

@@ -7,8 +7,8 @@ using System.Resources;
 using System.Data;
 using System.Text;
 using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.DataLayer.Items;
 using Telrino.Common.Utilities;
-using Telrino.Common.WinControls;
 
 namespace Telrino.OnTime.UserInterface
 {
@@ -748,7 +748,7 @@ namespace Telrino.OnTime.UserInterface
 		
 		private void Localize()
 		{
-			OnTimeApplication.LocalizeControl(this);
+			Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
 		}
 
 		private void LoadDataSets()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -56,7 +57,8 @@ namespace OnTime.Tests
 						{
 							Button button = c as Button;
 							// Mono's message box buttons carry their answer in their text alone.
-							if( button != null && ( button.DialogResult == answer || button.Text.Replace( "&", "" ) == answer.ToString() ) )
+							// A box with one button (OK) is answered with it.
+							if( button != null && ( button.DialogResult == answer || button.Text.Replace( "&", "" ) == answer.ToString() || open.Controls.OfType<Button>().Count() == 1 ) )
 							{
 								answered++;
 								button.PerformClick();

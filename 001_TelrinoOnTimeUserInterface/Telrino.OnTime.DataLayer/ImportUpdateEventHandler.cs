@@ -1,0 +1,4 @@
+namespace Telrino.OnTime.DataLayer
+{
+	public delegate void ImportUpdateEventHandler( object sender, ImportUpdateEventArgs e );
+}

@@ -1,0 +1,12 @@
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The kind of items an import template maps (column TemplateType of ImportTemplates).
+	/// </summary>
+	public enum TemplateTypes
+	{
+		Defect = 0,
+		Feature = 1,
+		Task = 2
+	}
+}

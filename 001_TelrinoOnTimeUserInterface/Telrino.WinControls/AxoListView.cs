@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+
+namespace Telrino.WinControls
+{
+	/// <summary>
+	/// The list view of the client's dialogs; it tells when its items scroll vertically (scroll bar
+	/// or mouse wheel), so editors laid over its rows can be closed.
+	/// </summary>
+	public class AxoListView : ListView
+	{
+		private const int WM_VSCROLL = 0x115;
+		private const int WM_MOUSEWHEEL = 0x20A;
+
+		public delegate void ListViewVScrollEventHandler( object sender, EventArgs e );
+
+		public event ListViewVScrollEventHandler ListViewVScroll;
+
+		protected override void WndProc( ref Message m )
+		{
+			base.WndProc( ref m );
+			if( ( m.Msg == WM_VSCROLL || m.Msg == WM_MOUSEWHEEL ) && ListViewVScroll != null )
+			{
+				ListViewVScroll( this, EventArgs.Empty );
+			}
+		}
+	}
+}
