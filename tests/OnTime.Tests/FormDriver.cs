@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -57,8 +56,7 @@ namespace OnTime.Tests
 						{
 							Button button = c as Button;
 							// Mono's message box buttons carry their answer in their text alone.
-							// A box with one button (OK) is answered with it.
-							if( button != null && ( button.DialogResult == answer || button.Text.Replace( "&", "" ) == answer.ToString() || open.Controls.OfType<Button>().Count() == 1 ) )
+							if( button != null && ( button.DialogResult == answer || button.Text.Replace( "&", "" ) == answer.ToString() ) )
 							{
 								answered++;
 								button.PerformClick();

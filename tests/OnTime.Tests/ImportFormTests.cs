@@ -88,7 +88,7 @@ namespace OnTime.Tests
 						Assert.Equal( "Status|Completed|State", MapRows( form )[3] );
 						FormDriver.Field<TextBox>( form, "templateNameTextBox" ).Text = "Bug list";
 						FormDriver.Field<Button>( form, "saveTemplateButton" ).PerformClick();
-						Assert.Equal( 2, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => next.PerformClick() ) );
+						Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => next.PerformClick() ) ) ) );
 						Assert.True( form.DefectsImported );
 						Assert.Equal( 100, FormDriver.Field<ProgressBar>( form, "importProgressBar" ).Value );
 						Assert.Equal( "2 of 2 rows imported", FormDriver.Field<Label>( form, "progressMessageLabel" ).Text );
