@@ -33,18 +33,15 @@ namespace Telrino.OnTime.DataLayer
 		/// <summary>
 		/// The fields of the file, one row per record, every column text. A field may be put between
 		/// surround characters (none when surround is empty); there it may hold the delimiter, line
-		/// breaks and the surround character doubled. "\t" in the delimiter stands for a tab. Columns
-		/// are named by the first record when it is a header, else Column1, Column2, ...; a record
-		/// with more fields than columns adds columns. Empty lines are skipped.
+		/// breaks and the surround character doubled. "\t" in the delimiter stands for a tab; with no
+		/// delimiter each line is one field. Columns are named by the first record when it is a
+		/// header, else Column1, Column2, ...; a record with more fields than columns adds columns.
+		/// Empty lines are skipped.
 		/// </summary>
 		public static DataSet CSVtoDataSet( StreamReader reader, string delimit, string surround, bool hasHeader )
 		{
 			string text = reader.ReadToEnd();
 			string delimiter = delimit.Replace( "\\t", "\t" );
-			if( delimiter.Length == 0 )
-			{
-				throw new ArgumentException( "No delimiter is given.", "delimit" );
-			}
 			char quote = surround.Length == 0 ? '\0' : surround[0];
 			List<List<string>> records = new List<List<string>>();
 			List<string> record = new List<string>();
@@ -79,7 +76,7 @@ namespace Telrino.OnTime.DataLayer
 					fieldStarted = true;
 					i++;
 				}
-				else if( string.CompareOrdinal( text, i, delimiter, 0, delimiter.Length ) == 0 )
+				else if( delimiter.Length > 0 && string.CompareOrdinal( text, i, delimiter, 0, delimiter.Length ) == 0 )
 				{
 					record.Add( field.ToString() );
 					field.Length = 0;
