@@ -15,6 +15,11 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public bool InactiveProjectsVisible { get; set; }
 		public bool SubprojectItemsVisible { get; set; }
+
+		/// <summary>
+		/// Whether the trees beside the projects tree show only what belongs to the selected project.
+		/// </summary>
+		public bool FilterByProjectSelection { get; set; }
 		public bool InactiveReleasesVisible { get; set; }
 		public bool SubreleaseItemsVisible { get; set; }
 		public bool PrintHtmlDetails { get; set; }
@@ -89,6 +94,11 @@ namespace Telrino.OnTime.DataLayer
 			/// The project selected in the projects tree (-1: none).
 			/// </summary>
 			public int SelectedProjectId { get; set; } = -1;
+
+			/// <summary>
+			/// Whether the project was selected among the favourites rather than in the tree.
+			/// </summary>
+			public bool SelectedProjectIsFavorite { get; set; }
 		}
 	}
 

@@ -3,6 +3,7 @@ using System.Data;
 using System.Resources;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
+using Telrino.OnTime.DataLayer;
 using Telrino.WinControls;
 
 namespace Telrino.OnTimeWinControls
@@ -110,6 +111,53 @@ namespace Telrino.OnTimeWinControls
 			tree.RootNodeText = rootText;
 			tree.ShowRootParent = showRoot;
 			tree.RefreshDataTree();
+		}
+
+		/// <summary>
+		/// Fills a tree combo box with the projects of the table that the user's role reaches:
+		/// first a "Favorites" header (tagged -1) with the user's favourite projects (rows with a
+		/// FavoriteId above 0), then the project tree, under an "All projects" item (tagged 0)
+		/// when showAllProjects is set; the selected project is then selected in that tree. The
+		/// combo box gets a copy of the rows, disposed with it.
+		/// </summary>
+		public static void FillProjectFavoritesComboBox( TreeViewComboBox comboBox, User user, DataSet projects, bool showAllProjects, int selectedProjectId )
+		{
+			DataTable table = projects.Tables[0];
+			DataTable visible = table.Clone();
+			foreach( DataRow row in table.Select( string.Empty, "Name" ) )
+			{
+				if( user.Permissions.HasProjectAccess( ( int )row["ProjectId"] ) )
+				{
+					visible.ImportRow( row );
+				}
+			}
+			ResourceManager rm = Utils.GetResourceManager();
+			if( comboBox.CleanupDataWhenDisposed && comboBox.DataTableSource != null )
+			{
+				comboBox.DataTableSource.Dispose();
+			}
+			comboBox.DataTableSource = visible;
+			comboBox.DataIdField = "ProjectId";
+			comboBox.DataParentField = "ParentId";
+			comboBox.DataTextField = "Name";
+			comboBox.RootItemText = rm.GetString( "allProjects" );
+			comboBox.ShowRootItem = showAllProjects;
+			comboBox.RefreshDataTree();
+
+			TreeNode favorites = new TreeNode( rm.GetString( "favorites" ) );
+			favorites.Tag = -1;
+			if( visible.Columns.Contains( "FavoriteId" ) )
+			{
+				foreach( DataRow row in visible.Select( "FavoriteId > 0", "Name" ) )
+				{
+					TreeNode node = new TreeNode( row["Name"].ToString() );
+					node.Tag = ( int )row["ProjectId"];
+					favorites.Nodes.Add( node );
+				}
+			}
+			comboBox.ToolStripTreeViewDropDown.ToolStripTreeView.TreeView.Nodes.Insert( 0, favorites );
+			comboBox.RefreshItemsFromTree();
+			comboBox.SelectItemByValue( selectedProjectId, 1 );
 		}
 	}
 }

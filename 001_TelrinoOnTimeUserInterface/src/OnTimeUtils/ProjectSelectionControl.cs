@@ -306,8 +306,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private void Localize()
 		{
-			OnTimeApplication.LocalizeControl(this);
-			OnTimeApplication.LocalizeMenuItems(toolStrip.Items);
+			Utils.LocalizeControls(this, _rm, "res_");
 
 			//realing project Name Value with label.
 			int xoffset = lblDisplaySelectedProject.Left + lblDisplaySelectedProject.Width + lblDisplaySelectedProject.Margin.Right + lblDisplaySelectedProjectValue.Margin.Left;
