@@ -38,6 +38,15 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The fields of a record type that items can be searched by, by label. Every field here
+		/// belongs to the one product, so the product only names it.
+		/// </summary>
+		public DataSet GetSearchFields( FieldRecordTypes recordType, ValidProducts product )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel FROM Fields WHERE RecordType = @recordType ORDER BY FieldLabel, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
+		}
+
+		/// <summary>
 		/// The field of a record type stored under the column name, or null when there is none.
 		/// </summary>
 		public Field GetByTableFieldName( string tableFieldName, FieldRecordTypes recordType )

@@ -8,6 +8,7 @@ namespace Telrino.OnTime.DataLayer
 		Defects = 0,
 		Features = 1,
 		Tasks = 2,
-		Incidents = 3
+		Incidents = 3,
+		Defect = Defects, Feature = Features, Task = Tasks, Incident = Incidents
 	}
 }

@@ -24,6 +24,16 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The filters of a kind, by name; private ones only when includePrivate is set.
+		/// </summary>
+		public DataSet GetByFilterType( FilterTypes filterType, bool includePrivate )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " WHERE f.FilterType = @filterType AND (f.Private = 0 OR @includePrivate) ORDER BY f.Name, f.FilterId",
+				new MySqlParameter( "@filterType", ( int )filterType ),
+				new MySqlParameter( "@includePrivate", includePrivate ) );
+		}
+
+		/// <summary>
 		/// The filter with the id, or null when there is none.
 		/// </summary>
 		public Filter GetByFilterId( int filterId )

@@ -36,6 +36,11 @@ namespace Telrino.OnTime.DataLayer
 		public int DefaultItemCopyRelationTypeId { get; set; }
 
 		/// <summary>
+		/// Whether items can be voted on (vote columns and the portal's voting switch show).
+		/// </summary>
+		public bool UseVoting { get; set; }
+
+		/// <summary>
 		/// Which item kinds have their main tab shown; a hidden kind is left out of the screens.
 		/// </summary>
 		public MainTabSettings MainTabSettings { get; set; } = new MainTabSettings();

@@ -9,6 +9,7 @@ namespace Telrino.OnTime.DataLayer
 		public bool ShowFeaturesTab { get; set; } = true;
 		public bool ShowTasksTab { get; set; } = true;
 		public bool ShowIncidentsTab { get; set; } = true;
+		public bool ShowProjectsTab { get; set; } = true;
 
 		/// <summary>
 		/// Whether a main tab is shown; only the item kinds' tabs can be hidden.

@@ -13,6 +13,25 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The projects (ProjectId, ParentId, Name, Path) of the table given, or of all projects
+		/// when it is null, that the permissions reach. Projects here carry no active flag, so all
+		/// of them count as active and the inactive choices change nothing.
+		/// </summary>
+		public DataSet GetVisibleProjects( SecurityRolePermissions permissions, DataSet projects, bool inactiveProjectsVisible, List<int> projectIdsToIncludeIfInactive )
+		{
+			DataSet ds = projects == null ? GetAllDataSet() : projects.Copy();
+			foreach( DataRow row in ds.Tables[0].Select() )
+			{
+				if( !permissions.HasProjectAccess( ( int )row["ProjectId"] ) )
+				{
+					row.Delete();
+				}
+			}
+			ds.AcceptChanges();
+			return ds;
+		}
+
+		/// <summary>
 		/// Writes the Path of every project again from the ParentId chain: the ids from the root
 		/// project down to the project, each between bars.
 		/// </summary>

@@ -487,3 +487,18 @@ CREATE TABLE ImportTemplates (
 	TemplateType INT NOT NULL,
 	TemplateXml LONGTEXT NOT NULL
 );
+
+CREATE TABLE CustomerPortalSettings (
+	CustomerPortalSettingsXml LONGTEXT NULL
+);
+INSERT INTO CustomerPortalSettings (CustomerPortalSettingsXml) VALUES (NULL);
+
+CREATE TABLE Customers (
+	CustomerId INT NOT NULL PRIMARY KEY,
+	CustomerXml LONGTEXT NULL
+);
+
+CREATE TABLE CustomerContacts (
+	CustomerContactId INT NOT NULL PRIMARY KEY,
+	CustomerContactXml LONGTEXT NULL
+);

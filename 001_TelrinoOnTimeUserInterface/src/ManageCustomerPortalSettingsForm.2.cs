@@ -2,21 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Telrino.Common.Utilities;
-using Telrino.Common.Utilities.TextHelper;
 using Telrino.OnTime.DataLayer;
-using Telrino.OnTime.DataLayer.CustomerPortal;
-using Telrino.OnTime.Services;
-using Telrino.OnTime.UserInterface.PresentationElements;
 using Telrino.WinControls;
-using Telrino.WinControls.DataGridFilter;
-using Telrino.WinControls.DataGridFilter.DataTypes;
-using Telrino.WinControls.DataGridFilter.DataTypes.ComparerStructures;
-using Telrino.WinControls.FileImportExport;
 using System.Linq;
 using System.Windows.Forms;
-using HTMLEditorControl;
-using Telrino.OnTime.UserInterface.Extensions;
-using Projects = Telrino.OnTime.UserInterface.DataHandling.Clients.Projects;
 
 
 namespace Telrino.OnTime.UserInterface

@@ -12,8 +12,6 @@ namespace Telrino.OnTime.UserInterface
     using Telrino.Common.ExceptionManagement;
     using Telrino.Common.Utilities;
     using Telrino.OnTime.DataLayer;
-    using Telrino.OnTime.UserInterface.CustomControls;
-    using Telrino.OnTime.UserInterface.Utilities;
 using Telrino.WinControls;
 
     #endregion

@@ -6,12 +6,8 @@ using System.Resources;
 using System.Windows.Forms;
 using Telrino.Common.ExceptionManagement;
 using Telrino.Common.Utilities;
-using Telrino.Common.Utilities.TextHelper;
 using Telrino.OnTime.DataLayer;
-using Telrino.OnTime.PackageServices;
-using Telrino.OnTime.Services;
 using Telrino.WinControls;
-using HTMLEditorControl.QuillContainer;
 
 namespace Telrino.OnTime.UserInterface
 {

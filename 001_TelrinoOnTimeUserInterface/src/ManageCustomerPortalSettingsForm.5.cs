@@ -1,41 +1,13 @@
 using System;
-using Telrino.OnTimeReportDesigner.CrystalWrapper;
-using Telrino.OnTimeCommon;
-using CallbackInterfaces;
-using OTCallback = CallbackInterfaces.Callback;
-using PluginManaging;
 using System.Runtime.InteropServices.ComTypes;
-using Telrino.Common.Utilities.TextHelper;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using Telrino.OnTime.Properties;
-using Telrino.OnTimeWinControls.Base;
 using Telrino.OnTime.DataLayer;
-using Telrino.OnTimeWinControls.XSelector;
-using Userinterface.Helpers;
-using OTUserInterface;
-using Telrino.OnTimeWinControls.Grid;
-using Telrino.OnTimeUserInterface.Enumerators;
 using Telrino.Common.Utilities;
 using Telrino.OnTimeWinControls;
-using Component;
 using Telrino.Common.ExceptionManagement;
-using Telrino.OnTimePlanningBoard;
-using Telrino.OnTimeConfiguration;
 using Telrino.Common.Data;
-using Shared.ConstantsVariables.Constants;
-using Shared.Constants.DefectPriority;
-using Shared.Constants.FeatureDisplayResults;
-using Shared.ConstantsVariables.IntegerConstants;
-using Shared.Constants.Misc.TempConstants;
-using Shared.Constants.Misc.Text;
-using Shared.ConstantsVariables.StringConstants;
-using Telrino.OnTimeUserInterface.Controls;
-using Telrino.OnTimeUserInterface.Controls.PivotGrid;
-using Telrino.OnTimeUserInterface.Enumerators.Conversions;
-using Telrino.OnTimeUserInterface.Helpers;
-using Settings = OTUserInterface.Settings;
 
 namespace Telrino.OnTime.UserInterface
 {

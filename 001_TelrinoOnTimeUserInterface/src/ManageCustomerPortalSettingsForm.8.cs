@@ -8,7 +8,6 @@ namespace Telrino.OnTime.UserInterface
 	using Microsoft.Win32;
 	using Telrino.OnTime.DataLayer;
 	using Telrino.Common.Utilities;
-	using Telrino.Common.Utilities.TextHelper;
 
 	public sealed partial class ManageCustomerPortalSettingsForm : System.Windows.Forms.Form
 	{

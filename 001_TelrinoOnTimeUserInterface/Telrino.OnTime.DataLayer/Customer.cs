@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// A customer and the projects and filters its contacts work with in the customer portal.
+	/// </summary>
+	[Serializable]
+	public class Customer
+	{
+		public int CustomerId { get; set; }
+		public int DefectAddEditProjectId { get; set; }
+		public int DefectViewFilterId { get; set; }
+		public int DefectViewProjectId { get; set; }
+		public int FeatureAddEditProjectId { get; set; }
+		public int FeatureViewFilterId { get; set; }
+		public int FeatureViewProjectId { get; set; }
+		public int IncidentAddEditProjectId { get; set; }
+		public int IncidentViewFilterId { get; set; }
+		public int IncidentViewProjectId { get; set; }
+		public int TaskAddEditProjectId { get; set; }
+		public int TaskViewFilterId { get; set; }
+		public int TaskViewProjectId { get; set; }
+		public int WikiPageAddEditProjectId { get; set; }
+		public int WikiPageViewProjectId { get; set; }
+	}
+}
