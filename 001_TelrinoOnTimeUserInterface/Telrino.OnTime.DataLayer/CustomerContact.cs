@@ -11,8 +11,6 @@ namespace Telrino.OnTime.DataLayer
 	public class CustomerContact
 	{
 		public int CustomerContactId { get; set; }
-		public int CustomerId { get; set; }
-		public string Email { get; set; }
 		public bool AllowAddPublicWikiPages { get; set; }
 		public bool AllowAddWikiAttachments { get; set; }
 		public bool AllowAddWikiComments { get; set; }

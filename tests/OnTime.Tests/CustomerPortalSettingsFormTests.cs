@@ -39,6 +39,11 @@ namespace OnTime.Tests
 					FormDriver.Field<CheckBox>( form, "allowNewUserDefectAddCheckBox" ).Checked = true;
 					ListView columns = FormDriver.Field<ListView>( form, "defectGridSettingsListView" );
 					columns.Items[0].Checked = false;
+					FormDriver.AnswerDialog<SingleInputForm>( input =>
+					{
+						FormDriver.Field<TextBox>( input, "inputTextBox" ).Text = "sid ";
+						FormDriver.Field<Button>( input, "okButton" ).PerformClick();
+					}, () => FormDriver.Field<ToolStripButton>( form, "addOtherCookieToolStripButton" ).PerformClick() );
 					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
 					Assert.Equal( DialogResult.OK, form.DialogResult );
 				}
@@ -52,6 +57,7 @@ namespace OnTime.Tests
 					Assert.Equal( "    Shop", projects.Text );
 					Assert.True( FormDriver.Field<CheckBox>( form, "allowNewUserDefectAddCheckBox" ).Checked );
 					Assert.False( FormDriver.Field<ListView>( form, "defectGridSettingsListView" ).Items[0].Checked );
+					Assert.Equal( "sid", FormDriver.Field<ListView>( form, "otherCookieListView" ).Items[0].Text );
 					form.DialogResult = DialogResult.OK;
 				}
 			}
