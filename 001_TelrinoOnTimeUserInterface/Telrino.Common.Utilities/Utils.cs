@@ -173,6 +173,27 @@ namespace Telrino.Common.Utilities
 			return GetResourceString( rm, text.Substring( prefix.Length ), replacements );
 		}
 
+		/// <summary>
+		/// Whether list views can show groups (Windows XP and later, and Mono).
+		/// </summary>
+		public static bool OSSupportsGrouping
+		{
+			get { return Environment.OSVersion.Platform != PlatformID.Win32NT || Environment.OSVersion.Version >= new Version( 5, 1 ); }
+		}
+
+		/// <summary>
+		/// Removes and disposes every item of a tool strip or menu.
+		/// </summary>
+		public static void ClearToolStripItemCollection( ToolStripItemCollection items )
+		{
+			while( items.Count > 0 )
+			{
+				ToolStripItem item = items[0];
+				items.RemoveAt( 0 );
+				item.Dispose();
+			}
+		}
+
 		public static void ClearImageList( ImageList imageList )
 		{
 			if( imageList != null )

@@ -13,9 +13,11 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public List<ColumnSetting> ColumnSettings { get; } = new List<ColumnSetting>();
 
-		protected void AddColumn( string dataFieldName, string headerName )
+		protected ColumnSetting AddColumn( string dataFieldName, string headerName )
 		{
-			ColumnSettings.Add( new ColumnSetting { DataFieldName = dataFieldName, HeaderName = headerName, IsVisible = true, DisplayOrder = ColumnSettings.Count + 1 } );
+			ColumnSetting column = new ColumnSetting { DataFieldName = dataFieldName, HeaderName = headerName, IsVisible = true, DisplayOrder = ColumnSettings.Count + 1 };
+			ColumnSettings.Add( column );
+			return column;
 		}
 
 		public ColumnSetting FindSetting( string dataFieldName )
@@ -50,8 +52,23 @@ namespace Telrino.OnTime.DataLayer
 				ColumnSetting saved = stored.Find( c => c.DataFieldName == column.DataFieldName );
 				column.DisplayOrder = saved == null ? stored.Count + column.DisplayOrder : saved.DisplayOrder;
 				column.IsVisible = saved == null ? column.IsVisible : saved.IsVisible;
+				column.Size = saved == null ? column.Size : saved.Size;
 			}
 			ColumnSettings.Sort( ( a, b ) => a.DisplayOrder.CompareTo( b.DisplayOrder ) );
+		}
+
+		/// <summary>
+		/// Moves the column at one place of the order to another.
+		/// </summary>
+		public void UpdateColumnDisplayOrder( int oldDisplayIndex, int newDisplayIndex )
+		{
+			ColumnSetting moved = ColumnSettings[oldDisplayIndex];
+			ColumnSettings.RemoveAt( oldDisplayIndex );
+			ColumnSettings.Insert( newDisplayIndex, moved );
+			for( int i = 0; i < ColumnSettings.Count; i++ )
+			{
+				ColumnSettings[i].DisplayOrder = i + 1;
+			}
 		}
 	}
 
@@ -62,6 +79,17 @@ namespace Telrino.OnTime.DataLayer
 		public string HeaderName { get; set; }
 		public bool IsVisible { get; set; }
 		public int DisplayOrder { get; set; }
+
+		/// <summary>
+		/// The width in pixels; whether HeaderName is a string table key; the format of a cell
+		/// ("" for the value as it is); and the field a list groups by under this column
+		/// (null: the column cannot group).
+		/// </summary>
+		public int Size { get; set; } = 100;
+		public bool HeaderNameIsResource { get; set; }
+		public string FormatString { get; set; }
+		public string DataGroupName { get; set; }
+		public bool IsGroupable { get { return DataGroupName != null; } }
 	}
 
 	public class DefectGridSettings : GridSettings
@@ -122,6 +150,21 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "AssignedToName", "Assigned To" );
 			AddColumn( "ProjectName", "Project" );
 			AddColumn( "CreatedDateTime", "Created" );
+		}
+	}
+
+	public class AuditTrailsGridSettings : GridSettings
+	{
+		public AuditTrailsGridSettings()
+		{
+			AddColumn( "ItemTypeName", "Item Type" ).DataGroupName = "ItemType";
+			AddColumn( "ItemName", "Item" );
+			AddColumn( "AuditTypeName", "Change" ).DataGroupName = "AuditType";
+			AddColumn( "AuditSourceName", "Source" ).DataGroupName = "AuditSource";
+			AddColumn( "ChangedBy", "Changed By" ).DataGroupName = "UserId";
+			AddColumn( "AuditDate", "Date" ).DataGroupName = "AuditDate";
+			AddColumn( "AuditTime", "Time" );
+			AddColumn( "ProjectName", "Project" ).DataGroupName = "ItemProjectId";
 		}
 	}
 }

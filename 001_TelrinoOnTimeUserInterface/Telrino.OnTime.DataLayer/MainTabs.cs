@@ -12,6 +12,7 @@ namespace Telrino.OnTime.DataLayer
 		AuditTrails = 4,
 		Incidents = 5,
 		Projects = 6,
-		Emails = 7
+		Emails = 7,
+		Work = Worklogs
 	}
 }

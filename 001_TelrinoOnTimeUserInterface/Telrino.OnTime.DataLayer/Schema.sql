@@ -502,3 +502,20 @@ CREATE TABLE CustomerContacts (
 	CustomerContactId INT NOT NULL PRIMARY KEY,
 	CustomerContactXml LONGTEXT NULL
 );
+
+-- Audit trails: one row per change of an item (ItemType as ItemTypes, AuditType as AuditTypes,
+-- AuditSource as AuditSources), made by UserId (UserType 0: a user) at AuditDateTime; the item's
+-- name and project as they were then, and what changed (Details).
+CREATE TABLE AuditTrails (
+	AuditTrailId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	ItemName VARCHAR(255) NOT NULL DEFAULT '',
+	ItemProjectId INT NOT NULL DEFAULT 0,
+	AuditType INT NOT NULL,
+	AuditSource INT NOT NULL,
+	AuditDateTime DATETIME(3) NOT NULL,
+	UserId INT NOT NULL,
+	UserType INT NOT NULL DEFAULT 0,
+	Details LONGTEXT NULL
+);

@@ -44,6 +44,20 @@ namespace Telrino.OnTime.DataLayer
 		public WindowSettings WindowSettings { get; set; } = new WindowSettings();
 
 		/// <summary>
+		/// The main tab shown, and whether lists show archived entries.
+		/// </summary>
+		public MainTabs SelectedMainTab { get; set; }
+		public bool IncludeArchived { get; set; }
+
+		/// <summary>
+		/// The audit trails list: its filters, the field it groups by ("" for none) and its sort
+		/// (a field name, " DESC" after it for descending).
+		/// </summary>
+		public AuditTrailsFilterSettings AuditTrailsFilterSettings { get; set; } = new AuditTrailsFilterSettings();
+		public string AuditTrailsGroupByField { get; set; } = string.Empty;
+		public string[] AuditTrailsSortStrings { get; set; } = { "AuditDateTime DESC" };
+
+		/// <summary>
 		/// The bulk-edit fields the user turned off, per item kind; every other field is offered.
 		/// </summary>
 		public List<HiddenMultiEditField> HiddenMultiEditFields { get; set; } = new List<HiddenMultiEditField>();
@@ -99,6 +113,94 @@ namespace Telrino.OnTime.DataLayer
 			/// Whether the project was selected among the favourites rather than in the tree.
 			/// </summary>
 			public bool SelectedProjectIsFavorite { get; set; }
+
+			/// <summary>
+			/// The tab of the tree beside the lists, and the customer selected there (0: all).
+			/// </summary>
+			public TreeViewTabs SelectedTreeViewTab { get; set; }
+			public int SelectedCustomerId { get; set; }
+		}
+
+		/// <summary>
+		/// The tabs of the tree beside the lists.
+		/// </summary>
+		public enum TreeViewTabs
+		{
+			Projects = 0,
+			Release = 1,
+			Customers = 2,
+			ItemLists = 3
+		}
+	}
+
+	/// <summary>
+	/// The filters of the audit trails list; each Use flag turns its filter on. The project filters
+	/// are kept for the main window.
+	/// </summary>
+	[Serializable]
+	public class AuditTrailsFilterSettings
+	{
+		public string DefectProjectFilter { get; set; }
+		public string FeatureProjectFilter { get; set; }
+		public string TaskProjectFilter { get; set; }
+		public string IncidentProjectFilter { get; set; }
+		public bool UseItemType { get; set; }
+		public ItemTypes ItemType { get; set; }
+		public bool UseAuditType { get; set; }
+		public AuditTypes AuditType { get; set; }
+		public bool UseAuditSource { get; set; }
+		public AuditSources AuditSource { get; set; }
+		public bool UseUserId { get; set; }
+		public int UserId { get; set; }
+		public DateRangeSettings AuditDateRange { get; set; } = new DateRangeSettings();
+	}
+
+	/// <summary>
+	/// A date range filter: the range chosen and the bounds in use.
+	/// </summary>
+	[Serializable]
+	public class DateRangeSettings
+	{
+		public DateRangeFilters DateRange { get; set; }
+		public bool UseFromDate { get; set; }
+		public DateTime FromDate { get; set; }
+		public bool UseToDate { get; set; }
+		public DateTime ToDate { get; set; }
+
+		/// <summary>
+		/// Sets the bounds of the range as of the day given: none for All, the chosen ones for
+		/// Custom; weeks start on Sunday and end 1 ms before the next one.
+		/// </summary>
+		public void SetBounds( DateTime today )
+		{
+			if( DateRange == DateRangeFilters.Custom )
+			{
+				return;
+			}
+			UseFromDate = DateRange != DateRangeFilters.All;
+			UseToDate = DateRange == DateRangeFilters.Yesterday || DateRange == DateRangeFilters.ThisWeek || DateRange == DateRangeFilters.LastWeek;
+			DateTime sunday = today.AddDays( -( int )today.DayOfWeek );
+			switch( DateRange )
+			{
+				case DateRangeFilters.Today:
+					FromDate = today;
+					break;
+				case DateRangeFilters.Yesterday:
+					FromDate = today.AddDays( -1 );
+					ToDate = today.AddMilliseconds( -1 );
+					break;
+				case DateRangeFilters.ThisWeek:
+				case DateRangeFilters.LastWeek:
+					FromDate = DateRange == DateRangeFilters.ThisWeek ? sunday : sunday.AddDays( -7 );
+					ToDate = FromDate.AddDays( 7 ).AddMilliseconds( -1 );
+					break;
+				case DateRangeFilters.Last10Days:
+					FromDate = today.AddDays( -10 );
+					break;
+				case DateRangeFilters.Last30Days:
+					FromDate = today.AddDays( -30 );
+					break;
+			}
 		}
 	}
 

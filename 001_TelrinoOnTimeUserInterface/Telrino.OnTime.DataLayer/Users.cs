@@ -18,6 +18,14 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// Every user's id and full name (Name), by name.
+		/// </summary>
+		public DataSet GetUserNames()
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, TRIM(CONCAT(FirstName, ' ', LastName)) AS Name FROM Users ORDER BY Name, UserId" );
+		}
+
+		/// <summary>
 		/// The user with the id, or null when there is none; with loadPermissions its role's
 		/// permissions are read at once, else on their first use.
 		/// </summary>
@@ -50,6 +58,15 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET Email = @email, SettingsXml = @settings WHERE UserId = @id",
 				new MySqlParameter( "@email", user.Email ?? string.Empty ), new MySqlParameter( "@settings", user.Settings.Serialize() ), new MySqlParameter( "@id", user.UserId ) );
+		}
+
+		/// <summary>
+		/// Saves the user's settings.
+		/// </summary>
+		public void UpdateUserSettings( User user )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET SettingsXml = @settings WHERE UserId = @id",
+				new MySqlParameter( "@settings", user.Settings.Serialize() ), new MySqlParameter( "@id", user.UserId ) );
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Telrino.OnTime.DataLayer;
 
 namespace Telrino.OnTime.Settings
 {
@@ -10,6 +11,13 @@ namespace Telrino.OnTime.Settings
 	{
 		public MainWindowSettings MainWindow { get; set; } = new MainWindowSettings();
 		public ReadEmailSettings ReadEmailSettings { get; set; } = new ReadEmailSettings();
+
+		/// <summary>
+		/// The audit trails list's columns as AuditTrailsGridSettings.GetSettings writes them, and
+		/// the auto-refresh interval of the main tabs in minutes (0: off).
+		/// </summary>
+		public string AuditTrailsGridSettings { get; set; }
+		public int AutoRefresh { get; set; }
 	}
 
 	/// <summary>
@@ -25,6 +33,35 @@ namespace Telrino.OnTime.Settings
 		public int ProjectWikiHeight { get; set; } = 500;
 		public int AuditTrailsListViewHeight { get; set; } = 500;
 		public int EmailsListViewHeight { get; set; } = 500;
+
+		/// <summary>
+		/// The split height kept for a main tab; tabs without one of their own share the defects'.
+		/// </summary>
+		public int GetSplitWindowHeight( MainTabs mainTab )
+		{
+			switch( mainTab )
+			{
+				case MainTabs.Features: return FeaturesListViewHeight;
+				case MainTabs.Tasks: return TasksListViewHeight;
+				case MainTabs.Incidents: return IncidentsListViewHeight;
+				case MainTabs.AuditTrails: return AuditTrailsListViewHeight;
+				case MainTabs.Emails: return EmailsListViewHeight;
+				default: return DefectsListViewHeight;
+			}
+		}
+
+		public void SetSplitWindowHeight( MainTabs mainTab, int height )
+		{
+			switch( mainTab )
+			{
+				case MainTabs.Features: FeaturesListViewHeight = height; break;
+				case MainTabs.Tasks: TasksListViewHeight = height; break;
+				case MainTabs.Incidents: IncidentsListViewHeight = height; break;
+				case MainTabs.AuditTrails: AuditTrailsListViewHeight = height; break;
+				case MainTabs.Emails: EmailsListViewHeight = height; break;
+				default: DefectsListViewHeight = height; break;
+			}
+		}
 	}
 
 	/// <summary>

@@ -16,6 +16,32 @@ namespace Telrino.WinControls
 
 		public event ListViewVScrollEventHandler ListViewVScroll;
 
+		/// <summary>
+		/// Removes every row.
+		/// </summary>
+		public void ClearItems()
+		{
+			Items.Clear();
+		}
+
+		/// <summary>
+		/// Adds a group; with sorted, the groups are kept in the order of their headers. The tag
+		/// given, when there is one, replaces the group's.
+		/// </summary>
+		public void AddGroup( ListViewGroup group, object tag, bool sorted )
+		{
+			if( tag != null )
+			{
+				group.Tag = tag;
+			}
+			int index = Groups.Count;
+			while( sorted && index > 0 && string.Compare( Groups[index - 1].Header, group.Header, StringComparison.CurrentCulture ) > 0 )
+			{
+				index--;
+			}
+			Groups.Insert( index, group );
+		}
+
 		protected override void WndProc( ref Message m )
 		{
 			base.WndProc( ref m );

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 
+using Telrino.Common.Utilities;
 using Telrino.WinControls;
 using Telrino.OnTimeWinControls;
 using Telrino.OnTime.DataLayer;

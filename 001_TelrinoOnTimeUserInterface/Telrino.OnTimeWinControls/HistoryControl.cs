@@ -1,0 +1,38 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Telrino.OnTime.DataLayer;
+
+namespace Telrino.OnTimeWinControls
+{
+	/// <summary>
+	/// The details pane of a list: what an audit trail entry tells (item, change, by whom, when,
+	/// and the changes themselves).
+	/// </summary>
+	public class HistoryControl : UserControl
+	{
+		private readonly TextBox _textBox = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
+
+		public HistoryControl()
+		{
+			Controls.Add( _textBox );
+		}
+
+		public void Clear()
+		{
+			_textBox.Clear();
+		}
+
+		public void ShowAuditTrailDetails( int auditTrailId )
+		{
+			DataRow row = new AuditTrails().GetByAuditTrailId( auditTrailId );
+			if( row == null )
+			{
+				Clear();
+				return;
+			}
+			_textBox.Text = row["ItemName"] + Environment.NewLine + ( AuditTypes )( int )row["AuditType"] + ", " + row["ChangedBy"] + ", " + row["AuditDateTime"] +
+				Environment.NewLine + Environment.NewLine + row["Details"];
+		}
+	}
+}
