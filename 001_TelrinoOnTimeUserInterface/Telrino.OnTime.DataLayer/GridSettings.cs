@@ -13,6 +13,12 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public List<ColumnSetting> ColumnSettings { get; } = new List<ColumnSetting>();
 
+		/// <summary>
+		/// For a list that shows only the visible columns: they come first, so its n-th column is
+		/// the n-th setting.
+		/// </summary>
+		protected bool VisibleColumnsFirst { get; set; }
+
 		protected ColumnSetting AddColumn( string dataFieldName, string headerName )
 		{
 			ColumnSetting column = new ColumnSetting { DataFieldName = dataFieldName, HeaderName = headerName, IsVisible = true, DisplayOrder = ColumnSettings.Count + 1 };
@@ -33,7 +39,7 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Takes the visibility and order of the stored columns; columns it does not name keep
+		/// Takes the visibility, order and width of the stored columns; columns it does not name keep
 		/// their defaults and come after them. Empty settings leave the defaults.
 		/// </summary>
 		public void SetSettings( string settings )
@@ -54,7 +60,7 @@ namespace Telrino.OnTime.DataLayer
 				column.IsVisible = saved == null ? column.IsVisible : saved.IsVisible;
 				column.Size = saved == null ? column.Size : saved.Size;
 			}
-			ColumnSettings.Sort( ( a, b ) => a.DisplayOrder.CompareTo( b.DisplayOrder ) );
+			ColumnSettings.Sort( ( a, b ) => VisibleColumnsFirst && a.IsVisible != b.IsVisible ? b.IsVisible.CompareTo( a.IsVisible ) : a.DisplayOrder.CompareTo( b.DisplayOrder ) );
 		}
 
 		/// <summary>
@@ -157,6 +163,7 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public AuditTrailsGridSettings()
 		{
+			VisibleColumnsFirst = true;
 			AddColumn( "ItemTypeName", "Item Type" ).DataGroupName = "ItemType";
 			AddColumn( "ItemName", "Item" );
 			AddColumn( "AuditTypeName", "Change" ).DataGroupName = "AuditType";

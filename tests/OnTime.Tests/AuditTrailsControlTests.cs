@@ -34,7 +34,8 @@ namespace OnTime.Tests
 		/// <summary>
 		/// Ann created a defect today, Bob changed a task by workflow 20 days ago and deleted a
 		/// feature by e-mail yesterday. Ann filters the list, picks a custom range, and finds her
-		/// choices again in a new control after her settings were saved and read back.
+		/// choices again in a new control after her settings were saved and read back; a hidden
+		/// column leaves the others their cells.
 		/// </summary>
 		[Fact]
 		public void ListsFiltersAndRemembersAuditTrails()
@@ -70,6 +71,8 @@ namespace OnTime.Tests
 				Assert.True( FormDriver.Field<ToolStripMenuItem>( control, "filterDateRangeCustomToolStripMenuItem" ).Checked );
 				Assert.True( FormDriver.Field<ToolStripMenuItem>( control, "filterItemTypeTasksToolStripMenuItem" ).Checked );
 				Assert.Equal( new[] { "Tasks|Deploy|Changed|Workflow|Bob Writer" }, Rows( control, null ) );
+				FormDriver.Field<ToolStripDropDownButton>( control, "columnsToolStripDropDownButton" ).DropDownItems[0].PerformClick();
+				Assert.Equal( new[] { "Deploy|Changed|Workflow|Bob Writer|" + DateTime.Today.AddDays( -20 ).ToShortDateString() }, Rows( control, null ) );
 				control.FindForm().Close();
 			}
 		}
