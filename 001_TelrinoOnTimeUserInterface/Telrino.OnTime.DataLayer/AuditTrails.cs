@@ -12,6 +12,14 @@ namespace Telrino.OnTime.DataLayer
 			"a.UserId, a.UserType, TRIM(CONCAT(u.FirstName, ' ', u.LastName)) AS ChangedBy FROM AuditTrails a LEFT JOIN Users u ON u.UserId = a.UserId LEFT JOIN Projects p ON p.ProjectId = a.ItemProjectId";
 		private static readonly string[] SortFields = { "AuditTrailId", "ItemType", "ItemName", "ProjectName", "AuditType", "AuditSource", "AuditDateTime", "ChangedBy" };
 
+		/// <summary>
+		/// The grid's display fields, filled in after the query, sort by the fields they show.
+		/// </summary>
+		private static readonly Dictionary<string, string> DisplayFields = new Dictionary<string, string>
+		{
+			{ "ItemTypeName", "ItemType" }, { "AuditTypeName", "AuditType" }, { "AuditSourceName", "AuditSource" }, { "AuditDate", "AuditDateTime" }, { "AuditTime", "AuditDateTime" }
+		};
+
 		public static DataTable GetAuditTypes()
 		{
 			return EnumTable( typeof( AuditTypes ) );
@@ -80,7 +88,12 @@ namespace Telrino.OnTime.DataLayer
 			}
 			string sort = user.Settings.AuditTrailsSortStrings[0];
 			string sortField = sort.EndsWith( " DESC" ) ? sort.Substring( 0, sort.Length - 5 ) : sort;
-			string orderBy = Array.IndexOf( SortFields, sortField ) >= 0 ? sort + ", AuditTrailId DESC" : "AuditDateTime DESC, AuditTrailId DESC";
+			string orderBy = "AuditDateTime DESC";
+			if( DisplayFields.ContainsKey( sortField ) || Array.IndexOf( SortFields, sortField ) >= 0 )
+			{
+				orderBy = ( DisplayFields.ContainsKey( sortField ) ? DisplayFields[sortField] : sortField ) + sort.Substring( sortField.Length );
+			}
+			orderBy += ", AuditTrailId DESC";
 			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, PageSelect + where + " ORDER BY " + orderBy, parameters.ToArray() );
 		}
 

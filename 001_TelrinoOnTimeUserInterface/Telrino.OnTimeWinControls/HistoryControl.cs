@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
 
 namespace Telrino.OnTimeWinControls
@@ -31,7 +32,7 @@ namespace Telrino.OnTimeWinControls
 				Clear();
 				return;
 			}
-			_textBox.Text = row["ItemName"] + Environment.NewLine + ( AuditTypes )( int )row["AuditType"] + ", " + row["ChangedBy"] + ", " + row["AuditDateTime"] +
+			_textBox.Text = row["ItemName"] + Environment.NewLine + Utils.GetEnumResourceString( Utils.GetResourceManager(), ( AuditTypes )( int )row["AuditType"] ) + ", " + row["ChangedBy"] + ", " + row["AuditDateTime"] +
 				Environment.NewLine + Environment.NewLine + row["Details"];
 		}
 	}
