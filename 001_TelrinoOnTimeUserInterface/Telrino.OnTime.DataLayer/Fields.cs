@@ -1,6 +1,7 @@
 using System.Data;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer

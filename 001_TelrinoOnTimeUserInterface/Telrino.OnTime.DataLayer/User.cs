@@ -10,6 +10,8 @@ namespace Telrino.OnTime.DataLayer
 
 		public int UserId { get; set; }
 		public int SecurityRoleId { get; set; }
+		public string FirstName { get; set; } = string.Empty;
+		public string LastName { get; set; } = string.Empty;
 		public string Email { get; set; }
 
 		/// <summary>

@@ -31,7 +31,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public User GetByUserId( int userId, bool loadPermissions )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, SecurityRoleId, Email, UseWindowsAuth, SettingsXml FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth, SettingsXml FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 )
 				{
@@ -40,6 +40,8 @@ namespace Telrino.OnTime.DataLayer
 				User user = new User();
 				user.UserId = ( int )ds.Tables[0].Rows[0]["UserId"];
 				user.SecurityRoleId = ( int )ds.Tables[0].Rows[0]["SecurityRoleId"];
+				user.FirstName = ( string )ds.Tables[0].Rows[0]["FirstName"];
+				user.LastName = ( string )ds.Tables[0].Rows[0]["LastName"];
 				user.Email = ( string )ds.Tables[0].Rows[0]["Email"];
 				user.UseWindowsAuth = ( bool )ds.Tables[0].Rows[0]["UseWindowsAuth"];
 				user.Settings = UserSettings.Deserialize( ds.Tables[0].Rows[0]["SettingsXml"] as string );
@@ -67,6 +69,43 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET SettingsXml = @settings WHERE UserId = @id",
 				new MySqlParameter( "@settings", user.Settings.Serialize() ), new MySqlParameter( "@id", user.UserId ) );
+		}
+
+		/// <summary>
+		/// Stores a new user with its name, e-mail, role, sign-in kind and settings (no password);
+		/// returns its id.
+		/// </summary>
+		public int AddUser( User user )
+		{
+			user.UserId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
+				"INSERT INTO Users (SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth, SettingsXml) VALUES (@roleId, @firstName, @lastName, @email, @windowsAuth, @settings); SELECT LAST_INSERT_ID();",
+				new MySqlParameter( "@roleId", user.SecurityRoleId ), new MySqlParameter( "@firstName", user.FirstName ?? string.Empty ), new MySqlParameter( "@lastName", user.LastName ?? string.Empty ),
+				new MySqlParameter( "@email", user.Email ?? string.Empty ), new MySqlParameter( "@windowsAuth", user.UseWindowsAuth ), new MySqlParameter( "@settings", user.Settings.Serialize() ) ) );
+			return user.UserId;
+		}
+
+		/// <summary>
+		/// Saves the user's name, e-mail, security role and sign-in kind.
+		/// </summary>
+		public void UpdateUserDetails( User user )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET SecurityRoleId = @roleId, FirstName = @firstName, LastName = @lastName, Email = @email, UseWindowsAuth = @windowsAuth WHERE UserId = @id",
+				new MySqlParameter( "@roleId", user.SecurityRoleId ), new MySqlParameter( "@firstName", user.FirstName ?? string.Empty ), new MySqlParameter( "@lastName", user.LastName ?? string.Empty ),
+				new MySqlParameter( "@email", user.Email ?? string.Empty ), new MySqlParameter( "@windowsAuth", user.UseWindowsAuth ), new MySqlParameter( "@id", user.UserId ) );
+		}
+
+		/// <summary>
+		/// Sets (or resets) the user's password without asking for the old one.
+		/// </summary>
+		public void SetPassword( int userId, string password )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE Users SET Password = @password WHERE UserId = @id",
+				new MySqlParameter( "@password", HashPassword( userId, password ) ), new MySqlParameter( "@id", userId ) );
+		}
+
+		public void Delete( int userId )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM Users WHERE UserId = @id", new MySqlParameter( "@id", userId ) );
 		}
 
 		/// <summary>

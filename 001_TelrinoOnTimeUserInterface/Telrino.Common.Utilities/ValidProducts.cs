@@ -1,10 +1,13 @@
-namespace Telrino.OnTime.DataLayer
+namespace Telrino.Common.Utilities
 {
 	/// <summary>
 	/// The products a field or setting belongs to.
 	/// </summary>
 	public enum ValidProducts
 	{
-		OnTime
+		OnTime,
+		Scrum,
+		None,
+		ASixDemoVersion
 	}
 }
