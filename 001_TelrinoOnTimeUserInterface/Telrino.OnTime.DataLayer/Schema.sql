@@ -519,3 +519,10 @@ CREATE TABLE AuditTrails (
 	UserType INT NOT NULL DEFAULT 0,
 	Details LONGTEXT NULL
 );
+
+-- Response templates: canned replies (Name, and the Text inserted) users pick when answering.
+CREATE TABLE ResponseTemplates (
+	ResponseTemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	Text LONGTEXT NOT NULL
+);
