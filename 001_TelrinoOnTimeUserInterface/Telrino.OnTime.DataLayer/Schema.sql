@@ -519,3 +519,15 @@ CREATE TABLE AuditTrails (
 	UserType INT NOT NULL DEFAULT 0,
 	Details LONGTEXT NULL
 );
+
+-- Incoming e-mail accounts: the mailboxes the server side logs in to (Server, Port, UseSsl,
+-- UserName and Password as given) to fetch the mail sent to EmailAddress.
+CREATE TABLE EmailAccounts (
+	EmailAccountId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	EmailAddress VARCHAR(255) NOT NULL,
+	Server VARCHAR(255) NOT NULL,
+	Port INT NOT NULL,
+	UseSsl TINYINT(1) NOT NULL DEFAULT 0,
+	UserName VARCHAR(255) NOT NULL DEFAULT '',
+	Password VARCHAR(255) NOT NULL DEFAULT ''
+);
