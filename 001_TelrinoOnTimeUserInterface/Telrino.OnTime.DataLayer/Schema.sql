@@ -525,4 +525,14 @@ CREATE TABLE ResponseTemplates (
 	ResponseTemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	Name VARCHAR(255) NOT NULL,
 	Text LONGTEXT NOT NULL
+-- Incoming e-mail accounts: the mailboxes the server side logs in to (Server, Port, UseSsl,
+-- UserName and Password as given) to fetch the mail sent to EmailAddress.
+CREATE TABLE EmailAccounts (
+	EmailAccountId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	EmailAddress VARCHAR(255) NOT NULL,
+	Server VARCHAR(255) NOT NULL,
+	Port INT NOT NULL,
+	UseSsl TINYINT(1) NOT NULL DEFAULT 0,
+	UserName VARCHAR(255) NOT NULL DEFAULT '',
+	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
