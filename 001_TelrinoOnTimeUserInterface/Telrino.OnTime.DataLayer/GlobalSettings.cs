@@ -78,6 +78,23 @@ namespace Telrino.OnTime.DataLayer
 		public bool RequireCommentSaveWikiPages { get; set; }
 
 		/// <summary>
+		/// Whether the detail fields of items are edited as HTML (the editor is chosen when the
+		/// item screens are built, so a change takes effect on restart), and whether the user
+		/// stamp goes at the bottom of a detail field rather than at its top.
+		/// </summary>
+		public bool UseHTMLDetailFields { get; set; } = true;
+		public bool StampAtBottom { get; set; }
+
+		/// <summary>
+		/// Whether task lists leave out the check boxes that complete a task, whether the user
+		/// lists of items offer inactive users too, and whether the main window's title names
+		/// the database.
+		/// </summary>
+		public bool HideCompleteTaskCheckBoxes { get; set; }
+		public bool IncludeInactiveUsers { get; set; }
+		public bool ShowDatabaseInformation { get; set; }
+
+		/// <summary>
 		/// The item type names of the string table, each mapped to the name this database uses
 		/// for it.
 		/// </summary>
