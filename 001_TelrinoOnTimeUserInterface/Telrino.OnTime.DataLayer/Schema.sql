@@ -525,6 +525,8 @@ CREATE TABLE ResponseTemplates (
 	ResponseTemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	Name VARCHAR(255) NOT NULL,
 	Text LONGTEXT NOT NULL
+);
+
 -- Incoming e-mail accounts: the mailboxes the server side logs in to (Server, Port, UseSsl,
 -- UserName and Password as given) to fetch the mail sent to EmailAddress.
 CREATE TABLE EmailAccounts (
