@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
 {
@@ -59,6 +61,21 @@ namespace Telrino.OnTime.DataLayer
 					new MySqlParameter( "@path", path ),
 					new MySqlParameter( "@id", projectId ) );
 			}
+		}
+
+		/// <summary>
+		/// Marks as archived the defects, features or tasks of the project and its subprojects (of
+		/// all projects when projectId is 0 or less) that have not changed since the date and are
+		/// not archived yet; the number of items marked.
+		/// </summary>
+		public int ArchiveItems( ItemTypes itemType, int projectId, DateTime notChangedSince )
+		{
+			string table = new[] { "Defects", "Features", "Tasks" }[( int )itemType];
+			return SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
+				"UPDATE " + table + " SET Archived = 1, LastUpdatedDateTime = LastUpdatedDateTime WHERE Archived = 0 AND LastUpdatedDateTime < @date" +
+				" AND (@projectId <= 0 OR ProjectId IN (SELECT ProjectId FROM Projects WHERE Path LIKE CONCAT('%|', @projectId, '|%')))",
+				new MySqlParameter( "@date", notChangedSince ),
+				new MySqlParameter( "@projectId", projectId ) );
 		}
 	}
 }

@@ -439,6 +439,8 @@ CREATE TABLE Comments (
 -- Items: the defects, features and tasks of the projects. Status, priority, severity, category
 -- and time units are ids of their list tables, the people ids of Users (0: none); durations are
 -- counted in their unit (DurationUnitTypeId for the estimate, ActualUnitTypeId for the work done).
+-- Archived items are hidden from the lists unless archived items are asked for; LastUpdatedDateTime
+-- is when the item last changed (every update of the row sets it; archiving keeps it).
 -- ImportTemplates: the saved field mappings of the import (TemplateType: 0 defects, 1 features,
 -- 2 tasks), as XML.
 CREATE TABLE Defects (
@@ -450,7 +452,9 @@ CREATE TABLE Defects (
 	PriorityTypeId INT NOT NULL DEFAULT 0,
 	AssignedToId INT NOT NULL DEFAULT 0,
 	SeverityTypeId INT NOT NULL DEFAULT 0,
-	ReportedById INT NOT NULL DEFAULT 0
+	ReportedById INT NOT NULL DEFAULT 0,
+	Archived TINYINT(1) NOT NULL DEFAULT 0,
+	LastUpdatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
 );
 
 CREATE TABLE Features (
@@ -463,7 +467,9 @@ CREATE TABLE Features (
 	AssignedToId INT NOT NULL DEFAULT 0,
 	RequestedById INT NOT NULL DEFAULT 0,
 	EstimatedDuration DOUBLE NOT NULL DEFAULT 0,
-	DurationUnitTypeId INT NOT NULL DEFAULT 0
+	DurationUnitTypeId INT NOT NULL DEFAULT 0,
+	Archived TINYINT(1) NOT NULL DEFAULT 0,
+	LastUpdatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
 );
 
 CREATE TABLE Tasks (
@@ -478,7 +484,9 @@ CREATE TABLE Tasks (
 	EstimatedDuration DOUBLE NOT NULL DEFAULT 0,
 	DurationUnitTypeId INT NOT NULL DEFAULT 0,
 	ActualDuration DOUBLE NOT NULL DEFAULT 0,
-	ActualUnitTypeId INT NOT NULL DEFAULT 0
+	ActualUnitTypeId INT NOT NULL DEFAULT 0,
+	Archived TINYINT(1) NOT NULL DEFAULT 0,
+	LastUpdatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
 );
 
 CREATE TABLE ImportTemplates (
