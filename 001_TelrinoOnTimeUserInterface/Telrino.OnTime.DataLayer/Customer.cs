@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// A customer and the projects and filters its contacts work with in the customer portal.
+	/// A customer, its web site, and the projects and filters its contacts work with in the customer portal.
 	/// </summary>
 	[Serializable]
 	public class Customer
 	{
 		public int CustomerId { get; set; }
+		// The name and web site are kept in columns of their own, not in the XML.
+		[XmlIgnore] public string CompanyName { get; set; } = string.Empty;
+		[XmlIgnore] public string CompanyURL { get; set; } = string.Empty;
 		public int DefectAddEditProjectId { get; set; }
 		public int DefectViewFilterId { get; set; }
 		public int DefectViewProjectId { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace Telrino.OnTime.DataLayer
 {
@@ -11,6 +12,11 @@ namespace Telrino.OnTime.DataLayer
 	public class CustomerContact
 	{
 		public int CustomerContactId { get; set; }
+		// The customer, names and e-mail are kept in columns of their own, not in the XML.
+		[XmlIgnore] public int CustomerId { get; set; }
+		[XmlIgnore] public string FirstName { get; set; } = string.Empty;
+		[XmlIgnore] public string LastName { get; set; } = string.Empty;
+		[XmlIgnore] public string Email { get; set; } = string.Empty;
 		public bool AllowAddPublicWikiPages { get; set; }
 		public bool AllowAddWikiAttachments { get; set; }
 		public bool AllowAddWikiComments { get; set; }

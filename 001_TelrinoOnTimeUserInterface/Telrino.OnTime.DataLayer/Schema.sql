@@ -493,13 +493,21 @@ CREATE TABLE CustomerPortalSettings (
 );
 INSERT INTO CustomerPortalSettings (CustomerPortalSettingsXml) VALUES (NULL);
 
+-- Customers and their contacts (ids from 1); the customer portal keeps its anonymous and new-user
+-- records under the ids -101 and -201, which the lists leave out.
 CREATE TABLE Customers (
-	CustomerId INT NOT NULL PRIMARY KEY,
+	CustomerId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	CompanyName VARCHAR(255) NOT NULL DEFAULT '',
+	CompanyURL VARCHAR(255) NOT NULL DEFAULT '',
 	CustomerXml LONGTEXT NULL
 );
 
 CREATE TABLE CustomerContacts (
-	CustomerContactId INT NOT NULL PRIMARY KEY,
+	CustomerContactId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	CustomerId INT NOT NULL DEFAULT 0,
+	FirstName VARCHAR(255) NOT NULL DEFAULT '',
+	LastName VARCHAR(255) NOT NULL DEFAULT '',
+	Email VARCHAR(255) NOT NULL DEFAULT '',
 	CustomerContactXml LONGTEXT NULL
 );
 
