@@ -12,6 +12,7 @@ namespace Telrino.Common.Utilities
 	public static class Utils
 	{
 		private static ResourceManager _resourceManager;
+		private static ResourceManager _imagesResourceManager;
 		private static string _applicationAssemblyPath;
 
 		/// <summary>
@@ -73,6 +74,40 @@ namespace Telrino.Common.Utilities
 		{
 			string key = value.GetType().Name + "." + value;
 			return rm.GetString( key ) ?? rm.GetResourceSet( CultureInfo.InvariantCulture, true, true ).GetString( key, true );
+		}
+
+		/// <summary>
+		/// The images of the client that controls name by their Tag (the management console's).
+		/// </summary>
+		public static ResourceManager GetImagesResourceManager()
+		{
+			if( _imagesResourceManager == null )
+			{
+				_imagesResourceManager = new ResourceManager( "Telrino.OnTime.UserInterface.OnTimeImages", typeof( Utils ).Assembly );
+			}
+			return _imagesResourceManager;
+		}
+
+		/// <summary>
+		/// Gives the control and each of its child controls the image named by its Tag: a picture
+		/// box shows it, any other control has it as its background. A tag with no image leaves
+		/// the control as it is.
+		/// </summary>
+		public static void LocalizeControlsImages( Control control, ResourceManager rm )
+		{
+			Image image = control.Tag is string ? rm.GetObject( ( string )control.Tag ) as Image : null;
+			if( image != null && control is PictureBox )
+			{
+				( ( PictureBox )control ).Image = image;
+			}
+			else if( image != null )
+			{
+				control.BackgroundImage = image;
+			}
+			foreach( Control child in control.Controls )
+			{
+				LocalizeControlsImages( child, rm );
+			}
 		}
 
 		public static void LocalizeControls( Control control, ResourceManager rm, string prefix )

@@ -11,7 +11,8 @@ namespace Telrino.OnTime.DataLayer
 		{
 			Evaluation,
 			Viewer,
-			Free
+			Free,
+			AS6DemoVersion
 		}
 
 		private readonly LicenseType _licenseType;
@@ -24,6 +25,20 @@ namespace Telrino.OnTime.DataLayer
 		public LicenseType ActivationKeyLicenseType
 		{
 			get { return _licenseType; }
+		}
+
+		/// <summary>
+		/// Whether the licence includes the customer portal, and for how many portal users; the
+		/// built-in key includes none.
+		/// </summary>
+		public bool HasCustomerPortal
+		{
+			get { return false; }
+		}
+
+		public int CustomerPortalUsers
+		{
+			get { return 0; }
 		}
 
 		/// <summary>

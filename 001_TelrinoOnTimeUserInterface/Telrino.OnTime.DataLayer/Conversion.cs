@@ -1,3 +1,4 @@
+using System;
 using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
@@ -12,6 +13,31 @@ namespace Telrino.OnTime.DataLayer
 		public static FieldRecordTypes ToFieldRecordType( ItemTypes itemType )
 		{
 			return ( FieldRecordTypes )( int )itemType;
+		}
+
+		/// <summary>
+		/// The records shown on a main tab; ArgumentException for a tab that shows none (work logs,
+		/// audit trails).
+		/// </summary>
+		public static FieldRecordTypes ToFieldRecordType( MainTabs mainTab )
+		{
+			switch( mainTab )
+			{
+				case MainTabs.Defects:
+					return FieldRecordTypes.Defect;
+				case MainTabs.Features:
+					return FieldRecordTypes.Feature;
+				case MainTabs.Tasks:
+					return FieldRecordTypes.Task;
+				case MainTabs.Incidents:
+					return FieldRecordTypes.Incident;
+				case MainTabs.Projects:
+					return FieldRecordTypes.Project;
+				case MainTabs.Emails:
+					return FieldRecordTypes.Emails;
+				default:
+					throw new ArgumentException( "No field record type for the tab " + mainTab, "mainTab" );
+			}
 		}
 
 		/// <summary>

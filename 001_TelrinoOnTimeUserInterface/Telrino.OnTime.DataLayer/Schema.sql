@@ -205,11 +205,13 @@ CREATE TABLE SecurityFeatures (
 	IsProjectFeature TINYINT(1) NOT NULL DEFAULT 0,
 	FeatureKey VARCHAR(255) NULL
 );
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Manage users', 0, 'ManageUsers'), ('Manage customers', 0, 'EditCustomers'), ('Manage releases', 0, NULL), ('Manage release types', 0, 'EditVersions'),
+	('Manage list types', 0, 'EditLookupValues'), ('Manage pick lists', 0, 'EditPicklists'), ('Manage custom fields', 0, 'EditCustomFields'), ('Manage field templates', 0, 'EditFieldTemplates'),
+	('Manage workflow', 0, 'EditWorkflow'), ('Manage e-mail templates', 0, 'EditEmailTempaltes'), ('Manage organization settings', 0, 'EditOrgSettings'),
+	('Import', 0, 'Import');
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature) VALUES
-	('Manage users', 0), ('Manage customers', 0), ('Manage releases', 0), ('Manage release types', 0),
-	('Manage list types', 0), ('Manage pick lists', 0), ('Manage custom fields', 0), ('Manage field templates', 0),
-	('Manage workflow', 0), ('Manage e-mail templates', 0), ('Manage organization settings', 0),
-	('Import', 0), ('Export', 0), ('Change database', 0),
+	('Export', 0), ('Change database', 0),
 	('View defects', 1), ('Add defects', 1), ('Edit defects', 1), ('Delete defects', 1),
 	('View features', 1), ('Add features', 1), ('Edit features', 1), ('Delete features', 1),
 	('View tasks', 1), ('Add tasks', 1), ('Edit tasks', 1), ('Delete tasks', 1),
@@ -220,7 +222,8 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Modify views', 0, 'Administration_Views_AccessToModify'),
 	('Release enhancements', 0, 'CodeRelease_Enhancement'),
 	('Add and update wiki pages', 1, 'WikiPages_AddUpdate'), ('Revert wiki pages to a former version', 1, 'WikiPages_HistoryRevert'),
-	('View wiki page comments', 1, 'WikiPages_CommentView'), ('Change items where a comment is required', 1, 'CommentRequiredViewChange');
+	('View wiki page comments', 1, 'WikiPages_CommentView'), ('Change items where a comment is required', 1, 'CommentRequiredViewChange'),
+	('Archive data', 1, 'ArchiveData');
 
 CREATE TABLE SecurityRoleFeatures (
 	SecurityRoleId INT NOT NULL,

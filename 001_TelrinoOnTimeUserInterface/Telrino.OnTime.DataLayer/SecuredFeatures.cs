@@ -8,5 +8,16 @@ namespace Telrino.OnTime.DataLayer
 		public const string Misc_System_ManageAllUsersFilters = "Misc_System_ManageAllUsersFilters";
 		public const string Administration_Views_AccessToModify = "Administration_Views_AccessToModify";
 		public const string CodeRelease_Enhancement = "CodeRelease_Enhancement";
+		public const string ManageUsers = "ManageUsers";
+		public const string EditCustomers = "EditCustomers";
+		public const string EditVersions = "EditVersions";
+		public const string EditLookupValues = "EditLookupValues";
+		public const string EditPicklists = "EditPicklists";
+		public const string EditCustomFields = "EditCustomFields";
+		public const string EditFieldTemplates = "EditFieldTemplates";
+		public const string EditWorkflow = "EditWorkflow";
+		public const string EditEmailTempaltes = "EditEmailTempaltes";
+		public const string EditOrgSettings = "EditOrgSettings";
+		public const string Import = "Import";
 	}
 }

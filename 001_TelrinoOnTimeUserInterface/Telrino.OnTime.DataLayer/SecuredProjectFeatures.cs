@@ -9,6 +9,7 @@ namespace Telrino.OnTime.DataLayer
 		WikiPages_AddUpdate,
 		WikiPages_HistoryRevert,
 		WikiPages_CommentView,
-		CommentRequiredViewChange
+		CommentRequiredViewChange,
+		ArchiveData
 	}
 }

@@ -54,6 +54,19 @@ namespace Telrino.OnTime.DataLayer
 			}
 		}
 
+		public bool IsAdmin()
+		{
+			return _isAdmin;
+		}
+
+		/// <summary>
+		/// Whether the role may add, change and delete users.
+		/// </summary>
+		public bool HasManageUsersAccess()
+		{
+			return HasFeatureAccess( SecuredFeatures.ManageUsers );
+		}
+
 		/// <summary>
 		/// Whether the role is granted the feature (one of SecuredFeatures).
 		/// </summary>

@@ -7,6 +7,10 @@ namespace Telrino.OnTime.DataLayer
 	{
 		Defect = 0,
 		Feature = 1,
-		Task = 2
+		Task = 2,
+		IncidentsList = 3,
+		Default = Defect,
+		FeaturesList = Feature,
+		TasksList = Task
 	}
 }

@@ -47,6 +47,13 @@ namespace Telrino.OnTime.DataLayer
 		/// The main tab shown, and whether lists show archived entries.
 		/// </summary>
 		public MainTabs SelectedMainTab { get; set; }
+
+		/// <summary>
+		/// Whether the management console opens when the user starts the program, and the screens
+		/// (by key, e.g. "managementconsole") whose tool tips the user turned off.
+		/// </summary>
+		public bool ShowManagementConsoleOnStartup { get; set; } = true;
+		public List<string> FormsNotShowingHelp { get; set; } = new List<string>();
 		public bool IncludeArchived { get; set; }
 
 		/// <summary>
@@ -119,6 +126,11 @@ namespace Telrino.OnTime.DataLayer
 			/// </summary>
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
+
+			public UserViewSettings Copy()
+			{
+				return ( UserViewSettings )MemberwiseClone();
+			}
 		}
 
 		/// <summary>

@@ -726,6 +726,14 @@ namespace Telrino.OnTime.UserInterface
 			get { return _tasksImported; }
 		}
 
+		/// <summary>
+		/// The form imports no incidents.
+		/// </summary>
+		public bool IncidentsImported
+		{
+			get { return false; }
+		}
+
 		#region Form Handlers
 
 		private void ImportForm_Load(object sender, System.EventArgs e)

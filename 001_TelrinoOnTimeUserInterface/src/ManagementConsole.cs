@@ -586,7 +586,7 @@ namespace Telrino.OnTime.UserInterface
 				{
 					// If the selected main tab has no field record type, ArgumentException is
 					// thrown and the dialog keeps its default tab.
-					form.SelectedTab = Conversion.ToFieldRecordType(_currentUser.Settings.SelectedMainTab);
+					form.EditingFieldType = Conversion.ToFieldRecordType(_currentUser.Settings.SelectedMainTab);
 				}
 				catch (ArgumentException)
 				{
@@ -721,7 +721,7 @@ namespace Telrino.OnTime.UserInterface
 		{
 			using (ImportForm form = new ImportForm())
 			{
-				form.ImportType = importType;
+				form.ImportType = (ItemTypes)importType;
 				form.ShowDialog();
 
 				// Raised whatever the dialog result was. Handlers rely on the array order:
