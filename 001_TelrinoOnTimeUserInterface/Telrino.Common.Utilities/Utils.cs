@@ -323,5 +323,35 @@ namespace Telrino.Common.Utilities
 			}
 			return cultures.ToArray();
 		}
+
+		/// <summary>
+		/// The configuration file an earlier version left, the newest one: earlier versions kept it
+		/// in a folder named after their version beside the current file. Null when there is none.
+		/// </summary>
+		public static string FindOldConfig( out Version version )
+		{
+			version = null;
+			string found = null;
+			string folder = Path.GetDirectoryName( GetConfigPath() );
+			if( Directory.Exists( folder ) )
+			{
+				foreach( string directory in Directory.GetDirectories( folder ) )
+				{
+					Version folderVersion;
+					string file = Path.Combine( directory, Path.GetFileName( GetConfigPath() ) );
+					if( Version.TryParse( Path.GetFileName( directory ), out folderVersion ) && File.Exists( file ) && ( version == null || folderVersion > version ) )
+					{
+						version = folderVersion;
+						found = file;
+					}
+				}
+			}
+			return found;
+		}
+
+		public static string GetAssemblyVersion( Assembly assembly )
+		{
+			return assembly.GetName().Version.ToString();
+		}
 	}
 }

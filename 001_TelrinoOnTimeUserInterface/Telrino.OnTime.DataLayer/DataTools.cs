@@ -1,11 +1,17 @@
 using System;
 using System.Data;
+using Telrino.Common.Utilities;
 using Telrino.OnTime.Settings;
 
 namespace Telrino.OnTime.DataLayer
 {
 	public static class DataTools
 	{
+		/// <summary>
+		/// The product this client runs as.
+		/// </summary>
+		public static ValidProducts CurrentClientType { get; set; }
+
 		/// <summary>
 		/// The connection string of the AppSettings that the application published in its
 		/// AppDomain under the name "AppSettings".

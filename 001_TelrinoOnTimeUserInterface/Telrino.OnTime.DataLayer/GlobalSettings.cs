@@ -132,11 +132,11 @@ namespace Telrino.OnTime.DataLayer
 
 		/// <summary>
 		/// The settings of the current database, read once and then served from the cache until
-		/// ResetCache is called.
+		/// ResetCache is called (read each time while Cache.EnableCache is off).
 		/// </summary>
 		public static GlobalSettings Get()
 		{
-			if( _cached == null )
+			if( _cached == null || !Cache.EnableCache )
 			{
 				object xml = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT GlobalSettingsXml FROM GlobalSettings LIMIT 1" );
 				if( xml == null || ( ( string )xml ).Length == 0 )

@@ -119,10 +119,41 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The user who signs in with the sign-in name (e-mail address or first and last name) and
+		/// password, or null; with hashed the password is its stored hash, as remember-me keeps it.
+		/// A user who signs in with the Windows account gives no password: it must be the account
+		/// running the program (the part of the e-mail address before the @), and its name signs
+		/// in too.
+		/// </summary>
+		public User SignIn( string login, string password, bool hashed )
+		{
+			if( string.IsNullOrEmpty( login ) || login.Trim().Length == 0 )
+			{
+				return null;
+			}
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, Email, UseWindowsAuth, Password FROM Users WHERE Email = @login OR TRIM(CONCAT(FirstName, ' ', LastName)) = @login OR (UseWindowsAuth = 1 AND SUBSTRING_INDEX(Email, '@', 1) = @login) ORDER BY UserId",
+				new MySqlParameter( "@login", login.Trim() ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					int userId = ( int )row["UserId"];
+					bool signedIn = ( bool )row["UseWindowsAuth"]
+						? string.Equals( ( ( string )row["Email"] ).Split( '@' )[0], Environment.UserName, StringComparison.OrdinalIgnoreCase )
+						: ( string )row["Password"] == ( hashed ? password ?? string.Empty : HashPassword( userId, password ) );
+					if( signedIn )
+					{
+						return GetByUserId( userId, true );
+					}
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// The stored form of a password: empty for none, else the SHA-256 (hex) of the user id and
 		/// the password.
 		/// </summary>
-		private static string HashPassword( int userId, string password )
+		internal static string HashPassword( int userId, string password )
 		{
 			if( string.IsNullOrEmpty( password ) )
 			{

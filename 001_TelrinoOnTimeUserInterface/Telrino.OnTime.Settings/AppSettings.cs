@@ -12,6 +12,29 @@ namespace Telrino.OnTime.Settings
 	{
 		public string ConString { get; set; }
 
+		/// <summary>
+		/// Whether the data layer keeps what it reads between reads (Cache.EnableCache).
+		/// </summary>
+		public bool EnableDataCache { get; set; } = true;
+
+		/// <summary>
+		/// The sign-in name last used, offered again by the sign-in dialog.
+		/// </summary>
+		public string LoginName { get; set; }
+
+		/// <summary>
+		/// Whether the user last signed in signs in at the next start without the dialog; the
+		/// password is kept only as the salted hash the database stores.
+		/// </summary>
+		public bool RememberMe { get; set; }
+		public string RememberedPassword { get; set; }
+
+		public void SetRememberMe( bool rememberMe, string passwordHash )
+		{
+			RememberMe = rememberMe;
+			RememberedPassword = rememberMe ? passwordHash : null;
+		}
+
 		public static AppSettings Deserialize( string fileName )
 		{
 			if( !File.Exists( fileName ) )

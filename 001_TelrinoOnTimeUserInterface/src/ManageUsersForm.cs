@@ -228,7 +228,7 @@ namespace Telrino.OnTime.UserInterface {
 		/// sign-in, and a password to set (left empty: no password for a new user, the old one
 		/// kept for an existing user).
 		/// </summary>
-		private sealed class AddEditUserForm : Form {
+		internal sealed class AddEditUserForm : Form {
 			private readonly ResourceManager _rm = Utils.GetResourceManager();
 			private readonly User _user;
 			private readonly TextBox firstNameTextBox = new TextBox();

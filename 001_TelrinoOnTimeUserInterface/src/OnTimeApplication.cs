@@ -77,9 +77,9 @@ namespace Telrino.OnTime.UserInterface
 			try
 			{
 				executingPath = AppDomain.CurrentDomain.BaseDirectory;
-				if( !executingPath.EndsWith( @"\" ) )
+				if( !executingPath.EndsWith( Path.DirectorySeparatorChar.ToString() ) )
 				{
-					executingPath += @"\";
+					executingPath += Path.DirectorySeparatorChar;
 				}
 
 				Utils.ApplicationAssemblyPath = executingPath;
