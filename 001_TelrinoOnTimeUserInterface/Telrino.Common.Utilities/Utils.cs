@@ -349,6 +349,14 @@ namespace Telrino.Common.Utilities
 			return found;
 		}
 
+		/// <summary>
+		/// The culture of the machine, used when the user chose none.
+		/// </summary>
+		public static CultureInfo GetDefaultCultureInfo()
+		{
+			return CultureInfo.CreateSpecificCulture( CultureInfo.InstalledUICulture.Name );
+		}
+
 		public static string GetAssemblyVersion( Assembly assembly )
 		{
 			return assembly.GetName().Version.ToString();

@@ -154,6 +154,12 @@ namespace Telrino.OnTime.DataLayer
 			return _cached;
 		}
 
+		/// <summary>
+		/// Whether this database is a hosted account (its administrators get the hosted account
+		/// dashboard in the Tools menu).
+		/// </summary>
+		public bool IsHosted { get; set; }
+
 		public static void ResetCache()
 		{
 			_cached = null;

@@ -83,5 +83,22 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM Locks WHERE LockId = @id", new MySqlParameter( "@id", lockId ) );
 		}
+
+		/// <summary>
+		/// Releases every lock the user's session holds.
+		/// </summary>
+		public void ReleaseLock( int userId, UserTypes userType, string sessionId )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM Locks WHERE UserId = @userId AND UserType = @userType AND SessionId = @sessionId",
+				new MySqlParameter( "@userId", userId ), new MySqlParameter( "@userType", ( int )userType ), new MySqlParameter( "@sessionId", sessionId ) );
+		}
+
+		/// <summary>
+		/// Every lock with its holder's name (column UserName).
+		/// </summary>
+		public DataSet GetAllLocks()
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT l.LockId, l.LockType, l.ItemId, l.UserId, l.SessionId, l.Expires, TRIM(CONCAT(COALESCE(u.FirstName, ''), ' ', COALESCE(u.LastName, ''))) AS UserName FROM Locks l LEFT JOIN Users u ON u.UserId = l.UserId AND l.UserType = 0 ORDER BY l.LockId" );
+		}
 	}
 }

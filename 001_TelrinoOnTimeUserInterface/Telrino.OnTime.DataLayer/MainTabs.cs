@@ -13,6 +13,8 @@ namespace Telrino.OnTime.DataLayer
 		Incidents = 5,
 		Projects = 6,
 		Emails = 7,
+		Dashboard = 8,
+		PlanningBoard = 9,
 		Work = Worklogs
 	}
 }

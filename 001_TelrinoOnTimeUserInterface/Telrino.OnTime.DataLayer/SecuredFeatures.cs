@@ -19,5 +19,9 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditEmailTempaltes = "EditEmailTempaltes";
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
+		public const string TreeViewCustomers = "TreeViewCustomers";
+		public const string TreeViewUsers = "TreeViewUsers";
+		public const string TreeViewReleases = "TreeViewReleases";
+		public const string IncidentEscalation_Manage = "IncidentEscalation_Manage";
 	}
 }

@@ -113,5 +113,46 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
 		}
+
+		/// <summary>
+		/// Whether the role may open the management console: it may use one of its screens.
+		/// </summary>
+		public bool HasManagementAccess()
+		{
+			foreach( string key in new[] { SecuredFeatures.ManageUsers, SecuredFeatures.EditCustomers, SecuredFeatures.EditVersions, SecuredFeatures.EditLookupValues, SecuredFeatures.EditPicklists, SecuredFeatures.EditCustomFields, SecuredFeatures.EditFieldTemplates, SecuredFeatures.EditWorkflow, SecuredFeatures.EditEmailTempaltes, SecuredFeatures.EditOrgSettings, SecuredFeatures.Import } )
+			{
+				if( HasFeatureAccess( key ) )
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Whether the role may see a main tab: roles hold no right per main tab, so every role
+		/// sees every tab the system options show.
+		/// </summary>
+		public bool HasMainTabAccess( MainTabs tab )
+		{
+			return tab != MainTabs.Dashboard && tab != MainTabs.PlanningBoard;
+		}
+
+		/// <summary>
+		/// Whether the role may see a tree tab: the projects tree is everyone's, the others need
+		/// their feature.
+		/// </summary>
+		public bool HasTreeViewTabAccess( UserSettings.TreeViewTabs tab )
+		{
+			switch( tab )
+			{
+				case UserSettings.TreeViewTabs.Customers:
+					return HasFeatureAccess( SecuredFeatures.TreeViewCustomers );
+				case UserSettings.TreeViewTabs.Release:
+					return HasFeatureAccess( SecuredFeatures.TreeViewReleases );
+				default:
+					return true;
+			}
+		}
 	}
 }

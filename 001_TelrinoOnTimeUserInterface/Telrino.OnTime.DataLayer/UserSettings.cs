@@ -87,6 +87,25 @@ namespace Telrino.OnTime.DataLayer
 			HiddenMultiEditFields.RemoveAll( f => f.ItemType == ( int )itemType && f.Name == name );
 		}
 
+		/// <summary>
+		/// The main tabs the user shows, in their order on the tab strip, with the icons and the
+		/// titles of the tabs shown; whether the mini dashboard is shown under the trees.
+		/// </summary>
+		public List<MainTabs> VisibleMainTabs { get; set; } = new List<MainTabs>();
+		public bool ShowMainTabsIcon { get; set; } = true;
+		public bool ShowMainTabsText { get; set; } = true;
+		public bool MiniDashboardVisible { get; set; }
+		public UserDashboardSettings UserDashboardSettings { get; set; } = new UserDashboardSettings();
+		public PlanningBoardSettings PlanningBoardSettings { get; set; } = new PlanningBoardSettings();
+
+		/// <summary>
+		/// The columns an export of each item kind writes, as its export settings' GetSettings gives them.
+		/// </summary>
+		public string DefectsExportSettings { get; set; }
+		public string FeaturesExportSettings { get; set; }
+		public string TasksExportSettings { get; set; }
+		public string IncidentsExportSettings { get; set; }
+
 		public string Serialize()
 		{
 			StringWriter writer = new StringWriter();
@@ -126,6 +145,11 @@ namespace Telrino.OnTime.DataLayer
 			/// </summary>
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
+
+			/// <summary>
+			/// The tree tabs the user shows, in their order on the tab strip.
+			/// </summary>
+			public List<TreeViewTabs> VisibleTreeViewTabs { get; set; } = new List<TreeViewTabs>();
 
 			public UserViewSettings Copy()
 			{
@@ -239,5 +263,27 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public int ItemType { get; set; }
 		public string Name { get; set; }
+	}
+
+	/// <summary>
+	/// Whether the user's dashboard opens when the program starts.
+	/// </summary>
+	[Serializable]
+	public class UserDashboardSettings
+	{
+		public bool ShowOnStartup { get; set; }
+	}
+
+	/// <summary>
+	/// The planning board window's size and place (0 size: the default size).
+	/// </summary>
+	[Serializable]
+	public class PlanningBoardSettings
+	{
+		public int SizeWidth { get; set; }
+		public int SizeHeight { get; set; }
+		public bool IsMaximized { get; set; }
+		public int LocationX { get; set; }
+		public int LocationY { get; set; }
 	}
 }

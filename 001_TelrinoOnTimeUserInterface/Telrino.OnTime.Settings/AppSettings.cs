@@ -29,6 +29,11 @@ namespace Telrino.OnTime.Settings
 		public bool RememberMe { get; set; }
 		public string RememberedPassword { get; set; }
 
+		/// <summary>
+		/// The address Help > Check for updates asks for update information (empty: none).
+		/// </summary>
+		public string UpdateServerUrl { get; set; } = string.Empty;
+
 		public void SetRememberMe( bool rememberMe, string passwordHash )
 		{
 			RememberMe = rememberMe;

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
 
 namespace Telrino.OnTime.Settings
@@ -33,6 +34,21 @@ namespace Telrino.OnTime.Settings
 		public int ProjectWikiHeight { get; set; } = 500;
 		public int AuditTrailsListViewHeight { get; set; } = 500;
 		public int EmailsListViewHeight { get; set; } = 500;
+
+		/// <summary>
+		/// The main window's size and place, the tree panel's width, the mini dashboard's height,
+		/// and its toolbar: where it is docked, whether it is shown, and the buttons the user hid.
+		/// </summary>
+		public int SizeWidth { get; set; } = 1024;
+		public int SizeHeight { get; set; } = 768;
+		public int LocationX { get; set; }
+		public int LocationY { get; set; }
+		public bool IsMaximized { get; set; }
+		public int TreeViewWidth { get; set; } = 250;
+		public int MiniDashboardHeight { get; set; } = 200;
+		public DockStyle MainToolbarDocking { get; set; } = DockStyle.Top;
+		public bool IsMainToolbarVisible { get; set; } = true;
+		public string[] ToolbarHiddenButtons { get; set; }
 
 		/// <summary>
 		/// The split height kept for a main tab; tabs without one of their own share the defects'.
