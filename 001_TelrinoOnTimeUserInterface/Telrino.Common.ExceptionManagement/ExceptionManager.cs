@@ -12,6 +12,14 @@ namespace Telrino.Common.ExceptionManagement
 	/// </summary>
 	public static class ExceptionManager
 	{
+		/// <summary>
+		/// The error log Publish writes.
+		/// </summary>
+		public static string LogPath
+		{
+			get { return Path.Combine( Path.GetDirectoryName( Utils.GetConfigPath() ), "OnTimeErrors.log" ); }
+		}
+
 		public static void Publish( Exception exception )
 		{
 			Publish( exception, null );
@@ -32,7 +40,7 @@ namespace Telrino.Common.ExceptionManagement
 			Trace.WriteLine( text.ToString() );
 			try
 			{
-				File.AppendAllText( Path.Combine( Path.GetDirectoryName( Utils.GetConfigPath() ), "OnTimeErrors.log" ), text.ToString() );
+				File.AppendAllText( LogPath, text.ToString() );
 			}
 			catch( IOException )
 			{

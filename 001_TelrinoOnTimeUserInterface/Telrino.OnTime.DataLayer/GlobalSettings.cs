@@ -108,6 +108,10 @@ namespace Telrino.OnTime.DataLayer
 				replacements.Add( "Features", FeaturePluralString );
 				replacements.Add( "Tasks", TaskPluralString );
 				replacements.Add( "Incidents", IncidentPluralString );
+				foreach( TermReplacement term in TermReplacements )
+				{
+					replacements[term.Term] = term.Replacement;
+				}
 				return replacements;
 			}
 		}
@@ -160,6 +164,12 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public bool IsHosted { get; set; }
 
+		/// <summary>
+		/// The system's own words replaced in the texts of the program for this database (Manage
+		/// system resources), as the item type names are.
+		/// </summary>
+		public List<TermReplacement> TermReplacements { get; set; } = new List<TermReplacement>();
+
 		public static void ResetCache()
 		{
 			_cached = null;
@@ -177,5 +187,12 @@ namespace Telrino.OnTime.DataLayer
 			}
 			_cached = this;
 		}
+	}
+
+	[Serializable]
+	public class TermReplacement
+	{
+		public string Term { get; set; }
+		public string Replacement { get; set; }
 	}
 }

@@ -557,3 +557,23 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- Incident escalations: each escalation is the ordered list of levels (SortOrder) an incident is
+-- moved up through; AllowSkipping lets a level be passed over. The three tree tab rights and the
+-- right to manage escalations.
+CREATE TABLE Escalations (
+	EscalationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	AllowSkipping TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE EscalationLevels (
+	EscalationLevelId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	EscalationId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	SortOrder INT NOT NULL
+);
+
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Customers tree', 0, 'TreeViewCustomers'), ('Users tree', 0, 'TreeViewUsers'), ('Releases tree', 0, 'TreeViewReleases'),
+	('Manage incident escalations', 0, 'IncidentEscalation_Manage');

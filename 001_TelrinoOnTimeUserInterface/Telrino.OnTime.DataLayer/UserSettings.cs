@@ -95,6 +95,7 @@ namespace Telrino.OnTime.DataLayer
 		public bool ShowMainTabsIcon { get; set; } = true;
 		public bool ShowMainTabsText { get; set; } = true;
 		public bool MiniDashboardVisible { get; set; }
+		public bool ShowWelcomeScreen { get; set; } = true;
 		public UserDashboardSettings UserDashboardSettings { get; set; } = new UserDashboardSettings();
 		public PlanningBoardSettings PlanningBoardSettings { get; set; } = new PlanningBoardSettings();
 
