@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Telrino.Common.ExceptionManagement;
+using Telrino.Common.Utilities;
+using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.UserInterface;
+using Telrino.WinControls;
+using Xunit;
+
+namespace OnTime.Tests
+{
+	/// <summary>
+	/// The shell pieces of the main window: its tab strip and toolbar, and the dialogs of its
+	/// Help, Tools and item menus.
+	/// </summary>
+	public class MainFormShellTests
+	{
+		private static T Open<T>( T form ) where T : Form
+		{
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		[Fact]
+		public void TabStripKeepsTheOrderTheMainWindowSaves()
+		{
+			using( Form host = new Form() )
+			{
+				AxoTabStrip strip = new AxoTabStrip { ShowCloseButton = true };
+				Control[] pages = { new Panel(), new Panel(), new Panel(), new Panel() };
+				host.Controls.Add( strip );
+				host.Controls.AddRange( pages );
+				// The main window's saved tabs and its handlers of the strip's events.
+				List<int> visibleTabs = new List<int> { 2, 0 };
+				strip.TabPageVisibleChanged += ( s, e ) => { if( e.TabPage.IsVisible ) visibleTabs.Add( e.TabPage.Tag ); else visibleTabs.Remove( e.TabPage.Tag ); };
+				strip.TabPageMoved += ( s, e ) => { int tab = visibleTabs[e.OldIndex]; visibleTabs.Remove( tab ); visibleTabs.Insert( e.NewIndex, tab ); };
+				Open( host );
+				strip.AddTabPagesRange( new[] { 2, 0, 1, 3 }.Select( i => new AxoCustomTab( i, "Tab " + i, pages[i], visibleTabs.Contains( i ), i ) ) );
+				strip.SelectedTabPageTag = 1;
+				Assert.Equal( 2, strip.SelectedTabPageTag );
+				Assert.True( pages[2].Visible );
+				Assert.False( pages[0].Visible );
+
+				strip.SetTabPageVisible( 3, true );
+				strip.MoveTabPage( 2, 0 );
+				strip.SetTabPageVisible( 2, false );
+				Assert.Equal( new List<int> { 3, 0 }, visibleTabs );
+				Assert.Equal( visibleTabs, strip.VisibleTabPageTags );
+				Assert.Equal( 3, strip.SelectedTabPageTag );
+				Assert.True( pages[3].Visible );
+				Assert.False( pages[2].Visible );
+
+				strip.SetTabPageVisible( 0, false );
+				strip.SetTabPageVisible( 3, false );
+				Assert.Equal( new List<int> { 3 }, strip.VisibleTabPageTags );
+			}
+		}
+
+		[Fact]
+		public void ToolbarHidesTheButtonsOfItsState()
+		{
+			using( Form host = new Form() )
+			{
+				AxoToolStrip strip = new AxoToolStrip();
+				foreach( string name in new[] { "refresh", "reports", "dashboard" } )
+					strip.Items.Add( new ToolStripButton( name ) { Name = name } );
+				host.Controls.Add( strip );
+				Open( host );
+				Assert.Null( strip.GetState() );
+				strip.SetState( Utils.GetResourceManager(), new[] { "dashboard" }, new[] { "reports" } );
+				Assert.False( strip.Items["dashboard"].Visible );
+				Assert.False( strip.Items["reports"].Visible );
+				Assert.Equal( new[] { "dashboard" }, strip.GetState() );
+
+				ToolStripDropDownButton customize = strip.Items.OfType<ToolStripDropDownButton>().Single();
+				Assert.Equal( 2, customize.DropDownItems.Count );
+				customize.DropDownItems[0].PerformClick();
+				Assert.False( strip.Items["refresh"].Visible );
+				strip.SetState( null, null );
+				Assert.Equal( new[] { "refresh", "dashboard" }, strip.GetState() );
+			}
+		}
+
+		[Fact]
+		public void ExportColumnsDialogChoosesTheColumnsAndTheirOrder()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			using( EditGridSettingsForm form = new EditGridSettingsForm() )
+			{
+				form.FormTitle = "res_gridSettings_ExportTitle";
+				form.Settings = new DefectExportSettings();
+				Open( form );
+				Assert.Equal( "Export", form.Text );
+				CheckedListBox columns = FormDriver.Field<CheckedListBox>( form, "columnsCheckedListBox" );
+				columns.SetItemChecked( 0, false );
+				columns.SelectedIndex = 2;
+				FormDriver.Field<Button>( form, "upButton" ).PerformClick();
+				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				Assert.Equal( DialogResult.OK, form.DialogResult );
+
+				DefectExportSettings saved = new DefectExportSettings();
+				saved.SetSettings( form.Settings.GetSettings() );
+				Assert.Equal( new[] { "DefectNumber", "StatusName", "Name" }, saved.ColumnSettings.Take( 3 ).Select( c => c.DataFieldName ) );
+				Assert.False( saved.FindSetting( "DefectNumber" ).IsVisible );
+				Assert.True( saved.FindSetting( "Name" ).IsVisible );
+			}
+		}
+
+		[Fact]
+		public void LockManagerReleasesTheSelectedLocks()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); SELECT 1" );
+				LockManager locks = new LockManager();
+				string lockedBy;
+				locks.AcquireLock( 1, LockTypes.WikiPage, 1, UserTypes.Standard, "a", 5, false, out lockedBy );
+				locks.AcquireLock( 2, LockTypes.WikiPage, 1, UserTypes.Standard, "a", 5, false, out lockedBy );
+				locks.AcquireLock( 3, LockTypes.NotificationSettings, 1, UserTypes.Standard, "b", 5, false, out lockedBy );
+				// Closing the main window releases the locks of its session only.
+				locks.ReleaseLock( 1, UserTypes.Standard, "a" );
+				using( LockManagerForm form = Open( new LockManagerForm() ) )
+				{
+					ListView list = FormDriver.Field<ListView>( form, "locksListView" );
+					Assert.Equal( new[] { "Notification settings", "3", "Ann Admin", "b" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take( 4 ).Select( s => s.Text ) );
+					Assert.Single( list.Items );
+					list.Items[0].Selected = true;
+					FormDriver.Field<Button>( form, "releaseButton" ).PerformClick();
+					Assert.Empty( list.Items );
+				}
+				Assert.Equal( 0, db.Query( "SELECT * FROM Locks" ).Rows.Count );
+			}
+		}
+
+		[Fact]
+		public void EscalationsAreManagedWithTheirLevels()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			using( ManageEscalationsForm form = Open( new ManageEscalationsForm() ) )
+			{
+				foreach( string[] step in new[] { new[] { "addEscalationButton", "Support" }, new[] { "addLevelButton", "First line" }, new[] { "addLevelButton", "Second line" } } )
+					Assert.Equal( 1, FormDriver.AnswerDialogs( "InputBoxForm", box => ManageListTypesFormTests.AnswerInputBox( box, step[1], null ), () => FormDriver.Field<Button>( form, step[0] ).PerformClick() ) );
+				FormDriver.Field<Button>( form, "levelUpButton" ).PerformClick();
+				FormDriver.Field<CheckBox>( form, "allowSkippingCheckBox" ).Checked = true;
+
+				Escalation escalation = new Escalations().GetByEscalationIdWithLevels( ( int )db.Query( "SELECT EscalationId FROM Escalations" ).Rows[0][0] );
+				Assert.Equal( "Support", escalation.Name );
+				Assert.True( escalation.AllowSkipping );
+				Assert.Equal( new[] { "Second line", "First line" }, escalation.EscalationLevels.Select( l => l.Name ) );
+
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => FormDriver.Field<Button>( form, "deleteEscalationButton" ).PerformClick() ) );
+				Assert.Equal( 0, db.Query( "SELECT * FROM EscalationLevels" ).Rows.Count );
+				Assert.Empty( FormDriver.Field<ListBox>( form, "escalationsListBox" ).Items );
+			}
+		}
+
+		[Fact]
+		public void SystemResourcesReplaceWordsOfTheTexts()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				using( ManageSystemResourcesForm form = Open( new ManageSystemResourcesForm() ) )
+				{
+					FormDriver.Field<DataGridView>( form, "termsDataGridView" ).Rows.Add( "project", "product" );
+					FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				}
+				GlobalSettings.ResetCache();
+				Assert.Equal( "Delete product", Utils.GetResourceString( Utils.GetResourceManager(), "deleteProject", GlobalSettings.Get().ItemTypeReplacementStrings ) );
+			}
+		}
+
+		[Fact]
+		public void ErrorLogIsShownAndCleared()
+		{
+			// The log lies beside the configuration file, whose folder the program has made.
+			Directory.CreateDirectory( Path.GetDirectoryName( ExceptionManager.LogPath ) );
+			File.Delete( ExceptionManager.LogPath );
+			ExceptionManager.Publish( new InvalidOperationException( "Lost connection" ) );
+			using( TestDatabase db = new TestDatabase() )
+			using( ExceptionViewerForm form = Open( new ExceptionViewerForm() ) )
+			{
+				Assert.Contains( "Lost connection", FormDriver.Field<TextBox>( form, "logTextBox" ).Text );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => FormDriver.Field<Button>( form, "clearButton" ).PerformClick() ) );
+				Assert.False( File.Exists( ExceptionManager.LogPath ) );
+				Assert.Equal( "No errors have been recorded on this computer.", FormDriver.Field<TextBox>( form, "logTextBox" ).Text );
+			}
+		}
+
+		[Fact]
+		public void WelcomeScreenRemembersWhetherItOpensAtStartUp()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); SELECT 1" );
+				AppDomain.CurrentDomain.SetData( "CurrentUser", new Users().GetByUserId( 1, false ) );
+				try
+				{
+					Assert.True( WelcomeScreen.ShowWelcomeScreen );
+					using( WelcomeScreen form = Open( new WelcomeScreen() ) )
+					{
+						FormDriver.Field<CheckBox>( form, "showOnStartupCheckBox" ).Checked = false;
+						form.Close();
+					}
+					AppDomain.CurrentDomain.SetData( "CurrentUser", new Users().GetByUserId( 1, false ) );
+					Assert.False( WelcomeScreen.ShowWelcomeScreen );
+				}
+				finally
+				{
+					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
+				}
+			}
+		}
+
+		[Fact]
+		public void UpdateCheckShowsWhatTheUpdateServerAnswers()
+		{
+			AvailableUpgrades.ResourceManager = Utils.GetResourceManager();
+			AvailableUpgrades.Url = string.Empty;
+			using( Form form = AvailableUpgrades.Instance )
+				Assert.Equal( "No update information is available.", form.Controls["infoTextBox"].Text );
+
+			using( HttpListener server = new HttpListener() )
+			{
+				server.Prefixes.Add( "http://localhost:47613/" );
+				server.Start();
+				new Thread( () =>
+				{
+					HttpListenerContext context = server.GetContext();
+					byte[] answer = System.Text.Encoding.UTF8.GetBytes( "Version 2.0 is available." );
+					context.Response.OutputStream.Write( answer, 0, answer.Length );
+					context.Response.Close();
+				} ).Start();
+				AvailableUpgrades.Url = "http://localhost:47613/";
+				using( Form form = AvailableUpgrades.Instance )
+					Assert.Equal( "Version 2.0 is available.", form.Controls["infoTextBox"].Text );
+			}
+		}
+	}
+}
