@@ -323,5 +323,26 @@ namespace Telrino.Common.Utilities
 			}
 			return cultures.ToArray();
 		}
+
+		/// <summary>
+		/// Gives the rest of the time slice to another thread.
+		/// </summary>
+		public static void SwitchToThread()
+		{
+			System.Threading.Thread.Yield();
+		}
+
+		/// <summary>
+		/// The field of a sort string ("Name" or "Name DESC").
+		/// </summary>
+		public static string GetSortDisregardingDirection( this string sort )
+		{
+			return sort.EndsWith( " DESC" ) ? sort.Substring( 0, sort.Length - 5 ) : sort.EndsWith( " ASC" ) ? sort.Substring( 0, sort.Length - 4 ) : sort;
+		}
+
+		public static bool IsSortAscending( this string sort )
+		{
+			return !sort.EndsWith( " DESC" );
+		}
 	}
 }

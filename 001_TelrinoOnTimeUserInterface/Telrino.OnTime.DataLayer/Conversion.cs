@@ -67,5 +67,13 @@ namespace Telrino.OnTime.DataLayer
 					return MainTabs.Projects;
 			}
 		}
+
+		/// <summary>
+		/// The attachments of an item of the kind.
+		/// </summary>
+		public static AttachmentSourceTypes ToAttachmentSourceTypes( this ItemTypes itemType )
+		{
+			return ( AttachmentSourceTypes )( int )itemType;
+		}
 	}
 }

@@ -13,6 +13,7 @@ namespace Telrino.OnTime.DataLayer
 		ThisWeek = 4,
 		LastWeek = 5,
 		Last10Days = 6,
-		Last30Days = 7
+		Last30Days = 7,
+		None = All
 	}
 }

@@ -31,8 +31,21 @@ namespace Telrino.OnTime.DataLayer
 			return ColumnSettings.Find( c => c.DataFieldName == dataFieldName );
 		}
 
+		/// <summary>
+		/// The column that groups by the field, or null.
+		/// </summary>
+		public ColumnSetting FindSettingByGroupName( string dataGroupName )
+		{
+			return ColumnSettings.Find( c => c.DataGroupName == dataGroupName );
+		}
+
+		/// <summary>
+		/// The settings as XML; a list that puts the visible columns first gets them first again,
+		/// so a column just hidden leaves the others their places.
+		/// </summary>
 		public string GetSettings()
 		{
+			SortColumns();
 			StringWriter writer = new StringWriter();
 			new XmlSerializer( typeof( List<ColumnSetting> ) ).Serialize( writer, ColumnSettings );
 			return writer.ToString();
@@ -60,6 +73,11 @@ namespace Telrino.OnTime.DataLayer
 				column.IsVisible = saved == null ? column.IsVisible : saved.IsVisible;
 				column.Size = saved == null ? column.Size : saved.Size;
 			}
+			SortColumns();
+		}
+
+		private void SortColumns()
+		{
 			ColumnSettings.Sort( ( a, b ) => VisibleColumnsFirst && a.IsVisible != b.IsVisible ? b.IsVisible.CompareTo( a.IsVisible ) : a.DisplayOrder.CompareTo( b.DisplayOrder ) );
 		}
 

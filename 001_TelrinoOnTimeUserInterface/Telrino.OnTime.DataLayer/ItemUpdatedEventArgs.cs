@@ -7,5 +7,9 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class ItemUpdatedEventArgs : EventArgs
 	{
+		/// <summary>
+		/// The kind of the item saved.
+		/// </summary>
+		public Telrino.OnTime.DataLayer.Items.ItemTypes ItemType { get; set; }
 	}
 }

@@ -557,3 +557,61 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- E-mails of items (ItemType as ItemTypes, ItemId): the ones that came in (IsIncomingMessage) and
+-- the ones sent from the client by UserId; IsAutoReply for the automatic answers, PubliclyViewable
+-- for the customer portal, HasAttachments when it has rows in Attachments; Body is HTML when IsHtml.
+-- UserReadEmailMessages: the messages each user has read. Attachments: files of items (SourceType as
+-- AttachmentSourceTypes, SourceId) or of e-mails (EmailMessageId). Items have a workflow step; the
+-- e-mails list's search fields, and the project features of item e-mails and workflow editing.
+CREATE TABLE EmailMessages (
+	EmailMessageId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	IsIncomingMessage TINYINT(1) NOT NULL DEFAULT 0,
+	IsAutoReply TINYINT(1) NOT NULL DEFAULT 0,
+	PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0,
+	EmailFrom VARCHAR(255) NOT NULL DEFAULT '',
+	EmailTo VARCHAR(1000) NOT NULL DEFAULT '',
+	Subject VARCHAR(1000) NOT NULL DEFAULT '',
+	Body LONGTEXT NULL,
+	IsHtml TINYINT(1) NOT NULL DEFAULT 1,
+	SentDate DATETIME NOT NULL,
+	HasAttachments TINYINT(1) NOT NULL DEFAULT 0,
+	UserId INT NOT NULL DEFAULT 0
+);
+CREATE TABLE UserReadEmailMessages (
+	UserId INT NOT NULL,
+	EmailMessageId INT NOT NULL,
+	PRIMARY KEY (UserId, EmailMessageId)
+);
+CREATE TABLE IF NOT EXISTS Attachments (
+	AttachmentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	SourceType INT NOT NULL DEFAULT 0,
+	SourceId INT NOT NULL DEFAULT 0,
+	EmailMessageId INT NOT NULL DEFAULT 0,
+	FileName VARCHAR(255) NOT NULL,
+	FileData LONGBLOB NOT NULL
+);
+CREATE TABLE IF NOT EXISTS Incidents (
+	IncidentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ProjectId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	Archived TINYINT(1) NOT NULL DEFAULT 0
+);
+ALTER TABLE Defects ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+ALTER TABLE Incidents ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
+	(7, 'Subject', 'Subject', 1), (7, 'EmailFrom', 'From', 2), (7, 'EmailTo', 'To', 3), (7, 'Body', 'Message', 4);
+UPDATE SecurityFeatures SET FeatureKey = CASE FeatureName WHEN 'View defects' THEN 'DefectsView' WHEN 'Edit defects' THEN 'DefectsModify'
+	WHEN 'View features' THEN 'FeaturesView' WHEN 'Edit features' THEN 'FeaturesModify' WHEN 'View tasks' THEN 'TasksView' WHEN 'Edit tasks' THEN 'TasksModify'
+	WHEN 'View incidents' THEN 'IncidentsView' WHEN 'Edit incidents' THEN 'IncidentsModify' ELSE FeatureKey END;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Edit defects in workflow', 1, 'DefectsEditInWorkflow'), ('View defect e-mails', 1, 'DefectsEmails'), ('Send defect e-mails', 1, 'DefectsSendEmail'),
+	('Edit features in workflow', 1, 'FeaturesEditInWorkflow'), ('View feature e-mails', 1, 'FeaturesEmails'), ('Send feature e-mails', 1, 'FeaturesSendEmail'),
+	('Edit tasks in workflow', 1, 'TasksEditInWorkflow'), ('View task e-mails', 1, 'TasksEmails'), ('Send task e-mails', 1, 'TasksSendEmail'),
+	('Edit incidents in workflow', 1, 'IncidentsEditInWorkflow'), ('View incident e-mails', 1, 'IncidentsEmails'), ('Send incident e-mails', 1, 'IncidentsSendEmail');
+INSERT IGNORE INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures;

@@ -39,6 +39,23 @@ namespace Telrino.OnTime.DataLayer
 			}
 		}
 
+		/// <summary>
+		/// The e-mails the user has read (the keys: EmailMessageId), read on first use; new ones
+		/// are stored with Users.UpdateReadMessages.
+		/// </summary>
+		public System.Collections.Hashtable ReadMessages
+		{
+			get
+			{
+				if( _readMessages == null )
+				{
+					_readMessages = Users.GetReadMessages( UserId );
+				}
+				return _readMessages;
+			}
+		}
+		private System.Collections.Hashtable _readMessages;
+
 		internal void LoadPermissions()
 		{
 			_permissions = new SecurityRolePermissions( SecurityRoleId );

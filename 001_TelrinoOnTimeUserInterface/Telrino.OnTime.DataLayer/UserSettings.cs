@@ -87,6 +87,16 @@ namespace Telrino.OnTime.DataLayer
 			HiddenMultiEditFields.RemoveAll( f => f.ItemType == ( int )itemType && f.Name == name );
 		}
 
+		/// <summary>
+		/// The e-mails list: its filters, the field it groups by ("" for none), the search (the
+		/// text, and the field searched) and the details tab shown.
+		/// </summary>
+		public EmailsFilter EmailsFilterSettings { get; set; } = new EmailsFilter();
+		public string EmailsGroupByField { get; set; } = string.Empty;
+		public string EmailsSearchString { get; set; } = string.Empty;
+		public string EmailsSearchField { get; set; } = string.Empty;
+		public int EmailsDetailsTabIndex { get; set; }
+
 		public string Serialize()
 		{
 			StringWriter writer = new StringWriter();

@@ -133,5 +133,30 @@ namespace Telrino.OnTime.DataLayer
 				return BitConverter.ToString( sha.ComputeHash( Encoding.UTF8.GetBytes( userId + ":" + password ) ) ).Replace( "-", "" );
 			}
 		}
+
+		internal static System.Collections.Hashtable GetReadMessages( int userId )
+		{
+			System.Collections.Hashtable readMessages = new System.Collections.Hashtable();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT EmailMessageId FROM UserReadEmailMessages WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					readMessages[( int )row["EmailMessageId"]] = 0;
+				}
+			}
+			return readMessages;
+		}
+
+		/// <summary>
+		/// Stores the e-mails the user has read.
+		/// </summary>
+		public void UpdateReadMessages( User user )
+		{
+			foreach( int emailMessageId in user.ReadMessages.Keys )
+			{
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT IGNORE INTO UserReadEmailMessages (UserId, EmailMessageId) VALUES (@userId, @id)",
+					new MySqlParameter( "@userId", ( object )user.UserId ), new MySqlParameter( "@id", ( object )emailMessageId ) );
+			}
+		}
 	}
 }

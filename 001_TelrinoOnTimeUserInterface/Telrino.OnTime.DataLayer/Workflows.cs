@@ -74,5 +74,16 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM WorkflowSteps WHERE WorkflowId = @id; DELETE FROM Workflows WHERE WorkflowId = @id", new MySqlParameter( "@id", workflowId ) );
 		}
+
+		/// <summary>
+		/// The steps an item at the step may be moved to by the user: every step of its workflow
+		/// (steps carry no transitions or roles), the step itself included.
+		/// </summary>
+		public static WorkflowStepCollection GetAllowedSteps( Workflow workflow, User user, WorkflowStep currentStep )
+		{
+			WorkflowStepCollection steps = new WorkflowStepCollection();
+			steps.AddRange( workflow.WorkflowSteps );
+			return steps;
+		}
 	}
 }

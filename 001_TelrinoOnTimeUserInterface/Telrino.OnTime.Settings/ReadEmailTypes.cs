@@ -6,6 +6,7 @@ namespace Telrino.OnTime.Settings
 	public enum ReadEmailTypes
 	{
 		Instantly = 0,
-		DelayedAmount = 1
+		DelayedAmount = 1,
+		WithDelay = DelayedAmount
 	}
 }

@@ -18,6 +18,11 @@ namespace Telrino.OnTime.Settings
 		/// </summary>
 		public string AuditTrailsGridSettings { get; set; }
 		public int AutoRefresh { get; set; }
+
+		/// <summary>
+		/// The e-mails list's columns as EmailsGridSettings.GetSettings writes them.
+		/// </summary>
+		public string EmailsGridSettings { get; set; }
 	}
 
 	/// <summary>
@@ -33,6 +38,13 @@ namespace Telrino.OnTime.Settings
 		public int ProjectWikiHeight { get; set; } = 500;
 		public int AuditTrailsListViewHeight { get; set; } = 500;
 		public int EmailsListViewHeight { get; set; } = 500;
+
+		/// <summary>
+		/// The names of the e-mails toolbar's hidden buttons, and the e-mails list's sort (a field
+		/// name, " DESC" after it for descending).
+		/// </summary>
+		public string[] EmailsToolbarHiddenButtons { get; set; }
+		public string[] EmailsSortStrings { get; set; } = { "SentDate DESC" };
 
 		/// <summary>
 		/// The split height kept for a main tab; tabs without one of their own share the defects'.

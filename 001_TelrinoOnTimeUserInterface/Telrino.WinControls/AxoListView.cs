@@ -42,6 +42,11 @@ namespace Telrino.WinControls
 			Groups.Insert( index, group );
 		}
 
+		public void AddItem( ListViewItem item )
+		{
+			Items.Add( item );
+		}
+
 		protected override void WndProc( ref Message m )
 		{
 			base.WndProc( ref m );

@@ -55,7 +55,7 @@ namespace OnTime.Tests
 		/// A minimal SMTP server on 127.0.0.1 that takes one session and gives the message data it
 		/// received.
 		/// </summary>
-		private static Task<string> SmtpSink( out int port )
+		internal static Task<string> SmtpSink( out int port )
 		{
 			TcpListener listener = new TcpListener( IPAddress.Loopback, 0 );
 			listener.Start();

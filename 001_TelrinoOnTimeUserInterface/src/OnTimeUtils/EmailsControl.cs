@@ -834,13 +834,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
     }
 
     void Localize() {
-      OnTimeApplication.LocalizeControl(this);
+      Utils.LocalizeControls(this, _rm, "res_", _gs.ItemTypeReplacementStrings);
       foreach (ColumnHeader header in emailsListView.Columns) {
         if (header.Text.StartsWith("res_")) {
           header.Text = Utils.GetResourceString(_rm, header.Text.Remove(0, 4), _gs.ItemTypeReplacementStrings);
         }
       }
-      OnTimeApplication.LocalizeMenuItems(emailsToolStrip.Items);
     }
 
     void PrepareGridColumns() {
