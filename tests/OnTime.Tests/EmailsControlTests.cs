@@ -169,6 +169,31 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// With a delay, a message is marked read only once it has stayed selected for the delay.
+		/// </summary>
+		[Fact]
+		public void MarksReadAfterTheDelay()
+		{
+			using( Seed() )
+			{
+				User ann = new Users().GetByUserId( 1, false );
+				ann.Settings.WindowSettings.ReadEmailSettings.ReadEmailType = Telrino.OnTime.Settings.ReadEmailTypes.DelayedAmount;
+				ann.Settings.WindowSettings.ReadEmailSettings.ReadEmailDelay = 1;
+				new Users().UpdateUserSettings( ann );
+				EmailsControl control = Host( 1 );
+				Select( control, 0 );
+				Select( control, 1 );
+				Assert.True( List( control ).Items[1].Font.Bold );
+				for( DateTime until = DateTime.Now.AddSeconds( 2 ); DateTime.Now < until; )
+				{
+					Application.DoEvents();
+				}
+				Assert.Equal( new[] { true, false, false }, List( control ).Items.Cast<ListViewItem>().Select( i => i.Font.Bold ) );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
 		/// Bob's role sees task e-mails and tasks only: he gets no defect e-mails and may not reply,
 		/// edit the task or change its step. Ann may move the task on in its workflow from the e-mail.
 		/// </summary>
