@@ -48,6 +48,28 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The fields of the record types that can be searched by, by label, after a first row for
+		/// all of them (FieldId -1, TableFieldName "[ALL]", no RecordType).
+		/// </summary>
+		public DataSet GetSearchFields( FieldRecordTypes[] recordTypes )
+		{
+			MySqlParameter[] parameters = new MySqlParameter[recordTypes.Length];
+			string[] names = new string[recordTypes.Length];
+			for( int i = 0; i < recordTypes.Length; i++ )
+			{
+				names[i] = "@recordType" + i;
+				parameters[i] = new MySqlParameter( names[i], ( int )recordTypes[i] );
+			}
+			DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel FROM Fields WHERE RecordType IN (" + ( names.Length > 0 ? string.Join( ", ", names ) : "NULL" ) + ") ORDER BY FieldLabel, FieldId", parameters );
+			DataRow all = ds.Tables[0].NewRow();
+			all["FieldId"] = -1;
+			all["TableFieldName"] = "[ALL]";
+			all["FieldLabel"] = "[All fields]";
+			ds.Tables[0].Rows.InsertAt( all, 0 );
+			return ds;
+		}
+
+		/// <summary>
 		/// The field of a record type stored under the column name, or null when there is none.
 		/// </summary>
 		public Field GetByTableFieldName( string tableFieldName, FieldRecordTypes recordType )

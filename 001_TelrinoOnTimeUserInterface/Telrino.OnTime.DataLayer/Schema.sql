@@ -557,3 +557,8 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- The fields the customers tree searches customers (RecordType 5) and their contacts (6) by.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
+	(5, 'CompanyName', 'Company name', 1), (5, 'CompanyURL', 'Web site', 2),
+	(6, 'FirstName', 'First name', 1), (6, 'LastName', 'Last name', 2), (6, 'Email', 'E-mail', 3);

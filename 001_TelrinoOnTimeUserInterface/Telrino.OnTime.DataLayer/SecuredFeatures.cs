@@ -19,5 +19,6 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditEmailTempaltes = "EditEmailTempaltes";
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
+		public const string General_Modify_Customers = EditCustomers;
 	}
 }

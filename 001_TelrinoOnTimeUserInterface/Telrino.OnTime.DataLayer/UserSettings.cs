@@ -127,6 +127,19 @@ namespace Telrino.OnTime.DataLayer
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
 
+			/// <summary>
+			/// The customers tree: the contact selected (0: none), the search (value, field by
+			/// column name or "[ALL]", and its record type), whether matching customers show all
+			/// their contacts, and the page shown with its size.
+			/// </summary>
+			public int SelectedCustomerContactId { get; set; }
+			public string CustomersTreeSearchValue { get; set; } = string.Empty;
+			public string CustomersTreeSearchFieldString { get; set; } = "[ALL]";
+			public FieldRecordTypes CustomersTreeSearchFieldType { get; set; } = FieldRecordTypes.None;
+			public bool CustomersTreeShowAllContactsForMatchingCustomers { get; set; }
+			public int CustomersTreePageNumber { get; set; } = 1;
+			public int CustomersTreePageSize { get; set; } = 25;
+
 			public UserViewSettings Copy()
 			{
 				return ( UserViewSettings )MemberwiseClone();

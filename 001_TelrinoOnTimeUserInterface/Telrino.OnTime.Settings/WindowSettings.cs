@@ -35,6 +35,11 @@ namespace Telrino.OnTime.Settings
 		public int EmailsListViewHeight { get; set; } = 500;
 
 		/// <summary>
+		/// Whether the customers tree shows its nodes a page at a time.
+		/// </summary>
+		public bool CustomersTreePagingEnabled { get; set; } = true;
+
+		/// <summary>
 		/// The split height kept for a main tab; tabs without one of their own share the defects'.
 		/// </summary>
 		public int GetSplitWindowHeight( MainTabs mainTab )

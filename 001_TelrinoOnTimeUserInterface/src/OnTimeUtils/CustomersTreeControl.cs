@@ -196,12 +196,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
         /// </summary>
         private void Localize()
         {
-            OnTimeApplication.LocalizeControl(this);
-            OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
-            OnTimeApplication.LocalizeMenuItems(tsSearch.Items);
-            OnTimeApplication.LocalizeMenuItems(tsCustomers.Items);
-            OnTimeApplication.LocalizeMenuItems(tsNavigatePrevious.Items);
-            OnTimeApplication.LocalizeMenuItems(tsNavigateNext.Items);
+            Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
 
             // adjust the left and width of the search text box
             int newLeft = lblSearch.Left + lblSearch.Width + lblSearch.Margin.Right + tbSearch.Margin.Left;
@@ -964,7 +959,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
             int newCustValue;
             using (SearchUsersForm form = new SearchUsersForm())
             {
-                form.UserType = UserType.Client;
+                form.UserType = UserTypes.User;
                 form.SearchOnlyCustomers = true;
                 result = form.ShowDialog();
                 if (result != DialogResult.OK || MessageBox.Show(_rm.GetString("manageCustomersForm_Message_MoveContacts"), _rm.GetString("manageCustomersForm_ConfirmMove"), MessageBoxButtons.YesNo) == DialogResult.No)
