@@ -181,7 +181,11 @@ CREATE TABLE Projects (
 
 CREATE TABLE Reports (
 	ReportId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-	Name VARCHAR(255) NOT NULL
+	Name VARCHAR(255) NOT NULL,
+	ReportType INT NOT NULL DEFAULT 0,
+	ReportClass VARCHAR(255) NOT NULL DEFAULT '',
+	ReportSql LONGTEXT NULL,
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
 );
 
 -- Security roles and what each is granted: features (global ones and project ones), projects (0
@@ -557,3 +561,28 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- Reports: ReportType is the kind of report (Report.ReportTypes: 0 defects, 1 features, 2 tasks,
+-- 3 incidents, 4 items, 5 projects, 6 work logs, 7 other); a report shows the rows of its ReportSql,
+-- or with none the list of its item kind. ReportClass names the built-in reports that code runs.
+-- Only active reports are offered. A report shortcut runs a report under a name of its own with its
+-- filter (ParametersSql, a condition on the report's rows) for one user (UserId) or everyone (0).
+-- The feature "Run all ... reports" of a type lets a role run every report of that type; without it,
+-- a role runs the reports granted to it (SecurityRoleReports).
+CREATE TABLE ReportShortcuts (
+	ReportShortcutId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ReportId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	UserId INT NOT NULL DEFAULT 0,
+	ParametersSql LONGTEXT NULL
+);
+INSERT INTO Reports (Name, ReportType, ReportClass) VALUES
+	('Defect details', 0, 'DefectDetailsReport'), ('Feature details', 1, 'FeatureDetailsReport'),
+	('Task details', 2, 'TaskDetailsReport'), ('Project list', 5, '');
+INSERT INTO ReportShortcuts (ReportId, Name) SELECT ReportId, Name FROM Reports;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Run all defect reports', 0, 'Reports_Defect'), ('Run all feature reports', 0, 'Reports_Feature'),
+	('Run all task reports', 0, 'Reports_Task'), ('Run all incident reports', 0, 'Reports_Incident'),
+	('Run all item reports', 0, 'Reports_Items'), ('Run all project reports', 0, 'Reports_Project'),
+	('Run all work log reports', 0, 'Reports_WorkLog'), ('Run all other reports', 0, 'Reports_Other');
+INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey LIKE 'Reports\_%';

@@ -113,5 +113,46 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
 		}
+
+		private HashSet<int> _reportIds;
+		private HashSet<string> _reportClasses;
+
+		/// <summary>
+		/// Whether the role may run the report: an administrator role runs every report, another
+		/// role those granted to it.
+		/// </summary>
+		public bool HasReportAccess( int reportId )
+		{
+			return _isAdmin || LoadReports().Contains( reportId );
+		}
+
+		/// <summary>
+		/// Whether the role may run the built-in report of the class (Reports.ReportClass).
+		/// </summary>
+		public bool HasReportAccess( string reportClass )
+		{
+			LoadReports();
+			return _isAdmin || _reportClasses.Contains( reportClass );
+		}
+
+		private HashSet<int> LoadReports()
+		{
+			if( _reportIds == null )
+			{
+				_reportIds = new HashSet<int>();
+				_reportClasses = new HashSet<string>();
+				using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+					"SELECT r.ReportId, r.ReportClass FROM Reports r JOIN SecurityRoleReports rr ON rr.ReportId = r.ReportId WHERE rr.SecurityRoleId = @roleId",
+					new MySqlParameter( "@roleId", _role == null ? -1 : _role.SecurityRoleId ) ) )
+				{
+					foreach( DataRow row in ds.Tables[0].Rows )
+					{
+						_reportIds.Add( ( int )row["ReportId"] );
+						_reportClasses.Add( ( string )row["ReportClass"] );
+					}
+				}
+			}
+			return _reportIds;
+		}
 	}
 }
