@@ -78,6 +78,7 @@ namespace CrystalDecisions.Windows.Forms
 			_textBox.ReadOnly = true;
 			_textBox.ScrollBars = ScrollBars.Both;
 			_textBox.WordWrap = false;
+			_textBox.TabStop = false;
 			_textBox.Dock = DockStyle.Fill;
 			Controls.Add( _textBox );
 		}

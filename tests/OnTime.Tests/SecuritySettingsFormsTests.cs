@@ -49,7 +49,6 @@ namespace OnTime.Tests
 			using( TestDatabase db = new TestDatabase() )
 			{
 				AddProjects( db );
-				db.Query( "INSERT INTO Reports (ReportId, Name) VALUES (1, 'Project summary'), (2, 'Defect list'); SELECT 1" );
 				using( SecuritySettingsForm form = Open( new SecuritySettingsForm() ) )
 				{
 					ComboBox roles = FormDriver.Field<ComboBox>( form, "securityRoleComboBox" );
@@ -59,7 +58,7 @@ namespace OnTime.Tests
 					TreeView projects = FormDriver.Field<TreeView>( form, "projectsTreeView" );
 					// The administrator role has everything, locked.
 					Assert.Equal( "Administrators", roles.Text );
-					Assert.Equal( new[] { 17, 24, 2 }, new[] { features.CheckedItems.Count, projectFeatures.CheckedItems.Count, reports.CheckedItems.Count } );
+					Assert.Equal( new[] { 25, 24, 4 }, new[] { features.CheckedItems.Count, projectFeatures.CheckedItems.Count, reports.CheckedItems.Count } );
 					Assert.True( projects.Nodes[0].Checked && projects.Nodes[0].Nodes[1].Checked );
 					Assert.False( features.Enabled || projects.Enabled || FormDriver.Field<Button>( form, "deleteRoleButton" ).Enabled );
 					Assert.Equal( 2, projects.ImageList.Images.Count );
@@ -91,7 +90,8 @@ namespace OnTime.Tests
 				}
 				Assert.Equal( new[] { 1, 16 }, Ids( db, "SecurityRoleFeatures", "SecurityFeatureId", 2 ) );
 				Assert.Equal( new[] { 1 }, Ids( db, "SecurityRoleProjects", "ProjectId", 2 ) );
-				Assert.Equal( new[] { 1 }, Ids( db, "SecurityRoleReports", "ReportId", 2 ) );
+				// The new database's reports by name: defect details, feature details, ...
+				Assert.Equal( new[] { 2 }, Ids( db, "SecurityRoleReports", "ReportId", 2 ) );
 				// The first task field by label: "Assigned to".
 				Assert.Equal( new[] { 15 }, Ids( db, "SecurityRoleFields", "FieldId", 2 ) );
 
