@@ -10,7 +10,7 @@ namespace Telrino.OnTime.DataLayer
 			return ( FieldRecordTypes )( int )filterType;
 		}
 
-		public static FieldRecordTypes ToFieldRecordType( ItemTypes itemType )
+		public static FieldRecordTypes ToFieldRecordType( this ItemTypes itemType )
 		{
 			return ( FieldRecordTypes )( int )itemType;
 		}
@@ -66,6 +66,19 @@ namespace Telrino.OnTime.DataLayer
 				default:
 					return MainTabs.Projects;
 			}
+		}
+
+		/// <summary>
+		/// The lock of an item of the kind, and the item kind of such a lock.
+		/// </summary>
+		public static LockTypes ToLockType( this ItemTypes itemType )
+		{
+			return ( LockTypes )( ( int )itemType + ( int )LockTypes.Defect );
+		}
+
+		public static ItemTypes ToItemType( this LockTypes lockType )
+		{
+			return ( ItemTypes )( ( int )lockType - ( int )LockTypes.Defect );
 		}
 	}
 }

@@ -131,6 +131,15 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The name of the kind, plural or (without the plural's final "s") for one item.
+		/// </summary>
+		public string GetItemReplacementString( ItemTypes itemType, bool plural )
+		{
+			string name = GetItemReplacementString( itemType );
+			return plural || !name.EndsWith( "s" ) ? name : name.Substring( 0, name.Length - 1 );
+		}
+
+		/// <summary>
 		/// The settings of the current database, read once and then served from the cache until
 		/// ResetCache is called.
 		/// </summary>

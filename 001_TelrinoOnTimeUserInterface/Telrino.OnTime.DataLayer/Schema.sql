@@ -557,3 +557,42 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- Releases: the tree of releases (ParentReleaseId 0: at the top), each of a release type and one of
+-- its status types; dates not after 1900-01-01 stand for none. ReleaseProjects: the projects a
+-- release is for. Items (ReleaseId, 0: none) belong to a release; the release field of each item
+-- kind, and the features that let users add, edit and delete releases. ProjectWorkflowSettings: the
+-- workflow the items of a kind follow in a project.
+CREATE TABLE Releases (
+	ReleaseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentReleaseId INT NOT NULL DEFAULT 0,
+	ReleaseTypeId INT NOT NULL,
+	ReleaseStatusTypeId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StartDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	DueDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ReleaseProjects (
+	ReleaseId INT NOT NULL,
+	ProjectId INT NOT NULL,
+	PRIMARY KEY (ReleaseId, ProjectId)
+);
+
+ALTER TABLE Defects ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
+	SELECT r.RecordType, 'ReleaseId', 'Release', 6 FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Add releases', 0, 'ReleasesAdd'), ('Edit releases', 0, 'ReleasesEdit'), ('Delete releases', 0, 'ReleasesDelete');
+INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('ReleasesAdd', 'ReleasesEdit', 'ReleasesDelete');
+
+CREATE TABLE ProjectWorkflowSettings (
+	ProjectId INT NOT NULL,
+	ItemType INT NOT NULL,
+	WorkflowId INT NOT NULL,
+	PRIMARY KEY (ProjectId, ItemType)
+);

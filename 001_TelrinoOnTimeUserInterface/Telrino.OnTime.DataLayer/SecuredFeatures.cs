@@ -19,5 +19,11 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditEmailTempaltes = "EditEmailTempaltes";
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
+
+		// The releases tree: adding, editing and deleting releases, and its button to the release types.
+		public const string ReleasesAdd = "ReleasesAdd";
+		public const string ReleasesEdit = "ReleasesEdit";
+		public const string ReleasesDelete = "ReleasesDelete";
+		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
 	}
 }

@@ -14,13 +14,20 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class SecurityRolePermissions
 	{
-		private readonly bool _isAdmin;
-		private readonly SecurityRole _role;
+		private readonly int _securityRoleId;
+		private bool _isAdmin;
+		private SecurityRole _role;
 		private readonly HashSet<int> _fieldIds = new HashSet<int>();
 		private readonly HashSet<int> _projectIds = new HashSet<int>();
 		private readonly HashSet<string> _featureKeys = new HashSet<string>();
 
 		public SecurityRolePermissions( int securityRoleId )
+		{
+			_securityRoleId = securityRoleId;
+			Load( securityRoleId );
+		}
+
+		private void Load( int securityRoleId )
 		{
 			SecurityRole role = new SecurityRoles().GetBySecurityRoleId( securityRoleId );
 			_role = role;
@@ -112,6 +119,32 @@ namespace Telrino.OnTime.DataLayer
 		public bool HasProjectFeatureAccess( int projectId, SecuredProjectFeatures feature )
 		{
 			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
+		}
+
+		/// <summary>
+		/// Reads the role's permissions again.
+		/// </summary>
+		public void ResetCache()
+		{
+			_fieldIds.Clear();
+			_projectIds.Clear();
+			_featureKeys.Clear();
+			Load( _securityRoleId );
+		}
+
+		/// <summary>
+		/// Whether the role may edit the field: it is among the role's fields, or the role does not
+		/// restrict the fields of the field's item kind.
+		/// </summary>
+		public bool HasFieldAccess( int fieldId )
+		{
+			if( _isAdmin || _role == null || _fieldIds.Contains( fieldId ) )
+			{
+				return true;
+			}
+			object recordType = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT RecordType FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) );
+			ItemTypes itemType = recordType == null ? ItemTypes.Incident : ( ItemTypes )( int )recordType;
+			return !( itemType == ItemTypes.Defect && _role.UseDefectFields || itemType == ItemTypes.Feature && _role.UseFeatureFields || itemType == ItemTypes.Task && _role.UseTaskFields );
 		}
 	}
 }

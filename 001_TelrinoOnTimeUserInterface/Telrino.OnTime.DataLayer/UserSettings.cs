@@ -87,6 +87,21 @@ namespace Telrino.OnTime.DataLayer
 			HiddenMultiEditFields.RemoveAll( f => f.ItemType == ( int )itemType && f.Name == name );
 		}
 
+		/// <summary>
+		/// The order of the releases tree (Name, StartDate or DueDate, " DESC" after it for
+		/// descending) and the dates its nodes show after the names.
+		/// </summary>
+		public string ReleasesSortString { get; set; } = "Name";
+		public DatesShownOnTreeFlags DateOnReleaseTree { get; set; }
+
+		[Flags]
+		public enum DatesShownOnTreeFlags
+		{
+			None = 0,
+			StartDate = 1,
+			DueDate = 2
+		}
+
 		public string Serialize()
 		{
 			StringWriter writer = new StringWriter();
@@ -126,6 +141,12 @@ namespace Telrino.OnTime.DataLayer
 			/// </summary>
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
+
+			/// <summary>
+			/// The release selected in the releases tree (0: all releases), and the releases collapsed there.
+			/// </summary>
+			public int SelectedReleaseId { get; set; }
+			public List<int> ReleasesTreeCollapsedReleases { get; set; } = new List<int>();
 
 			public UserViewSettings Copy()
 			{

@@ -7,6 +7,7 @@ namespace Telrino.OnTime.DataLayer
 	public enum UserTypes
 	{
 		Standard = 0,
-		User = 1
+		User = 1,
+		Employee = Standard
 	}
 }

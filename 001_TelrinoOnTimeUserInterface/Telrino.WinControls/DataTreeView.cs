@@ -42,6 +42,10 @@ namespace Telrino.WinControls
 				{
 					TreeNode node = new TreeNode( row[DataTextField].ToString() );
 					node.Tag = Convert.ToInt32( row[DataTagField] );
+					if( !string.IsNullOrEmpty( ToolTipField ) )
+					{
+						node.ToolTipText = GetToolTip != null ? GetToolTip( row.Row ) : row[ToolTipField].ToString();
+					}
 					nodes[( int )node.Tag] = node;
 				}
 				foreach( DataRowView row in DataTableSource.DefaultView )
@@ -58,6 +62,7 @@ namespace Telrino.WinControls
 					}
 				}
 			}
+			ShowNodeToolTips = !string.IsNullOrEmpty( ToolTipField );
 			EndUpdate();
 		}
 
@@ -102,6 +107,50 @@ namespace Telrino.WinControls
 					yield return child;
 				}
 			}
+		}
+
+		/// <summary>
+		/// With a tool tip field set, nodes show tool tips: the text GetToolTip makes of the row,
+		/// or else the field's value.
+		/// </summary>
+		public string ToolTipField { get; set; }
+		public Func<DataRow, string> GetToolTip { get; set; }
+
+		/// <summary>
+		/// Collapses the nodes tagged with the ids given and selects the node tagged with the
+		/// selected id (no node when no node has it).
+		/// </summary>
+		public void SetTreeState( int selectedTag, List<int> collapsedTags )
+		{
+			TreeNode selected = null;
+			foreach( TreeNode node in AllNodes( Nodes ) )
+			{
+				if( collapsedTags != null && node.Tag is int && collapsedTags.Contains( ( int )node.Tag ) )
+				{
+					node.Collapse();
+				}
+				if( selected == null && node.Tag is int && ( int )node.Tag == selectedTag )
+				{
+					selected = node;
+				}
+			}
+			SelectedNode = selected;
+		}
+
+		/// <summary>
+		/// The tags of the nodes with children that are collapsed.
+		/// </summary>
+		public List<int> GetCollapsedNodes()
+		{
+			List<int> tags = new List<int>();
+			foreach( TreeNode node in AllNodes( Nodes ) )
+			{
+				if( node.Nodes.Count > 0 && !node.IsExpanded && node.Tag is int )
+				{
+					tags.Add( ( int )node.Tag );
+				}
+			}
+			return tags;
 		}
 	}
 }

@@ -137,7 +137,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                 || DesignMode)
                 return;
 
-            OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
+            Utils.LocalizeControls(contextMenu, _rm, "res_", _gs.ItemTypeReplacementStrings);
             CheckShownDatesMenuItem();
             _loaded = true;
         }

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using MySqlConnector;
+using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// An item (a defect, feature or task: a row of the kind's table) with the values screens
+	/// change on it; OnTimeItems reads and stores it.
+	/// </summary>
+	public class OnTimeItem
+	{
+		public ItemTypes ItemType { get; set; }
+		public int ItemId { get; set; }
+		public int ProjectId { get; set; }
+		public int ReleaseId { get; set; }
+		public string Name { get; set; }
+
+		/// <summary>
+		/// Stores a copy of the item as a new one: the stored values, with the name, project and
+		/// release it has here. Returns the copy.
+		/// </summary>
+		public OnTimeItem Duplicate( User user, GlobalSettings gs )
+		{
+			OnTimeItems items = OnTimeItems.GetOnTimeItems( ItemType );
+			List<string> columns = new List<string>();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT * FROM " + items.TableName + " LIMIT 0" ) )
+			{
+				foreach( DataColumn column in ds.Tables[0].Columns )
+				{
+					if( column.ColumnName != items.IdColumn && column.ColumnName != "LastUpdatedDateTime" && column.ColumnName != "Name" && column.ColumnName != "ProjectId" && column.ColumnName != "ReleaseId" )
+					{
+						columns.Add( column.ColumnName );
+					}
+				}
+			}
+			string list = string.Join( ", ", columns.ToArray() );
+			OnTimeItem copy = ( OnTimeItem )MemberwiseClone();
+			copy.ItemId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
+				"INSERT INTO " + items.TableName + " (Name, ProjectId, ReleaseId, " + list + ") SELECT @name, @projectId, @releaseId, " + list + " FROM " + items.TableName + " WHERE " + items.IdColumn + " = @id; SELECT LAST_INSERT_ID();",
+				new MySqlParameter( "@name", Name ), new MySqlParameter( "@projectId", ProjectId ), new MySqlParameter( "@releaseId", ReleaseId ), new MySqlParameter( "@id", ItemId ) ) );
+			return copy;
+		}
+	}
+
+	/// <summary>
+	/// An incident, known by its number.
+	/// </summary>
+	public class Incident : OnTimeItem
+	{
+		public string IncidentNumber
+		{
+			get { return ItemId.ToString(); }
+		}
+	}
+}
