@@ -186,7 +186,7 @@ namespace Telrino.OnTime.DataLayer
 						foreach( DataRow row in ds.Tables[0].Rows )
 						{
 							string lockedBy;
-							int lockId = lockManager.AcquireLock( ( int )row["ItemId"], lockType, user.UserId, UserTypes.Employee, sessionId, timeout, false, out lockedBy );
+							int lockId = lockManager.AcquireLock( ( int )row["ItemId"], lockType, user.UserId, UserTypes.Standard, sessionId, timeout, false, out lockedBy );
 							if( lockId == 0 )
 							{
 								if( !problemItems.ContainsKey( lockType ) )

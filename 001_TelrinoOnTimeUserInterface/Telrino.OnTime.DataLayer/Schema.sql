@@ -561,8 +561,7 @@ CREATE TABLE EmailAccounts (
 -- Releases: the tree of releases (ParentReleaseId 0: at the top), each of a release type and one of
 -- its status types; dates not after 1900-01-01 stand for none. ReleaseProjects: the projects a
 -- release is for. Items (ReleaseId, 0: none) belong to a release; the release field of each item
--- kind, and the features that let users add, edit and delete releases. ProjectWorkflowSettings: the
--- workflow the items of a kind follow in a project.
+-- kind; adding, editing and deleting releases is the feature "Manage releases".
 CREATE TABLE Releases (
 	ReleaseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	ParentReleaseId INT NOT NULL DEFAULT 0,
@@ -586,13 +585,4 @@ ALTER TABLE Features ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
 ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
 INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
 	SELECT r.RecordType, 'ReleaseId', 'Release', 6 FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
-INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
-	('Add releases', 0, 'ReleasesAdd'), ('Edit releases', 0, 'ReleasesEdit'), ('Delete releases', 0, 'ReleasesDelete');
-INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('ReleasesAdd', 'ReleasesEdit', 'ReleasesDelete');
-
-CREATE TABLE ProjectWorkflowSettings (
-	ProjectId INT NOT NULL,
-	ItemType INT NOT NULL,
-	WorkflowId INT NOT NULL,
-	PRIMARY KEY (ProjectId, ItemType)
-);
+UPDATE SecurityFeatures SET FeatureKey = 'ManageReleases' WHERE FeatureName = 'Manage releases' AND FeatureKey IS NULL;

@@ -20,10 +20,10 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
 
-		// The releases tree: adding, editing and deleting releases, and its button to the release types.
-		public const string ReleasesAdd = "ReleasesAdd";
-		public const string ReleasesEdit = "ReleasesEdit";
-		public const string ReleasesDelete = "ReleasesDelete";
+		// The releases tree: adding, editing and deleting releases ("Manage releases"), and its button to the release types.
+		public const string ReleasesAdd = "ManageReleases";
+		public const string ReleasesEdit = ReleasesAdd;
+		public const string ReleasesDelete = ReleasesAdd;
 		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
 	}
 }

@@ -7,7 +7,6 @@ namespace Telrino.OnTime.DataLayer
 	public enum UserTypes
 	{
 		Standard = 0,
-		User = 1,
-		Employee = Standard
+		User = 1
 	}
 }

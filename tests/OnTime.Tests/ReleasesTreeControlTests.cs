@@ -77,7 +77,8 @@ namespace OnTime.Tests
 				Assert.Equal( new[] { "Version 1", "Old" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select( n => n.Text ) );
 
 				Click( control, "showDueDateToolStripMenuItem" );
-				Assert.Equal( "Version 1 (" + new DateTime( 2024, 6, 30 ).ToString( "d" ) + ")", Node( tree, "Version 1 (" + new DateTime( 2024, 6, 30 ).ToString( "d" ) + ")" ).Text );
+				// Due dates show after the names of the releases that have one; renaming in place is then off.
+				Assert.Equal( new[] { "Version 1 (" + new DateTime( 2024, 6, 30 ).ToString( "d" ) + ")", "Old" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select( n => n.Text ) );
 				Assert.False( tree.LabelEdit );
 
 				int changes = 0;

@@ -881,7 +881,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                             // A lock id of 0 means the lock was refused. errorMsg can then hold a
                             // name to show in the message.
                             lockId = lockManager.AcquireLock(itemId, lockType, _currentUser.UserId,
-                                                            UserTypes.Employee, ApplicationCheck.LockSessionId,
+                                                            UserTypes.Standard, ApplicationCheck.LockSessionId,
                                                             _gs.LockTimeout,
                                                             multipleItems, out errorMsg);
                             if(lockId == 0)
