@@ -558,6 +558,11 @@ CREATE TABLE EmailAccounts (
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
 
+-- The fields the customers tree searches customers (RecordType 5) and their contacts (6) by.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
+	(5, 'CompanyName', 'Company name', 1), (5, 'CompanyURL', 'Web site', 2),
+	(6, 'FirstName', 'First name', 1), (6, 'LastName', 'Last name', 2), (6, 'Email', 'E-mail', 3);
+
 -- Releases: the tree of releases (ParentReleaseId 0: at the top), each of a release type and one of
 -- its status types; dates not after 1900-01-01 stand for none. ReleaseProjects: the projects a
 -- release is for. Items (ReleaseId, 0: none) belong to a release; the release field of each item
