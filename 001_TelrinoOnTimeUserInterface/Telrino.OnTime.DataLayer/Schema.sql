@@ -591,3 +591,32 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Run all item reports', 0, 'Reports_Items'), ('Run all project reports', 0, 'Reports_Project'),
 	('Run all work log reports', 0, 'Reports_WorkLog'), ('Run all other reports', 0, 'Reports_Other');
 INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey LIKE 'Reports\_%';
+
+-- Releases: the tree of releases (ParentReleaseId 0: at the top), each of a release type and one of
+-- its status types; dates not after 1900-01-01 stand for none. ReleaseProjects: the projects a
+-- release is for. Items (ReleaseId, 0: none) belong to a release; the release field of each item
+-- kind; adding, editing and deleting releases is the feature "Manage releases".
+CREATE TABLE Releases (
+	ReleaseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentReleaseId INT NOT NULL DEFAULT 0,
+	ReleaseTypeId INT NOT NULL,
+	ReleaseStatusTypeId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StartDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	DueDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ReleaseProjects (
+	ReleaseId INT NOT NULL,
+	ProjectId INT NOT NULL,
+	PRIMARY KEY (ReleaseId, ProjectId)
+);
+
+ALTER TABLE Defects ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
+	SELECT r.RecordType, 'ReleaseId', 'Release', 6 FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
+UPDATE SecurityFeatures SET FeatureKey = 'ManageReleases' WHERE FeatureName = 'Manage releases' AND FeatureKey IS NULL;

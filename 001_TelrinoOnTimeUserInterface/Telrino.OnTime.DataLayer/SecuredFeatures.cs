@@ -20,5 +20,11 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
 		public const string General_Modify_Customers = EditCustomers;
+
+		// The releases tree: adding, editing and deleting releases ("Manage releases"), and its button to the release types.
+		public const string ReleasesAdd = "ManageReleases";
+		public const string ReleasesEdit = ReleasesAdd;
+		public const string ReleasesDelete = ReleasesAdd;
+		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
 	}
 }
