@@ -140,6 +140,13 @@ namespace Telrino.OnTime.DataLayer
 			public int CustomersTreePageNumber { get; set; } = 1;
 			public int CustomersTreePageSize { get; set; } = 25;
 
+			/// <summary>
+			/// The users tree: the user selected (0: none) and the text its users' names or
+			/// e-mail addresses must hold (empty: all users).
+			/// </summary>
+			public int SelectedUserId { get; set; }
+			public string UsersTreeFilter { get; set; } = string.Empty;
+
 			public UserViewSettings Copy()
 			{
 				return ( UserViewSettings )MemberwiseClone();

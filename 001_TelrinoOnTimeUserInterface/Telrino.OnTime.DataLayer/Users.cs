@@ -164,5 +164,22 @@ namespace Telrino.OnTime.DataLayer
 				return BitConverter.ToString( sha.ComputeHash( Encoding.UTF8.GetBytes( userId + ":" + password ) ) ).Replace( "-", "" );
 			}
 		}
+
+		#region Users tree
+
+		/// <summary>
+		/// The users (UserId, FirstName, LastName, Email, SecurityRoleId) with their role's name
+		/// (RoleName), by role and name; only those whose name or e-mail holds the filter when one
+		/// is given.
+		/// </summary>
+		public DataSet GetUsersTree( string filter )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT u.UserId, u.FirstName, u.LastName, u.Email, u.SecurityRoleId, COALESCE(r.RoleName, '') AS RoleName FROM Users u LEFT JOIN SecurityRoles r ON r.SecurityRoleId = u.SecurityRoleId" +
+				" WHERE @filter = '' OR CONCAT(u.FirstName, ' ', u.LastName, ' ', u.Email) LIKE CONCAT('%', @filter, '%') ORDER BY RoleName, u.SecurityRoleId, u.LastName, u.FirstName, u.UserId",
+				new MySqlParameter( "@filter", filter ?? string.Empty ) );
+		}
+
+		#endregion
 	}
 }

@@ -101,5 +101,39 @@ namespace Telrino.OnTime.DataLayer
 				"INSERT INTO WikiPageHistory (WikiPageId, ProjectId, Title, Body, AuditType, UserId, UserType, ChangeDateTime, CommentId) VALUES (@id, @projectId, @title, @body, @auditType, @userId, @userType, NOW(6), @commentId)",
 				parameters );
 		}
+
+		#region Projects tab
+
+		/// <summary>
+		/// The pages of the project (WikiPageId, Title), by title.
+		/// </summary>
+		public DataSet GetByProjectId( int projectId )
+		{
+			DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT WikiPageId, Title FROM WikiPages WHERE ProjectId = @projectId ORDER BY Title, WikiPageId",
+				new MySqlParameter( "@projectId", projectId ) );
+			ds.Tables[0].PrimaryKey = new DataColumn[] { ds.Tables[0].Columns["WikiPageId"] };
+			return ds;
+		}
+
+		/// <summary>
+		/// Deletes the page; its last version stays in the history as deleted by the user, so the
+		/// history can bring it back.
+		/// </summary>
+		public void Delete( WikiPage page, User user )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
+				"INSERT INTO WikiPageHistory (WikiPageId, ProjectId, Title, Body, AuditType, UserId, UserType, ChangeDateTime) VALUES (@id, @projectId, @title, @body, @auditType, @userId, @userType, NOW(6));" +
+				"DELETE FROM WikiPages WHERE WikiPageId = @id",
+				new MySqlParameter( "@id", page.WikiPageId ),
+				new MySqlParameter( "@projectId", page.ProjectId ),
+				new MySqlParameter( "@title", page.Title ),
+				new MySqlParameter( "@body", page.Body ?? string.Empty ),
+				new MySqlParameter( "@auditType", ( int )WikiPageHistoryType.PageDeleted ),
+				new MySqlParameter( "@userId", user.UserId ),
+				new MySqlParameter( "@userType", ( object )( int )UserTypes.Standard ) );
+		}
+
+		#endregion
 	}
 }

@@ -51,6 +51,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: return IncidentsListViewHeight;
 				case MainTabs.AuditTrails: return AuditTrailsListViewHeight;
 				case MainTabs.Emails: return EmailsListViewHeight;
+				case MainTabs.Projects: return ProjectWikiHeight;
 				default: return DefectsListViewHeight;
 			}
 		}
@@ -64,6 +65,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: IncidentsListViewHeight = height; break;
 				case MainTabs.AuditTrails: AuditTrailsListViewHeight = height; break;
 				case MainTabs.Emails: EmailsListViewHeight = height; break;
+				case MainTabs.Projects: ProjectWikiHeight = height; break;
 				default: DefectsListViewHeight = height; break;
 			}
 		}
