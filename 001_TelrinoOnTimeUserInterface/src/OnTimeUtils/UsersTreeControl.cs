@@ -139,6 +139,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                 usersTree.Nodes.Clear();
                 TreeNode root = CreateTreeNode(NodeType.Role, 0, _rm.GetString("usersTree_AllUsers"));
                 usersTree.Nodes.Add(root);
+                TreeNode selected = root;
                 TreeNode roleNode = null;
                 using (DataSet ds = new Users().GetUsersTree(_currentUser.Settings.UserView.UsersTreeFilter))
                 {
@@ -156,21 +157,18 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                         roleNode.Nodes.Add(userNode);
                         if (userId == selectedUserId)
                         {
-                            usersTree.SelectedNode = userNode;
+                            selected = userNode;
                         }
                     }
                 }
                 root.ExpandAll();
-                if (usersTree.SelectedNode == null)
+                usersTree.SelectedNode = selected;
+                if (selected == root && selectedUserId != 0)
                 {
-                    usersTree.SelectedNode = root;
-                    if (selectedUserId != 0)
+                    _currentUser.Settings.UserView.SelectedUserId = 0;
+                    if (_loaded)
                     {
-                        _currentUser.Settings.UserView.SelectedUserId = 0;
-                        if (_loaded)
-                        {
-                            Raise(SelectedUserChanged);
-                        }
+                        Raise(SelectedUserChanged);
                     }
                 }
             }
