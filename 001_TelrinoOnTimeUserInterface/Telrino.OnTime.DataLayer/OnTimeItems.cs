@@ -6,7 +6,7 @@ using Telrino.OnTime.DataLayer.Items;
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// The items of one kind (tables Defects, Features, Tasks, Incidents).
+	/// The items of one kind (table Defects, Features, Tasks or Incidents, keyed by DefectId ...).
 	/// </summary>
 	public class OnTimeItems
 	{
@@ -15,14 +15,10 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		internal static readonly string[] Kinds = { "Defect", "Feature", "Task", "Incident" };
 		private readonly ItemTypes _itemType;
-		private readonly string _table;
-		private readonly string _idColumn;
 
-		private OnTimeItems( ItemTypes itemType )
+		protected OnTimeItems( ItemTypes itemType )
 		{
 			_itemType = itemType;
-			_table = Kinds[( int )itemType] + "s";
-			_idColumn = Kinds[( int )itemType] + "Id";
 		}
 
 		public static OnTimeItems GetOnTimeItems( ItemTypes itemType )
@@ -30,39 +26,48 @@ namespace Telrino.OnTime.DataLayer
 			return new OnTimeItems( itemType );
 		}
 
+		internal string TableName
+		{
+			get { return Kinds[( int )_itemType] + "s"; }
+		}
+
+		internal string IdColumn
+		{
+			get { return Kinds[( int )_itemType] + "Id"; }
+		}
+
 		/// <summary>
-		/// The item with the id, or null when there is none.
+		/// The item, or null when there is none with the id.
 		/// </summary>
 		public OnTimeItem GetByItemId( int itemId )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
-				"SELECT ProjectId, WorkflowStepId, Name, Description FROM " + _table + " WHERE " + _idColumn + " = @id", new MySqlParameter( "@id", itemId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT Name, Description, ProjectId, ReleaseId, WorkflowStepId FROM " + TableName + " WHERE " + IdColumn + " = @id", new MySqlParameter( "@id", itemId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 )
 				{
 					return null;
 				}
 				DataRow row = ds.Tables[0].Rows[0];
-				OnTimeItem item = new OnTimeItem();
+				OnTimeItem item = _itemType == ItemTypes.Incident ? new Incident() : new OnTimeItem();
 				item.ItemType = _itemType;
 				item.ItemId = itemId;
-				item.ProjectId = ( int )row["ProjectId"];
-				item.WorkflowStepId = ( int )row["WorkflowStepId"];
 				item.Name = ( string )row["Name"];
+				item.ProjectId = ( int )row["ProjectId"];
+				item.ReleaseId = ( int )row["ReleaseId"];
+				item.WorkflowStepId = ( int )row["WorkflowStepId"];
 				item.Description = row["Description"] as string ?? string.Empty;
 				return item;
 			}
 		}
 
 		/// <summary>
-		/// Saves the item's name, description and workflow step.
+		/// Saves the item's name, description, project, release and workflow step.
 		/// </summary>
 		public void UpdateItem( OnTimeItem item )
 		{
-			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
-				"UPDATE " + _table + " SET Name = @name, Description = @description, WorkflowStepId = @stepId WHERE " + _idColumn + " = @id",
-				new MySqlParameter( "@name", item.Name ), new MySqlParameter( "@description", item.Description ), new MySqlParameter( "@stepId", ( object )item.WorkflowStepId ),
-				new MySqlParameter( "@id", ( object )item.ItemId ) );
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE " + TableName + " SET Name = @name, Description = @description, ProjectId = @projectId, ReleaseId = @releaseId, WorkflowStepId = @stepId WHERE " + IdColumn + " = @id",
+				new MySqlParameter( "@name", item.Name ), new MySqlParameter( "@description", item.Description ), new MySqlParameter( "@projectId", item.ProjectId ), new MySqlParameter( "@releaseId", item.ReleaseId ),
+				new MySqlParameter( "@stepId", ( object )item.WorkflowStepId ), new MySqlParameter( "@id", item.ItemId ) );
 		}
 	}
 }

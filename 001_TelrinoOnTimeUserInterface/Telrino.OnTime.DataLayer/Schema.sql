@@ -181,7 +181,11 @@ CREATE TABLE Projects (
 
 CREATE TABLE Reports (
 	ReportId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-	Name VARCHAR(255) NOT NULL
+	Name VARCHAR(255) NOT NULL,
+	ReportType INT NOT NULL DEFAULT 0,
+	ReportClass VARCHAR(255) NOT NULL DEFAULT '',
+	ReportSql LONGTEXT NULL,
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
 );
 
 -- Security roles and what each is granted: features (global ones and project ones), projects (0
@@ -615,3 +619,63 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Edit tasks in workflow', 1, 'TasksEditInWorkflow'), ('View task e-mails', 1, 'TasksEmails'), ('Send task e-mails', 1, 'TasksSendEmail'),
 	('Edit incidents in workflow', 1, 'IncidentsEditInWorkflow'), ('View incident e-mails', 1, 'IncidentsEmails'), ('Send incident e-mails', 1, 'IncidentsSendEmail');
 INSERT IGNORE INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures;
+
+-- The fields the customers tree searches customers (RecordType 5) and their contacts (6) by.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
+	(5, 'CompanyName', 'Company name', 1), (5, 'CompanyURL', 'Web site', 2),
+	(6, 'FirstName', 'First name', 1), (6, 'LastName', 'Last name', 2), (6, 'Email', 'E-mail', 3);
+
+-- Reports: ReportType is the kind of report (Report.ReportTypes: 0 defects, 1 features, 2 tasks,
+-- 3 incidents, 4 items, 5 projects, 6 work logs, 7 other); a report shows the rows of its ReportSql,
+-- or with none the list of its item kind. ReportClass names the built-in reports that code runs.
+-- Only active reports are offered. A report shortcut runs a report under a name of its own with its
+-- filter (ParametersSql, a condition on the report's rows) for one user (UserId) or everyone (0).
+-- The feature "Run all ... reports" of a type lets a role run every report of that type; without it,
+-- a role runs the reports granted to it (SecurityRoleReports).
+CREATE TABLE ReportShortcuts (
+	ReportShortcutId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ReportId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	UserId INT NOT NULL DEFAULT 0,
+	ParametersSql LONGTEXT NULL
+);
+INSERT INTO Reports (Name, ReportType, ReportClass) VALUES
+	('Defect details', 0, 'DefectDetailsReport'), ('Feature details', 1, 'FeatureDetailsReport'),
+	('Task details', 2, 'TaskDetailsReport'), ('Project list', 5, '');
+INSERT INTO ReportShortcuts (ReportId, Name) SELECT ReportId, Name FROM Reports;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Run all defect reports', 0, 'Reports_Defect'), ('Run all feature reports', 0, 'Reports_Feature'),
+	('Run all task reports', 0, 'Reports_Task'), ('Run all incident reports', 0, 'Reports_Incident'),
+	('Run all item reports', 0, 'Reports_Items'), ('Run all project reports', 0, 'Reports_Project'),
+	('Run all work log reports', 0, 'Reports_WorkLog'), ('Run all other reports', 0, 'Reports_Other');
+INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey LIKE 'Reports\_%';
+
+-- Releases: the tree of releases (ParentReleaseId 0: at the top), each of a release type and one of
+-- its status types; dates not after 1900-01-01 stand for none. ReleaseProjects: the projects a
+-- release is for. Items (ReleaseId, 0: none) belong to a release; the release field of each item
+-- kind; adding, editing and deleting releases is the feature "Manage releases".
+CREATE TABLE Releases (
+	ReleaseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentReleaseId INT NOT NULL DEFAULT 0,
+	ReleaseTypeId INT NOT NULL,
+	ReleaseStatusTypeId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StartDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	DueDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ReleaseProjects (
+	ReleaseId INT NOT NULL,
+	ProjectId INT NOT NULL,
+	PRIMARY KEY (ReleaseId, ProjectId)
+);
+
+ALTER TABLE Defects ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Incidents ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
+	SELECT r.RecordType, 'ReleaseId', 'Release', 6 FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
+UPDATE SecurityFeatures SET FeatureKey = 'ManageReleases' WHERE FeatureName = 'Manage releases' AND FeatureKey IS NULL;

@@ -97,6 +97,21 @@ namespace Telrino.OnTime.DataLayer
 		public string EmailsSearchField { get; set; } = string.Empty;
 		public int EmailsDetailsTabIndex { get; set; }
 
+		/// <summary>
+		/// The order of the releases tree (Name, StartDate or DueDate, " DESC" after it for
+		/// descending) and the dates its nodes show after the names.
+		/// </summary>
+		public string ReleasesSortString { get; set; } = "Name";
+		public DatesShownOnTreeFlags DateOnReleaseTree { get; set; }
+
+		[Flags]
+		public enum DatesShownOnTreeFlags
+		{
+			None = 0,
+			StartDate = 1,
+			DueDate = 2
+		}
+
 		public string Serialize()
 		{
 			StringWriter writer = new StringWriter();
@@ -136,6 +151,32 @@ namespace Telrino.OnTime.DataLayer
 			/// </summary>
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
+
+			/// <summary>
+			/// The customers tree: the contact selected (0: none), the search (value, field by
+			/// column name or "[ALL]", and its record type), whether matching customers show all
+			/// their contacts, and the page shown with its size.
+			/// </summary>
+			public int SelectedCustomerContactId { get; set; }
+			public string CustomersTreeSearchValue { get; set; } = string.Empty;
+			public string CustomersTreeSearchFieldString { get; set; } = "[ALL]";
+			public FieldRecordTypes CustomersTreeSearchFieldType { get; set; } = FieldRecordTypes.None;
+			public bool CustomersTreeShowAllContactsForMatchingCustomers { get; set; }
+			public int CustomersTreePageNumber { get; set; } = 1;
+			public int CustomersTreePageSize { get; set; } = 25;
+
+			/// <summary>
+			/// The release selected in the releases tree (0: all releases), and the releases collapsed there.
+			/// </summary>
+			public int SelectedReleaseId { get; set; }
+			public List<int> ReleasesTreeCollapsedReleases { get; set; } = new List<int>();
+
+			/// <summary>
+			/// The users tree: the user selected (0: none) and the text its users' names or
+			/// e-mail addresses must hold (empty: all users).
+			/// </summary>
+			public int SelectedUserId { get; set; }
+			public string UsersTreeFilter { get; set; } = string.Empty;
 
 			public UserViewSettings Copy()
 			{

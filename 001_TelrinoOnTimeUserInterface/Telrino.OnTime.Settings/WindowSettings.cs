@@ -47,6 +47,11 @@ namespace Telrino.OnTime.Settings
 		public string[] EmailsSortStrings { get; set; } = { "SentDate DESC" };
 
 		/// <summary>
+		/// Whether the customers tree shows its nodes a page at a time.
+		/// </summary>
+		public bool CustomersTreePagingEnabled { get; set; } = true;
+
+		/// <summary>
 		/// The split height kept for a main tab; tabs without one of their own share the defects'.
 		/// </summary>
 		public int GetSplitWindowHeight( MainTabs mainTab )
@@ -58,6 +63,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: return IncidentsListViewHeight;
 				case MainTabs.AuditTrails: return AuditTrailsListViewHeight;
 				case MainTabs.Emails: return EmailsListViewHeight;
+				case MainTabs.Projects: return ProjectWikiHeight;
 				default: return DefectsListViewHeight;
 			}
 		}
@@ -71,6 +77,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: IncidentsListViewHeight = height; break;
 				case MainTabs.AuditTrails: AuditTrailsListViewHeight = height; break;
 				case MainTabs.Emails: EmailsListViewHeight = height; break;
+				case MainTabs.Projects: ProjectWikiHeight = height; break;
 				default: DefectsListViewHeight = height; break;
 			}
 		}
