@@ -325,6 +325,27 @@ namespace Telrino.Common.Utilities
 		}
 
 		/// <summary>
+		/// Gives the rest of the time slice to another thread.
+		/// </summary>
+		public static void SwitchToThread()
+		{
+			System.Threading.Thread.Yield();
+		}
+
+		/// <summary>
+		/// The field of a sort string ("Name" or "Name DESC").
+		/// </summary>
+		public static string GetSortDisregardingDirection( this string sort )
+		{
+			return sort.EndsWith( " DESC" ) ? sort.Substring( 0, sort.Length - 5 ) : sort.EndsWith( " ASC" ) ? sort.Substring( 0, sort.Length - 4 ) : sort;
+		}
+
+		public static bool IsSortAscending( this string sort )
+		{
+			return !sort.EndsWith( " DESC" );
+		}
+
+		/// <summary>
 		/// The configuration file an earlier version left, the newest one: earlier versions kept it
 		/// in a folder named after their version beside the current file. Null when there is none.
 		/// </summary>

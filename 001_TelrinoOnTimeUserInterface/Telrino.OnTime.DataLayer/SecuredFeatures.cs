@@ -23,5 +23,12 @@ namespace Telrino.OnTime.DataLayer
 		public const string TreeViewUsers = "TreeViewUsers";
 		public const string TreeViewReleases = "TreeViewReleases";
 		public const string IncidentEscalation_Manage = "IncidentEscalation_Manage";
+		public const string General_Modify_Customers = EditCustomers;
+
+		// The releases tree: adding, editing and deleting releases ("Manage releases"), and its button to the release types.
+		public const string ReleasesAdd = "ManageReleases";
+		public const string ReleasesEdit = ReleasesAdd;
+		public const string ReleasesDelete = ReleasesAdd;
+		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
 	}
 }

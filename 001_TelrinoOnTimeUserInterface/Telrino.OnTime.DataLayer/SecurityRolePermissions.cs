@@ -14,13 +14,20 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class SecurityRolePermissions
 	{
-		private readonly bool _isAdmin;
-		private readonly SecurityRole _role;
+		private readonly int _securityRoleId;
+		private bool _isAdmin;
+		private SecurityRole _role;
 		private readonly HashSet<int> _fieldIds = new HashSet<int>();
 		private readonly HashSet<int> _projectIds = new HashSet<int>();
 		private readonly HashSet<string> _featureKeys = new HashSet<string>();
 
 		public SecurityRolePermissions( int securityRoleId )
+		{
+			_securityRoleId = securityRoleId;
+			Load( securityRoleId );
+		}
+
+		private void Load( int securityRoleId )
 		{
 			SecurityRole role = new SecurityRoles().GetBySecurityRoleId( securityRoleId );
 			_role = role;
@@ -139,20 +146,92 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Whether the role may see a tree tab: the projects tree is everyone's, the others need
-		/// their feature.
+		/// Whether the role may see a tree tab: the projects tree is everyone's, the customers,
+		/// users and releases trees need their feature; the main window has no other tree tab.
 		/// </summary>
 		public bool HasTreeViewTabAccess( UserSettings.TreeViewTabs tab )
 		{
 			switch( tab )
 			{
+				case UserSettings.TreeViewTabs.Projects:
+					return true;
 				case UserSettings.TreeViewTabs.Customers:
 					return HasFeatureAccess( SecuredFeatures.TreeViewCustomers );
-				case UserSettings.TreeViewTabs.Release:
+				case UserSettings.TreeViewTabs.Users:
+					return HasFeatureAccess( SecuredFeatures.TreeViewUsers );
+				case UserSettings.TreeViewTabs.Releases:
 					return HasFeatureAccess( SecuredFeatures.TreeViewReleases );
 				default:
-					return true;
+					return false;
 			}
+		}
+
+		private HashSet<int> _reportIds;
+		private HashSet<string> _reportClasses;
+
+		/// <summary>
+		/// Whether the role may run the report: an administrator role runs every report, another
+		/// role those granted to it.
+		/// </summary>
+		public bool HasReportAccess( int reportId )
+		{
+			return _isAdmin || LoadReports().Contains( reportId );
+		}
+
+		/// <summary>
+		/// Whether the role may run the built-in report of the class (Reports.ReportClass).
+		/// </summary>
+		public bool HasReportAccess( string reportClass )
+		{
+			LoadReports();
+			return _isAdmin || _reportClasses.Contains( reportClass );
+		}
+
+		private HashSet<int> LoadReports()
+		{
+			if( _reportIds == null )
+			{
+				_reportIds = new HashSet<int>();
+				_reportClasses = new HashSet<string>();
+				using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+					"SELECT r.ReportId, r.ReportClass FROM Reports r JOIN SecurityRoleReports rr ON rr.ReportId = r.ReportId WHERE rr.SecurityRoleId = @roleId",
+					new MySqlParameter( "@roleId", _role == null ? -1 : _role.SecurityRoleId ) ) )
+				{
+					foreach( DataRow row in ds.Tables[0].Rows )
+					{
+						_reportIds.Add( ( int )row["ReportId"] );
+						_reportClasses.Add( ( string )row["ReportClass"] );
+					}
+				}
+			}
+			return _reportIds;
+		}
+
+		/// <summary>
+		/// Reads the role's permissions again.
+		/// </summary>
+		public void ResetCache()
+		{
+			_fieldIds.Clear();
+			_projectIds.Clear();
+			_featureKeys.Clear();
+			_reportIds = null;
+			Load( _securityRoleId );
+		}
+
+		/// <summary>
+		/// Whether the role may edit the field: it is among the role's fields, or the role does not
+		/// restrict the fields of the field's item kind.
+		/// </summary>
+		public bool HasFieldAccess( int fieldId )
+		{
+			if( _isAdmin || _role == null || _fieldIds.Contains( fieldId ) )
+			{
+				return true;
+			}
+			object recordType = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT RecordType FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) );
+			ItemTypes itemType = recordType == null ? ItemTypes.Incident : ( ItemTypes )( int )recordType;
+			return !( itemType == ItemTypes.Defect && _role.UseDefectFields || itemType == ItemTypes.Feature && _role.UseFeatureFields || itemType == ItemTypes.Task && _role.UseTaskFields );
 		}
 	}
 }

@@ -106,6 +106,29 @@ namespace Telrino.OnTime.DataLayer
 		public string FeaturesExportSettings { get; set; }
 		public string TasksExportSettings { get; set; }
 		public string IncidentsExportSettings { get; set; }
+		/// The e-mails list: its filters, the field it groups by ("" for none), the search (the
+		/// text, and the field searched) and the details tab shown.
+		/// </summary>
+		public EmailsFilter EmailsFilterSettings { get; set; } = new EmailsFilter();
+		public string EmailsGroupByField { get; set; } = string.Empty;
+		public string EmailsSearchString { get; set; } = string.Empty;
+		public string EmailsSearchField { get; set; } = string.Empty;
+		public int EmailsDetailsTabIndex { get; set; }
+
+		/// <summary>
+		/// The order of the releases tree (Name, StartDate or DueDate, " DESC" after it for
+		/// descending) and the dates its nodes show after the names.
+		/// </summary>
+		public string ReleasesSortString { get; set; } = "Name";
+		public DatesShownOnTreeFlags DateOnReleaseTree { get; set; }
+
+		[Flags]
+		public enum DatesShownOnTreeFlags
+		{
+			None = 0,
+			StartDate = 1,
+			DueDate = 2
+		}
 
 		public string Serialize()
 		{
@@ -151,6 +174,30 @@ namespace Telrino.OnTime.DataLayer
 			/// The tree tabs the user shows, in their order on the tab strip.
 			/// </summary>
 			public List<TreeViewTabs> VisibleTreeViewTabs { get; set; } = new List<TreeViewTabs>();
+			/// The customers tree: the contact selected (0: none), the search (value, field by
+			/// column name or "[ALL]", and its record type), whether matching customers show all
+			/// their contacts, and the page shown with its size.
+			/// </summary>
+			public int SelectedCustomerContactId { get; set; }
+			public string CustomersTreeSearchValue { get; set; } = string.Empty;
+			public string CustomersTreeSearchFieldString { get; set; } = "[ALL]";
+			public FieldRecordTypes CustomersTreeSearchFieldType { get; set; } = FieldRecordTypes.None;
+			public bool CustomersTreeShowAllContactsForMatchingCustomers { get; set; }
+			public int CustomersTreePageNumber { get; set; } = 1;
+			public int CustomersTreePageSize { get; set; } = 25;
+
+			/// <summary>
+			/// The release selected in the releases tree (0: all releases), and the releases collapsed there.
+			/// </summary>
+			public int SelectedReleaseId { get; set; }
+			public List<int> ReleasesTreeCollapsedReleases { get; set; } = new List<int>();
+
+			/// <summary>
+			/// The users tree: the user selected (0: none) and the text its users' names or
+			/// e-mail addresses must hold (empty: all users).
+			/// </summary>
+			public int SelectedUserId { get; set; }
+			public string UsersTreeFilter { get; set; } = string.Empty;
 
 			public UserViewSettings Copy()
 			{
@@ -159,14 +206,19 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The tabs of the tree beside the lists.
+		/// The tabs of the tree beside the lists; the main window's tree tabs are the first four,
+		/// in this order (it indexes its trees by them).
 		/// </summary>
 		public enum TreeViewTabs
 		{
 			Projects = 0,
-			Release = 1,
-			Customers = 2,
-			ItemLists = 3
+			Customers = 1,
+			Users = 2,
+			Releases = 3,
+			ItemLists = 4,
+			CustomViews = 5,
+			PublicFolders = 6,
+			PrivateFolders = 7
 		}
 	}
 

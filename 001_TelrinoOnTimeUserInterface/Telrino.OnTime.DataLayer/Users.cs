@@ -164,5 +164,47 @@ namespace Telrino.OnTime.DataLayer
 				return BitConverter.ToString( sha.ComputeHash( Encoding.UTF8.GetBytes( userId + ":" + password ) ) ).Replace( "-", "" );
 			}
 		}
+
+		internal static System.Collections.Hashtable GetReadMessages( int userId )
+		{
+			System.Collections.Hashtable readMessages = new System.Collections.Hashtable();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT EmailMessageId FROM UserReadEmailMessages WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					readMessages[( int )row["EmailMessageId"]] = 0;
+				}
+			}
+			return readMessages;
+		}
+
+		/// <summary>
+		/// Stores the e-mails the user has read.
+		/// </summary>
+		public void UpdateReadMessages( User user )
+		{
+			foreach( int emailMessageId in user.ReadMessages.Keys )
+			{
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT IGNORE INTO UserReadEmailMessages (UserId, EmailMessageId) VALUES (@userId, @id)",
+					new MySqlParameter( "@userId", ( object )user.UserId ), new MySqlParameter( "@id", ( object )emailMessageId ) );
+			}
+		}
+
+		#region Users tree
+
+		/// <summary>
+		/// The users (UserId, FirstName, LastName, Email, SecurityRoleId) with their role's name
+		/// (RoleName), by role and name; only those whose name or e-mail holds the filter when one
+		/// is given.
+		/// </summary>
+		public DataSet GetUsersTree( string filter )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT u.UserId, u.FirstName, u.LastName, u.Email, u.SecurityRoleId, COALESCE(r.RoleName, '') AS RoleName FROM Users u LEFT JOIN SecurityRoles r ON r.SecurityRoleId = u.SecurityRoleId" +
+				" WHERE @filter = '' OR CONCAT(u.FirstName, ' ', u.LastName, ' ', u.Email) LIKE CONCAT('%', @filter, '%') ORDER BY RoleName, u.SecurityRoleId, u.LastName, u.FirstName, u.UserId",
+				new MySqlParameter( "@filter", filter ?? string.Empty ) );
+		}
+
+		#endregion
 	}
 }

@@ -35,8 +35,9 @@ namespace Telrino.WinControls
 
 		/// <summary>
 		/// Hides the buttons named in hiddenItemNames (after the first call, the ones the user has
-		/// hidden since), offering every button in the drop-down to show or hide; the items named in
-		/// controlsToHide are hidden and not offered. It shows no item the caller has hidden.
+		/// hidden since), offering every named button in the drop-down to show or hide under its tool
+		/// tip ("res_" texts are read from the string table); the items named in controlsToHide are
+		/// hidden and not offered. It shows no item the caller has hidden.
 		/// </summary>
 		public void SetState( ResourceManager rm, string[] hiddenItemNames, string[] controlsToHide = null )
 		{
@@ -54,7 +55,7 @@ namespace Telrino.WinControls
 			_customizeButton.DropDownItems.Clear();
 			foreach( ToolStripItem item in Items )
 			{
-				if( item == _customizeButton || item is ToolStripSeparator )
+				if( item == _customizeButton || item is ToolStripSeparator || string.IsNullOrEmpty( item.Name ) )
 				{
 					continue;
 				}
@@ -66,7 +67,12 @@ namespace Telrino.WinControls
 				{
 					continue;
 				}
-				ToolStripMenuItem entry = new ToolStripMenuItem( string.IsNullOrEmpty( item.Text ) ? item.ToolTipText : item.Text, item.Image ) { Tag = item, Checked = !hidden.Contains( item.Name ), CheckOnClick = true };
+				string text = string.IsNullOrEmpty( item.ToolTipText ) ? item.Text : item.ToolTipText;
+				if( rm != null && text != null && text.StartsWith( "res_" ) )
+				{
+					text = rm.GetString( text.Substring( 4 ) );
+				}
+				ToolStripMenuItem entry = new ToolStripMenuItem( text, item.Image ) { Tag = item, Checked = !hidden.Contains( item.Name ), CheckOnClick = true };
 				entry.CheckedChanged += delegate { ( ( ToolStripItem )entry.Tag ).Visible = entry.Checked; };
 				_customizeButton.DropDownItems.Add( entry );
 			}

@@ -497,7 +497,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// figure out what our current page will be
 			switch(_currentUser.Settings.UserView.SelectedTreeViewTab)
 			{
-				case UserSettings.TreeViewTabs.Release:
+				case UserSettings.TreeViewTabs.Releases:
 					pageIdType = PageIdType.Releases;
 					break;
 				case UserSettings.TreeViewTabs.Customers:
