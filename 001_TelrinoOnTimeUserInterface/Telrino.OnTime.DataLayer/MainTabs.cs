@@ -15,6 +15,9 @@ namespace Telrino.OnTime.DataLayer
 		Emails = 7,
 		Dashboard = 8,
 		PlanningBoard = 9,
-		Work = Worklogs
+		Work = Worklogs,
+		AuditTrail = AuditTrails,
+		Incident = Incidents,
+		Task = Tasks
 	}
 }

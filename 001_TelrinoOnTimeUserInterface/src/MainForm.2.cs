@@ -11,23 +11,13 @@ using System.Text;
 using System.Windows.Forms;
 using Telrino.Common.ExceptionManagement;
 using Telrino.Common.Utilities;
-using Telrino.Common.Utilities.TextHelper;
 using Telrino.OnTime.DataLayer;
-using Telrino.OnTime.DataLayer.Notification;
-using Telrino.OnTime.Plugin;
 using Telrino.OnTime.Reports.Designer;
 using Telrino.OnTime.Settings;
-using Telrino.OnTime.Settings.DataParameters;
-using Telrino.OnTime.Settings.Separator;
-using Telrino.OnTime.UserInterface.Forums;
 using Telrino.OnTime.UserInterface.OnTimeUtils;
-using Telrino.OnTimeConfiguration;
-using Telrino.OnTimeDashboard.Config.General;
-using Telrino.OnTimePlanningBoard.Board;
 using Telrino.OnTimeWinControls;
 using Telrino.WinControls;
 using Microsoft.Win32;
-using WinControlsInterfaces;
 #endregion
 
 namespace Telrino.OnTime.UserInterface
@@ -136,7 +126,7 @@ namespace Telrino.OnTime.UserInterface
 
 			// The lock session held by this user is released before the caches are cleared and the
 			// form restarts.
-			lockManager.ReleaseLock(_currentUser.UserId, UserTypes.Employee, ApplicationCheck.LockSessionId);
+			lockManager.ReleaseLock(_currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId);
 
 			Cache.ResetAll();
 			GlobalSettings.ResetCache();

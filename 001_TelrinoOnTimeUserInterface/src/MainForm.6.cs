@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
 using Telrino.OnTime.UserInterface.OnTimeUtils;
-using Telrino.OnTime.Data;
 using Telrino.OnTime.Dashboard;
 using Telrino.OnTime.DataLayer;
-using Telrino.OnTime.Settings.UserSettings;
+using TreeViewTabs = Telrino.OnTime.DataLayer.UserSettings.TreeViewTabs;
 using Telrino.WinControls;
 
 namespace Telrino.OnTime.UserInterface

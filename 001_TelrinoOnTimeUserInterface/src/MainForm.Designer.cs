@@ -19,6 +19,7 @@ namespace Telrino.OnTime.UserInterface
   using Telrino.OnTime.DataLayer.Items;
   using Telrino.OnTimeWinControls;
   using Telrino.Plugins;
+  using Telrino.OnTime.Reports.Designer;
 
   #endregion
 

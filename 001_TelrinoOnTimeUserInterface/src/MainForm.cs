@@ -11,19 +11,9 @@ using Telrino.Common.Utilities;
 using Telrino.OnTime;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
-using Telrino.OnTime.DataLayer.Items.Defects;
-using Telrino.OnTime.DataLayer.Items.Incidents;
-using Telrino.OnTime.DataLayer.Items.Tasks;
 using Telrino.OnTime.Settings;
-using Telrino.OnTime.Utility;
-using Telrino.OnTimeDashboard;                
 using Telrino.OnTimeWinControls;
 using System.Globalization;
-using Telrino.OnTime.DataLayer.Behaviors;
-using Telrino.OnTime.DataLayer.Definitions;
-using Telrino.OnTime.DataLayer.Definitions.Forms;
-using Telrino.OnTimeConfiguration;
-using Telrino.OnTimePlanningBoard;
 using Microsoft.ConsultingServices.HtmlEditor;
 
 namespace Telrino.OnTime.UserInterface
@@ -127,7 +117,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void ShowItem(ItemTypes itemType, int itemId)
 		{
-			var onTimeItem = OnTimeItems.GetOnTimeItems(itemType).GetByItemId(itemId, _currentUser.UserId, UserType.Full);
+			var onTimeItem = OnTimeItems.GetOnTimeItems(itemType).GetByItemId(itemId, _currentUser.UserId, UserTypes.Standard);
 			if (onTimeItem != null)
 			{
 				// Items the user cannot view in that project are silently skipped, so a request
@@ -251,7 +241,7 @@ namespace Telrino.OnTime.UserInterface
 				SaveUserSettings();
 
 				LockManager lockMgr = new LockManager();
-				lockMgr.ReleaseLock(_currentUser.UserId, UserTypes.Full, ApplicationCheck.LockSessionId);
+				lockMgr.ReleaseLock(_currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId);
 			}
 
 			Cache.ResetAll();
