@@ -59,5 +59,31 @@ namespace Microsoft.ConsultingServices.HtmlEditor
 		{
 			_textBox.SelectedText = html;
 		}
+			/// <summary>
+		/// What the document belongs to, who edits it, and the port of the local server its
+		/// attachment images are read from; the editor's own buttons for response templates and
+		/// new attachments raise NewAttachment for the owner to add the file.
+		/// </summary>
+		public Telrino.OnTime.DataLayer.AttachmentSourceTypes AttachmentSourceType { get; set; }
+		public int CurrentItemId { get; set; }
+		public Telrino.OnTime.DataLayer.Items.ItemTypes CurrentItemType { get; set; }
+		public Telrino.OnTime.DataLayer.User CurrentUser { get; set; }
+		public int Port { get; set; }
+		public bool ShowResponseTemplates { get; set; }
+		public event EventHandler NewAttachment;
+
+		/// <summary>
+		/// Puts an image of the attachment (served by the local server) in place of the selection.
+		/// </summary>
+		public void AddAttachment( string fileName, int attachmentId )
+		{
+			InsertHtml( string.Format( "<img src=\"http://localhost:{0}/{1}\" alt=\"{2}\">", Port, attachmentId, fileName ) );
+		}
+
+		protected void OnNewAttachment()
+		{
+			EventHandler handler = NewAttachment;
+			if( handler != null ) handler( this, EventArgs.Empty );
+		}
 	}
 }

@@ -323,5 +323,46 @@ namespace Telrino.Common.Utilities
 			}
 			return cultures.ToArray();
 		}
+		/// <summary>
+		/// The column of a sort string ("Name DESC": "Name"), and whether it sorts ascending.
+		/// </summary>
+		public static string GetSortDisregardingDirection( string sort )
+		{
+			return sort.EndsWith( " DESC", StringComparison.OrdinalIgnoreCase ) ? sort.Substring( 0, sort.Length - 5 ) : sort.EndsWith( " ASC", StringComparison.OrdinalIgnoreCase ) ? sort.Substring( 0, sort.Length - 4 ) : sort;
+		}
+
+		public static bool IsSortAscending( string sort )
+		{
+			return !sort.EndsWith( " DESC", StringComparison.OrdinalIgnoreCase );
+		}
+
+		/// <summary>
+		/// Gives the rest of the thread's time slice to other threads.
+		/// </summary>
+		public static void SwitchToThread()
+		{
+			System.Threading.Thread.Sleep( 0 );
+		}
+
+		/// <summary>
+		/// The text with line breaks put at the last space before each width characters.
+		/// </summary>
+		public static string WrapString( string text, int width )
+		{
+			System.Text.StringBuilder wrapped = new System.Text.StringBuilder();
+			foreach( string line in text.Replace( "\r\n", "\n" ).Split( '\n' ) )
+			{
+				string rest = line;
+				while( rest.Length > width )
+				{
+					int cut = rest.LastIndexOf( ' ', width );
+					if( cut <= 0 ) cut = width;
+					wrapped.AppendLine( rest.Substring( 0, cut ) );
+					rest = rest.Substring( cut ).TrimStart();
+				}
+				wrapped.AppendLine( rest );
+			}
+			return wrapped.ToString().TrimEnd();
+		}
 	}
 }

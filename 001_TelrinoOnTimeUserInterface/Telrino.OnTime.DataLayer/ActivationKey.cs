@@ -12,7 +12,8 @@ namespace Telrino.OnTime.DataLayer
 			Evaluation,
 			Viewer,
 			Free,
-			AS6DemoVersion
+			AS6DemoVersion,
+			InternalUseOnly
 		}
 
 		private readonly LicenseType _licenseType;
@@ -47,6 +48,13 @@ namespace Telrino.OnTime.DataLayer
 		public static ActivationKey Deserialize()
 		{
 			return new ActivationKey( LicenseType.Evaluation );
+		}
+		/// <summary>
+		/// The stored key read for the given key and machine names; with none stored, the built-in key.
+		/// </summary>
+		public static ActivationKey Deserialize( object keyName, object machineName )
+		{
+			return Deserialize();
 		}
 	}
 }

@@ -106,5 +106,13 @@ namespace Telrino.OnTime.DataLayer
 				new MySqlParameter( "@id", auditTrailId ) );
 			return ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0];
 		}
+		/// <summary>
+		/// The entries of an item with their details, newest first.
+		/// </summary>
+		public DataSet GetByItem( Items.ItemTypes itemType, int itemId )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, PageSelect.Replace( "a.AuditDateTime,", "a.AuditDateTime, a.Details," ) + " WHERE a.ItemType = @itemType AND a.ItemId = @itemId ORDER BY a.AuditDateTime DESC, a.AuditTrailId DESC",
+				new MySqlParameter( "@itemType", ( int )itemType ), new MySqlParameter( "@itemId", itemId ) );
+		}
 	}
 }

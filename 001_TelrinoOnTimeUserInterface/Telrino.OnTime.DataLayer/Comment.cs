@@ -10,7 +10,11 @@ namespace Telrino.OnTime.DataLayer
 		public enum CommentItemType
 		{
 			Undefined = 0,
-			WikiPage = 1
+			WikiPage = 1,
+			Defect = 2,
+			Feature = 3,
+			Task = 4,
+			Incident = 5
 		}
 
 		public enum CommentType

@@ -52,5 +52,14 @@ namespace Telrino.OnTime.DataLayer
 				return comment;
 			}
 		}
+		/// <summary>
+		/// The comments of the item, oldest first, with the name of their user (UserName).
+		/// </summary>
+		public DataSet GetByItem( Comment.CommentItemType itemType, int itemId )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT c.*, TRIM(CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, ''))) AS UserName FROM Comments c LEFT JOIN Users u ON u.UserId = c.UserId WHERE c.ItemType = @itemType AND c.ItemId = @itemId ORDER BY c.CreatedDateTime, c.CommentId",
+				new MySqlParameter( "@itemType", ( int )itemType ), new MySqlParameter( "@itemId", itemId ) );
+		}
 	}
 }

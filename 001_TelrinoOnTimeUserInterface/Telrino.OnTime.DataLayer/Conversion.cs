@@ -67,5 +67,63 @@ namespace Telrino.OnTime.DataLayer
 					return MainTabs.Projects;
 			}
 		}
+		public static MainTabs ToMainTab( ItemTypes itemType )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect: return MainTabs.Defects;
+				case ItemTypes.Feature: return MainTabs.Features;
+				case ItemTypes.Task: return MainTabs.Tasks;
+				default: return MainTabs.Incidents;
+			}
+		}
+
+		public static LockTypes ToLockType( ItemTypes itemType )
+		{
+			return ( LockTypes )( ( int )itemType + ( int )LockTypes.Defect );
+		}
+
+		public static ItemTypes ToItemType( LockTypes lockType )
+		{
+			return ( ItemTypes )( ( int )lockType - ( int )LockTypes.Defect );
+		}
+
+		public static ItemTypes ToItemType( VoteItemTypes voteItemType )
+		{
+			return ( ItemTypes )( int )voteItemType;
+		}
+
+		public static VoteItemTypes ToVoteItemType( ItemTypes itemType )
+		{
+			return ( VoteItemTypes )( int )itemType;
+		}
+
+		public static AttachmentSourceTypes ToAttachmentSourceTypes( ItemTypes itemType )
+		{
+			return ( AttachmentSourceTypes )( ( int )itemType + ( int )AttachmentSourceTypes.Defect );
+		}
+
+		public static Comment.CommentItemType ToCommentItemType( ItemTypes itemType )
+		{
+			return ( Comment.CommentItemType )( ( int )itemType + ( int )Comment.CommentItemType.Defect );
+		}
+
+		public static NotificationItemType ToNotificationItemType( ItemTypes itemType )
+		{
+			return ( NotificationItemType )( int )itemType;
+		}
+
+		/// <summary>
+		/// The kind of views (table Views, ItemType) of the item kind's list.
+		/// </summary>
+		public static ItemTypes ToViewType( ItemTypes itemType )
+		{
+			return itemType;
+		}
+
+		public static CustomRecordTypes ToCustomRecordType( FieldRecordTypes recordType )
+		{
+			return ( CustomRecordTypes )( int )recordType;
+		}
 	}
 }

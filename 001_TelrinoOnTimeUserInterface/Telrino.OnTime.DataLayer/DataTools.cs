@@ -23,5 +23,34 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return new DataView( table, filter, sort, DataViewRowState.CurrentRows ).ToTable();
 		}
+		/// <summary>
+		/// A stored detail text for display: its attachment images (src "attachment:id") read from
+		/// the local server at the port.
+		/// </summary>
+		public static string GetAttachmentsBody( string body, int port )
+		{
+			return ( body ?? string.Empty ).Replace( "src=\"attachment:", string.Format( "src=\"http://localhost:{0}/", port ) );
+		}
+
+		/// <summary>
+		/// A detail text as edited, for storing: images of the local server become "attachment:id"
+		/// again (the port changes from run to run); with trim, surrounding space is dropped.
+		/// </summary>
+		public static string SaveWinBody( string body, bool trim )
+		{
+			string text = System.Text.RegularExpressions.Regex.Replace( body ?? string.Empty, "src=\"http://localhost:\\d+/", "src=\"attachment:" );
+			return trim ? text.Trim() : text;
+		}
+
+		/// <summary>
+		/// The column's values of the rows of the view, in its order.
+		/// </summary>
+		public static System.Collections.Generic.IEnumerable<T> GetListFromDataView<T>( DataView view, string column )
+		{
+			foreach( DataRowView row in view )
+			{
+				yield return ( T )row[column];
+			}
+		}
 	}
 }

@@ -8,6 +8,12 @@ namespace Telrino.OnTime.DataLayer
 	{
 		BigText = 7,
 		File = 8,
-		Image = 9
+		Image = 9,
+		Text = 0,
+		Number = 1,
+		Date = 2,
+		Selection = 3,
+		Hyperlink = 4,
+		Boolean = 5
 	}
 }

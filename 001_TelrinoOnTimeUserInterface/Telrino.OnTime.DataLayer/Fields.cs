@@ -66,5 +66,87 @@ namespace Telrino.OnTime.DataLayer
 				return field;
 			}
 		}
+		/// <summary>
+		/// The field with the id, or null.
+		/// </summary>
+		public Field GetByFieldId( int fieldId )
+		{
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, TableFieldName, FieldLabel, FieldType, Format, IsCustomField FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) ) )
+			{
+				return ds.Tables[0].Rows.Count == 0 ? null : Field.FromDataRow( ds.Tables[0].Rows[0] );
+			}
+		}
+
+		/// <summary>
+		/// The fields of the record types that stand in a column (TableFieldName), which lists can
+		/// group and search by.
+		/// </summary>
+		public DataSet GetGroupFields( FieldRecordTypes[] recordTypes )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, IsCustomField FROM Fields WHERE TableFieldName IS NOT NULL AND FIND_IN_SET(RecordType, @types) > 0 ORDER BY FieldLabel, FieldId",
+				new MySqlParameter( "@types", string.Join( ",", System.Array.ConvertAll( recordTypes, t => ( ( int )t ).ToString() ) ) ) );
+		}
+
+		/// <summary>
+		/// The fields items of the record types can be searched by, by label; first "All" (FieldId
+		/// -1, no column), which searches the name and description.
+		/// </summary>
+		public DataSet GetSearchFields( FieldRecordTypes[] recordTypes )
+		{
+			DataSet ds = GetGroupFields( recordTypes );
+			DataRow all = ds.Tables[0].NewRow();
+			all["FieldId"] = -1;
+			all["RecordType"] = ( int )recordTypes[0];
+			all["TableFieldName"] = string.Empty;
+			all["FieldLabel"] = "All";
+			ds.Tables[0].Rows.InsertAt( all, 0 );
+			return ds;
+		}
+
+		/// <summary>
+		/// The fields of the record type the user may see in the project: all of them, as fields
+		/// are not restricted by project.
+		/// </summary>
+		public DataSet GetByUserAndProject( int userId, int projectId, FieldRecordTypes recordType, bool includeHidden )
+		{
+			return GetByRecordType( recordType );
+		}
+
+		/// <summary>
+		/// The column of a list row that shows a field grouped by: the name for an id column
+		/// (StatusTypeId: StatusName), else the column itself.
+		/// </summary>
+		public static string GetGroupDisplayField( string tableFieldName )
+		{
+			switch( tableFieldName )
+			{
+				case "StatusTypeId": return "StatusName";
+				case "PriorityTypeId": return "PriorityName";
+				case "AssignedToId": return "AssignedToName";
+				case "ProjectId": return "ProjectName";
+				default: return tableFieldName;
+			}
+		}
+
+		/// <summary>
+		/// The column tokens ([Column]) of a hyperlink format.
+		/// </summary>
+		public static string[] ExtractHyperlinkFieldTokens( string format )
+		{
+			System.Collections.Generic.List<string> tokens = new System.Collections.Generic.List<string>();
+			foreach( System.Text.RegularExpressions.Match match in System.Text.RegularExpressions.Regex.Matches( format, @"\[(\w+)\]" ) )
+			{
+				tokens.Add( match.Groups[1].Value );
+			}
+			return tokens.ToArray();
+		}
+
+		/// <summary>
+		/// The columns to read, as a select list of the names given (all with none).
+		/// </summary>
+		public static string BuildColumnsParameter( string[] tokens, DataSet fields, ItemTypes itemType, bool includeAll )
+		{
+			return tokens.Length == 0 ? "*" : string.Join( ", ", System.Array.ConvertAll( tokens, t => "`" + t.Replace( "`", "" ) + "`" ) );
+		}
 	}
 }

@@ -74,5 +74,44 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM FilterConditions WHERE FilterId = @id; DELETE FROM Filters WHERE FilterId = @id", new MySqlParameter( "@id", filterId ) );
 		}
+			/// <summary>
+		/// The filter's conditions as SQL over the rows of the alias (" AND (...)"), their values as
+		/// parameters added to the list; a number condition reads the item's id.
+		/// </summary>
+		internal string GetWhereClause( int filterId, string alias, System.Collections.Generic.List<MySqlParameter> parameters )
+		{
+			System.Text.StringBuilder sql = new System.Text.StringBuilder();
+			foreach( FilterCondition condition in new FilterConditions().GetByFilterId( filterId ) )
+			{
+				DataRow column = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT c.DatabaseField, c.FilterType, o.Operator FROM FilterableColumns c, FilterOperators o WHERE c.FilterableColumnId = @c AND o.FilterOperatorId = @o",
+					new MySqlParameter( "@c", condition.FilterableColumnId ), new MySqlParameter( "@o", condition.FilterOperatorId ) ).Tables[0].Rows[0];
+				string field = ( string )column["DatabaseField"];
+				if( field == "ItemNumber" ) field = ( ( Items.ItemTypes )( int )column["FilterType"] ).ToString() + "Id";
+				field = alias + "." + field;
+				string p1 = "@f" + parameters.Count, p2 = "@f" + ( parameters.Count + 1 );
+				parameters.Add( new MySqlParameter( p1, condition.FilterValue1 ) );
+				parameters.Add( new MySqlParameter( p2, condition.FilterValue2 ) );
+				string test;
+				switch( ( string )column["Operator"] )
+				{
+					case "contains": test = field + " LIKE CONCAT('%', " + p1 + ", '%')"; break;
+					case "does not contain": test = field + " NOT LIKE CONCAT('%', " + p1 + ", '%')"; break;
+					case "starts with": test = field + " LIKE CONCAT(" + p1 + ", '%')"; break;
+					case "ends with": test = field + " LIKE CONCAT('%', " + p1 + ")"; break;
+					case "between": case "within": test = field + " BETWEEN " + p1 + " AND " + p2; break;
+					case "in": test = "FIND_IN_SET(" + field + ", " + p1 + ") > 0"; break;
+					case "not in": test = "FIND_IN_SET(" + field + ", " + p1 + ") = 0"; break;
+					case "older than": test = field + " < NOW() - INTERVAL " + p1 + " DAY"; break;
+					case "within last": test = field + " >= NOW() - INTERVAL " + p1 + " DAY"; break;
+					case "within next": test = field + " BETWEEN NOW() AND NOW() + INTERVAL " + p1 + " DAY"; break;
+					case "beyond next": test = field + " > NOW() + INTERVAL " + p1 + " DAY"; break;
+					case "is empty": test = field + " IS NULL"; break;
+					default: test = field + " " + column["Operator"] + " " + p1; break;
+				}
+				sql.Append( sql.Length == 0 ? string.Empty : condition.IsAnd ? " AND " : " OR " );
+				sql.Append( condition.OpenParenthesis ).Append( test ).Append( condition.CloseParenthesis );
+			}
+			return sql.Length == 0 ? string.Empty : " AND (" + sql + ")";
+		}
 	}
 }

@@ -171,5 +171,43 @@ namespace Telrino.OnTime.DataLayer
 			}
 			_cached = this;
 		}
+		/// <summary>
+		/// The fields of every record type (Fields.GetAllDataSet).
+		/// </summary>
+		[XmlIgnore]
+		public System.Data.DataSet FieldsDS { get { return new Fields().GetAllDataSet(); } }
+
+		/// <summary>
+		/// The name of one item of the kind (singular: the plural name less its final s) or of
+		/// several.
+		/// </summary>
+		public string GetItemReplacementString( ItemTypes itemType, bool plural )
+		{
+			string name = GetItemReplacementString( itemType );
+			return plural || !name.EndsWith( "s" ) ? name : name.Substring( 0, name.Length - 1 );
+		}
+
+		/// <summary>
+		/// The stamp the detail editors write for the user: name and time.
+		/// </summary>
+		public string GetStampText( User user )
+		{
+			return string.Format( "{0} {1} {2:g}", user.FirstName, user.LastName, DateTime.Now ).Trim();
+		}
+
+		/// <summary>
+		/// The tabs below the list of the kind: the built-in ones in their order (incidents have no
+		/// source control files).
+		/// </summary>
+		public DetailsTabSettings GetTabSettings( ItemTypes itemType )
+		{
+			DetailsTabSettings settings = new DetailsTabSettings();
+			foreach( string tab in new[] { "Description", "Notes", "Comments", "Attachments", "History", "RelatedItems", "WorkLog", "Notifications", "Emails", "Alerts", "SCMFiles" } )
+			{
+				if( tab == "SCMFiles" && itemType == ItemTypes.Incident ) continue;
+				settings.TabSettings.Add( new TabSetting { TabName = tab, TabLabel = tab, DisplayOrder = settings.TabSettings.Count } );
+			}
+			return settings;
+		}
 	}
 }

@@ -76,6 +76,12 @@ namespace Telrino.OnTime.DataLayer
 				ColumnSettings[i].DisplayOrder = i + 1;
 			}
 		}
+		public List<ColumnSetting> GetSortedSettings( Comparison<ColumnSetting> comparison )
+		{
+			List<ColumnSetting> sorted = new List<ColumnSetting>( ColumnSettings );
+			sorted.Sort( comparison );
+			return sorted;
+		}
 	}
 
 	[Serializable]
@@ -96,6 +102,10 @@ namespace Telrino.OnTime.DataLayer
 		public string FormatString { get; set; }
 		public string DataGroupName { get; set; }
 		public bool IsGroupable { get { return DataGroupName != null; } }
+		/// <summary>
+		/// The record type the column's field belongs to (the item kind's own for its columns).
+		/// </summary>
+		public FieldRecordTypes FieldType { get; set; }
 	}
 
 	public class DefectGridSettings : GridSettings
@@ -173,5 +183,12 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "AuditTime", "Time" );
 			AddColumn( "ProjectName", "Project" ).DataGroupName = "ItemProjectId";
 		}
+	}
+
+	/// <summary>
+	/// The columns the features export writes.
+	/// </summary>
+	public class FeatureExportSettings : FeatureGridSettings
+	{
 	}
 }

@@ -64,10 +64,15 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// When the locked item was last stored; only locks of the notification settings are validated so far.
+		/// When the locked item was last stored: the notification settings or an item.
 		/// </summary>
 		private static DateTime GetLastUpdated( LockTypes lockType, int itemId )
 		{
+			if( lockType >= LockTypes.Defect )
+			{
+				string table = new[] { "Defects", "Features", "Tasks", "Incidents" }[lockType - LockTypes.Defect];
+				return ( DateTime )SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT LastUpdatedDateTime FROM " + table + " WHERE " + table.TrimEnd( 's' ) + "Id = @id", new MySqlParameter( "@id", itemId ) );
+			}
 			return ( DateTime )SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT LastUpdated FROM NotificationSettings LIMIT 1" );
 		}
 

@@ -49,5 +49,10 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		[XmlIgnore]
 		public DateTime LastUpdated { get; set; }
+		/// <summary>
+		/// The web addresses item links start with, for users and for portal users (empty: none).
+		/// </summary>
+		public string BaseUrl { get; set; } = string.Empty;
+		public string PortalBaseUrl { get; set; } = string.Empty;
 	}
 }

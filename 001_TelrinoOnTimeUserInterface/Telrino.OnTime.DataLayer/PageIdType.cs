@@ -10,6 +10,11 @@ namespace Telrino.OnTime.DataLayer
 		Releases = 1,
 		Customers = 2,
 		CustomersAll = 3,
-		ItemLists = 4
+		ItemLists = 4,
+		ProjectNode = Project,
+		ReleaseNode = Releases,
+		CustomerNode = Customers,
+		AllCustomers = CustomersAll,
+		WorkGroupsNode = ItemLists,
 	}
 }

@@ -23,5 +23,6 @@ namespace Telrino.OnTime.DataLayer
 			ParentPickListId = ( int )row["ParentPickListId"];
 			Name = ( string )row["Name"];
 		}
+		public PickLists.PickListTypes PickListType { get; set; }
 	}
 }

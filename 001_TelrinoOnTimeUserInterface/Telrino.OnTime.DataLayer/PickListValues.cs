@@ -74,5 +74,13 @@ namespace Telrino.OnTime.DataLayer
 			}
 			SqlHelper.ExecuteNonQuery( connectionString, CommandType.Text, "DELETE FROM PickListValues WHERE PickListValueId = @id", new MySqlParameter( "@id", pickListValueId ) );
 		}
+		/// <summary>
+		/// The values of the pick list itself, in their order.
+		/// </summary>
+		public DataSet GetByPickListId( int pickListId )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " FROM PickListValues v WHERE v.PickListId = @id ORDER BY v.DisplayOrder, v.PickListValueId",
+				new MySqlParameter( "@id", pickListId ) );
+		}
 	}
 }

@@ -50,5 +50,14 @@ namespace Telrino.OnTime.DataLayer
 			}
 			SqlHelper.ExecuteNonQuery( connectionString, CommandType.Text, "DELETE FROM PickListValues WHERE PickListId = @id; DELETE FROM PickLists WHERE PickListId = @id", new MySqlParameter( "@id", pickListId ) );
 		}
+		/// <summary>
+		/// How a pick list's values are offered: as a list, or no longer offered (Disabled), when
+		/// the values stored on items are still shown.
+		/// </summary>
+		public enum PickListTypes
+		{
+			List = 0,
+			Disabled = 1
+		}
 	}
 }

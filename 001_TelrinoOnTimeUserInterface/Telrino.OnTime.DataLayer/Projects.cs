@@ -77,5 +77,22 @@ namespace Telrino.OnTime.DataLayer
 				new MySqlParameter( "@date", notChangedSince ),
 				new MySqlParameter( "@projectId", projectId ) );
 		}
+		public DataSet GetVisibleProjects( SecurityRolePermissions permissions, DataSet projects, bool inactiveProjectsVisible )
+		{
+			return GetVisibleProjects( permissions, projects, inactiveProjectsVisible, null );
+		}
+
+		/// <summary>
+		/// The id of the project and of each of its subprojects.
+		/// </summary>
+		public List<int> GetProjectAndSubprojectIds( int projectId )
+		{
+			List<int> ids = new List<int> { projectId };
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ProjectId FROM Projects WHERE ProjectId <> @id AND Path LIKE CONCAT('%|', @id, '|%')", new MySqlParameter( "@id", projectId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows ) ids.Add( ( int )row["ProjectId"] );
+			}
+			return ids;
+		}
 	}
 }

@@ -557,3 +557,115 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- Item lists and their detail tabs. The columns of features that the list and the feature screen
+-- read (notes, requester's customer contact, release, workflow step, parent item, shown on the
+-- portal, progress and remaining work); Incidents like the other item tables, with the number they
+-- are shown by. Attachments: files of items (SourceType: AttachmentSourceTypes, ItemId the item's
+-- id) and their bytes. Votes: each user's vote (1-5) on an item (ItemType: 0-3 the item kinds).
+-- WorkLogs, ItemRelations (ItemRelationTypeId of ItemRelationTypes), Alerts and ItemEmails: the
+-- work logged on, relations between, alerts set on and e-mails sent from items. Reports: the kind of
+-- items each report is on (ReportType) and its class. Project features of the item kinds get the
+-- keys code checks them by.
+ALTER TABLE Features
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ReleaseId INT NOT NULL DEFAULT 0,
+	ADD COLUMN WorkflowStepId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0,
+	ADD COLUMN PercentComplete TINYINT UNSIGNED NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingUnitTypeId INT NOT NULL DEFAULT 0;
+
+CREATE TABLE Incidents (
+	IncidentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	IncidentNumber VARCHAR(50) NOT NULL DEFAULT '',
+	ProjectId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StatusTypeId INT NOT NULL DEFAULT 0,
+	PriorityTypeId INT NOT NULL DEFAULT 0,
+	AssignedToId INT NOT NULL DEFAULT 0,
+	ReportedById INT NOT NULL DEFAULT 0,
+	Archived TINYINT(1) NOT NULL DEFAULT 0,
+	LastUpdatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
+);
+
+CREATE TABLE Attachments (
+	AttachmentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	SourceType INT NOT NULL,
+	ItemId INT NOT NULL,
+	FileName VARCHAR(255) NOT NULL,
+	Description VARCHAR(1000) NOT NULL DEFAULT '',
+	FileData LONGBLOB NOT NULL,
+	UserId INT NOT NULL,
+	CreatedDateTime DATETIME(6) NOT NULL
+);
+
+CREATE TABLE Votes (
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	UserId INT NOT NULL,
+	UserType INT NOT NULL,
+	VoteNumber INT NOT NULL,
+	VoteDate DATETIME(6) NOT NULL,
+	PRIMARY KEY (ItemType, ItemId, UserId, UserType)
+);
+
+CREATE TABLE WorkLogs (
+	WorkLogId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	UserId INT NOT NULL,
+	WorkDateTime DATETIME(6) NOT NULL,
+	WorkDuration DOUBLE NOT NULL,
+	WorkDurationUnitTypeId INT NOT NULL DEFAULT 0,
+	Description LONGTEXT NULL
+);
+
+CREATE TABLE ItemRelations (
+	ItemRelationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemRelationTypeId INT NOT NULL,
+	ItemType1 INT NOT NULL,
+	ItemId1 INT NOT NULL,
+	ItemType2 INT NOT NULL,
+	ItemId2 INT NOT NULL
+);
+
+CREATE TABLE Alerts (
+	AlertId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	DueDateTime DATETIME NOT NULL
+);
+
+CREATE TABLE ItemEmails (
+	ItemEmailId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	EmailTo VARCHAR(1000) NOT NULL,
+	Subject VARCHAR(1000) NOT NULL,
+	SentDateTime DATETIME(6) NOT NULL
+);
+
+ALTER TABLE Reports
+	ADD COLUMN ReportType INT NOT NULL DEFAULT 0,
+	ADD COLUMN ReportClass VARCHAR(255) NOT NULL DEFAULT '';
+
+UPDATE SecurityFeatures SET FeatureKey = CONCAT(CASE SUBSTRING_INDEX(FeatureName, ' ', -1) WHEN 'defects' THEN 'Defects' WHEN 'features' THEN 'Features' WHEN 'tasks' THEN 'Tasks' ELSE 'Incidents' END, '_',
+	CASE SUBSTRING_INDEX(FeatureName, ' ', 1) WHEN 'View' THEN 'View' WHEN 'Add' THEN 'Create' WHEN 'Edit' THEN 'Modify' ELSE 'Delete' END)
+	WHERE IsProjectFeature = 1 AND FeatureKey IS NULL AND SUBSTRING_INDEX(FeatureName, ' ', -1) IN ('defects', 'features', 'tasks', 'incidents');
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Copy features', 0, 'Features_Copy'), ('Export the features list', 0, 'Features_ExportGrid'), ('View item links', 0, 'Links_View'),
+	('Change the workflow step of features', 1, 'Features_ChangeWorkflowStep'), ('Archive features', 1, 'Features_Archive'),
+	('View notifications', 1, 'Notifications_View'), ('Change notifications', 1, 'Notifications_Change');
+
+CREATE TABLE Releases (
+	ReleaseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL
+);
+
+ALTER TABLE Views ADD COLUMN ViewXml LONGTEXT NULL;

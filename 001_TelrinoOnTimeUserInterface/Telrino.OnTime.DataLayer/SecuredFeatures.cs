@@ -19,5 +19,8 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditEmailTempaltes = "EditEmailTempaltes";
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
+		public const string Features_Copy = "Features_Copy";
+		public const string Features_ExportGrid = "Features_ExportGrid";
+		public const string Links_View = "Links_View";
 	}
 }

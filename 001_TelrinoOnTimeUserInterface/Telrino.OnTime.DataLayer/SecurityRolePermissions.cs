@@ -113,5 +113,29 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
 		}
+		/// <summary>
+		/// Whether the role may run the report (by id, or by its class); a role that lists no
+		/// reports may run them all.
+		/// </summary>
+		public bool HasReportAccess( int reportId )
+		{
+			return _isAdmin || System.Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT CASE WHEN NOT EXISTS (SELECT * FROM SecurityRoleReports WHERE SecurityRoleId = @roleId) THEN 1 ELSE (SELECT COUNT(*) FROM SecurityRoleReports WHERE SecurityRoleId = @roleId AND ReportId = @reportId) END",
+				new MySqlParameter( "@roleId", _role == null ? 0 : _role.SecurityRoleId ), new MySqlParameter( "@reportId", reportId ) ) ) > 0;
+		}
+
+		public bool HasReportAccess( string reportClass )
+		{
+			object reportId = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT ReportId FROM Reports WHERE ReportClass = @class LIMIT 1", new MySqlParameter( "@class", reportClass ) );
+			return reportId != null && HasReportAccess( System.Convert.ToInt32( reportId ) );
+		}
+
+		/// <summary>
+		/// Whether the role may see and edit the field: a role that lists no fields may use them all.
+		/// </summary>
+		public bool HasFieldAccess( int fieldId )
+		{
+			return _isAdmin || _fieldIds.Count == 0 || _fieldIds.Contains( fieldId );
+		}
 	}
 }

@@ -59,5 +59,14 @@ namespace Telrino.OnTime.DataLayer
 			}
 			return false;
 		}
+		/// <summary>
+		/// An amount of time with the abbreviation of its unit ("2.5 h"), or the number alone for
+		/// an unknown unit.
+		/// </summary>
+		public static string FormatDuration( float time, int timeUnitTypeId )
+		{
+			TimeUnitType unit = timeUnitTypeId > 0 ? new TimeUnitTypes().GetByTimeUnitTypeId( timeUnitTypeId ) : null;
+			return unit == null ? time.ToString( "0.##" ) : string.Format( "{0:0.##} {1}", time, unit.Abbreviation );
+		}
 	}
 }

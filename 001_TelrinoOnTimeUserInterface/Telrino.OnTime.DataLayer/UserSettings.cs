@@ -127,6 +127,13 @@ namespace Telrino.OnTime.DataLayer
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
 
+			/// <summary>
+			/// The customer contact, user and release selected in their trees (0: none).
+			/// </summary>
+			public int SelectedCustomerContactId { get; set; }
+			public int SelectedUserId { get; set; }
+			public int SelectedReleaseId { get; set; }
+
 			public UserViewSettings Copy()
 			{
 				return ( UserViewSettings )MemberwiseClone();
@@ -141,7 +148,38 @@ namespace Telrino.OnTime.DataLayer
 			Projects = 0,
 			Release = 1,
 			Customers = 2,
-			ItemLists = 3
+			ItemLists = 3,
+			Releases = Release,
+			WorkGroups = ItemLists,
+			ReleaseMasterView = Release,
+			CustomerMasterView = Customers,
+			UserMasterView = ItemLists
+		}
+		/// <summary>
+		/// The view of each item kind's list; the field the lists group by when grouping by votes
+		/// is to be dropped; the columns the features export writes; the sort of the releases tree.
+		/// </summary>
+		public ViewData DefectsView { get; set; } = new ViewData();
+		public ViewData FeaturesView { get; set; } = new ViewData();
+		public ViewData TasksView { get; set; } = new ViewData();
+		public ViewData IncidentsView { get; set; } = new ViewData();
+		public string GroupField { get; set; } = string.Empty;
+		public string FeaturesExportSettings { get; set; } = string.Empty;
+		public string ReleasesSortString { get; set; } = "Name";
+
+		public ViewData GetItemView( ItemTypes itemType )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect:
+					return DefectsView;
+				case ItemTypes.Feature:
+					return FeaturesView;
+				case ItemTypes.Task:
+					return TasksView;
+				default:
+					return IncidentsView;
+			}
 		}
 	}
 

@@ -133,5 +133,20 @@ namespace Telrino.OnTime.DataLayer
 				return BitConverter.ToString( sha.ComputeHash( Encoding.UTF8.GetBytes( userId + ":" + password ) ) ).Replace( "-", "" );
 			}
 		}
+		/// <summary>
+		/// Every user's id and name; users are not marked inactive here, so all are listed.
+		/// </summary>
+		public DataSet GetUserNames( bool includeInactive )
+		{
+			return GetUserNames();
+		}
+
+		/// <summary>
+		/// The user with the id as seen in the session given (any session sees every user).
+		/// </summary>
+		public User GetByUserId( object session, int userId, bool loadPermissions )
+		{
+			return GetByUserId( userId, loadPermissions );
+		}
 	}
 }

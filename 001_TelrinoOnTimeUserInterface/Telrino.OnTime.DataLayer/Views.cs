@@ -24,7 +24,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public View GetByViewId( int viewId )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ViewId, Name FROM Views WHERE ViewId = @id", new MySqlParameter( "@id", viewId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ViewId, Name, ItemType, ViewXml FROM Views WHERE ViewId = @id", new MySqlParameter( "@id", viewId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 )
 				{
@@ -33,6 +33,8 @@ namespace Telrino.OnTime.DataLayer
 				View view = new View();
 				view.ViewId = ( int )ds.Tables[0].Rows[0]["ViewId"];
 				view.Name = ( string )ds.Tables[0].Rows[0]["Name"];
+				view.ItemType = ( Items.ItemTypes )( int )ds.Tables[0].Rows[0]["ItemType"];
+				view.ViewXml = ds.Tables[0].Rows[0]["ViewXml"] as string;
 				return view;
 			}
 		}
@@ -50,6 +52,22 @@ namespace Telrino.OnTime.DataLayer
 		public void Delete( int viewId )
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM Views WHERE ViewId = @id", new MySqlParameter( "@id", viewId ) );
+		}
+		/// <summary>
+		/// The kinds of views: the ones users save of their lists.
+		/// </summary>
+		public enum ViewSubType
+		{
+			UserView = 0
+		}
+
+		/// <summary>
+		/// The views of the item kind's list that the user sees (ViewId, Name, Private), by name.
+		/// </summary>
+		public DataSet GetByUserIdAndViewType( int userId, Items.ItemTypes viewType, ViewSubType subType )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ViewId, UserId, ItemType, Name, Private FROM Views WHERE ItemType = @type AND (UserId = @userId OR Private = 0) ORDER BY Name, ViewId",
+				new MySqlParameter( "@type", ( int )viewType ), new MySqlParameter( "@userId", userId ) );
 		}
 	}
 }

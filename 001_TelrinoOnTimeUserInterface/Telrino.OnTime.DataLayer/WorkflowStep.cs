@@ -16,5 +16,13 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return StepOrder.CompareTo( other.StepOrder );
 		}
+		/// <summary>
+		/// What moving an item into the step asks: editing the item, a work log entry (offered or
+		/// required), updating the item's time estimate. Steps here ask none of them.
+		/// </summary>
+		public bool RequireEdit { get; set; }
+		public bool PromptWorkLogEntry { get; set; }
+		public bool RequireWorkLogEntry { get; set; }
+		public bool UpdateTimeEstimate { get; set; }
 	}
 }

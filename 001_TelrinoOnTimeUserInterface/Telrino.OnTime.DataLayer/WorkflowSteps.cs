@@ -112,5 +112,9 @@ namespace Telrino.OnTime.DataLayer
 				Save( steps[i] );
 			}
 		}
+		public WorkflowStep GetWorkflowStepById( int workflowStepId )
+		{
+			return GetByWorkflowStepId( workflowStepId );
+		}
 	}
 }

@@ -74,5 +74,23 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM WorkflowSteps WHERE WorkflowId = @id; DELETE FROM Workflows WHERE WorkflowId = @id", new MySqlParameter( "@id", workflowId ) );
 		}
+		/// <summary>
+		/// The steps an item in the step may move to: every step of its workflow.
+		/// </summary>
+		public static WorkflowStepCollection GetAllowedSteps( Workflow workflow, User user, WorkflowStep currentStep )
+		{
+			return GetAllowedSteps( workflow, user, currentStep, true );
+		}
+
+		public static WorkflowStepCollection GetAllowedSteps( Workflow workflow, User user, WorkflowStep currentStep, bool includeCurrent )
+		{
+			WorkflowStepCollection steps = new WorkflowStepCollection();
+			if( workflow == null ) return steps;
+			foreach( WorkflowStep step in workflow.WorkflowSteps )
+			{
+				if( includeCurrent || currentStep == null || step.WorkflowStepId != currentStep.WorkflowStepId ) steps.Add( step );
+			}
+			return steps;
+		}
 	}
 }

@@ -35,5 +35,22 @@ namespace Telrino.OnTimeWinControls
 			_textBox.Text = row["ItemName"] + Environment.NewLine + Utils.GetEnumResourceString( Utils.GetResourceManager(), ( AuditTypes )( int )row["AuditType"] ) + ", " + row["ChangedBy"] + ", " + row["AuditDateTime"] +
 				Environment.NewLine + Environment.NewLine + row["Details"];
 		}
+		/// <summary>
+		/// The changes of the item (its audit trail entries), newest first.
+		/// </summary>
+		public void ShowItemHistory( Telrino.OnTime.DataLayer.Items.ItemTypes itemType, int itemId )
+		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			using( DataSet ds = new AuditTrails().GetByItem( itemType, itemId ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					text.AppendLine( Utils.GetEnumResourceString( Utils.GetResourceManager(), ( AuditTypes )( int )row["AuditType"] ) + ", " + row["ChangedBy"] + ", " + row["AuditDateTime"] );
+					text.AppendLine( row["Details"].ToString() );
+					text.AppendLine();
+				}
+			}
+			_textBox.Text = text.ToString();
+		}
 	}
 }

@@ -50,5 +50,10 @@ namespace Telrino.WinControls
 				ListViewVScroll( this, EventArgs.Empty );
 			}
 		}
+		/// <summary>
+		/// Whether sub-items show tool tips and images (the list draws them as the list view does).
+		/// </summary>
+		public bool ShowSubItemTooltips { get { return ShowItemToolTips; } set { ShowItemToolTips = value; } }
+		public bool ShowSubItemImages { get; set; }
 	}
 }

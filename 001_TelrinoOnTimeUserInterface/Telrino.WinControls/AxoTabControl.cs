@@ -43,5 +43,14 @@ namespace Telrino.WinControls
 			}
 			return false;
 		}
+		public void ClearPages()
+		{
+			TabPages.Clear();
+		}
+
+		public void AddPage( TabPage page )
+		{
+			TabPages.Add( page );
+		}
 	}
 }

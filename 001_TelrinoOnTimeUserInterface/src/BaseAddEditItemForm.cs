@@ -1,15 +1,209 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.UserInterface
 {
 	/// <summary>
-	/// The base of the item editing forms; ItemUpdated tells the main tabs that an item was saved.
+	/// The base of the item editing forms: the fields every item has (name, project, status,
+	/// priority, assigned to, description), saved with OK. ItemUpdated tells the main tabs that
+	/// an item was saved, ItemChanged the item lists; an item open in a form is not opened twice
+	/// (GetSyncedItemForm).
 	/// </summary>
 	public class BaseAddEditItemForm : Form
 	{
 		public static event EventHandler<ItemUpdatedEventArgs> ItemUpdated;
+		public static event EventHandler<ItemUpdatedEventArgs> ItemChanged;
+		public static event EventHandler<VoteUpdatedEventArgs> ItemVoteUpdated;
+
+		private static readonly List<BaseAddEditItemForm> _openForms = new List<BaseAddEditItemForm>();
+
+		protected readonly TextBox nameTextBox = new TextBox { Name = "nameTextBox", Left = 110, Top = 10, Width = 360 };
+		protected readonly ComboBox projectComboBox = new ComboBox { Name = "projectComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 40, Width = 200 };
+		protected readonly ComboBox statusComboBox = new ComboBox { Name = "statusComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 70, Width = 200 };
+		protected readonly ComboBox priorityComboBox = new ComboBox { Name = "priorityComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 100, Width = 200 };
+		protected readonly ComboBox assignedToComboBox = new ComboBox { Name = "assignedToComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 130, Width = 200 };
+		protected readonly TabControl detailsTabControl = new TabControl { Left = 10, Top = 160, Width = 460, Height = 200 };
+		protected readonly TextBox descriptionTextBox = new TextBox { Name = "descriptionTextBox", Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };
+		protected readonly Button okButton = new Button { Name = "okButton", Text = "OK", Left = 310, Top = 370 };
+		protected readonly Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 395, Top = 370 };
+		private readonly ItemTypes _itemType;
+		private OnTimeItem _item;
+		private bool _loaded;
+
+		protected BaseAddEditItemForm()
+		{
+		}
+
+		public BaseAddEditItemForm( ItemTypes itemType )
+		{
+			_itemType = itemType;
+			ClientSize = new System.Drawing.Size( 480, 400 );
+			int top = 13;
+			foreach( string label in new[] { "Name", "Project", "Status", "Priority", "Assigned to" } )
+			{
+				Controls.Add( new Label { Text = label, Left = 10, Top = top, Width = 95 } );
+				top += 30;
+			}
+			TabPage descriptionPage = new TabPage( "Description" );
+			descriptionPage.Controls.Add( descriptionTextBox );
+			detailsTabControl.TabPages.Add( descriptionPage );
+			Controls.AddRange( new Control[] { nameTextBox, projectComboBox, statusComboBox, priorityComboBox, assignedToComboBox, detailsTabControl, okButton, cancelButton } );
+			AcceptButton = okButton;
+			CancelButton = cancelButton;
+			Fill( projectComboBox, new Projects().GetAllDataSet(), "ProjectId", false );
+			Fill( statusComboBox, new StatusTypes().GetAllDataSet(), "StatusTypeId", true );
+			Fill( priorityComboBox, new PriorityTypes().GetAllDataSet(), "PriorityTypeId", true );
+			Fill( assignedToComboBox, new Users().GetUserNames(), "UserId", true );
+			okButton.Click += delegate { Save(); };
+			_openForms.Add( this );
+		}
+
+		public int DefaultProjectId { get; set; }
+		public int DefaultWorkflowStepId { get; set; }
+		public int DefaultAssignedToId { get; set; }
+		public int DefaultCustomerContactId { get; set; }
+		public int DefaultReleaseId { get; set; }
+		public bool FullEdit { get; set; } = true;
+		public bool ForcedEdit { get; set; }
+		public bool SendWorkflowNotifications { get; set; }
+		public int[] ListOfItemIds { get; set; }
+
+		/// <summary>
+		/// The item edited; a new, unsaved item when the form adds one.
+		/// </summary>
+		public OnTimeItem OnTimeItem { get { return _item; } }
+
+		/// <summary>
+		/// The form that adds an item of the kind.
+		/// </summary>
+		public static BaseAddEditItemForm GetEditItemForm( ItemTypes itemType )
+		{
+			return GetEditItemForm( itemType, 0 );
+		}
+
+		/// <summary>
+		/// The form that edits the item (0: adds one); the form already open on it, if any.
+		/// </summary>
+		public static BaseAddEditItemForm GetEditItemForm( ItemTypes itemType, int itemId )
+		{
+			BaseAddEditItemForm form = itemId > 0 ? GetSyncedItemForm( itemType, itemId ) : null;
+			if( form != null ) return form;
+			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : new BaseAddEditItemForm( itemType );
+			OnTimeItems items = OnTimeItems.GetOnTimeItems( itemType );
+			form._item = itemId > 0 ? items.GetByItemId( itemId ) : NewItem( itemType );
+			return form;
+		}
+
+		private static OnTimeItem NewItem( ItemTypes itemType )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect: return new Defect();
+				case ItemTypes.Feature: return new Feature();
+				case ItemTypes.Task: return new Task();
+				default: return new Incident();
+			}
+		}
+
+		/// <summary>
+		/// The form open on the item, or null.
+		/// </summary>
+		public static BaseAddEditItemForm GetSyncedItemForm( ItemTypes itemType, int itemId )
+		{
+			return _openForms.Find( f => f._itemType == itemType && f._item != null && f._item.ItemId == itemId && !f.IsDisposed );
+		}
+
+		protected override void OnLoad( EventArgs e )
+		{
+			base.OnLoad( e );
+			Text = string.Format( "{0} {1}", GlobalSettings.Get().GetItemReplacementString( _itemType, false ), _item.ItemId > 0 ? _item.ItemId.ToString() : string.Empty ).Trim();
+			if( _item.ItemId == 0 )
+			{
+				_item.ProjectId = DefaultProjectId;
+				_item.AssignedToId = DefaultAssignedToId;
+				_item.ReportedByCustomerContactId = DefaultCustomerContactId;
+				_item.ReleaseId = DefaultReleaseId;
+			}
+			if( DefaultWorkflowStepId > 0 ) _item.WorkflowStepId = DefaultWorkflowStepId;
+			nameTextBox.Text = _item.Name;
+			projectComboBox.SelectedValue = _item.ProjectId;
+			statusComboBox.SelectedValue = _item.StatusTypeId;
+			priorityComboBox.SelectedValue = _item.PriorityTypeId;
+			assignedToComboBox.SelectedValue = _item.AssignedToId;
+			descriptionTextBox.Text = _item.Description;
+			nameTextBox.Enabled = projectComboBox.Enabled = FullEdit;
+			LoadItem( _item );
+			_loaded = true;
+		}
+
+		protected override void OnFormClosed( FormClosedEventArgs e )
+		{
+			_openForms.Remove( this );
+			base.OnFormClosed( e );
+		}
+
+		/// <summary>
+		/// The kind's own fields, shown and stored by the subclass.
+		/// </summary>
+		protected virtual void LoadItem( OnTimeItem item )
+		{
+		}
+
+		protected virtual void SaveItem( OnTimeItem item )
+		{
+		}
+
+		/// <summary>
+		/// Stores the item (a name is required) and tells the tabs and lists.
+		/// </summary>
+		private void Save()
+		{
+			if( !_loaded ) return;
+			if( nameTextBox.Text.Trim().Length == 0 )
+			{
+				MessageBox.Show( this, Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "addEditItem_NameRequired" ) ?? "Name", Text );
+				nameTextBox.Focus();
+				return;
+			}
+			_item.Name = nameTextBox.Text.Trim();
+			_item.ProjectId = projectComboBox.SelectedValue == null ? 0 : ( int )projectComboBox.SelectedValue;
+			_item.StatusTypeId = statusComboBox.SelectedValue == null ? 0 : ( int )statusComboBox.SelectedValue;
+			_item.PriorityTypeId = priorityComboBox.SelectedValue == null ? 0 : ( int )priorityComboBox.SelectedValue;
+			_item.AssignedToId = assignedToComboBox.SelectedValue == null ? 0 : ( int )assignedToComboBox.SelectedValue;
+			_item.Description = DataTools.SaveWinBody( descriptionTextBox.Text, true );
+			SaveItem( _item );
+			int oldId = _item.ItemId;
+			OnTimeItems items = OnTimeItems.GetOnTimeItems( _itemType );
+			if( oldId == 0 ) items.AddItem( _item );
+			else items.UpdateItem( _item, AuditSources.Manual, SendWorkflowNotifications );
+			ItemUpdatedEventArgs ea = new ItemUpdatedEventArgs( _itemType, oldId, _item.ItemId );
+			OnItemUpdated( this, ea );
+			if( ItemChanged != null ) ItemChanged( this, ea );
+			DialogResult = DialogResult.OK;
+			Close();
+		}
+
+		/// <summary>
+		/// A list with a blank entry (id 0) first when blank is allowed.
+		/// </summary>
+		private static void Fill( ComboBox comboBox, DataSet ds, string idColumn, bool blank )
+		{
+			DataTable table = ds.Tables[0];
+			if( blank )
+			{
+				DataRow row = table.NewRow();
+				row[idColumn] = 0;
+				row["Name"] = string.Empty;
+				table.Rows.InsertAt( row, 0 );
+			}
+			comboBox.DataSource = table;
+			comboBox.DisplayMember = "Name";
+			comboBox.ValueMember = idColumn;
+		}
 
 		protected static void OnItemUpdated( object sender, ItemUpdatedEventArgs ea )
 		{
@@ -18,6 +212,11 @@ namespace Telrino.OnTime.UserInterface
 			{
 				handler( sender, ea );
 			}
+		}
+
+		protected static void OnItemVoteUpdated( object sender, VoteUpdatedEventArgs ea )
+		{
+			if( ItemVoteUpdated != null ) ItemVoteUpdated( sender, ea );
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace OnTime.Tests
 			TcpListener listener = new TcpListener( IPAddress.Loopback, 0 );
 			listener.Start();
 			port = ( ( IPEndPoint )listener.LocalEndpoint ).Port;
-			return Task.Run( () =>
+			return System.Threading.Tasks.Task.Run( () =>
 			{
 				using( TcpClient client = listener.AcceptTcpClient() )
 				{

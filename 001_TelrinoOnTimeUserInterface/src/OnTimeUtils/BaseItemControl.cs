@@ -11,7 +11,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
-using Telrino.OnTime.CommonControls;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Alerts;
 using Telrino.OnTime.DataLayer.Items;
@@ -1200,7 +1199,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					vote.ItemId = itemId;
 					vote.ItemType = Conversion.ToVoteItemType( _currentItemType );
 					vote.UserId = _currentUser.UserId;
-					vote.UserType = UserType.OnTimeUser;
+					vote.UserType = UserTypes.Standard;
 					vote.VoteDate = DateTime.Now;
 					_votes.Save( vote, null );					
 				}
@@ -1268,7 +1267,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					if ( item == null ) continue;
 
 					string username;
-					int lockId = _lockManager.AcquireLock( itemId, lockType, _currentUser.UserId, UserTypes.OnTimeUser,
+					int lockId = _lockManager.AcquireLock( itemId, lockType, _currentUser.UserId, UserTypes.Standard,
 														   ApplicationCheck.LockSessionId, _gs.LockTimeout, false,
 														   out username );
 					// A lock id of 0 means the lock was refused, usually because someone else
@@ -1412,7 +1411,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 										// to the next.
 										continue;
 								}
-								_ontimeItems.UpdateItem( item, AuditSources.WindowsClient, false );
+								_ontimeItems.UpdateItem( item, AuditSources.Manual, false );
 							}
 						}
 					}
@@ -2963,7 +2962,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 					string username;
 					int lockId = _lockManager.AcquireLock( clone.ItemId, clone.LockType,
-														   _currentUser.UserId, UserTypes.OnTimeUser,
+														   _currentUser.UserId, UserTypes.Standard,
 														   ApplicationCheck.LockSessionId, _gs.LockTimeout, true, out username );
 					if ( lockId == 0 )
 					{
@@ -3020,7 +3019,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 							// have kept it open past the timeout or someone may have changed the
 							// item.
 							if ( !_lockManager.ValidateLock( lockId, clone.ItemId, clone.LockType,
-															 _currentUser.UserId, UserTypes.OnTimeUser,
+															 _currentUser.UserId, UserTypes.Standard,
 															 ApplicationCheck.LockSessionId,
 															 _gs.LockTimeout, clone.LastUpdated, true, out lockId,
 															 out username ) )
@@ -3260,7 +3259,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				vote.ItemType = Conversion.ToVoteItemType( _currentItemType );
 				vote.ItemId = itemId;
 				vote.UserId = _currentUser.UserId;
-				vote.UserType = UserType.OnTimeUser;
+				vote.UserType = UserTypes.Standard;
 				vote.VoteDate = DateTime.Now;
 				vote.VoteNumber = int.Parse( li.Tag.ToString() );
 
@@ -3521,7 +3520,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				foreach ( int itemId in _selectedItemIds )
 				{
 					string username;
-					int lockId = _lockManager.AcquireLock( itemId, lockType, _currentUser.UserId, UserTypes.OnTimeUser,
+					int lockId = _lockManager.AcquireLock( itemId, lockType, _currentUser.UserId, UserTypes.Standard,
 														   ApplicationCheck.LockSessionId, _gs.LockTimeout, false,
 														   out username );
 					if ( lockId == 0 )
@@ -3612,7 +3611,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			string username;
 			int lockId = _lockManager.AcquireLock( itemId, Conversion.ToLockType( _currentItemType ),
-												   _currentUser.UserId, UserTypes.OnTimeUser,
+												   _currentUser.UserId, UserTypes.Standard,
 												   ApplicationCheck.LockSessionId, _gs.LockTimeout, true, out username );
 			if ( lockId == 0 )
 			{
@@ -3708,7 +3707,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			if ( _itemsListView.SelectedItems.Count != 1 || _currentItem == null ) return;
 
-			string link = NotificationServices.GetItemLink( UserTypes.OnTimeUser,
+			string link = NotificationServices.GetItemLink( UserTypes.Standard,
 															new NotificationSettingsHandler().GetNotificationSettings(),
 															Telrino.OnTime.DataLayer.Conversion.ToNotificationItemType( _currentItem.ItemType ),
 															_currentItem.ItemId, ( _currentItem.ItemType == ItemTypes.Incident ? ( (Telrino.OnTime.DataLayer.Incident)_currentItem ).IncidentNumber : string.Empty ),
@@ -3734,7 +3733,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			if ( _itemsListView.SelectedItems.Count != 1 || _currentItem == null ) return;
 
-			string link = NotificationServices.GetItemLink( UserTypes.Portal,
+			string link = NotificationServices.GetItemLink( UserTypes.User,
 															new NotificationSettingsHandler().GetNotificationSettings(),
 															Telrino.OnTime.DataLayer.Conversion.ToNotificationItemType( _currentItem.ItemType ),
 															_currentItem.ItemId, ( _currentItem.ItemType == ItemTypes.Incident ? ( (Telrino.OnTime.DataLayer.Incident)_currentItem ).IncidentNumber : string.Empty ),
@@ -3764,7 +3763,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			}
 
 			string username;
-			int lockId = _lockManager.AcquireLock( _currentItem.ItemId, _currentItem.LockType, _currentUser.UserId, UserTypes.OnTimeUser,
+			int lockId = _lockManager.AcquireLock( _currentItem.ItemId, _currentItem.LockType, _currentUser.UserId, UserTypes.Standard,
 												   ApplicationCheck.LockSessionId, _gs.LockTimeout, true, out username );
 			if ( lockId == 0 )
 			{
@@ -3778,7 +3777,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			try
 			{
 				_currentItem.PubliclyViewable = !_currentItem.PubliclyViewable;
-				_ontimeItems.UpdateItem( _currentItem, AuditSources.WindowsClient, false );
+				_ontimeItems.UpdateItem( _currentItem, AuditSources.Manual, false );
 			}
 			finally
 			{
@@ -4168,7 +4167,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					return;
 				}
 				string username;
-				_lockId = _lockManager.AcquireLock( _currentItem.ItemId, _lockType, _currentUser.UserId, UserTypes.OnTimeUser,
+				_lockId = _lockManager.AcquireLock( _currentItem.ItemId, _lockType, _currentUser.UserId, UserTypes.Standard,
 														ApplicationCheck.LockSessionId, _gs.LockTimeout, true, out username );
 				if ( _lockId == 0 )
 				{

@@ -887,7 +887,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				string lockOwner;
 				// Only a move takes a lock, because a move also needs feature delete rights. A
 				// plain copy leaves the feature unlocked.
-				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.User, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
+				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
 				// A lock id of 0 means the lock was not granted. lockOwner names the holder when
 				// known, and the message uses the generic text when it is empty.
 				if (lockId == 0) {
@@ -932,7 +932,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (move) {
 				string lockOwner;
 				// Only a move takes a lock; a lock id of 0 means another session holds it.
-				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.User, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
+				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
 				if (lockId == 0) {
 					var msg = !String.IsNullOrEmpty(lockOwner)
 						? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
@@ -972,7 +972,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (move) {
 				string lockOwner;
 				// Only a move takes a lock; a lock id of 0 means another session holds it.
-				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.User, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
+				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
 				if (lockId == 0) {
 					var msg = !String.IsNullOrEmpty(lockOwner)
 						? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
@@ -1349,7 +1349,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// The feature is read from the database each time, not from the list. A null
 				// result means it was deleted elsewhere, so the user is told and the whole list
 				// reloads.
-				Feature feature = (Feature) _ontimeItems.GetByItemId((int) featuresListView.SelectedItems[0].Tag, MainTabControl._currentUser.UserId, UserType.User);
+				Feature feature = (Feature) _ontimeItems.GetByItemId((int) featuresListView.SelectedItems[0].Tag, MainTabControl._currentUser.UserId, UserTypes.Standard);
 				if (feature == null) {
 					MessageBox.Show(ah.GetString("itemDeleted_Error").Replace("{ITEMTYPE}", MainTabControl._gs.GetItemReplacementString(_currentItemType, false)), ah.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
 					RefreshItemListView(true);
@@ -1515,7 +1515,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					string lockOwner;
 					if (
 						!_lockManager.ValidateLock(_lockId, _currentItem.ItemId, _lockType,
-													MainTabControl._currentUser.UserId, UserTypes.User,
+													MainTabControl._currentUser.UserId, UserTypes.Standard,
 													ApplicationCheck.LockSessionId,
 													MainTabControl._gs.LockTimeout, _currentItem.LastUpdated, true, out lockId, out lockOwner)) {
 						// On failure, the lock id is cleared and _lockFailedValidation is set,
@@ -1548,7 +1548,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 					// The lock is released and the dataset reloaded only after the update has been
 					// written.
-					_ontimeItems.UpdateItem(_currentFeature, AuditSources.Default, false);
+					_ontimeItems.UpdateItem(_currentFeature, AuditSources.Manual, false);
 					_lockManager.ReleaseLock(_lockId);
 					_lockId = 0;
 					_lockFailedValidation = false;

@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using Telrino.OnTime.DataLayer.Alerts;
+using Telrino.OnTime.DataLayer.Items;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// An item of one of the item tables (Defects, Features, Tasks, Incidents): the values of its
+	/// row by column name. The kind's subclass names its table, id column and the column of the
+	/// person who reported it.
+	/// </summary>
+	public abstract class OnTimeItem
+	{
+		internal readonly Dictionary<string, object> Values = new Dictionary<string, object>( StringComparer.OrdinalIgnoreCase );
+
+		public abstract ItemTypes ItemType { get; }
+		internal abstract string ReportedByColumn { get; }
+
+		public int ItemId { get; set; }
+		public DateTime LastUpdated { get; set; }
+		public int SubitemCount { get; internal set; }
+
+		public int ProjectId { get { return GetInt( "ProjectId" ); } set { Values["ProjectId"] = value; } }
+		public string Name { get { return GetString( "Name" ); } set { Values["Name"] = value; } }
+		public string Description { get { return GetString( "Description" ); } set { Values["Description"] = value; } }
+		public int StatusTypeId { get { return GetInt( "StatusTypeId" ); } set { Values["StatusTypeId"] = value; } }
+		public int PriorityTypeId { get { return GetInt( "PriorityTypeId" ); } set { Values["PriorityTypeId"] = value; } }
+		public int AssignedToId { get { return GetInt( "AssignedToId" ); } set { Values["AssignedToId"] = value; } }
+		public int ReportedById { get { return GetInt( ReportedByColumn ); } set { Values[ReportedByColumn] = value; } }
+		public int ReportedByCustomerContactId { get { return GetInt( "ReportedByCustomerContactId" ); } set { Values["ReportedByCustomerContactId"] = value; } }
+		public int ReleaseId { get { return GetInt( "ReleaseId" ); } set { Values["ReleaseId"] = value; } }
+		public int WorkflowStepId { get { return GetInt( "WorkflowStepId" ); } set { Values["WorkflowStepId"] = value; } }
+		public int ParentId { get { return GetInt( "ParentId" ); } set { Values["ParentId"] = value; } }
+		public bool PubliclyViewable { get { return GetInt( "PubliclyViewable" ) != 0; } set { Values["PubliclyViewable"] = value; } }
+		public bool Archived { get { return GetInt( "Archived" ) != 0; } set { Values["Archived"] = value; } }
+		public byte PercentComplete { get { return ( byte )GetInt( "PercentComplete" ); } set { Values["PercentComplete"] = value; } }
+		public float RemainingDuration { get { return Convert.ToSingle( GetValueByTableFieldName( "RemainingDuration" ) ?? 0f ); } set { Values["RemainingDuration"] = value; } }
+		public int RemainingUnitTypeId { get { return GetInt( "RemainingUnitTypeId" ); } set { Values["RemainingUnitTypeId"] = value; } }
+
+		public LockTypes LockType { get { return Conversion.ToLockType( ItemType ); } }
+		public AttachmentSourceTypes AttachmentSourceType { get { return Conversion.ToAttachmentSourceTypes( ItemType ); } }
+		public AlertItemTypes AlertItemType { get { return ( AlertItemTypes )( int )ItemType; } }
+		public NotificationTypes NotificationType { get { return ( NotificationTypes )( ( int )ItemType + 1 ); } }
+
+		/// <summary>
+		/// Whether the item has anything on the detail tabs that mark content.
+		/// </summary>
+		public bool HasAttachments { get { return Attachments.CountByItem( Conversion.ToAttachmentSourceTypes( ItemType ), ItemId ) > 0; } }
+		public bool HasWorkLog { get { return false; } }
+		public bool HasRelatedItems { get { return false; } }
+		public bool HasEmails { get { return false; } }
+		public bool HasAlerts { get { return false; } }
+		public bool HasNotifications { get { return false; } }
+		public bool HasSCMFiles { get { return false; } }
+
+		public object GetValueByTableFieldName( string tableFieldName )
+		{
+			object value;
+			return Values.TryGetValue( tableFieldName, out value ) && value != DBNull.Value ? value : string.Empty;
+		}
+
+		public void SetValueByTableFieldName( string tableFieldName, object value )
+		{
+			Values[tableFieldName] = value;
+		}
+
+		/// <summary>
+		/// Sets the column of the field (table Fields) to the value.
+		/// </summary>
+		public void SetValueByFieldId( int fieldId, object value )
+		{
+			Field field = new Fields().GetByFieldId( fieldId );
+			if( field != null && !string.IsNullOrEmpty( field.TableFieldName ) )
+			{
+				Values[field.TableFieldName] = value;
+			}
+		}
+
+		/// <summary>
+		/// A new item of the same kind with the same values, not yet stored.
+		/// </summary>
+		public OnTimeItem Copy( User user )
+		{
+			OnTimeItem copy = OnTimeItems.GetOnTimeItems( ItemType ).CreateItem();
+			foreach( KeyValuePair<string, object> value in Values )
+			{
+				copy.Values[value.Key] = value.Value;
+			}
+			return copy;
+		}
+
+		/// <summary>
+		/// Stores a copy of the item and returns it; duplicateSubitems is for items with subitems,
+		/// which items of this database do not have.
+		/// </summary>
+		public OnTimeItem Duplicate( User user, GlobalSettings gs, bool duplicateSubitems )
+		{
+			OnTimeItem copy = Copy( user );
+			OnTimeItems.GetOnTimeItems( ItemType ).AddItem( copy );
+			return copy;
+		}
+
+		/// <summary>
+		/// Stores the item as an item of another kind; moving deletes this one.
+		/// </summary>
+		protected T CopyTo<T>( ItemTypes itemType, bool move ) where T : OnTimeItem
+		{
+			OnTimeItems target = OnTimeItems.GetOnTimeItems( itemType );
+			OnTimeItem copy = target.CreateItem();
+			foreach( string column in target.Columns )
+			{
+				if( column == copy.ReportedByColumn ) copy.ReportedById = ReportedById;
+				else if( Values.ContainsKey( column ) ) copy.Values[column] = Values[column];
+			}
+			target.AddItem( copy );
+			if( move ) OnTimeItems.GetOnTimeItems( ItemType ).Delete( ItemId );
+			return ( T )copy;
+		}
+
+		public Defect CopyToDefect( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Defect>( ItemTypes.Defect, move ); }
+		public Feature CopyToFeature( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Feature>( ItemTypes.Feature, move ); }
+		public Task CopyToTask( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Task>( ItemTypes.Task, move ); }
+		public Incident CopyToIncident( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Incident>( ItemTypes.Incident, move ); }
+
+		/// <summary>
+		/// Work is logged in the work log only, so the item keeps no total of its own to update.
+		/// </summary>
+		public void UpdateActualTime()
+		{
+		}
+
+		private int GetInt( string column )
+		{
+			object value;
+			return Values.TryGetValue( column, out value ) && value != null && value != DBNull.Value ? Convert.ToInt32( value ) : 0;
+		}
+
+		private string GetString( string column )
+		{
+			object value;
+			return Values.TryGetValue( column, out value ) && value != null && value != DBNull.Value ? value.ToString() : string.Empty;
+		}
+	}
+
+	public class Defect : OnTimeItem
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Defect; } }
+		internal override string ReportedByColumn { get { return "ReportedById"; } }
+	}
+
+	public class Feature : OnTimeItem
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Feature; } }
+		internal override string ReportedByColumn { get { return "RequestedById"; } }
+		public int FeatureId { get { return ItemId; } }
+		public string Notes { get { return GetValueByTableFieldName( "Notes" ).ToString(); } set { Values["Notes"] = value; } }
+	}
+
+	public class Task : OnTimeItem
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Task; } }
+		internal override string ReportedByColumn { get { return "ReportedById"; } }
+	}
+
+	public class Incident : OnTimeItem
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
+		internal override string ReportedByColumn { get { return "ReportedById"; } }
+		public string IncidentNumber { get { return GetValueByTableFieldName( "IncidentNumber" ).ToString(); } }
+	}
+}

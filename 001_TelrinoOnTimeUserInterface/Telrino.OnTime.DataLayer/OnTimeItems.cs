@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using MySqlConnector;
+using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The items of one kind, read and written in its table; the subclass of each kind (Features,
+	/// ...) names the table and the columns the lists show.
+	/// </summary>
+	public abstract class OnTimeItems
+	{
+		public abstract ItemTypes ItemType { get; }
+		protected abstract string TableName { get; }
+		protected abstract string IdColumn { get; }
+		internal abstract OnTimeItem CreateItem();
+
+		/// <summary>
+		/// The columns an item of this kind stores, besides its id and LastUpdatedDateTime.
+		/// </summary>
+		internal abstract string[] Columns { get; }
+
+		public FieldRecordTypes FieldRecordType { get { return Conversion.ToFieldRecordType( ItemType ); } }
+		public FilterTypes FilterType { get { return ( FilterTypes )( int )ItemType; } }
+
+		public static OnTimeItems GetOnTimeItems( ItemTypes itemType )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect:
+					return new Defects();
+				case ItemTypes.Feature:
+					return new Features();
+				case ItemTypes.Task:
+					return new Tasks();
+				default:
+					return new Incidents();
+			}
+		}
+
+		/// <summary>
+		/// The item with the id, or null when there is none.
+		/// </summary>
+		public OnTimeItem GetByItemId( int itemId )
+		{
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				string.Format( "SELECT * FROM {0} WHERE {1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) ) )
+			{
+				if( ds.Tables[0].Rows.Count == 0 ) return null;
+				DataRow row = ds.Tables[0].Rows[0];
+				OnTimeItem item = CreateItem();
+				item.ItemId = itemId;
+				item.LastUpdated = ( DateTime )row["LastUpdatedDateTime"];
+				foreach( string column in Columns )
+				{
+					if( row.Table.Columns.Contains( column ) ) item.Values[column] = row[column];
+				}
+				return item;
+			}
+		}
+
+		/// <summary>
+		/// The item as the user sees it; every user of the program sees every item it may open.
+		/// </summary>
+		public OnTimeItem GetByItemId( int itemId, int userId, UserTypes userType )
+		{
+			return GetByItemId( itemId );
+		}
+
+		/// <summary>
+		/// The item's row with the names of its status, priority, people and project, in the columns
+		/// asked for (all when none are named).
+		/// </summary>
+		public DataSet GetByItemIdWithNames( int itemId, string columns )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				string.Format( "SELECT {0} FROM ({1}) i WHERE i.{2} = @id", string.IsNullOrEmpty( columns ) ? "*" : columns, ListSelect, IdColumn ), new MySqlParameter( "@id", itemId ) );
+		}
+
+		/// <summary>
+		/// Stores a new item and gives it its id.
+		/// </summary>
+		public int AddItem( OnTimeItem item )
+		{
+			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
+			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
+			item.ItemId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
+				string.Format( "INSERT INTO {0} ({1}) VALUES ({2}); SELECT LAST_INSERT_ID();", TableName, string.Join( ", ", columns ), string.Join( ", ", columns.Select( c => "@" + c ) ) ),
+				parameters.ToArray() ) );
+			item.LastUpdated = GetByItemId( item.ItemId ).LastUpdated;
+			return item.ItemId;
+		}
+
+		/// <summary>
+		/// Stores the item's values; the audit source and notifications are for the audit trail and
+		/// the notification service.
+		/// </summary>
+		public void UpdateItem( OnTimeItem item, AuditSources auditSource, bool sendNotifications )
+		{
+			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
+			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
+			parameters.Add( new MySqlParameter( "@itemId", item.ItemId ) );
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
+				string.Format( "UPDATE {0} SET {1} WHERE {2} = @itemId", TableName, string.Join( ", ", columns.Select( c => c + " = @" + c ) ), IdColumn ),
+				parameters.ToArray() );
+			OnTimeItem stored = GetByItemId( item.ItemId );
+			if( stored != null ) item.LastUpdated = stored.LastUpdated;
+		}
+
+		/// <summary>
+		/// Moves the item to another project, into the project's workflow (its first step) when it
+		/// has one.
+		/// </summary>
+		public void UpdateItemProject( OnTimeItem item, int projectId, ProjectWorkflowSettings projectWorkflowSettings, Workflow workflow, bool sendNotifications, object auditSource )
+		{
+			item.ProjectId = projectId;
+			if( workflow != null && workflow.WorkflowSteps.Count > 0 ) item.WorkflowStepId = workflow.WorkflowSteps[0].WorkflowStepId;
+			UpdateItem( item, AuditSources.Manual, sendNotifications );
+		}
+
+		public void Delete( int itemId )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
+				string.Format( "DELETE FROM {0} WHERE {1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) );
+		}
+
+		/// <summary>
+		/// The rows of the lists: the item's columns, its number and the names of what its ids point at.
+		/// </summary>
+		protected virtual string ListSelect
+		{
+			get
+			{
+				return string.Format( "SELECT t.*, t.{1} AS {2}Number, t.LastUpdatedDateTime AS CreatedDateTime, s.Name AS StatusName, p.Name AS PriorityName, " +
+					"TRIM(CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, ''))) AS AssignedToName, pr.Name AS ProjectName, 0.0 AS VoteAverage, 0 AS VoteCount " +
+					"FROM {0} t LEFT JOIN StatusTypes s ON s.StatusTypeId = t.StatusTypeId LEFT JOIN PriorityTypes p ON p.PriorityTypeId = t.PriorityTypeId " +
+					"LEFT JOIN Users u ON u.UserId = t.AssignedToId LEFT JOIN Projects pr ON pr.ProjectId = t.ProjectId", TableName, IdColumn, ItemType );
+			}
+		}
+
+		/// <summary>
+		/// The items of the page the user has selected: the selected project (with its subprojects
+		/// when the user shows their items), or all projects. Archived items only when the user's
+		/// view of the kind includes them; allItems ignores the selection.
+		/// </summary>
+		public DataSet GetPage( PageIdType pageId, int pageNumber, int pageSize, User user, bool allItems )
+		{
+			List<MySqlParameter> parameters = new List<MySqlParameter>();
+			string where = " WHERE 1 = 1";
+			ViewData view = user.Settings.GetItemView( ItemType );
+			if( !view.IncludeArchived ) where += " AND i.Archived = 0";
+			int projectId = user.Settings.UserView.SelectedProjectId;
+			if( !allItems && projectId > 0 )
+			{
+				List<int> projectIds = new List<int> { projectId };
+				if( user.Settings.SubprojectItemsVisible ) projectIds = new Projects().GetProjectAndSubprojectIds( projectId );
+				where += " AND i.ProjectId IN (" + string.Join( ", ", projectIds ) + ")";
+			}
+			if( !string.IsNullOrEmpty( view.SearchString ) && !string.IsNullOrEmpty( view.SearchField ) && Columns.Concat( new[] { "Name", IdColumn } ).Contains( view.SearchField ) )
+			{
+				where += string.Format( " AND CAST(i.{0} AS CHAR) LIKE @search", view.SearchField );
+				parameters.Add( new MySqlParameter( "@search", "%" + view.SearchString + "%" ) );
+			}
+			else if( !string.IsNullOrEmpty( view.SearchString ) )
+			{
+				where += " AND (i.Name LIKE @search OR i.Description LIKE @search)";
+				parameters.Add( new MySqlParameter( "@search", "%" + view.SearchString + "%" ) );
+			}
+			if( view.FilterEnabled && view.FilterId > 0 )
+			{
+				where += new Filters().GetWhereClause( view.FilterId, "i", parameters );
+			}
+			string order = string.Join( ", ", view.WindowsData.SortStrings.Where( s => !string.IsNullOrEmpty( s ) ).Select( s => "i." + s ) );
+			DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				string.Format( "SELECT i.* FROM ({0}) i{1}{2}", ListSelect, where, order.Length > 0 ? " ORDER BY " + order : string.Empty ), parameters.ToArray() );
+			ds.Tables[0].PrimaryKey = new[] { ds.Tables[0].Columns[IdColumn] };
+			return ds;
+		}
+
+		/// <summary>
+		/// One row: the number of items of the page (Count) and their work in minutes
+		/// (TotalActualMinutes, TotalRemainingMinutes).
+		/// </summary>
+		public DataSet GetTotalItemsCount( PageIdType pageId, User user )
+		{
+			DataSet page = GetPage( pageId, 0, 0, user, false );
+			DataTable table = new DataTable();
+			table.Columns.Add( "Count", typeof( int ) );
+			table.Columns.Add( "TotalActualMinutes", typeof( double ) );
+			table.Columns.Add( "TotalRemainingMinutes", typeof( double ) );
+			table.Rows.Add( page.Tables[0].Rows.Count, 0d, 0d );
+			DataSet ds = new DataSet();
+			ds.Tables.Add( table );
+			return ds;
+		}
+	}
+
+	public class Features : OnTimeItems
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Feature; } }
+		protected override string TableName { get { return "Features"; } }
+		protected override string IdColumn { get { return "FeatureId"; } }
+		internal override OnTimeItem CreateItem() { return new Feature(); }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "Notes", "StatusTypeId", "PriorityTypeId", "AssignedToId", "RequestedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "EstimatedDuration", "DurationUnitTypeId", "RemainingDuration", "RemainingUnitTypeId", "Archived" }; } }
+	}
+
+	public class Defects : OnTimeItems
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Defect; } }
+		protected override string TableName { get { return "Defects"; } }
+		protected override string IdColumn { get { return "DefectId"; } }
+		internal override OnTimeItem CreateItem() { return new Defect(); }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived" }; } }
+	}
+
+	public class Tasks : OnTimeItems
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Task; } }
+		protected override string TableName { get { return "Tasks"; } }
+		protected override string IdColumn { get { return "TaskId"; } }
+		internal override OnTimeItem CreateItem() { return new Task(); }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived" }; } }
+	}
+
+	public class Incidents : OnTimeItems
+	{
+		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
+		protected override string TableName { get { return "Incidents"; } }
+		protected override string IdColumn { get { return "IncidentId"; } }
+		internal override OnTimeItem CreateItem() { return new Incident(); }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived" }; } }
+	}
+}

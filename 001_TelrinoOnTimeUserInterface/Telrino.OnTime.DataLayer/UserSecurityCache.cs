@@ -1,0 +1,28 @@
+using Telrino.OnTime.DataLayer.Items;
+
+namespace Telrino.OnTime.DataLayer
+{
+	/// <summary>
+	/// The project features that permit each action on the items of a kind.
+	/// </summary>
+	public static class UserSecurityCache
+	{
+		private static SecuredProjectFeatures Pick( ItemTypes itemType, SecuredProjectFeatures defect, SecuredProjectFeatures feature, SecuredProjectFeatures task, SecuredProjectFeatures incident )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect: return defect;
+				case ItemTypes.Feature: return feature;
+				case ItemTypes.Task: return task;
+				default: return incident;
+			}
+		}
+
+		public static SecuredProjectFeatures AddPermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.Defects_Create, SecuredProjectFeatures.Features_Create, SecuredProjectFeatures.Tasks_Create, SecuredProjectFeatures.Incidents_Create ); }
+		public static SecuredProjectFeatures EditPermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.Defects_Modify, SecuredProjectFeatures.Features_Modify, SecuredProjectFeatures.Tasks_Modify, SecuredProjectFeatures.Incidents_Modify ); }
+		public static SecuredProjectFeatures DeletePermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.Defects_Delete, SecuredProjectFeatures.Features_Delete, SecuredProjectFeatures.Tasks_Delete, SecuredProjectFeatures.Incidents_Delete ); }
+		public static SecuredProjectFeatures AddAttachmentPermission( ItemTypes itemType ) { return EditPermission( itemType ); }
+		public static SecuredProjectFeatures AddWorklogPermission( ItemTypes itemType ) { return EditPermission( itemType ); }
+		public static SecuredProjectFeatures UseSCMPermission( ItemTypes itemType ) { return EditPermission( itemType ); }
+	}
+}

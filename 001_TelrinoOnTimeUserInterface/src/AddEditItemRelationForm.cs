@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using MySqlConnector;
+using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.DataLayer.Items;
+
+namespace Telrino.OnTime.UserInterface
+{
+	/// <summary>
+	/// Relates the item (or each of the items) to another item: the relation type, the other
+	/// item's kind and id (table ItemRelations).
+	/// </summary>
+	public class AddEditItemRelationForm : Form
+	{
+		private readonly ComboBox _relationTypeComboBox = new ComboBox { Name = "relationTypeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 10, Top = 10, Width = 200 };
+		private readonly ComboBox _itemTypeComboBox = new ComboBox { Name = "itemTypeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 10, Top = 40, Width = 120 };
+		private readonly TextBox _itemIdTextBox = new TextBox { Name = "itemIdTextBox", Left = 140, Top = 40, Width = 70 };
+		private readonly Button _okButton = new Button { Name = "okButton", Text = "OK", Left = 55, Top = 70 };
+		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 135, Top = 70 };
+
+		public AddEditItemRelationForm()
+		{
+			Text = "Link items";
+			ClientSize = new System.Drawing.Size( 220, 100 );
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			Controls.AddRange( new Control[] { _relationTypeComboBox, _itemTypeComboBox, _itemIdTextBox, _okButton, _cancelButton } );
+			AcceptButton = _okButton;
+			CancelButton = _cancelButton;
+			_relationTypeComboBox.DataSource = new ItemRelationTypes().GetAllDataSet().Tables[0];
+			_relationTypeComboBox.DisplayMember = "Name";
+			_relationTypeComboBox.ValueMember = "ItemRelationTypeId";
+			_itemTypeComboBox.DataSource = new[] { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task, ItemTypes.Incident };
+			_okButton.Click += delegate { Save(); };
+		}
+
+		public User CurrentUser { get; set; }
+		public ItemTypes ItemType { get; set; }
+		public ItemIdHelper ItemId { get; set; }
+		public List<ItemIdHelper> ItemList { get; set; }
+
+		private void Save()
+		{
+			int otherId;
+			if( _relationTypeComboBox.SelectedValue == null || !int.TryParse( _itemIdTextBox.Text, out otherId ) ) return;
+			foreach( ItemIdHelper item in ItemList ?? new List<ItemIdHelper> { ItemId } )
+			{
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO ItemRelations (ItemRelationTypeId, ItemType1, ItemId1, ItemType2, ItemId2) VALUES (@type, @t1, @i1, @t2, @i2)",
+					new MySqlParameter( "@type", _relationTypeComboBox.SelectedValue ), new MySqlParameter( "@t1", ( int )ItemType ), new MySqlParameter( "@i1", item.ItemId ),
+					new MySqlParameter( "@t2", ( int )( ItemTypes )_itemTypeComboBox.SelectedItem ), new MySqlParameter( "@i2", otherId ) );
+			}
+			DialogResult = DialogResult.OK;
+		}
+	}
+}

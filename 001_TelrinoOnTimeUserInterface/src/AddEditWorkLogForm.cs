@@ -1,0 +1,60 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using MySqlConnector;
+using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer;
+
+namespace Telrino.OnTime.UserInterface
+{
+	/// <summary>
+	/// Logs work on an item (table WorkLogs): how long, in which unit, what was done; it can also
+	/// set the item's new percent complete and remaining estimate.
+	/// </summary>
+	public class AddEditWorkLogForm : Form
+	{
+		private readonly NumericUpDown _durationUpDown = new NumericUpDown { Name = "durationUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 10, Top = 10, Width = 80 };
+		private readonly ComboBox _unitComboBox = new ComboBox { Name = "unitComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 100, Top = 10, Width = 100 };
+		private readonly TextBox _descriptionTextBox = new TextBox { Name = "descriptionTextBox", Left = 10, Top = 40, Width = 300 };
+		private readonly CheckBox _percentCheckBox = new CheckBox { Name = "percentCheckBox", Text = "% complete", Left = 10, Top = 70, Width = 100 };
+		private readonly NumericUpDown _percentUpDown = new NumericUpDown { Name = "percentUpDown", Maximum = 100, Left = 110, Top = 70, Width = 60 };
+		private readonly CheckBox _remainingCheckBox = new CheckBox { Name = "remainingCheckBox", Text = "Remaining", Left = 10, Top = 100, Width = 100 };
+		private readonly NumericUpDown _remainingUpDown = new NumericUpDown { Name = "remainingUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 110, Top = 100, Width = 60 };
+		private readonly Button _okButton = new Button { Name = "okButton", Text = "OK", Left = 150, Top = 130 };
+		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 235, Top = 130 };
+		private readonly WorkLog _workLog;
+
+		public AddEditWorkLogForm( WorkLog workLog, int projectId )
+		{
+			_workLog = workLog;
+			Text = "Work log";
+			ClientSize = new System.Drawing.Size( 320, 160 );
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			Controls.AddRange( new Control[] { _durationUpDown, _unitComboBox, _descriptionTextBox, _percentCheckBox, _percentUpDown, _remainingCheckBox, _remainingUpDown, _okButton, _cancelButton } );
+			AcceptButton = _okButton;
+			CancelButton = _cancelButton;
+			_unitComboBox.DataSource = new TimeUnitTypes().GetAllDataSet().Tables[0];
+			_unitComboBox.DisplayMember = "Name";
+			_unitComboBox.ValueMember = "TimeUnitTypeId";
+			_okButton.Click += delegate { Save(); };
+		}
+
+		public bool UpdatePercentComplete { get { return _percentCheckBox.Checked; } }
+		public byte? NewPercentComplete { get { return _percentCheckBox.Checked ? ( byte? )_percentUpDown.Value : null; } }
+		public bool UpdateNewRemainingEstimate { get { return _remainingCheckBox.Checked; } }
+		public Duration NewRemainingEstimate { get { return _remainingCheckBox.Checked ? new Duration( ( float )_remainingUpDown.Value, UnitId ) : Duration.Empty; } }
+
+		private int UnitId { get { return _unitComboBox.SelectedValue == null ? 0 : Convert.ToInt32( _unitComboBox.SelectedValue ); } }
+
+		private void Save()
+		{
+			_workLog.WorkDuration = ( float )_durationUpDown.Value;
+			_workLog.WorkDurationUnitTypeId = UnitId;
+			_workLog.Description = _descriptionTextBox.Text;
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO WorkLogs (ItemType, ItemId, UserId, WorkDateTime, WorkDuration, WorkDurationUnitTypeId, Description) VALUES (@type, @item, @user, @date, @duration, @unit, @description)",
+				new MySqlParameter( "@type", ( int )_workLog.ItemType ), new MySqlParameter( "@item", _workLog.ItemId ), new MySqlParameter( "@user", _workLog.UserId ), new MySqlParameter( "@date", _workLog.WorkDateTime ),
+				new MySqlParameter( "@duration", _workLog.WorkDuration ), new MySqlParameter( "@unit", _workLog.WorkDurationUnitTypeId ), new MySqlParameter( "@description", _workLog.Description ) );
+			DialogResult = DialogResult.OK;
+		}
+	}
+}
