@@ -77,7 +77,7 @@ namespace Microsoft.ConsultingServices.HtmlEditor
 		/// </summary>
 		public void AddAttachment( string fileName, int attachmentId )
 		{
-			InsertHtml( string.Format( "<img src=\"http://localhost:{0}/{1}\" alt=\"{2}\">", Port, attachmentId, fileName ) );
+			InsertHtml( string.Format( "<img src=\"http://127.0.0.1:{0}/attachments/{1}\" alt=\"{2}\">", Port, attachmentId, fileName ) );
 		}
 
 		protected void OnNewAttachment()

@@ -1,17 +1,15 @@
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// What an attachment (table Attachments) belongs to: an item (Item, with the item kind in
-	/// ItemType), an e-mail or a wiki page.
+	/// What an attachment belongs to (column SourceType of table Attachments); the item kinds carry
+	/// the numbers of ItemTypes. Item stands for the item a control shows, until it is known.
 	/// </summary>
 	public enum AttachmentSourceTypes
 	{
-		Item = 0,
-		Defect = 1,
-		Feature = 2,
-		Task = 3,
-		Incident = 4,
-		Email = 5,
-		WikiPage = 6
+		Defects = 0,
+		Features = 1,
+		Tasks = 2,
+		Incidents = 3,
+		Item = 4
 	}
 }

@@ -6,7 +6,7 @@ using Telrino.Common.Data;
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// A file attached to an item, e-mail or wiki page (a row of table Attachments), with its bytes.
+	/// A file attached to an item or e-mail (a row of table Attachments), with its bytes.
 	/// </summary>
 	public class Attachment
 	{
@@ -21,7 +21,7 @@ namespace Telrino.OnTime.DataLayer
 	}
 
 	/// <summary>
-	/// The attachments (table Attachments).
+	/// The files attached to items and e-mails (table Attachments).
 	/// </summary>
 	public class Attachments
 	{
@@ -32,28 +32,33 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public DataSet GetByItem( AttachmentSourceTypes sourceType, int itemId )
 		{
-			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " FROM Attachments WHERE SourceType = @type AND ItemId = @itemId ORDER BY AttachmentId",
-				new MySqlParameter( "@type", ( int )sourceType ), new MySqlParameter( "@itemId", itemId ) );
+			return GetAttachments( 0, sourceType, itemId );
+		}
+
+		/// <summary>
+		/// The attachments of an e-mail, or, for e-mail id 0, of an item (as GetByItem).
+		/// </summary>
+		public DataSet GetAttachments( int emailMessageId, AttachmentSourceTypes sourceType, int sourceId )
+		{
+			return emailMessageId > 0 ?
+				SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " FROM Attachments WHERE EmailMessageId = @id ORDER BY AttachmentId", new MySqlParameter( "@id", emailMessageId ) ) :
+				SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT " + Columns + " FROM Attachments WHERE EmailMessageId = 0 AND SourceType = @type AND ItemId = @id ORDER BY AttachmentId",
+					new MySqlParameter( "@type", ( int )sourceType ), new MySqlParameter( "@id", sourceId ) );
+		}
+
+		/// <summary>
+		/// The attachment's FileName and FileData, or null when there is none with the id.
+		/// </summary>
+		public DataRow GetAttachment( int attachmentId )
+		{
+			DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT AttachmentId, FileName, FileData FROM Attachments WHERE AttachmentId = @id", new MySqlParameter( "@id", attachmentId ) );
+			return ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0];
 		}
 
 		public static int CountByItem( AttachmentSourceTypes sourceType, int itemId )
 		{
 			return Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT COUNT(*) FROM Attachments WHERE SourceType = @type AND ItemId = @itemId",
 				new MySqlParameter( "@type", ( int )sourceType ), new MySqlParameter( "@itemId", itemId ) ) );
-		}
-
-		/// <summary>
-		/// The attachment with its bytes, or null when there is none.
-		/// </summary>
-		public Attachment GetByAttachmentId( int attachmentId )
-		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT AttachmentId, SourceType, ItemId, FileName, Description, FileData, UserId, CreatedDateTime FROM Attachments WHERE AttachmentId = @id", new MySqlParameter( "@id", attachmentId ) ) )
-			{
-				if( ds.Tables[0].Rows.Count == 0 ) return null;
-				DataRow row = ds.Tables[0].Rows[0];
-				return new Attachment { AttachmentId = attachmentId, SourceType = ( AttachmentSourceTypes )( int )row["SourceType"], ItemId = ( int )row["ItemId"], FileName = ( string )row["FileName"],
-					Description = ( string )row["Description"], FileData = ( byte[] )row["FileData"], UserId = ( int )row["UserId"], CreatedDateTime = ( DateTime )row["CreatedDateTime"] };
-			}
 		}
 
 		/// <summary>

@@ -10,7 +10,7 @@ namespace Telrino.OnTime.DataLayer
 			return ( FieldRecordTypes )( int )filterType;
 		}
 
-		public static FieldRecordTypes ToFieldRecordType( ItemTypes itemType )
+		public static FieldRecordTypes ToFieldRecordType( this ItemTypes itemType )
 		{
 			return ( FieldRecordTypes )( int )itemType;
 		}
@@ -78,12 +78,23 @@ namespace Telrino.OnTime.DataLayer
 			}
 		}
 
-		public static LockTypes ToLockType( ItemTypes itemType )
+		/// <summary>
+		/// The attachments of an item of the kind.
+		/// </summary>
+		public static AttachmentSourceTypes ToAttachmentSourceTypes( this ItemTypes itemType )
+		{
+			return ( AttachmentSourceTypes )( int )itemType;
+		}
+
+		/// <summary>
+		/// The lock of an item of the kind, and the item kind of such a lock.
+		/// </summary>
+		public static LockTypes ToLockType( this ItemTypes itemType )
 		{
 			return ( LockTypes )( ( int )itemType + ( int )LockTypes.Defect );
 		}
 
-		public static ItemTypes ToItemType( LockTypes lockType )
+		public static ItemTypes ToItemType( this LockTypes lockType )
 		{
 			return ( ItemTypes )( ( int )lockType - ( int )LockTypes.Defect );
 		}
@@ -96,11 +107,6 @@ namespace Telrino.OnTime.DataLayer
 		public static VoteItemTypes ToVoteItemType( ItemTypes itemType )
 		{
 			return ( VoteItemTypes )( int )itemType;
-		}
-
-		public static AttachmentSourceTypes ToAttachmentSourceTypes( ItemTypes itemType )
-		{
-			return ( AttachmentSourceTypes )( ( int )itemType + ( int )AttachmentSourceTypes.Defect );
 		}
 
 		public static Comment.CommentItemType ToCommentItemType( ItemTypes itemType )

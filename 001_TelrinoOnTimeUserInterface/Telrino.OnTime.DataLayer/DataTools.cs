@@ -1,11 +1,17 @@
 using System;
 using System.Data;
+using Telrino.Common.Utilities;
 using Telrino.OnTime.Settings;
 
 namespace Telrino.OnTime.DataLayer
 {
 	public static class DataTools
 	{
+		/// <summary>
+		/// The product this client runs as.
+		/// </summary>
+		public static ValidProducts CurrentClientType { get; set; }
+
 		/// <summary>
 		/// The connection string of the AppSettings that the application published in its
 		/// AppDomain under the name "AppSettings".
@@ -29,7 +35,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public static string GetAttachmentsBody( string body, int port )
 		{
-			return ( body ?? string.Empty ).Replace( "src=\"attachment:", string.Format( "src=\"http://localhost:{0}/", port ) );
+			return ( body ?? string.Empty ).Replace( "src=\"attachment:", string.Format( "src=\"http://127.0.0.1:{0}/attachments/", port ) );
 		}
 
 		/// <summary>
@@ -38,7 +44,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public static string SaveWinBody( string body, bool trim )
 		{
-			string text = System.Text.RegularExpressions.Regex.Replace( body ?? string.Empty, "src=\"http://localhost:\\d+/", "src=\"attachment:" );
+			string text = System.Text.RegularExpressions.Regex.Replace( body ?? string.Empty, "src=\"http://127.0.0.1:\\d+/attachments/", "src=\"attachment:" );
 			return trim ? text.Trim() : text;
 		}
 

@@ -131,12 +131,21 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The name of the kind, plural or (without the plural's final "s") for one item.
+		/// </summary>
+		public string GetItemReplacementString( ItemTypes itemType, bool plural )
+		{
+			string name = GetItemReplacementString( itemType );
+			return plural || !name.EndsWith( "s" ) ? name : name.Substring( 0, name.Length - 1 );
+		}
+
+		/// <summary>
 		/// The settings of the current database, read once and then served from the cache until
-		/// ResetCache is called.
+		/// ResetCache is called (read each time while Cache.EnableCache is off).
 		/// </summary>
 		public static GlobalSettings Get()
 		{
-			if( _cached == null )
+			if( _cached == null || !Cache.EnableCache )
 			{
 				object xml = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT GlobalSettingsXml FROM GlobalSettings LIMIT 1" );
 				if( xml == null || ( ( string )xml ).Length == 0 )
@@ -176,16 +185,6 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		[XmlIgnore]
 		public System.Data.DataSet FieldsDS { get { return new Fields().GetAllDataSet(); } }
-
-		/// <summary>
-		/// The name of one item of the kind (singular: the plural name less its final s) or of
-		/// several.
-		/// </summary>
-		public string GetItemReplacementString( ItemTypes itemType, bool plural )
-		{
-			string name = GetItemReplacementString( itemType );
-			return plural || !name.EndsWith( "s" ) ? name : name.Substring( 0, name.Length - 1 );
-		}
 
 		/// <summary>
 		/// The stamp the detail editors write for the user: name and time.

@@ -20,7 +20,7 @@ namespace Telrino.OnTime.DataLayer
 			NewId = newId;
 		}
 
-		public ItemTypes ItemType { get; private set; }
+		public ItemTypes ItemType { get; set; }
 		public int OldId { get; private set; }
 		public int NewId { get; private set; }
 	}

@@ -91,7 +91,7 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Stores a copy of the item and returns it; duplicateSubitems is for items with subitems,
+		/// Stores a copy of the item (with the name, project and release it has here) and returns it; duplicateSubitems is for items with subitems,
 		/// which items of this database do not have.
 		/// </summary>
 		public OnTimeItem Duplicate( User user, GlobalSettings gs, bool duplicateSubitems )
@@ -99,6 +99,11 @@ namespace Telrino.OnTime.DataLayer
 			OnTimeItem copy = Copy( user );
 			OnTimeItems.GetOnTimeItems( ItemType ).AddItem( copy );
 			return copy;
+		}
+
+		public OnTimeItem Duplicate( User user, GlobalSettings gs )
+		{
+			return Duplicate( user, gs, false );
 		}
 
 		/// <summary>
@@ -167,6 +172,6 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
-		public string IncidentNumber { get { return GetValueByTableFieldName( "IncidentNumber" ).ToString(); } }
+		public string IncidentNumber { get { return ItemId.ToString(); } }
 	}
 }

@@ -14,6 +14,11 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public abstract class OnTimeItems
 	{
+		/// <summary>
+		/// The singular names of the kinds, by ItemTypes number (ItemTypes names each kind twice).
+		/// </summary>
+		internal static readonly string[] Kinds = { "Defect", "Feature", "Task", "Incident" };
+
 		public abstract ItemTypes ItemType { get; }
 		protected abstract string TableName { get; }
 		protected abstract string IdColumn { get; }
@@ -109,6 +114,14 @@ namespace Telrino.OnTime.DataLayer
 				parameters.ToArray() );
 			OnTimeItem stored = GetByItemId( item.ItemId );
 			if( stored != null ) item.LastUpdated = stored.LastUpdated;
+		}
+
+		/// <summary>
+		/// Saves the item's values as changed by hand.
+		/// </summary>
+		public void UpdateItem( OnTimeItem item )
+		{
+			UpdateItem( item, AuditSources.Manual, false );
 		}
 
 		/// <summary>
@@ -214,7 +227,7 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Defects"; } }
 		protected override string IdColumn { get { return "DefectId"; } }
 		internal override OnTimeItem CreateItem() { return new Defect(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "ReleaseId", "WorkflowStepId", "Archived" }; } }
 	}
 
 	public class Tasks : OnTimeItems
@@ -223,7 +236,7 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Tasks"; } }
 		protected override string IdColumn { get { return "TaskId"; } }
 		internal override OnTimeItem CreateItem() { return new Task(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "ReleaseId", "WorkflowStepId", "Archived" }; } }
 	}
 
 	public class Incidents : OnTimeItems
@@ -232,6 +245,6 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Incidents"; } }
 		protected override string IdColumn { get { return "IncidentId"; } }
 		internal override OnTimeItem CreateItem() { return new Incident(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "ReleaseId", "WorkflowStepId", "Archived" }; } }
 	}
 }

@@ -19,9 +19,14 @@ namespace Telrino.OnTime.DataLayer
 		/// The workflow of the kind in the project: the first workflow of the kind, as projects
 		/// here keep no workflow of their own.
 		/// </summary>
-		public ProjectWorkflowSettings GetByProjectAndItemType( int projectId, ItemTypes itemType, DataSet projects )
+		public ProjectWorkflowSettings GetByProjectAndItemType( int projectId, ItemTypes itemType )
 		{
 			return new ProjectWorkflowSettings { ProjectId = projectId, ItemType = itemType, WorkflowId = new Workflows().GetFirstWorkflowId( itemType ) };
+		}
+
+		public ProjectWorkflowSettings GetByProjectAndItemType( int projectId, ItemTypes itemType, DataSet projects )
+		{
+			return GetByProjectAndItemType( projectId, itemType );
 		}
 	}
 }

@@ -22,5 +22,12 @@ namespace Telrino.OnTime.DataLayer
 		public const string Features_Copy = "Features_Copy";
 		public const string Features_ExportGrid = "Features_ExportGrid";
 		public const string Links_View = "Links_View";
+		public const string General_Modify_Customers = EditCustomers;
+
+		// The releases tree: adding, editing and deleting releases ("Manage releases"), and its button to the release types.
+		public const string ReleasesAdd = "ManageReleases";
+		public const string ReleasesEdit = ReleasesAdd;
+		public const string ReleasesDelete = ReleasesAdd;
+		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
 	}
 }

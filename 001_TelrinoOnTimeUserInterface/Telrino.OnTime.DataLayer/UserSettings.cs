@@ -87,6 +87,31 @@ namespace Telrino.OnTime.DataLayer
 			HiddenMultiEditFields.RemoveAll( f => f.ItemType == ( int )itemType && f.Name == name );
 		}
 
+		/// <summary>
+		/// The e-mails list: its filters, the field it groups by ("" for none), the search (the
+		/// text, and the field searched) and the details tab shown.
+		/// </summary>
+		public EmailsFilter EmailsFilterSettings { get; set; } = new EmailsFilter();
+		public string EmailsGroupByField { get; set; } = string.Empty;
+		public string EmailsSearchString { get; set; } = string.Empty;
+		public string EmailsSearchField { get; set; } = string.Empty;
+		public int EmailsDetailsTabIndex { get; set; }
+
+		/// <summary>
+		/// The order of the releases tree (Name, StartDate or DueDate, " DESC" after it for
+		/// descending) and the dates its nodes show after the names.
+		/// </summary>
+		public string ReleasesSortString { get; set; } = "Name";
+		public DatesShownOnTreeFlags DateOnReleaseTree { get; set; }
+
+		[Flags]
+		public enum DatesShownOnTreeFlags
+		{
+			None = 0,
+			StartDate = 1,
+			DueDate = 2
+		}
+
 		public string Serialize()
 		{
 			StringWriter writer = new StringWriter();
@@ -128,11 +153,30 @@ namespace Telrino.OnTime.DataLayer
 			public int SelectedCustomerId { get; set; }
 
 			/// <summary>
-			/// The customer contact, user and release selected in their trees (0: none).
+			/// The customers tree: the contact selected (0: none), the search (value, field by
+			/// column name or "[ALL]", and its record type), whether matching customers show all
+			/// their contacts, and the page shown with its size.
 			/// </summary>
 			public int SelectedCustomerContactId { get; set; }
-			public int SelectedUserId { get; set; }
+			public string CustomersTreeSearchValue { get; set; } = string.Empty;
+			public string CustomersTreeSearchFieldString { get; set; } = "[ALL]";
+			public FieldRecordTypes CustomersTreeSearchFieldType { get; set; } = FieldRecordTypes.None;
+			public bool CustomersTreeShowAllContactsForMatchingCustomers { get; set; }
+			public int CustomersTreePageNumber { get; set; } = 1;
+			public int CustomersTreePageSize { get; set; } = 25;
+
+			/// <summary>
+			/// The release selected in the releases tree (0: all releases), and the releases collapsed there.
+			/// </summary>
 			public int SelectedReleaseId { get; set; }
+			public List<int> ReleasesTreeCollapsedReleases { get; set; } = new List<int>();
+
+			/// <summary>
+			/// The users tree: the user selected (0: none) and the text its users' names or
+			/// e-mail addresses must hold (empty: all users).
+			/// </summary>
+			public int SelectedUserId { get; set; }
+			public string UsersTreeFilter { get; set; } = string.Empty;
 
 			public UserViewSettings Copy()
 			{
@@ -165,7 +209,6 @@ namespace Telrino.OnTime.DataLayer
 		public ViewData IncidentsView { get; set; } = new ViewData();
 		public string GroupField { get; set; } = string.Empty;
 		public string FeaturesExportSettings { get; set; } = string.Empty;
-		public string ReleasesSortString { get; set; } = "Name";
 
 		public ViewData GetItemView( ItemTypes itemType )
 		{

@@ -112,6 +112,7 @@ namespace Telrino.OnTime.DataLayer
 				Save( steps[i] );
 			}
 		}
+
 		public WorkflowStep GetWorkflowStepById( int workflowStepId )
 		{
 			return GetByWorkflowStepId( workflowStepId );

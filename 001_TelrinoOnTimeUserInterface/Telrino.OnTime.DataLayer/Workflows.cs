@@ -74,6 +74,7 @@ namespace Telrino.OnTime.DataLayer
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM WorkflowSteps WHERE WorkflowId = @id; DELETE FROM Workflows WHERE WorkflowId = @id", new MySqlParameter( "@id", workflowId ) );
 		}
+
 		/// <summary>
 		/// The steps an item in the step may move to: every step of its workflow.
 		/// </summary>

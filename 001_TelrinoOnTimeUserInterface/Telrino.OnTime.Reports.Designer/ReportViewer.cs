@@ -1,49 +1,78 @@
-using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
-using MySqlConnector;
-using Telrino.Common.Data;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Windows.Forms;
 using Telrino.OnTime.DataLayer;
+using Telrino.WinControls;
 
 namespace Telrino.OnTime.Reports.Designer
 {
 	/// <summary>
-	/// Shows a report: the rows of the items it is on, in a grid (the report engine that lays
-	/// reports out is outside code; this shows the report's data).
+	/// The window a report is shown in, run for CurrentUser (its SQL may name the user as
+	/// @UserId). A report shortcut runs its report under the shortcut's name with the filter in
+	/// ParametersSql, which the caller reads through GetReportParameters; a report is run with the
+	/// caller's filter (such as the selected items).
 	/// </summary>
-	public class ReportViewer : Form
+	public class ReportViewer : BaseForm
 	{
-		private readonly DataGridView _grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
-
-		public ReportViewer()
-		{
-			ClientSize = new System.Drawing.Size( 700, 450 );
-			Controls.Add( _grid );
-		}
+		private CrystalReportViewer crystalReportViewer;
 
 		public User CurrentUser { get; set; }
 		public string ParametersSql { get; set; }
 
-		/// <summary>
-		/// The parameters (an SQL condition) of a report shortcut; none are kept here.
-		/// </summary>
-		public static string GetReportParameters( int reportShortcutId )
+		public ReportViewer()
 		{
-			return null;
+			InitializeComponent();
 		}
 
 		/// <summary>
-		/// Shows the rows of the report's kind of items that the condition selects.
+		/// The filter of the shortcut (empty for none), or null when there is no such shortcut.
 		/// </summary>
-		public void ShowReport( int reportId, string sqlCondition )
+		public static string GetReportParameters( int reportShortcutId )
 		{
-			object reportType = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT ReportType FROM Reports WHERE ReportId = @id", new MySqlParameter( "@id", reportId ) );
-			string table = new[] { "Defects", "Features", "Tasks", "Incidents" }[reportType == null ? 1 : ( int )reportType];
-			_grid.DataSource = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT * FROM " + table + " WHERE " + sqlCondition ).Tables[0];
-			Show();
+			ReportShortcut shortcut = new ReportShortcuts().GetByReportShortcutId( reportShortcutId );
+			return shortcut == null ? null : shortcut.ParametersSql;
 		}
 
 		public void ShowReportShortcut( int reportShortcutId )
 		{
+			ReportShortcut shortcut = new ReportShortcuts().GetByReportShortcutId( reportShortcutId );
+			if( shortcut != null )
+			{
+				ShowReport( shortcut.ReportId, ParametersSql, shortcut.Name );
+			}
+		}
+
+		public void ShowReport( int reportId, string filterSql )
+		{
+			ShowReport( reportId, filterSql, null );
+		}
+
+		private void ShowReport( int reportId, string filterSql, string title )
+		{
+			DataLayer.Reports reports = new DataLayer.Reports();
+			Report report = reports.GetByReportId( reportId );
+			if( report == null )
+			{
+				return;
+			}
+			ReportClass document = new ReportClass();
+			document.SetDataSource( reports.GetReportData( report, filterSql, CurrentUser == null ? 0 : CurrentUser.UserId ) );
+			document.SummaryInfo.ReportTitle = title ?? report.Name;
+			crystalReportViewer.ReportSource = document;
+			Text = document.SummaryInfo.ReportTitle;
+			Show();
+		}
+
+		private void InitializeComponent()
+		{
+			crystalReportViewer = new CrystalReportViewer();
+			crystalReportViewer.Name = "crystalReportViewer";
+			crystalReportViewer.Dock = DockStyle.Fill;
+			ClientSize = new Size( 800, 600 );
+			Controls.Add( crystalReportViewer );
+			Name = "ReportViewer";
+			StartPosition = FormStartPosition.CenterScreen;
 		}
 	}
 }

@@ -18,6 +18,11 @@ namespace Telrino.OnTime.Settings
 		/// </summary>
 		public string AuditTrailsGridSettings { get; set; }
 		public int AutoRefresh { get; set; }
+
+		/// <summary>
+		/// The e-mails list's columns as EmailsGridSettings.GetSettings writes them.
+		/// </summary>
+		public string EmailsGridSettings { get; set; }
 	}
 
 	/// <summary>
@@ -35,6 +40,18 @@ namespace Telrino.OnTime.Settings
 		public int EmailsListViewHeight { get; set; } = 500;
 
 		/// <summary>
+		/// The names of the e-mails toolbar's hidden buttons, and the e-mails list's sort (a field
+		/// name, " DESC" after it for descending).
+		/// </summary>
+		public string[] EmailsToolbarHiddenButtons { get; set; }
+		public string[] EmailsSortStrings { get; set; } = { "SentDate DESC" };
+
+		/// <summary>
+		/// Whether the customers tree shows its nodes a page at a time.
+		/// </summary>
+		public bool CustomersTreePagingEnabled { get; set; } = true;
+
+		/// <summary>
 		/// The split height kept for a main tab; tabs without one of their own share the defects'.
 		/// </summary>
 		public int GetSplitWindowHeight( MainTabs mainTab )
@@ -46,6 +63,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: return IncidentsListViewHeight;
 				case MainTabs.AuditTrails: return AuditTrailsListViewHeight;
 				case MainTabs.Emails: return EmailsListViewHeight;
+				case MainTabs.Projects: return ProjectWikiHeight;
 				default: return DefectsListViewHeight;
 			}
 		}
@@ -59,6 +77,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: IncidentsListViewHeight = height; break;
 				case MainTabs.AuditTrails: AuditTrailsListViewHeight = height; break;
 				case MainTabs.Emails: EmailsListViewHeight = height; break;
+				case MainTabs.Projects: ProjectWikiHeight = height; break;
 				default: DefectsListViewHeight = height; break;
 			}
 		}

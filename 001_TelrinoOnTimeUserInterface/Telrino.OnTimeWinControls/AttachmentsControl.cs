@@ -8,8 +8,9 @@ using Telrino.OnTime.DataLayer;
 namespace Telrino.OnTimeWinControls
 {
 	/// <summary>
-	/// The files attached to an item or e-mail (table Attachments): listed, added from disk,
-	/// opened and removed.
+	/// The files attached to an e-mail (EmailMessageId), or when it has none set, to an item
+	/// (SourceType, ItemId): listed, added from disk and removed (items), opened on a double click,
+	/// or saved when nothing opens them.
 	/// </summary>
 	public class AttachmentsControl : UserControl
 	{
@@ -18,7 +19,9 @@ namespace Telrino.OnTimeWinControls
 		private readonly ToolStripButton _addButton = new ToolStripButton( "Add" ) { Name = "addButton" };
 		private readonly ToolStripButton _openButton = new ToolStripButton( "Open" ) { Name = "openButton" };
 		private readonly ToolStripButton _removeButton = new ToolStripButton( "Remove" ) { Name = "removeButton" };
+		private int _emailMessageId;
 		private int _itemId;
+		private AttachmentSourceTypes _sourceType;
 
 		public event EventHandler AttachmentAdded;
 		public event EventHandler LastAttachmentRemoved;
@@ -37,8 +40,11 @@ namespace Telrino.OnTimeWinControls
 			Controls.Add( _toolStrip );
 		}
 
-		public AttachmentSourceTypes SourceType { get; set; }
-		public int EmailMessageId { get; set; }
+		public int EmailMessageId
+		{
+			get { return _emailMessageId; }
+			set { _emailMessageId = value; RefreshList(); }
+		}
 
 		/// <summary>
 		/// The item whose attachments are shown (0: none).
@@ -46,19 +52,21 @@ namespace Telrino.OnTimeWinControls
 		public int ItemId
 		{
 			get { return _itemId; }
-			set
-			{
-				_itemId = value;
-				RefreshList();
-			}
+			set { _itemId = value; RefreshList(); }
+		}
+
+		public AttachmentSourceTypes SourceType
+		{
+			get { return _sourceType; }
+			set { _sourceType = value; RefreshList(); }
 		}
 
 		private void RefreshList()
 		{
 			_listView.Items.Clear();
-			_toolStrip.Enabled = _itemId > 0;
-			if( _itemId <= 0 ) return;
-			using( DataSet ds = new Attachments().GetByItem( SourceType, _itemId ) )
+			_toolStrip.Enabled = _itemId > 0 && _emailMessageId <= 0;
+			if( DesignMode || ( _emailMessageId <= 0 && _itemId <= 0 ) ) return;
+			using( DataSet ds = new Attachments().GetAttachments( _emailMessageId, _sourceType, _itemId ) )
 			{
 				foreach( DataRow row in ds.Tables[0].Rows )
 				{
@@ -89,17 +97,14 @@ namespace Telrino.OnTimeWinControls
 			if( AttachmentAdded != null ) AttachmentAdded( this, EventArgs.Empty );
 		}
 
-		/// <summary>
-		/// Writes the selected attachment to a temporary file and opens it.
-		/// </summary>
 		private void OpenSelected()
 		{
 			if( _listView.SelectedItems.Count != 1 ) return;
-			Attachment attachment = new Attachments().GetByAttachmentId( ( int )_listView.SelectedItems[0].Tag );
-			if( attachment == null ) return;
-			string path = Path.Combine( Path.GetTempPath(), attachment.AttachmentId + "_" + attachment.FileName );
-			File.WriteAllBytes( path, attachment.FileData );
-			Process.Start( path );
+			int attachmentId = ( int )_listView.SelectedItems[0].Tag;
+			if( !OpenAttachment( attachmentId, false ) )
+			{
+				SaveAttachment( attachmentId );
+			}
 		}
 
 		private void RemoveSelected()
@@ -111,6 +116,57 @@ namespace Telrino.OnTimeWinControls
 			}
 			RefreshList();
 			if( _listView.Items.Count == 0 && LastAttachmentRemoved != null ) LastAttachmentRemoved( this, EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// Writes the attachment to a folder of its own under the temporary folder and opens it with
+		/// the program the system gives its kind; false when there is no such program (with
+		/// showError the user is told).
+		/// </summary>
+		public static bool OpenAttachment( int attachmentId, bool showError )
+		{
+			DataRow row = new Attachments().GetAttachment( attachmentId );
+			if( row == null )
+			{
+				return false;
+			}
+			string folder = Path.Combine( Path.Combine( Path.GetTempPath(), "OnTime" ), attachmentId.ToString() );
+			string file = Path.Combine( folder, Path.GetFileName( ( string )row["FileName"] ) );
+			try
+			{
+				Directory.CreateDirectory( folder );
+				File.WriteAllBytes( file, ( byte[] )row["FileData"] );
+				Process.Start( new ProcessStartInfo( file ) { UseShellExecute = true } );
+				return true;
+			}
+			catch( Exception ex ) when( ex is IOException || ex is UnauthorizedAccessException || ex is System.ComponentModel.Win32Exception || ex is InvalidOperationException )
+			{
+				if( showError )
+				{
+					MessageBox.Show( ex.Message );
+				}
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Asks where to save the attachment and saves it there.
+		/// </summary>
+		public static void SaveAttachment( int attachmentId )
+		{
+			DataRow row = new Attachments().GetAttachment( attachmentId );
+			if( row == null )
+			{
+				return;
+			}
+			using( SaveFileDialog dialog = new SaveFileDialog() )
+			{
+				dialog.FileName = Path.GetFileName( ( string )row["FileName"] );
+				if( dialog.ShowDialog() == DialogResult.OK )
+				{
+					File.WriteAllBytes( dialog.FileName, ( byte[] )row["FileData"] );
+				}
+			}
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,9 +8,10 @@ using Telrino.OnTime.DataLayer;
 namespace Telrino.OnTimeWinControls
 {
 	/// <summary>
-	/// A web server on the loopback address that serves the bytes of attachments (table
-	/// Attachments) by id, "http://localhost:port/id", so the HTML editors show images attached to
-	/// items. Init starts it on a free port, End stops it.
+	/// A web server on the loopback address that gives the HTML views of the client the bytes of
+	/// attachments (e-mail attachments, images in the HTML editors of items):
+	/// http://127.0.0.1:Port/attachments/id. Init starts it on a free port, End
+	/// stops it.
 	/// </summary>
 	public static class LocalRequestHandler
 	{
@@ -25,16 +27,18 @@ namespace Telrino.OnTimeWinControls
 			Port = ( ( IPEndPoint )probe.LocalEndpoint ).Port;
 			probe.Stop();
 			_listener = new HttpListener();
-			_listener.Prefixes.Add( string.Format( "http://localhost:{0}/", Port ) );
+			_listener.Prefixes.Add( "http://127.0.0.1:" + Port + "/" );
 			_listener.Start();
 			new Thread( Serve ) { IsBackground = true, Name = "LocalRequestHandler" }.Start( _listener );
 		}
 
 		public static void End()
 		{
-			if( _listener == null ) return;
-			_listener.Close();
-			_listener = null;
+			if( _listener != null )
+			{
+				_listener.Close();
+				_listener = null;
+			}
 		}
 
 		private static void Serve( object state )
@@ -47,35 +51,26 @@ namespace Telrino.OnTimeWinControls
 				{
 					context = listener.GetContext();
 				}
-				catch( Exception )
+				catch( Exception ex ) when( ex is HttpListenerException || ex is ObjectDisposedException || ex is InvalidOperationException )
 				{
 					return;
 				}
-				int attachmentId;
-				Attachment attachment = int.TryParse( context.Request.Url.AbsolutePath.Trim( '/' ), out attachmentId ) ? new Attachments().GetByAttachmentId( attachmentId ) : null;
-				if( attachment == null )
+				using( HttpListenerResponse response = context.Response )
 				{
-					context.Response.StatusCode = 404;
+					string[] segments = context.Request.Url.AbsolutePath.Trim( '/' ).Split( '/' );
+					int attachmentId;
+					DataRow row = segments.Length == 2 && segments[0] == "attachments" && int.TryParse( segments[1], out attachmentId ) ? new Attachments().GetAttachment( attachmentId ) : null;
+					if( row == null )
+					{
+						response.StatusCode = 404;
+						continue;
+					}
+					byte[] data = ( byte[] )row["FileData"];
+					response.ContentType = "application/octet-stream";
+					response.AddHeader( "Content-Disposition", "inline; filename=\"" + ( ( string )row["FileName"] ).Replace( "\"", "" ) + "\"" );
+					response.ContentLength64 = data.Length;
+					response.OutputStream.Write( data, 0, data.Length );
 				}
-				else
-				{
-					context.Response.ContentType = MimeType( attachment.FileName );
-					context.Response.ContentLength64 = attachment.FileData.Length;
-					context.Response.OutputStream.Write( attachment.FileData, 0, attachment.FileData.Length );
-				}
-				context.Response.Close();
-			}
-		}
-
-		private static string MimeType( string fileName )
-		{
-			switch( System.IO.Path.GetExtension( fileName ).ToLowerInvariant() )
-			{
-				case ".png": return "image/png";
-				case ".gif": return "image/gif";
-				case ".jpg": case ".jpeg": case ".jpe": return "image/jpeg";
-				case ".bmp": return "image/bmp";
-				default: return "application/octet-stream";
 			}
 		}
 	}

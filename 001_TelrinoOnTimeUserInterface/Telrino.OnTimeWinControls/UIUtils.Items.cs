@@ -75,7 +75,7 @@ namespace Telrino.OnTimeWinControls
 		/// </summary>
 		public static void FillReleaseFavoritesTreeView( TreeView treeView, User user, DataSet releases )
 		{
-			FillTree( treeView, releases.Tables[0], "ReleaseId", "ParentId", Utils.GetResourceManager().GetString( "allReleases" ) );
+			FillTree( treeView, releases.Tables[0], "ReleaseId", "ParentReleaseId", Utils.GetResourceManager().GetString( "allReleases" ) );
 			if( treeView.Nodes.Count > 0 ) treeView.Nodes[0].Tag = -1;
 		}
 

@@ -30,12 +30,13 @@ namespace Telrino.OnTime.UserInterface
 		protected readonly TextBox descriptionTextBox = new TextBox { Name = "descriptionTextBox", Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };
 		protected readonly Button okButton = new Button { Name = "okButton", Text = "OK", Left = 310, Top = 370 };
 		protected readonly Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 395, Top = 370 };
-		private readonly ItemTypes _itemType;
+		private ItemTypes _itemType;
 		private OnTimeItem _item;
 		private bool _loaded;
 
 		protected BaseAddEditItemForm()
 		{
+			_openForms.Add( this );
 		}
 
 		public BaseAddEditItemForm( ItemTypes itemType )
@@ -73,6 +74,12 @@ namespace Telrino.OnTime.UserInterface
 		public int[] ListOfItemIds { get; set; }
 
 		/// <summary>
+		/// The kind and id of the item a subclass reads itself (ItemEditForm).
+		/// </summary>
+		public ItemTypes ItemType { get { return _itemType; } set { _itemType = value; } }
+		public int ItemId { get; set; }
+
+		/// <summary>
 		/// The item edited; a new, unsaved item when the form adds one.
 		/// </summary>
 		public OnTimeItem OnTimeItem { get { return _item; } }
@@ -86,12 +93,14 @@ namespace Telrino.OnTime.UserInterface
 		}
 
 		/// <summary>
-		/// The form that edits the item (0: adds one); the form already open on it, if any.
+		/// The form that edits the item (0: adds one): features in AddEditFeatureForm, items of the
+		/// other kinds in ItemEditForm; the form already open on it, if any.
 		/// </summary>
 		public static BaseAddEditItemForm GetEditItemForm( ItemTypes itemType, int itemId )
 		{
 			BaseAddEditItemForm form = itemId > 0 ? GetSyncedItemForm( itemType, itemId ) : null;
 			if( form != null ) return form;
+			if( itemType != ItemTypes.Feature && itemId > 0 ) return new ItemEditForm { ItemType = itemType, ItemId = itemId };
 			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : new BaseAddEditItemForm( itemType );
 			OnTimeItems items = OnTimeItems.GetOnTimeItems( itemType );
 			form._item = itemId > 0 ? items.GetByItemId( itemId ) : NewItem( itemType );
@@ -114,12 +123,13 @@ namespace Telrino.OnTime.UserInterface
 		/// </summary>
 		public static BaseAddEditItemForm GetSyncedItemForm( ItemTypes itemType, int itemId )
 		{
-			return _openForms.Find( f => f._itemType == itemType && f._item != null && f._item.ItemId == itemId && !f.IsDisposed );
+			return _openForms.Find( f => f._itemType == itemType && ( f._item != null ? f._item.ItemId : f.ItemId ) == itemId && !f.IsDisposed );
 		}
 
 		protected override void OnLoad( EventArgs e )
 		{
 			base.OnLoad( e );
+			if( _item == null ) return;
 			Text = string.Format( "{0} {1}", GlobalSettings.Get().GetItemReplacementString( _itemType, false ), _item.ItemId > 0 ? _item.ItemId.ToString() : string.Empty ).Trim();
 			if( _item.ItemId == 0 )
 			{

@@ -1,53 +1,159 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
-using System.Net.Mail;
+using System.Drawing;
 using System.Windows.Forms;
-using MySqlConnector;
-using Telrino.Common.Data;
+using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
+using Telrino.Plugins.Mail;
+using Telrino.WinControls;
 
 namespace Telrino.OnTime.UserInterface
 {
 	/// <summary>
-	/// Writes an e-mail about an item and sends it over SMTP (the notification settings' server);
-	/// a sent e-mail is kept with the item (table ItemEmails). "{0}" in the subject is the item's id.
+	/// Writes an e-mail about an item: a new one (To, Subject; a "{0}" in the subject becomes the
+	/// item's number), or a reply, reply to all or forward of the message MessageId. Send sends it
+	/// over SMTP with the notification settings, from the user's address, and keeps it with the
+	/// item's e-mails.
 	/// </summary>
-	public class SendEmailForm : Form
+	public class SendEmailForm : BaseForm
 	{
-		private readonly TextBox _toTextBox = new TextBox { Name = "toTextBox", Left = 10, Top = 10, Width = 400 };
-		private readonly TextBox _subjectTextBox = new TextBox { Name = "subjectTextBox", Left = 10, Top = 40, Width = 400 };
-		private readonly TextBox _bodyTextBox = new TextBox { Name = "bodyTextBox", Left = 10, Top = 70, Width = 400, Height = 200, Multiline = true };
-		private readonly Button _sendButton = new Button { Name = "sendButton", Text = "Send", Left = 250, Top = 280 };
-		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 335, Top = 280 };
+		private readonly Label toLabel = new Label();
+		private readonly TextBox toTextBox = new TextBox();
+		private readonly Label subjectLabel = new Label();
+		private readonly TextBox subjectTextBox = new TextBox();
+		private readonly TextBox messageTextBox = new TextBox();
+		private readonly Button sendButton = new Button();
+		private readonly Button cancelButton = new Button();
 
 		public SendEmailForm()
 		{
-			Text = "Send e-mail";
-			ClientSize = new System.Drawing.Size( 420, 310 );
-			Controls.AddRange( new Control[] { _toTextBox, _subjectTextBox, _bodyTextBox, _sendButton, _cancelButton } );
-			CancelButton = _cancelButton;
-			_sendButton.Click += delegate { Send(); };
+			toLabel.SetBounds( 8, 11, 70, 16 );
+			toLabel.Text = "res_sendEmail_To";
+			toTextBox.SetBounds( 80, 8, 472, 20 );
+			subjectLabel.SetBounds( 8, 37, 70, 16 );
+			subjectLabel.Text = "res_sendEmail_Subject";
+			subjectTextBox.SetBounds( 80, 34, 472, 20 );
+			messageTextBox.SetBounds( 8, 62, 544, 300 );
+			messageTextBox.Multiline = true;
+			messageTextBox.ScrollBars = ScrollBars.Vertical;
+			sendButton.SetBounds( 396, 370, 75, 23 );
+			sendButton.Text = "res_sendEmail_SendButton";
+			sendButton.Click += sendButton_Click;
+			cancelButton.SetBounds( 477, 370, 75, 23 );
+			cancelButton.Text = "res_cancelButton";
+			cancelButton.Click += delegate { Close(); };
+			Controls.AddRange( new Control[] { toLabel, toTextBox, subjectLabel, subjectTextBox, messageTextBox, sendButton, cancelButton } );
+			CancelButton = cancelButton;
+			ClientSize = new Size( 560, 401 );
+			StartPosition = FormStartPosition.CenterParent;
+			Text = "res_sendEmail_Title";
 		}
 
 		public int ItemId { get; set; }
 		public ItemTypes ItemType { get; set; }
 		public int ProjectId { get; set; }
-		public string To { get { return _toTextBox.Text; } set { _toTextBox.Text = value; } }
-		public string Subject { get { return _subjectTextBox.Text; } set { _subjectTextBox.Text = string.Format( value ?? string.Empty, ItemId ); } }
+		public int MessageId { get; set; }
+		public bool ReplyToAll { get; set; }
+		public bool Forward { get; set; }
+		public string Subject { get; set; }
+		public string To { get; set; }
 
-		private void Send()
+		protected override void OnLoad( EventArgs e )
 		{
-			NotificationSettings settings = new NotificationSettingsHandler().GetNotificationSettings();
-			User user = ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" );
-			using( SmtpClient client = new SmtpClient( settings.SmtpServer, settings.SmtpPort ) { EnableSsl = settings.SmtpUseSsl } )
-			using( MailMessage message = new MailMessage( user != null && !string.IsNullOrEmpty( user.Email ) ? user.Email : "ontime@localhost", To, Subject, _bodyTextBox.Text ) )
+			base.OnLoad( e );
+			string signature = TextHelper.ConvertHtmlToText( _currentUser.Settings.EmailSignature );
+			string message = signature.Length > 0 ? Environment.NewLine + Environment.NewLine + signature : string.Empty;
+			EmailMessage original = null;
+			if( MessageId > 0 )
 			{
-				if( settings.SmtpRequiresAuth ) client.Credentials = new System.Net.NetworkCredential( settings.SmtpUserId, settings.SmtpPassword );
-				client.Send( message );
+				using( DataSet ds = new EmailMessages().GetById( MessageId ) )
+				{
+					original = ds.Tables[0].Rows.Count > 0 ? EmailMessages.EmailMessageFromDataRow( ds.Tables[0].Rows[0] ) : null;
+				}
 			}
-			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO ItemEmails (ItemType, ItemId, EmailTo, Subject, SentDateTime) VALUES (@type, @item, @to, @subject, @date)",
-				new MySqlParameter( "@type", ( int )ItemType ), new MySqlParameter( "@item", ItemId ), new MySqlParameter( "@to", To ), new MySqlParameter( "@subject", Subject ), new MySqlParameter( "@date", DateTime.Now ) );
+			if( original == null )
+			{
+				toTextBox.Text = To ?? string.Empty;
+				subjectTextBox.Text = ( Subject ?? string.Empty ).Replace( "{0}", ItemId.ToString() );
+				messageTextBox.Text = message;
+				return;
+			}
+			List<string> to = new List<string>();
+			if( !Forward )
+			{
+				to.Add( original.EmailFrom );
+				if( ReplyToAll )
+				{
+					foreach( string address in SplitAddresses( original.EmailTo ) )
+					{
+						if( !string.Equals( address, _currentUser.Email, StringComparison.OrdinalIgnoreCase ) && !to.Contains( address ) )
+						{
+							to.Add( address );
+						}
+					}
+				}
+			}
+			toTextBox.Text = string.Join( "; ", to.ToArray() );
+			string prefix = Forward ? "FW: " : "RE: ";
+			subjectTextBox.Text = original.Subject.StartsWith( prefix, StringComparison.OrdinalIgnoreCase ) ? original.Subject : prefix + original.Subject;
+			messageTextBox.Text = message + Environment.NewLine + Environment.NewLine + string.Format( _rm.GetString( "sendEmail_OriginalMessage" ), original.EmailFrom, original.SentDate, original.EmailTo, original.Subject ) +
+				Environment.NewLine + Environment.NewLine + ( original.IsHtml ? TextHelper.ConvertHtmlToText( original.Body ) : original.Body );
+		}
+
+		private static string[] SplitAddresses( string addresses )
+		{
+			List<string> result = new List<string>();
+			foreach( string address in ( addresses ?? string.Empty ).Split( ';', ',' ) )
+			{
+				if( address.Trim().Length > 0 )
+				{
+					result.Add( address.Trim() );
+				}
+			}
+			return result.ToArray();
+		}
+
+		private void sendButton_Click( object sender, EventArgs e )
+		{
+			string[] to = SplitAddresses( toTextBox.Text );
+			if( to.Length == 0 )
+			{
+				MessageBox.Show( _rm.GetString( "sendEmail_NoAddress" ), Text );
+				return;
+			}
+			IMailMessage message = Mail.CreateMessageInstance();
+			message.EmailTo.AddRange( to );
+			message.EmailFrom = _currentUser.Email;
+			message.EmailSubject = subjectTextBox.Text;
+			message.EmailMessage = TextHelper.ConvertTextToHtml( messageTextBox.Text );
+			message.MessageType = MessageType.Html;
+			NotificationSettings settings = new NotificationSettingsHandler().GetNotificationSettings();
+			Mail mail = Mail.CreateInstance();
+			mail.SmtpServer = settings.SmtpServer;
+			mail.SmtpPort = settings.SmtpPort;
+			mail.SmtpUseSsl = settings.SmtpUseSsl;
+			if( settings.SmtpRequiresAuth )
+			{
+				mail.SmtpUser = settings.SmtpUserId;
+				mail.SmtpPassword = settings.SmtpPassword;
+			}
+			if( !mail.SendEmail( message ) )
+			{
+				MessageBox.Show( _rm.GetString( "sendEmail_SendFailed" ), Text );
+				return;
+			}
+			EmailMessage email = new EmailMessage();
+			email.ItemType = ItemType;
+			email.ItemId = ItemId;
+			email.EmailFrom = message.EmailFrom;
+			email.EmailTo = string.Join( "; ", to );
+			email.Subject = message.EmailSubject;
+			email.Body = message.EmailMessage;
+			email.SentDate = DateTime.Now;
+			email.UserId = _currentUser.UserId;
+			new EmailMessages().Add( email );
 			DialogResult = DialogResult.OK;
 			Close();
 		}

@@ -597,12 +597,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// Editing, workflow and copy or move need exactly one row, a loaded feature, and no
 			// edit in progress.
 			if (featuresListView.SelectedItems.Count == 1 && _currentFeature != null && !_editItemMode) {
-				editToolStripButton.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_Modify);
+				editToolStripButton.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.FeaturesModify);
 				// Delete also needs the selected item to be unlocked.
 				deleteToolStripMenuItem.Enabled = deleteToolStripButton.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_Delete) && !IsSelectedItemLocked();
 				// A workflow step id of 0 means the feature has no workflow, so the workflow edit
 				// is disabled.
-				if (_currentFeature.WorkflowStepId == 0 || !MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_ChangeWorkflowStep)) {
+				if (_currentFeature.WorkflowStepId == 0 || !MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.FeaturesEditInWorkflow)) {
 					editWorkflowToolStripButton.Enabled = false;
 				} else {
 					var step = (new WorkflowSteps()).GetWorkflowStepById(_currentFeature.WorkflowStepId);
@@ -620,9 +620,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				viewFeatureToolStripButton.Enabled = true;
 				voteToolStripMenuItem.Enabled = true;
 				multiEditToolStripDropDownButton.Enabled = true;
-				editToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_Modify);
+				editToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.FeaturesModify);
 				duplicateToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_Create) && MainTabControl._currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Features_Copy);
-				showInPortalToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_Modify);
+				showInPortalToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.FeaturesModify);
 				showInPortalToolStripMenuItem.Checked = _currentFeature.PubliclyViewable;
 				copyToToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Features_Copy);
 				copyToDefectToolStripMenuItem.Enabled = copyToToolStripMenuItem.Enabled && MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Defects_Create);
@@ -643,7 +643,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				copyPortalLinkToClipboardToolStripMenuItem.Enabled = true;
 				hyperlinksToolStripMenuItem.Enabled = hyperlinksToolStripMenuItem.DropDownItems.Count > 0;
 				hyperlinksToolStripDropDownButton.Enabled = hyperlinksToolStripMenuItem.Enabled;
-				if (MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_ChangeWorkflowStep)) {
+				if (MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.FeaturesEditInWorkflow)) {
 					RefreshItemsWorkflowMenu();
 					workflowToolStripDropDownButton.Enabled = workflowToolStripDropDownButton.DropDownItems.Count > 0;
 				}
@@ -1449,7 +1449,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// With one row selected, FillItemDetails has already set _currentFeature, which the
 			// permission check relies on.
 			if (featuresListView.SelectedItems.Count == 1) {
-				if (MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.Features_Modify)) {
+				if (MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentFeature.ProjectId, SecuredProjectFeatures.FeaturesModify)) {
 					EnableTabPage("Description", featureDescriptionHtmlTextEditControl);
 					EnableTabPage("Notes", featureNotesHtmlTextEditControl);
 					featureDescriptionHtmlTextEditControl.axoHTMLEdit.htmlEditorControl.CurrentItemId = _currentFeature.FeatureId;
