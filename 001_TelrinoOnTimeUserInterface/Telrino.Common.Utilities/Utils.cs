@@ -382,5 +382,26 @@ namespace Telrino.Common.Utilities
 		{
 			return assembly.GetName().Version.ToString();
 		}
+
+		/// <summary>
+		/// The text with line breaks put at the last space before each width characters.
+		/// </summary>
+		public static string WrapString( string text, int width )
+		{
+			System.Text.StringBuilder wrapped = new System.Text.StringBuilder();
+			foreach( string line in text.Replace( "\r\n", "\n" ).Split( '\n' ) )
+			{
+				string rest = line;
+				while( rest.Length > width )
+				{
+					int cut = rest.LastIndexOf( ' ', width );
+					if( cut <= 0 ) cut = width;
+					wrapped.AppendLine( rest.Substring( 0, cut ) );
+					rest = rest.Substring( cut ).TrimStart();
+				}
+				wrapped.AppendLine( rest );
+			}
+			return wrapped.ToString().TrimEnd();
+		}
 	}
 }

@@ -10,6 +10,6 @@ namespace Telrino.OnTime.DataLayer
 		Defect = 2,
 		Feature = 3,
 		Task = 4,
-		Incident = 5
+		Incident = 5,
 	}
 }

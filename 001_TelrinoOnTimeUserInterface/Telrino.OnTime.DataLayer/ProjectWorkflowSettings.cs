@@ -1,3 +1,4 @@
+using System.Data;
 using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
@@ -21,6 +22,11 @@ namespace Telrino.OnTime.DataLayer
 		public ProjectWorkflowSettings GetByProjectAndItemType( int projectId, ItemTypes itemType )
 		{
 			return new ProjectWorkflowSettings { ProjectId = projectId, ItemType = itemType, WorkflowId = new Workflows().GetFirstWorkflowId( itemType ) };
+		}
+
+		public ProjectWorkflowSettings GetByProjectAndItemType( int projectId, ItemTypes itemType, DataSet projects )
+		{
+			return GetByProjectAndItemType( projectId, itemType );
 		}
 	}
 }

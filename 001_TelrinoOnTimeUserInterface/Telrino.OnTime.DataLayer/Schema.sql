@@ -585,8 +585,9 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 -- the ones sent from the client by UserId; IsAutoReply for the automatic answers, PubliclyViewable
 -- for the customer portal, HasAttachments when it has rows in Attachments; Body is HTML when IsHtml.
 -- UserReadEmailMessages: the messages each user has read. Attachments: files of items (SourceType as
--- AttachmentSourceTypes, SourceId) or of e-mails (EmailMessageId). Items have a workflow step; the
--- e-mails list's search fields, and the project features of item e-mails and workflow editing.
+-- AttachmentSourceTypes, ItemId) or of e-mails (EmailMessageId) and their bytes, who added them
+-- and when. Incidents like the other item tables. Items have a workflow step; the e-mails list's
+-- search fields, and the project features of item e-mails and workflow editing.
 CREATE TABLE EmailMessages (
 	EmailMessageId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	ItemType INT NOT NULL,
@@ -608,25 +609,34 @@ CREATE TABLE UserReadEmailMessages (
 	EmailMessageId INT NOT NULL,
 	PRIMARY KEY (UserId, EmailMessageId)
 );
-CREATE TABLE IF NOT EXISTS Attachments (
+CREATE TABLE Attachments (
 	AttachmentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	SourceType INT NOT NULL DEFAULT 0,
-	SourceId INT NOT NULL DEFAULT 0,
+	ItemId INT NOT NULL DEFAULT 0,
 	EmailMessageId INT NOT NULL DEFAULT 0,
 	FileName VARCHAR(255) NOT NULL,
-	FileData LONGBLOB NOT NULL
+	Description VARCHAR(1000) NOT NULL DEFAULT '',
+	FileData LONGBLOB NOT NULL,
+	UserId INT NOT NULL DEFAULT 0,
+	CreatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6)
 );
-CREATE TABLE IF NOT EXISTS Incidents (
+CREATE TABLE Incidents (
 	IncidentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	ProjectId INT NOT NULL DEFAULT 0,
 	Name VARCHAR(255) NOT NULL,
 	Description LONGTEXT NULL,
-	Archived TINYINT(1) NOT NULL DEFAULT 0
+	StatusTypeId INT NOT NULL DEFAULT 0,
+	PriorityTypeId INT NOT NULL DEFAULT 0,
+	AssignedToId INT NOT NULL DEFAULT 0,
+	ReportedById INT NOT NULL DEFAULT 0,
+	WorkflowStepId INT NOT NULL DEFAULT 0,
+	ReleaseId INT NOT NULL DEFAULT 0,
+	Archived TINYINT(1) NOT NULL DEFAULT 0,
+	LastUpdatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6) ON UPDATE CURRENT_TIMESTAMP(6)
 );
 ALTER TABLE Defects ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
 ALTER TABLE Features ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
 ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
-ALTER TABLE Incidents ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
 INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
 	(7, 'Subject', 'Subject', 1), (7, 'EmailFrom', 'From', 2), (7, 'EmailTo', 'To', 3), (7, 'Body', 'Message', 4);
 UPDATE SecurityFeatures SET FeatureKey = CASE FeatureName WHEN 'View defects' THEN 'DefectsView' WHEN 'Edit defects' THEN 'DefectsModify'
@@ -694,7 +704,69 @@ CREATE TABLE ReleaseProjects (
 ALTER TABLE Defects ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
 ALTER TABLE Features ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
 ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
-ALTER TABLE Incidents ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
 INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
 	SELECT r.RecordType, 'ReleaseId', 'Release', 6 FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
 UPDATE SecurityFeatures SET FeatureKey = 'ManageReleases' WHERE FeatureName = 'Manage releases' AND FeatureKey IS NULL;
+
+-- Item lists and their detail tabs. The columns of features that the list and the feature screen
+-- read (notes, requester's customer contact, parent item, shown on the portal, progress and
+-- remaining work). Votes: each user's vote (1-5) on an item (ItemType: 0-3 the item kinds).
+-- WorkLogs, ItemRelations (ItemRelationTypeId of ItemRelationTypes) and Alerts: the work logged on,
+-- relations between and alerts set on items. Adding and deleting items of each kind get the keys
+-- code checks them by.
+ALTER TABLE Features
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0,
+	ADD COLUMN PercentComplete TINYINT UNSIGNED NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingUnitTypeId INT NOT NULL DEFAULT 0;
+
+CREATE TABLE Votes (
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	UserId INT NOT NULL,
+	UserType INT NOT NULL,
+	VoteNumber INT NOT NULL,
+	VoteDate DATETIME(6) NOT NULL,
+	PRIMARY KEY (ItemType, ItemId, UserId, UserType)
+);
+
+CREATE TABLE WorkLogs (
+	WorkLogId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	UserId INT NOT NULL,
+	WorkDateTime DATETIME(6) NOT NULL,
+	WorkDuration DOUBLE NOT NULL,
+	WorkDurationUnitTypeId INT NOT NULL DEFAULT 0,
+	Description LONGTEXT NULL
+);
+
+CREATE TABLE ItemRelations (
+	ItemRelationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemRelationTypeId INT NOT NULL,
+	ItemType1 INT NOT NULL,
+	ItemId1 INT NOT NULL,
+	ItemType2 INT NOT NULL,
+	ItemId2 INT NOT NULL
+);
+
+CREATE TABLE Alerts (
+	AlertId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	DueDateTime DATETIME NOT NULL
+);
+
+UPDATE SecurityFeatures SET FeatureKey = CONCAT(CASE SUBSTRING_INDEX(FeatureName, ' ', -1) WHEN 'defects' THEN 'Defects' WHEN 'features' THEN 'Features' WHEN 'tasks' THEN 'Tasks' ELSE 'Incidents' END, '_',
+	CASE SUBSTRING_INDEX(FeatureName, ' ', 1) WHEN 'Add' THEN 'Create' ELSE 'Delete' END)
+	WHERE IsProjectFeature = 1 AND FeatureKey IS NULL AND SUBSTRING_INDEX(FeatureName, ' ', -1) IN ('defects', 'features', 'tasks', 'incidents');
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Copy features', 0, 'Features_Copy'), ('Export the features list', 0, 'Features_ExportGrid'), ('View item links', 0, 'Links_View'),
+	('Archive features', 1, 'Features_Archive'),
+	('View notifications', 1, 'Notifications_View'), ('Change notifications', 1, 'Notifications_Change');
+
+ALTER TABLE Views ADD COLUMN ViewXml LONGTEXT NULL;

@@ -23,6 +23,9 @@ namespace Telrino.OnTime.DataLayer
 		public const string TreeViewUsers = "TreeViewUsers";
 		public const string TreeViewReleases = "TreeViewReleases";
 		public const string IncidentEscalation_Manage = "IncidentEscalation_Manage";
+		public const string Features_Copy = "Features_Copy";
+		public const string Features_ExportGrid = "Features_ExportGrid";
+		public const string Links_View = "Links_View";
 		public const string General_Modify_Customers = EditCustomers;
 
 		// The releases tree: adding, editing and deleting releases ("Manage releases"), and its button to the release types.

@@ -31,5 +31,16 @@ namespace Telrino.OnTime.DataLayer
 		IncidentsEditInWorkflow,
 		IncidentsEmails,
 		IncidentsSendEmail,
+		Defects_Create,
+		Defects_Delete,
+		Features_Create,
+		Features_Delete,
+		Features_Archive,
+		Tasks_Create,
+		Tasks_Delete,
+		Incidents_Create,
+		Incidents_Delete,
+		Notifications_View,
+		Notifications_Change,
 	}
 }

@@ -218,7 +218,36 @@ namespace Telrino.OnTime.DataLayer
 			ItemLists = 4,
 			CustomViews = 5,
 			PublicFolders = 6,
-			PrivateFolders = 7
+			PrivateFolders = 7,
+			Release = Releases,
+			WorkGroups = ItemLists,
+			ReleaseMasterView = Releases,
+			CustomerMasterView = Customers,
+			UserMasterView = Users
+		}
+		/// <summary>
+		/// The view of each item kind's list; the field the lists group by when grouping by votes
+		/// is to be dropped; the sort of the releases tree.
+		/// </summary>
+		public ViewData DefectsView { get; set; } = new ViewData();
+		public ViewData FeaturesView { get; set; } = new ViewData();
+		public ViewData TasksView { get; set; } = new ViewData();
+		public ViewData IncidentsView { get; set; } = new ViewData();
+		public string GroupField { get; set; } = string.Empty;
+
+		public ViewData GetItemView( ItemTypes itemType )
+		{
+			switch( itemType )
+			{
+				case ItemTypes.Defect:
+					return DefectsView;
+				case ItemTypes.Feature:
+					return FeaturesView;
+				case ItemTypes.Task:
+					return TasksView;
+				default:
+					return IncidentsView;
+			}
 		}
 	}
 

@@ -76,13 +76,21 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The steps an item at the step may be moved to by the user: every step of its workflow
-		/// (steps carry no transitions or roles), the step itself included.
+		/// The steps an item in the step may move to: every step of its workflow.
 		/// </summary>
 		public static WorkflowStepCollection GetAllowedSteps( Workflow workflow, User user, WorkflowStep currentStep )
 		{
+			return GetAllowedSteps( workflow, user, currentStep, true );
+		}
+
+		public static WorkflowStepCollection GetAllowedSteps( Workflow workflow, User user, WorkflowStep currentStep, bool includeCurrent )
+		{
 			WorkflowStepCollection steps = new WorkflowStepCollection();
-			steps.AddRange( workflow.WorkflowSteps );
+			if( workflow == null ) return steps;
+			foreach( WorkflowStep step in workflow.WorkflowSteps )
+			{
+				if( includeCurrent || currentStep == null || step.WorkflowStepId != currentStep.WorkflowStepId ) steps.Add( step );
+			}
 			return steps;
 		}
 	}

@@ -8,69 +8,114 @@ using Telrino.OnTime.DataLayer;
 namespace Telrino.OnTimeWinControls
 {
 	/// <summary>
-	/// The attachments of an e-mail (EmailMessageId), or when it has none set, of an item
-	/// (SourceType, ItemId); a double click opens one, or saves it when nothing opens it.
+	/// The files attached to an e-mail (EmailMessageId), or when it has none set, to an item
+	/// (SourceType, ItemId): listed, added from disk and removed (items), opened on a double click,
+	/// or saved when nothing opens them.
 	/// </summary>
 	public class AttachmentsControl : UserControl
 	{
-		private readonly ListView attachmentsListView = new ListView();
+		private readonly ListView _listView = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, Name = "attachmentsListView" };
+		private readonly ToolStrip _toolStrip = new ToolStrip();
+		private readonly ToolStripButton _addButton = new ToolStripButton( "Add" ) { Name = "addButton" };
+		private readonly ToolStripButton _openButton = new ToolStripButton( "Open" ) { Name = "openButton" };
+		private readonly ToolStripButton _removeButton = new ToolStripButton( "Remove" ) { Name = "removeButton" };
 		private int _emailMessageId;
 		private int _itemId;
 		private AttachmentSourceTypes _sourceType;
 
+		public event EventHandler AttachmentAdded;
+		public event EventHandler LastAttachmentRemoved;
+
 		public AttachmentsControl()
 		{
-			attachmentsListView.Dock = DockStyle.Fill;
-			attachmentsListView.View = System.Windows.Forms.View.List;
-			attachmentsListView.MultiSelect = false;
-			attachmentsListView.DoubleClick += attachmentsListView_DoubleClick;
-			Controls.Add( attachmentsListView );
+			_listView.Columns.Add( "File", 200 );
+			_listView.Columns.Add( "Size", 80 );
+			_listView.Columns.Add( "Added", 140 );
+			_toolStrip.Items.AddRange( new ToolStripItem[] { _addButton, _openButton, _removeButton } );
+			_addButton.Click += delegate { AddFiles(); };
+			_openButton.Click += delegate { OpenSelected(); };
+			_removeButton.Click += delegate { RemoveSelected(); };
+			_listView.DoubleClick += delegate { OpenSelected(); };
+			Controls.Add( _listView );
+			Controls.Add( _toolStrip );
 		}
 
 		public int EmailMessageId
 		{
 			get { return _emailMessageId; }
-			set { _emailMessageId = value; RefreshAttachments(); }
+			set { _emailMessageId = value; RefreshList(); }
 		}
 
+		/// <summary>
+		/// The item whose attachments are shown (0: none).
+		/// </summary>
 		public int ItemId
 		{
 			get { return _itemId; }
-			set { _itemId = value; RefreshAttachments(); }
+			set { _itemId = value; RefreshList(); }
 		}
 
 		public AttachmentSourceTypes SourceType
 		{
 			get { return _sourceType; }
-			set { _sourceType = value; RefreshAttachments(); }
+			set { _sourceType = value; RefreshList(); }
 		}
 
-		private void RefreshAttachments()
+		private void RefreshList()
 		{
-			attachmentsListView.Items.Clear();
-			if( DesignMode || ( _emailMessageId <= 0 && _itemId <= 0 ) )
-			{
-				return;
-			}
+			_listView.Items.Clear();
+			_toolStrip.Enabled = _itemId > 0 && _emailMessageId <= 0;
+			if( DesignMode || ( _emailMessageId <= 0 && _itemId <= 0 ) ) return;
 			using( DataSet ds = new Attachments().GetAttachments( _emailMessageId, _sourceType, _itemId ) )
 			{
 				foreach( DataRow row in ds.Tables[0].Rows )
 				{
-					attachmentsListView.Items.Add( new ListViewItem( ( string )row["FileName"] ) { Tag = row["AttachmentId"] } );
+					_listView.Items.Add( new ListViewItem( new[] { row["FileName"].ToString(), row["FileSize"].ToString(), row["CreatedDateTime"].ToString() } ) { Tag = row["AttachmentId"] } );
 				}
 			}
 		}
 
-		private void attachmentsListView_DoubleClick( object sender, EventArgs e )
+		/// <summary>
+		/// Stores the files as attachments of the item.
+		/// </summary>
+		public void AddFiles( params string[] fileNames )
 		{
-			if( attachmentsListView.SelectedItems.Count == 1 )
+			if( fileNames.Length == 0 )
 			{
-				int attachmentId = ( int )attachmentsListView.SelectedItems[0].Tag;
-				if( !OpenAttachment( attachmentId, false ) )
+				using( OpenFileDialog dialog = new OpenFileDialog { Multiselect = true } )
 				{
-					SaveAttachment( attachmentId );
+					if( dialog.ShowDialog( this ) != DialogResult.OK ) return;
+					fileNames = dialog.FileNames;
 				}
 			}
+			User user = ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" );
+			foreach( string fileName in fileNames )
+			{
+				new Attachments().AddAttachment( new Attachment { SourceType = SourceType, ItemId = _itemId, FileName = Path.GetFileName( fileName ), FileData = File.ReadAllBytes( fileName ), UserId = user == null ? 0 : user.UserId } );
+			}
+			RefreshList();
+			if( AttachmentAdded != null ) AttachmentAdded( this, EventArgs.Empty );
+		}
+
+		private void OpenSelected()
+		{
+			if( _listView.SelectedItems.Count != 1 ) return;
+			int attachmentId = ( int )_listView.SelectedItems[0].Tag;
+			if( !OpenAttachment( attachmentId, false ) )
+			{
+				SaveAttachment( attachmentId );
+			}
+		}
+
+		private void RemoveSelected()
+		{
+			if( _listView.SelectedItems.Count == 0 ) return;
+			foreach( ListViewItem item in _listView.SelectedItems )
+			{
+				new Attachments().Delete( ( int )item.Tag );
+			}
+			RefreshList();
+			if( _listView.Items.Count == 0 && LastAttachmentRemoved != null ) LastAttachmentRemoved( this, EventArgs.Empty );
 		}
 
 		/// <summary>

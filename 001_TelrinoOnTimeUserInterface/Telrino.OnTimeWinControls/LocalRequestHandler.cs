@@ -9,7 +9,8 @@ namespace Telrino.OnTimeWinControls
 {
 	/// <summary>
 	/// A web server on the loopback address that gives the HTML views of the client the bytes of
-	/// attachments: http://127.0.0.1:Port/attachments/id. Init starts it on a free port, End
+	/// attachments (e-mail attachments, images in the HTML editors of items):
+	/// http://127.0.0.1:Port/attachments/id. Init starts it on a free port, End
 	/// stops it.
 	/// </summary>
 	public static class LocalRequestHandler
@@ -20,6 +21,7 @@ namespace Telrino.OnTimeWinControls
 
 		public static void Init()
 		{
+			if( _listener != null ) return;
 			TcpListener probe = new TcpListener( IPAddress.Loopback, 0 );
 			probe.Start();
 			Port = ( ( IPEndPoint )probe.LocalEndpoint ).Port;

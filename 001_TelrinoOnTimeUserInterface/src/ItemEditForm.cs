@@ -13,11 +13,7 @@ namespace Telrino.OnTime.UserInterface
 	/// </summary>
 	public class ItemEditForm : BaseAddEditItemForm
 	{
-		private readonly TextBox nameTextBox = new TextBox();
-		private readonly TextBox descriptionTextBox = new TextBox();
 		private readonly ComboBox workflowStepComboBox = new ComboBox();
-		private readonly Button okButton = new Button();
-		private readonly Button cancelButton = new Button();
 		private OnTimeItem _item;
 
 		public ItemEditForm()

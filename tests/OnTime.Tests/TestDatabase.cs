@@ -38,6 +38,9 @@ namespace OnTime.Tests
 			string name = builder.Database;
 			builder.Database = string.Empty;
 			SqlHelper.ExecuteNonQuery( builder.ConnectionString, CommandType.Text, "DROP DATABASE IF EXISTS `" + name + "`" );
+			// Each test database has a pool of its own: its idle connections are closed, so a run
+			// does not pile them up to the server's limit.
+			MySqlConnection.ClearAllPools();
 			GlobalSettings.ResetCache();
 		}
 	}
