@@ -166,6 +166,8 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "AssignedToName", "Assigned To" );
 			AddColumn( "ProjectName", "Project" );
 			AddColumn( "CreatedDateTime", "Created" );
+			AddColumn( "VoteAverage", "Vote Average" );
+			AddColumn( "VoteCount", "Vote Count" );
 		}
 	}
 
@@ -189,6 +191,17 @@ namespace Telrino.OnTime.DataLayer
 	/// The columns the features export writes.
 	/// </summary>
 	public class FeatureExportSettings : FeatureGridSettings
+	{
+	}
+
+	/// <summary>
+	/// The columns the defects and incidents exports write.
+	/// </summary>
+	public class DefectExportSettings : DefectGridSettings
+	{
+	}
+
+	public class IncidentExportSettings : IncidentGridSettings
 	{
 	}
 }

@@ -167,6 +167,6 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
-		public string IncidentNumber { get { return GetValueByTableFieldName( "IncidentNumber" ).ToString(); } }
+		public string IncidentNumber { get { string number = GetValueByTableFieldName( "IncidentNumber" ).ToString(); return number.Length > 0 ? number : ItemId.ToString(); } }
 	}
 }

@@ -214,7 +214,15 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Defects"; } }
 		protected override string IdColumn { get { return "DefectId"; } }
 		internal override OnTimeItem CreateItem() { return new Defect(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable" }; } }
+
+		/// <summary>
+		/// The rows of the lists, with the name of the defect's severity.
+		/// </summary>
+		protected override string ListSelect
+		{
+			get { return base.ListSelect.Replace( " FROM Defects t ", ", sv.Name AS SeverityName FROM Defects t LEFT JOIN SeverityTypes sv ON sv.SeverityTypeId = t.SeverityTypeId " ); }
+		}
 	}
 
 	public class Tasks : OnTimeItems
@@ -232,6 +240,15 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Incidents"; } }
 		protected override string IdColumn { get { return "IncidentId"; } }
 		internal override OnTimeItem CreateItem() { return new Incident(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived", "IncidentNumber", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable" }; } }
+
+		/// <summary>
+		/// The rows of the lists: an incident is shown by the number it was given, or its id while it
+		/// has none.
+		/// </summary>
+		protected override string ListSelect
+		{
+			get { return base.ListSelect.Replace( "t.*, t.IncidentId AS IncidentNumber", "t.IncidentId, t.LastUpdatedDateTime, t." + string.Join( ", t.", Columns.Where( c => c != "IncidentNumber" ) ) + ", IF(t.IncidentNumber = '', CAST(t.IncidentId AS CHAR), t.IncidentNumber) AS IncidentNumber" ); }
+		}
 	}
 }

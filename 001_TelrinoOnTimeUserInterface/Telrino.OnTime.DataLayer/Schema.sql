@@ -669,3 +669,24 @@ CREATE TABLE Releases (
 );
 
 ALTER TABLE Views ADD COLUMN ViewXml LONGTEXT NULL;
+
+-- Defects and incidents lists: the columns their lists and detail tabs read besides those they were
+-- made with (notes, the reporter's customer contact, release, workflow step, parent item, shown on
+-- the portal); the rights to copy and to export them.
+ALTER TABLE Defects
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ReleaseId INT NOT NULL DEFAULT 0,
+	ADD COLUMN WorkflowStepId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE Incidents
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ReleaseId INT NOT NULL DEFAULT 0,
+	ADD COLUMN WorkflowStepId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Copy defects', 0, 'Defects_Copy'), ('Export the defects list', 0, 'Defects_ExportGrid'),
+	('Copy incidents', 0, 'Incidents_Copy'), ('Export the incidents list', 0, 'Incidents_ExportGrid');

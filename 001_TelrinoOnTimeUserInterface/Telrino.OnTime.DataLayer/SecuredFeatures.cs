@@ -22,5 +22,9 @@ namespace Telrino.OnTime.DataLayer
 		public const string Features_Copy = "Features_Copy";
 		public const string Features_ExportGrid = "Features_ExportGrid";
 		public const string Links_View = "Links_View";
+		public const string Defects_Copy = "Defects_Copy";
+		public const string Defects_ExportGrid = "Defects_ExportGrid";
+		public const string Incidents_Copy = "Incidents_Copy";
+		public const string Incidents_ExportGrid = "Incidents_ExportGrid";
 	}
 }

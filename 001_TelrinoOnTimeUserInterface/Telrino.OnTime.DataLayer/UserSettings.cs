@@ -165,6 +165,8 @@ namespace Telrino.OnTime.DataLayer
 		public ViewData IncidentsView { get; set; } = new ViewData();
 		public string GroupField { get; set; } = string.Empty;
 		public string FeaturesExportSettings { get; set; } = string.Empty;
+		public string DefectsExportSettings { get; set; } = string.Empty;
+		public string IncidentsExportSettings { get; set; } = string.Empty;
 		public string ReleasesSortString { get; set; } = "Name";
 
 		public ViewData GetItemView( ItemTypes itemType )
