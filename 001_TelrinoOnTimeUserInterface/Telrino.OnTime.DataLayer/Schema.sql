@@ -622,6 +622,7 @@ CREATE TABLE Attachments (
 );
 CREATE TABLE Incidents (
 	IncidentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	IncidentNumber VARCHAR(50) NOT NULL DEFAULT '',
 	ProjectId INT NOT NULL DEFAULT 0,
 	Name VARCHAR(255) NOT NULL,
 	Description LONGTEXT NULL,
@@ -770,3 +771,20 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('View notifications', 1, 'Notifications_View'), ('Change notifications', 1, 'Notifications_Change');
 
 ALTER TABLE Views ADD COLUMN ViewXml LONGTEXT NULL;
+
+-- Defects and incidents lists: the columns their lists and detail tabs read besides those they were
+-- made with (notes, the reporter's customer contact, parent item, shown on the portal); the rights
+-- to copy and to export them.
+ALTER TABLE Defects
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE Incidents
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Copy defects', 0, 'Defects_Copy'), ('Export the defects list', 0, 'Defects_ExportGrid'),
+	('Copy incidents', 0, 'Incidents_Copy'), ('Export the incidents list', 0, 'Incidents_ExportGrid');

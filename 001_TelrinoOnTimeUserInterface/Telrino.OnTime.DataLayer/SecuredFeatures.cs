@@ -33,5 +33,9 @@ namespace Telrino.OnTime.DataLayer
 		public const string ReleasesEdit = ReleasesAdd;
 		public const string ReleasesDelete = ReleasesAdd;
 		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
+		public const string Defects_Copy = "Defects_Copy";
+		public const string Defects_ExportGrid = "Defects_ExportGrid";
+		public const string Incidents_Copy = "Incidents_Copy";
+		public const string Incidents_ExportGrid = "Incidents_ExportGrid";
 	}
 }

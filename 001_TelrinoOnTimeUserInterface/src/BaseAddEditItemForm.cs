@@ -93,15 +93,15 @@ namespace Telrino.OnTime.UserInterface
 		}
 
 		/// <summary>
-		/// The form that edits the item (0: adds one): features in AddEditFeatureForm, items of the
-		/// other kinds in ItemEditForm; the form already open on it, if any.
+		/// The form that edits the item (0: adds one): features, defects and incidents in their own
+		/// forms, tasks in ItemEditForm; the form already open on it, if any.
 		/// </summary>
 		public static BaseAddEditItemForm GetEditItemForm( ItemTypes itemType, int itemId )
 		{
 			BaseAddEditItemForm form = itemId > 0 ? GetSyncedItemForm( itemType, itemId ) : null;
 			if( form != null ) return form;
-			if( itemType != ItemTypes.Feature && itemId > 0 ) return new ItemEditForm { ItemType = itemType, ItemId = itemId };
-			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : new BaseAddEditItemForm( itemType );
+			if( itemType == ItemTypes.Task && itemId > 0 ) return new ItemEditForm { ItemType = itemType, ItemId = itemId };
+			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : itemType == ItemTypes.Defect ? new AddEditDefectForm() : itemType == ItemTypes.Incident ? ( BaseAddEditItemForm )new AddEditIncidentForm() : new BaseAddEditItemForm( itemType );
 			OnTimeItems items = OnTimeItems.GetOnTimeItems( itemType );
 			form._item = itemId > 0 ? items.GetByItemId( itemId ) : NewItem( itemType );
 			return form;
