@@ -185,6 +185,22 @@ namespace Telrino.OnTime.DataLayer
 		}
 	}
 
+	public class WorkLogsGridSettings : GridSettings
+	{
+		public WorkLogsGridSettings()
+		{
+			VisibleColumnsFirst = true;
+			AddColumn( "WorkDate", "Date" ).DataGroupName = "WorkDate";
+			AddColumn( "UserName", "User" ).DataGroupName = "UserId";
+			AddColumn( "ItemTypeName", "Item Type" ).DataGroupName = "ItemType";
+			AddColumn( "ItemName", "Item" );
+			AddColumn( "WorkLogTypeName", "Work Log Type" ).DataGroupName = "WorkLogTypeId";
+			AddColumn( "Duration", "Duration" );
+			AddColumn( "Description", "Description" );
+			AddColumn( "ProjectName", "Project" ).DataGroupName = "ProjectId";
+		}
+	}
+
 	/// <summary>
 	/// The columns the features export writes.
 	/// </summary>

@@ -621,6 +621,7 @@ CREATE TABLE WorkLogs (
 	WorkDateTime DATETIME(6) NOT NULL,
 	WorkDuration DOUBLE NOT NULL,
 	WorkDurationUnitTypeId INT NOT NULL DEFAULT 0,
+	WorkLogTypeId INT NOT NULL DEFAULT 0,
 	Description LONGTEXT NULL
 );
 

@@ -181,6 +181,13 @@ namespace Telrino.OnTime.DataLayer
 					return IncidentsView;
 			}
 		}
+
+		/// <summary>
+		/// The work logs list: its filters, the field it groups by ("" for none) and its sort.
+		/// </summary>
+		public WorkLogsFilterSettings WorkLogsFilterSettings { get; set; } = new WorkLogsFilterSettings();
+		public string WorkLogsGroupByField { get; set; } = string.Empty;
+		public string[] WorkLogsSortStrings { get; set; } = { "WorkDateTime DESC" };
 	}
 
 	/// <summary>
@@ -277,5 +284,18 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public int ItemType { get; set; }
 		public string Name { get; set; }
+	}
+
+	/// <summary>
+	/// The filters of the work logs list; each Use flag turns its filter on.
+	/// </summary>
+	[Serializable]
+	public class WorkLogsFilterSettings
+	{
+		public bool UseItemType { get; set; }
+		public ItemTypes ItemType { get; set; }
+		public bool UseUserId { get; set; }
+		public int UserId { get; set; }
+		public DateRangeSettings WorkDateRange { get; set; } = new DateRangeSettings();
 	}
 }

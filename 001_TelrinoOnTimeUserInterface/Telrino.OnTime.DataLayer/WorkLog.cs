@@ -16,6 +16,7 @@ namespace Telrino.OnTime.DataLayer
 		public ItemTypes ItemType { get; set; }
 		public float WorkDuration { get; set; }
 		public int WorkDurationUnitTypeId { get; set; }
+		public int WorkLogTypeId { get; set; }
 		public string Description { get; set; } = string.Empty;
 	}
 }

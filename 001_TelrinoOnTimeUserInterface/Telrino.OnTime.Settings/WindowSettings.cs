@@ -18,6 +18,7 @@ namespace Telrino.OnTime.Settings
 		/// </summary>
 		public string AuditTrailsGridSettings { get; set; }
 		public int AutoRefresh { get; set; }
+		public string WorkLogsGridSettings { get; set; }
 	}
 
 	/// <summary>

@@ -15,6 +15,7 @@ namespace Telrino.OnTime.UserInterface
 	{
 		private readonly NumericUpDown _durationUpDown = new NumericUpDown { Name = "durationUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 10, Top = 10, Width = 80 };
 		private readonly ComboBox _unitComboBox = new ComboBox { Name = "unitComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 100, Top = 10, Width = 100 };
+		private readonly ComboBox _typeComboBox = new ComboBox { Name = "typeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 210, Top = 10, Width = 100 };
 		private readonly TextBox _descriptionTextBox = new TextBox { Name = "descriptionTextBox", Left = 10, Top = 40, Width = 300 };
 		private readonly CheckBox _percentCheckBox = new CheckBox { Name = "percentCheckBox", Text = "% complete", Left = 10, Top = 70, Width = 100 };
 		private readonly NumericUpDown _percentUpDown = new NumericUpDown { Name = "percentUpDown", Maximum = 100, Left = 110, Top = 70, Width = 60 };
@@ -30,12 +31,15 @@ namespace Telrino.OnTime.UserInterface
 			Text = "Work log";
 			ClientSize = new System.Drawing.Size( 320, 160 );
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			Controls.AddRange( new Control[] { _durationUpDown, _unitComboBox, _descriptionTextBox, _percentCheckBox, _percentUpDown, _remainingCheckBox, _remainingUpDown, _okButton, _cancelButton } );
+			Controls.AddRange( new Control[] { _durationUpDown, _unitComboBox, _typeComboBox, _descriptionTextBox, _percentCheckBox, _percentUpDown, _remainingCheckBox, _remainingUpDown, _okButton, _cancelButton } );
 			AcceptButton = _okButton;
 			CancelButton = _cancelButton;
 			_unitComboBox.DataSource = new TimeUnitTypes().GetAllDataSet().Tables[0];
 			_unitComboBox.DisplayMember = "Name";
 			_unitComboBox.ValueMember = "TimeUnitTypeId";
+			_typeComboBox.DataSource = new WorkLogTypes().GetAllDataSet().Tables[0];
+			_typeComboBox.DisplayMember = "Name";
+			_typeComboBox.ValueMember = "WorkLogTypeId";
 			_okButton.Click += delegate { Save(); };
 		}
 
@@ -51,9 +55,10 @@ namespace Telrino.OnTime.UserInterface
 			_workLog.WorkDuration = ( float )_durationUpDown.Value;
 			_workLog.WorkDurationUnitTypeId = UnitId;
 			_workLog.Description = _descriptionTextBox.Text;
-			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO WorkLogs (ItemType, ItemId, UserId, WorkDateTime, WorkDuration, WorkDurationUnitTypeId, Description) VALUES (@type, @item, @user, @date, @duration, @unit, @description)",
+			_workLog.WorkLogTypeId = _typeComboBox.SelectedValue == null ? 0 : Convert.ToInt32( _typeComboBox.SelectedValue );
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO WorkLogs (ItemType, ItemId, UserId, WorkDateTime, WorkDuration, WorkDurationUnitTypeId, WorkLogTypeId, Description) VALUES (@type, @item, @user, @date, @duration, @unit, @workLogType, @description)",
 				new MySqlParameter( "@type", ( int )_workLog.ItemType ), new MySqlParameter( "@item", _workLog.ItemId ), new MySqlParameter( "@user", _workLog.UserId ), new MySqlParameter( "@date", _workLog.WorkDateTime ),
-				new MySqlParameter( "@duration", _workLog.WorkDuration ), new MySqlParameter( "@unit", _workLog.WorkDurationUnitTypeId ), new MySqlParameter( "@description", _workLog.Description ) );
+				new MySqlParameter( "@duration", _workLog.WorkDuration ), new MySqlParameter( "@unit", _workLog.WorkDurationUnitTypeId ), new MySqlParameter( "@workLogType", _workLog.WorkLogTypeId ), new MySqlParameter( "@description", _workLog.Description ) );
 			DialogResult = DialogResult.OK;
 		}
 	}
