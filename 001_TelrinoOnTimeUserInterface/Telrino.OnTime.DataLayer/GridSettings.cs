@@ -204,4 +204,20 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "ProjectName", "Project" ).DataGroupName = "ItemProjectId";
 		}
 	}
+
+	public class WorkLogsGridSettings : GridSettings
+	{
+		public WorkLogsGridSettings()
+		{
+			VisibleColumnsFirst = true;
+			AddColumn( "WorkDate", "Date" ).DataGroupName = "WorkDate";
+			AddColumn( "UserName", "User" ).DataGroupName = "UserId";
+			AddColumn( "ItemTypeName", "Item Type" ).DataGroupName = "ItemType";
+			AddColumn( "ItemName", "Item" );
+			AddColumn( "WorkLogTypeName", "Work Log Type" ).DataGroupName = "WorkLogTypeId";
+			AddColumn( "Duration", "Duration" );
+			AddColumn( "Description", "Description" );
+			AddColumn( "ProjectName", "Project" ).DataGroupName = "ProjectId";
+		}
+	}
 }

@@ -249,6 +249,13 @@ namespace Telrino.OnTime.DataLayer
 					return IncidentsView;
 			}
 		}
+
+		/// <summary>
+		/// The work logs list: its filters, the field it groups by ("" for none) and its sort.
+		/// </summary>
+		public WorkLogsFilterSettings WorkLogsFilterSettings { get; set; } = new WorkLogsFilterSettings();
+		public string WorkLogsGroupByField { get; set; } = string.Empty;
+		public string[] WorkLogsSortStrings { get; set; } = { "WorkDateTime DESC" };
 	}
 
 	/// <summary>
@@ -367,5 +374,18 @@ namespace Telrino.OnTime.DataLayer
 		public bool IsMaximized { get; set; }
 		public int LocationX { get; set; }
 		public int LocationY { get; set; }
+	}
+
+	/// <summary>
+	/// The filters of the work logs list; each Use flag turns its filter on.
+	/// </summary>
+	[Serializable]
+	public class WorkLogsFilterSettings
+	{
+		public bool UseItemType { get; set; }
+		public ItemTypes ItemType { get; set; }
+		public bool UseUserId { get; set; }
+		public int UserId { get; set; }
+		public DateRangeSettings WorkDateRange { get; set; } = new DateRangeSettings();
 	}
 }

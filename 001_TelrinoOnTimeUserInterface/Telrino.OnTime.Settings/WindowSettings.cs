@@ -24,6 +24,7 @@ namespace Telrino.OnTime.Settings
 		/// The e-mails list's columns as EmailsGridSettings.GetSettings writes them.
 		/// </summary>
 		public string EmailsGridSettings { get; set; }
+		public string WorkLogsGridSettings { get; set; }
 	}
 
 	/// <summary>
