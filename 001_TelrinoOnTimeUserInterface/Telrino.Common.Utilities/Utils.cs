@@ -282,7 +282,7 @@ namespace Telrino.Common.Utilities
 		/// <summary>
 		/// The font FontToString wrote; the default font of controls for an empty string.
 		/// </summary>
-		public static Font StringToFont( string value )
+		public static Font StringToFont( this string value )
 		{
 			if( string.IsNullOrEmpty( value ) )
 			{

@@ -13,7 +13,10 @@ namespace Telrino.OnTime.DataLayer
 			Viewer,
 			Free,
 			AS6DemoVersion,
-			InternalUseOnly
+			InternalUseOnly,
+			Pro,
+			SearchOnly,
+			SecondaryConsultant
 		}
 
 		private readonly LicenseType _licenseType;
@@ -40,6 +43,22 @@ namespace Telrino.OnTime.DataLayer
 		public int CustomerPortalUsers
 		{
 			get { return 0; }
+		}
+
+		/// <summary>
+		/// Whether this is the built-in key, the Evaluation licence every caller gets.
+		/// </summary>
+		public bool IsBuiltInKey()
+		{
+			return _licenseType == LicenseType.Evaluation;
+		}
+
+		/// <summary>
+		/// Switches the built-in trial key to another edition's trial; the built-in key is the one
+		/// Evaluation key of every edition, so it stays as it is.
+		/// </summary>
+		public void SwitchBuiltInTrialKey()
+		{
 		}
 
 		/// <summary>

@@ -131,5 +131,22 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return ( CustomRecordTypes )( int )recordType;
 		}
+
+		/// <summary>
+		/// The custom fields' record type of the items or projects a main tab lists; the other tabs
+		/// have none (ArgumentException).
+		/// </summary>
+		public static CustomRecordTypes ToCustomRecordType( MainTabs mainTab )
+		{
+			switch( mainTab )
+			{
+				case MainTabs.Defects: return CustomRecordTypes.Defect;
+				case MainTabs.Features: return CustomRecordTypes.Feature;
+				case MainTabs.Tasks: return CustomRecordTypes.Task;
+				case MainTabs.Incidents: return CustomRecordTypes.Incident;
+				case MainTabs.Projects: return CustomRecordTypes.Project;
+				default: throw new ArgumentException( mainTab.ToString(), "mainTab" );
+			}
+		}
 	}
 }

@@ -13,6 +13,15 @@ namespace Telrino.OnTime.DataLayer
 		public static ValidProducts CurrentClientType { get; set; }
 
 		/// <summary>
+		/// Whether the client reaches its data through the web service; this client always reads
+		/// the database of its connection string.
+		/// </summary>
+		public static bool UseWebService()
+		{
+			return false;
+		}
+
+		/// <summary>
 		/// The connection string of the AppSettings that the application published in its
 		/// AppDomain under the name "AppSettings".
 		/// </summary>

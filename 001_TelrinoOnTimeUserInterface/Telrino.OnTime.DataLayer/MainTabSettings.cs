@@ -10,6 +10,7 @@ namespace Telrino.OnTime.DataLayer
 		public bool ShowTasksTab { get; set; } = true;
 		public bool ShowIncidentsTab { get; set; } = true;
 		public bool ShowProjectsTab { get; set; } = true;
+		public bool ShowWorklogsTab { get { return ShowTab( MainTabs.Worklogs ); } }
 
 		/// <summary>
 		/// Whether a main tab is shown; only the item kinds' tabs can be hidden.

@@ -152,6 +152,7 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Defect; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
+		public int DefectId { get { return ItemId; } }
 	}
 
 	public class Feature : OnTimeItem
@@ -172,6 +173,7 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
+		public int IncidentId { get { return ItemId; } }
 		public string IncidentNumber { get { string number = GetValueByTableFieldName( "IncidentNumber" ).ToString(); return number.Length > 0 ? number : ItemId.ToString(); } }
 	}
 }

@@ -2,7 +2,7 @@ namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
 	/// What the tree beside a list has selected, and so which page of rows a list reads
-	/// (0: the projects tree).
+	/// (0: the projects tree; the users tree reads the item lists' page; 5-8: the e-mail folders).
 	/// </summary>
 	public enum PageIdType
 	{
@@ -16,5 +16,16 @@ namespace Telrino.OnTime.DataLayer
 		CustomerNode = Customers,
 		AllCustomers = CustomersAll,
 		WorkGroupsNode = ItemLists,
+		MyEmails = 5,
+		PublicProjectFolders = 6,
+		PublicCustomerFolders = 7,
+		PrivateFolders = 8,
+		None = Project,
+		Unknown = Project,
+		Release = Releases,
+		Customer = Customers,
+		CustomerPortal = Customers,
+		NoCustomer = CustomersAll,
+		User = ItemLists,
 	}
 }

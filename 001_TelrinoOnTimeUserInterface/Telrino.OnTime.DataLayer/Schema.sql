@@ -789,3 +789,9 @@ ALTER TABLE Incidents
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Copy defects', 0, 'Defects_Copy'), ('Export the defects list', 0, 'Defects_ExportGrid'),
 	('Copy incidents', 0, 'Incidents_Copy'), ('Export the incidents list', 0, 'Incidents_ExportGrid');
+
+-- The main window: the rights to change the database, to open the project and user dashboards
+-- and the planning board, and to duplicate or copy items.
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Change the database', 0, 'Database_Manage'), ('View the dashboard', 0, 'DashboardView'), ('View the user dashboard', 0, 'UserDashboardView'),
+	('View the planning board', 0, 'PlanningBoardView'), ('Duplicate and copy items', 0, 'ItemDuplicate');

@@ -37,5 +37,30 @@ namespace Telrino.OnTime.DataLayer
 		public const string Defects_ExportGrid = "Defects_ExportGrid";
 		public const string Incidents_Copy = "Incidents_Copy";
 		public const string Incidents_ExportGrid = "Incidents_ExportGrid";
+
+		// The main window's menus: rights above under the names it checks them by, and the rights
+		// to change the database, to open the dashboards and the planning board and to duplicate
+		// or copy items.
+		public const string Database_Manage = "Database_Manage";
+		public const string Feature_ChangeDatabase = Database_Manage;
+		public const string ReleaseType_Manage = EditVersions;
+		public const string ListType_Manage = EditLookupValues;
+		public const string FieldTemplate_Manage = EditFieldTemplates;
+		public const string Contact_Manage = EditCustomers;
+		public const string EmailNotificationTemplate_Manage = EditEmailTempaltes;
+		public const string CustomField_Manage = EditCustomFields;
+		public const string ItemWorkflow_Manage = EditWorkflow;
+		public const string PickList_Manage = EditPicklists;
+		public const string Administration_CustomerPortal_ConfigurePortal = EditOrgSettings;
+		public const string Administration_CustomerPortal_ManageAccounts = EditCustomers;
+		public const string Defects_Export = Defects_ExportGrid;
+		public const string Defects_Import = Import;
+		public const string TaskImport = Import;
+		public const string DashboardView = "DashboardView";
+		public const string UserDashboardView = "UserDashboardView";
+		public const string UserDashboard = UserDashboardView;
+		public const string PlanningBoardView = "PlanningBoardView";
+		public const string ItemDuplicate = "ItemDuplicate";
+		public const string ItemShortcuts = ItemDuplicate;
 	}
 }

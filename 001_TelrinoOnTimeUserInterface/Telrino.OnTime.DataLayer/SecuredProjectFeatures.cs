@@ -42,5 +42,19 @@ namespace Telrino.OnTime.DataLayer
 		Incidents_Delete,
 		Notifications_View,
 		Notifications_Change,
+		// Second names the main window checks these rights by (FeatureKey: the first name).
+		CreateDefect = Defects_Create,
+		CreateFeature = Features_Create,
+		CreateTask = Tasks_Create,
+		CreateIncident = Incidents_Create,
+		Defect_Edit = DefectsModify,
+		Feature_Edit = FeaturesModify,
+		ModifyTask = TasksModify,
+		ModifyIncident = IncidentsModify,
+		Defect_Delete = Defects_Delete,
+		Feature_Delete = Features_Delete,
+		DeleteTask = Tasks_Delete,
+		DeleteIncident = Incidents_Delete,
+		ProjectArchive = ArchiveData,
 	}
 }

@@ -114,11 +114,27 @@ namespace Telrino.OnTime.DataLayer
 
 		/// <summary>
 		/// Whether the role may use the project feature in the project: it sees the project and
-		/// is granted the feature (its FeatureKey is the feature's name).
+		/// is granted the feature (its FeatureKey is the feature's first name).
 		/// </summary>
 		public bool HasProjectFeatureAccess( int projectId, SecuredProjectFeatures feature )
 		{
-			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
+			return HasProjectAccess( projectId ) && HasFeatureAccess( FeatureKey( feature ) );
+		}
+
+		/// <summary>
+		/// The FeatureKey of a project feature: the first of its names; the names after it are
+		/// second names callers check the same right by.
+		/// </summary>
+		private static string FeatureKey( SecuredProjectFeatures feature )
+		{
+			foreach( System.Reflection.FieldInfo field in typeof( SecuredProjectFeatures ).GetFields( System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static ) )
+			{
+				if( ( SecuredProjectFeatures )field.GetValue( null ) == feature )
+				{
+					return field.Name;
+				}
+			}
+			return feature.ToString();
 		}
 
 		/// <summary>

@@ -19,6 +19,7 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		public static SecuredProjectFeatures AddPermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.Defects_Create, SecuredProjectFeatures.Features_Create, SecuredProjectFeatures.Tasks_Create, SecuredProjectFeatures.Incidents_Create ); }
+		public static SecuredProjectFeatures ViewPermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.DefectsView, SecuredProjectFeatures.FeaturesView, SecuredProjectFeatures.TasksView, SecuredProjectFeatures.IncidentsView ); }
 		public static SecuredProjectFeatures EditPermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.DefectsModify, SecuredProjectFeatures.FeaturesModify, SecuredProjectFeatures.TasksModify, SecuredProjectFeatures.IncidentsModify ); }
 		public static SecuredProjectFeatures DeletePermission( ItemTypes itemType ) { return Pick( itemType, SecuredProjectFeatures.Defects_Delete, SecuredProjectFeatures.Features_Delete, SecuredProjectFeatures.Tasks_Delete, SecuredProjectFeatures.Incidents_Delete ); }
 		public static SecuredProjectFeatures AddAttachmentPermission( ItemTypes itemType ) { return EditPermission( itemType ); }

@@ -37,6 +37,18 @@ namespace Telrino.OnTime.DataLayer
 		public int DetailsTabIndex { get { return Settings == null ? 0 : Settings.DetailsTabIndex; } }
 
 		/// <summary>
+		/// What the main window had selected when the view was saved (tree tab, project, customer,
+		/// user, release); views keep no such selection yet (ViewData.UserData is not saved), so a
+		/// view applies none of it.
+		/// </summary>
+		public UserSettings.UserViewSettings UserData { get { return Settings == null ? null : Settings.UserData; } }
+		public bool UseTreeViewSelection { get { return UserData != null; } }
+		public bool UseProjectSelection { get { return UserData != null; } }
+		public bool UseCustomerSelection { get { return UserData != null; } }
+		public bool UseUserSelection { get { return UserData != null; } }
+		public bool UseReleasesSelection { get { return UserData != null; } }
+
+		/// <summary>
 		/// Makes the view's settings the user's view of the list.
 		/// </summary>
 		public void ApplyToUserSettings( UserSettings settings )

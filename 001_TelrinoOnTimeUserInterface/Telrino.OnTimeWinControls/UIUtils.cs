@@ -8,6 +8,23 @@ namespace Telrino.OnTimeWinControls
 	public static partial class UIUtils
 	{
 		/// <summary>
+		/// The innermost control among the controls and their children that has the focus; null when
+		/// none has.
+		/// </summary>
+		public static Control GetFocusedControl( Control.ControlCollection controls )
+		{
+			foreach( Control control in controls )
+			{
+				if( control.ContainsFocus )
+				{
+					Control inner = GetFocusedControl( control.Controls );
+					return inner ?? control;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// Asks for one line of text with OK and Cancel buttons. The value is the text typed on
 		/// OK and the default value on Cancel.
 		/// </summary>

@@ -756,7 +756,7 @@ namespace Telrino.OnTime.UserInterface
 		
 		private void Localize()
 		{
-			Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
 		}
 
 		private void LoadDataSets()

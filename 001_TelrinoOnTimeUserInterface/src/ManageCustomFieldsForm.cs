@@ -512,7 +512,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void Localize()
 		{
-			Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", Telrino.OnTime.DataLayer.GlobalSettings.Get().ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
 		}
 
 		private void RefreshCustomFieldsListView()

@@ -473,7 +473,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void Localize()
 		{
-			Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
 		}
 
 		private void LoadTemplates()

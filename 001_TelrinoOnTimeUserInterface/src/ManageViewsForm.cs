@@ -115,7 +115,8 @@ namespace Telrino.OnTime.UserInterface {
 		}
 
 		private void Localize() {
-			Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
+			OnTimeApplication.LocalizeMenuItems(toolStrip.Items);
 		}
 
 		private void InitViewsData() {

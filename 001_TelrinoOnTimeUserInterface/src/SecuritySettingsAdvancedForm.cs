@@ -270,7 +270,7 @@ namespace Telrino.OnTime.UserInterface
 		#region Private Functions
 		private void Localize()
 		{
-			Telrino.Common.Utilities.Utils.LocalizeControls(this, Telrino.Common.Utilities.Utils.GetResourceManager(), "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
 		}
 
 		private void LoadFields()

@@ -1201,7 +1201,7 @@ namespace Telrino.OnTime.UserInterface
 
 		private void Localize()
 		{
-            Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", DataLayer.GlobalSettings.Get().ItemTypeReplacementStrings);
+            OnTimeApplication.LocalizeControl(this);
         }
 
 		/// <summary>

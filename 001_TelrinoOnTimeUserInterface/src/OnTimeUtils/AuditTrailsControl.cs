@@ -307,7 +307,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			if(_gs != null)
 			{
-				Telrino.Common.Utilities.Utils.LocalizeControls(this, _rm, "res_", _gs.ItemTypeReplacementStrings);
+				OnTimeApplication.LocalizeControl(this);
 
 				// localize the grid columns
 				foreach(ColumnHeader col in auditTrailsListView.Columns)
@@ -316,6 +316,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					// before the lookup.
 					if(col.Text.StartsWith("res_")) { col.Text = Telrino.Common.Utilities.Utils.GetResourceString(_rm, col.Text.Remove(0, 4), _gs.ItemTypeReplacementStrings); }
 				}
+				OnTimeApplication.LocalizeMenuItems(auditTrailsToolStrip.Items);
 			}
 		}
 		#endregion

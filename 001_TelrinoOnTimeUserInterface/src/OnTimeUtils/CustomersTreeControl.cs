@@ -196,7 +196,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
         /// </summary>
         private void Localize()
         {
-            Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+            OnTimeApplication.LocalizeControl(this);
+            OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
+            OnTimeApplication.LocalizeMenuItems(tsSearch.Items);
+            OnTimeApplication.LocalizeMenuItems(tsCustomers.Items);
+            OnTimeApplication.LocalizeMenuItems(tsNavigatePrevious.Items);
+            OnTimeApplication.LocalizeMenuItems(tsNavigateNext.Items);
 
             // adjust the left and width of the search text box
             int newLeft = lblSearch.Left + lblSearch.Width + lblSearch.Margin.Right + tbSearch.Margin.Left;

@@ -834,12 +834,13 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
     }
 
     void Localize() {
-      Utils.LocalizeControls(this, _rm, "res_", _gs.ItemTypeReplacementStrings);
+      OnTimeApplication.LocalizeControl(this);
       foreach (ColumnHeader header in emailsListView.Columns) {
         if (header.Text.StartsWith("res_")) {
           header.Text = Utils.GetResourceString(_rm, header.Text.Remove(0, 4), _gs.ItemTypeReplacementStrings);
         }
       }
+      OnTimeApplication.LocalizeMenuItems(emailsToolStrip.Items);
     }
 
     void PrepareGridColumns() {

@@ -306,7 +306,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private void Localize()
 		{
-			Utils.LocalizeControls(this, _rm, "res_");
+			OnTimeApplication.LocalizeControl(this);
+			OnTimeApplication.LocalizeMenuItems(toolStrip.Items);
 
 			//realing project Name Value with label.
 			int xoffset = lblDisplaySelectedProject.Left + lblDisplaySelectedProject.Width + lblDisplaySelectedProject.Margin.Right + lblDisplaySelectedProjectValue.Margin.Left;

@@ -137,7 +137,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                 || DesignMode)
                 return;
 
-            Utils.LocalizeControls(contextMenu, _rm, "res_", _gs.ItemTypeReplacementStrings);
+            OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
             CheckShownDatesMenuItem();
             _loaded = true;
         }
