@@ -10,6 +10,7 @@ namespace Telrino.OnTime.DataLayer
 		Workflow = 2,
 		Import = 3,
 		Portal = 4,
-		Email = 5
+		Email = 5,
+		Web = 6
 	}
 }

@@ -16,6 +16,17 @@ namespace Telrino.OnTime.DataLayer
 			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT CustomerContactId, CustomerId, FirstName, LastName, Email FROM CustomerContacts WHERE CustomerId = @customerId ORDER BY LastName, FirstName, CustomerContactId", new MySqlParameter( "@customerId", customerId ) );
 		}
 
+		/// <summary>
+		/// The contacts (of the customer; of all customers for 0) whose name or e-mail holds the
+		/// text, by name, with the customer's name (CompanyName).
+		/// </summary>
+		public DataSet Search( int customerId, string text )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT cc.CustomerContactId, cc.FirstName, cc.LastName, cc.Email, COALESCE(c.CompanyName, '') AS CompanyName FROM CustomerContacts cc LEFT JOIN Customers c ON c.CustomerId = cc.CustomerId" +
+				" WHERE (@customerId = 0 OR cc.CustomerId = @customerId) AND cc.CustomerContactId > 0 AND CONCAT(cc.FirstName, ' ', cc.LastName, ' ', cc.Email) LIKE CONCAT('%', @text, '%') ORDER BY cc.LastName, cc.FirstName, cc.CustomerContactId",
+				new MySqlParameter( "@customerId", ( object )customerId ), new MySqlParameter( "@text", text ?? string.Empty ) );
+		}
+
 		/// <summary>A contact not stored yet comes back new, with its id.</summary>
 		public CustomerContact GetByCustomerContactId( int customerContactId )
 		{

@@ -28,6 +28,7 @@ namespace Telrino.OnTime.DataLayer
 			}
 			if( row.Table.Columns.Contains( "Format" ) ) field.Format = row["Format"].ToString();
 			if( row.Table.Columns.Contains( "IsCustomField" ) ) field.IsCustomField = System.Convert.ToBoolean( row["IsCustomField"] );
+			if( row.Table.Columns.Contains( "PickListId" ) ) field.PickListId = ( int )row["PickListId"];
 			return field;
 		}
 		/// <summary>
@@ -36,6 +37,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public string Format { get; set; } = string.Empty;
 		public bool IsCustomField { get; set; }
+		public int PickListId { get; set; }
 
 		/// <summary>
 		/// The command of a hyperlink field for the item's row: the format with each [Column]

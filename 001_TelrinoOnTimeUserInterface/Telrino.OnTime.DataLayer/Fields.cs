@@ -25,7 +25,9 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public DataSet GetByRecordType( FieldRecordTypes recordType )
 		{
-			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, PickListId, MultiSelect, MultiSelect AS IsMultiSelect, IsCustomField, DisplayOrder FROM Fields WHERE RecordType = @recordType ORDER BY IsCustomField, DisplayOrder, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
+			DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, RecordType, TableFieldName, FieldLabel, FieldType, Format, PickListId, MultiSelect, MultiSelect AS IsMultiSelect, IsCustomField, DisplayOrder FROM Fields WHERE RecordType = @recordType ORDER BY IsCustomField, DisplayOrder, FieldId", new MySqlParameter( "@recordType", ( int )recordType ) );
+			ds.Tables[0].PrimaryKey = new DataColumn[] { ds.Tables[0].Columns["FieldId"] };
+			return ds;
 		}
 
 		/// <summary>
@@ -84,7 +86,7 @@ namespace Telrino.OnTime.DataLayer
 				Field field = new Field();
 				field.FieldId = ( int )row["FieldId"];
 				field.TableFieldName = ( string )row["TableFieldName"];
-				field.FieldType = ( FieldTypes )( int )row["FieldType"];
+				field.FieldType = ( Telrino.OnTime.DataLayer.FieldTypes )( int )row["FieldType"];
 				return field;
 			}
 		}
@@ -93,7 +95,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public Field GetByFieldId( int fieldId )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, TableFieldName, FieldLabel, FieldType, Format, IsCustomField FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, TableFieldName, FieldLabel, FieldType, Format, IsCustomField, PickListId FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) ) )
 			{
 				return ds.Tables[0].Rows.Count == 0 ? null : Field.FromDataRow( ds.Tables[0].Rows[0] );
 			}
@@ -153,6 +155,17 @@ namespace Telrino.OnTime.DataLayer
 		public static string BuildColumnsParameter( string[] tokens, DataSet fields, ItemTypes itemType, bool includeAll )
 		{
 			return tokens.Length == 0 ? "*" : string.Join( ", ", System.Array.ConvertAll( tokens, t => "`" + t.Replace( "`", "" ) + "`" ) );
+		}
+
+		/// <summary>
+		/// The kinds of custom field the bulk edit tells apart, by their FieldType numbers.
+		/// </summary>
+		public enum FieldTypes
+		{
+			Text = 0,
+			DecimalF = 1,
+			Date = 2,
+			PickList = 3
 		}
 	}
 }

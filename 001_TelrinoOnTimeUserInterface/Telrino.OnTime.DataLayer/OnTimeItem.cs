@@ -37,6 +37,12 @@ namespace Telrino.OnTime.DataLayer
 		public byte PercentComplete { get { return ( byte )GetInt( "PercentComplete" ); } set { Values["PercentComplete"] = value; } }
 		public float RemainingDuration { get { return Convert.ToSingle( GetValueByTableFieldName( "RemainingDuration" ) ?? 0f ); } set { Values["RemainingDuration"] = value; } }
 		public int RemainingUnitTypeId { get { return GetInt( "RemainingUnitTypeId" ); } set { Values["RemainingUnitTypeId"] = value; } }
+		public float EstimatedDuration { get { return Convert.ToSingle( GetValueByTableFieldName( "EstimatedDuration" ) is string ? 0f : GetValueByTableFieldName( "EstimatedDuration" ) ); } set { Values["EstimatedDuration"] = value; } }
+		public int DurationUnitTypeId { get { return GetInt( "DurationUnitTypeId" ); } set { Values["DurationUnitTypeId"] = value; } }
+		public float ActualDuration { get { return Convert.ToSingle( GetValueByTableFieldName( "ActualDuration" ) is string ? 0f : GetValueByTableFieldName( "ActualDuration" ) ); } set { Values["ActualDuration"] = value; } }
+		public int ActualUnitTypeId { get { return GetInt( "ActualUnitTypeId" ); } set { Values["ActualUnitTypeId"] = value; } }
+		public DateTime DueDate { get { return GetDate( "DueDate" ); } set { Values["DueDate"] = value; } }
+		public FieldRecordTypes FieldRecordType { get { return Conversion.ToFieldRecordType( ItemType ); } }
 
 		public LockTypes LockType { get { return Conversion.ToLockType( ItemType ); } }
 		public AttachmentSourceTypes AttachmentSourceType { get { return Conversion.ToAttachmentSourceTypes( ItemType ); } }
@@ -135,10 +141,19 @@ namespace Telrino.OnTime.DataLayer
 		{
 		}
 
-		private int GetInt( string column )
+		protected int GetInt( string column )
 		{
 			object value;
 			return Values.TryGetValue( column, out value ) && value != null && value != DBNull.Value ? Convert.ToInt32( value ) : 0;
+		}
+
+		/// <summary>
+		/// A date column's value; OnTimeConstants.MinValidDate (no date) when it has none.
+		/// </summary>
+		protected DateTime GetDate( string column )
+		{
+			object value;
+			return Values.TryGetValue( column, out value ) && value is DateTime ? ( DateTime )value : OnTimeConstants.MinValidDate;
 		}
 
 		private string GetString( string column )
@@ -152,6 +167,11 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Defect; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
+		public int SeverityTypeId { get { return GetInt( "SeverityTypeId" ); } set { Values["SeverityTypeId"] = value; } }
+		public DateTime DateFound { get { return GetDate( "DateFound" ); } set { Values["DateFound"] = value; } }
+		public DateTime DateFixed { get { return GetDate( "DateFixed" ); } set { Values["DateFixed"] = value; } }
+		public string BuildNumber { get { return GetValueByTableFieldName( "BuildNumber" ).ToString(); } set { Values["BuildNumber"] = value; } }
+		public string BuildNumberOfFix { get { return GetValueByTableFieldName( "BuildNumberOfFix" ).ToString(); } set { Values["BuildNumberOfFix"] = value; } }
 	}
 
 	public class Feature : OnTimeItem
@@ -160,12 +180,18 @@ namespace Telrino.OnTime.DataLayer
 		internal override string ReportedByColumn { get { return "RequestedById"; } }
 		public int FeatureId { get { return ItemId; } }
 		public string Notes { get { return GetValueByTableFieldName( "Notes" ).ToString(); } set { Values["Notes"] = value; } }
+		public DateTime StartDate { get { return GetDate( "StartDate" ); } set { Values["StartDate"] = value; } }
+		public DateTime CompletionDate { get { return GetDate( "CompletionDate" ); } set { Values["CompletionDate"] = value; } }
+		public string PlannedBuildNumber { get { return GetValueByTableFieldName( "PlannedBuildNumber" ).ToString(); } set { Values["PlannedBuildNumber"] = value; } }
 	}
 
 	public class Task : OnTimeItem
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Task; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
+		public int CategoryTypeId { get { return GetInt( "CategoryTypeId" ); } set { Values["CategoryTypeId"] = value; } }
+		public DateTime StartDate { get { return GetDate( "StartDate" ); } set { Values["StartDate"] = value; } }
+		public DateTime CompletionDate { get { return GetDate( "CompletionDate" ); } set { Values["CompletionDate"] = value; } }
 	}
 
 	public class Incident : OnTimeItem
@@ -173,5 +199,10 @@ namespace Telrino.OnTime.DataLayer
 		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
 		public string IncidentNumber { get { return ItemId.ToString(); } }
+		public int EscalationLevelId { get { return GetInt( "EscalationLevelId" ); } set { Values["EscalationLevelId"] = value; } }
+		public int SeverityTypeId { get { return GetInt( "SeverityTypeId" ); } set { Values["SeverityTypeId"] = value; } }
+		public DateTime StartDate { get { return GetDate( "StartDate" ); } set { Values["StartDate"] = value; } }
+		public DateTime CompletionDate { get { return GetDate( "CompletionDate" ); } set { Values["CompletionDate"] = value; } }
+		public DateTime ReportedDate { get { return GetDate( "ReportedDate" ); } set { Values["ReportedDate"] = value; } }
 	}
 }

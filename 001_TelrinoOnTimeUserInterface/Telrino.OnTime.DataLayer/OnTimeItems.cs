@@ -245,6 +245,6 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Incidents"; } }
 		protected override string IdColumn { get { return "IncidentId"; } }
 		internal override OnTimeItem CreateItem() { return new Incident(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "ReleaseId", "WorkflowStepId", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "ReleaseId", "WorkflowStepId", "EscalationLevelId", "Archived" }; } }
 	}
 }

@@ -57,7 +57,9 @@ namespace Telrino.OnTime.DataLayer
 		public enum PickListTypes
 		{
 			List = 0,
-			Disabled = 1
+			Disabled = 1,
+			Manual = List,
+			External = Disabled
 		}
 	}
 }

@@ -751,3 +751,25 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('View notifications', 1, 'Notifications_View'), ('Change notifications', 1, 'Notifications_Change');
 
 ALTER TABLE Views ADD COLUMN ViewXml LONGTEXT NULL;
+
+-- Bulk edit of items: escalations of incidents (Escalations) with their levels numbered from 1
+-- (EscalationLevels), the escalation of each project's incidents (ProjectEscalationSettings,
+-- ItemType as ItemTypes), and the level an incident is at (0: none).
+CREATE TABLE Escalations (
+	EscalationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	AllowSkipping TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE EscalationLevels (
+	EscalationLevelId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	EscalationId INT NOT NULL,
+	LevelNumber INT NOT NULL,
+	Name VARCHAR(255) NOT NULL
+);
+CREATE TABLE ProjectEscalationSettings (
+	ProjectId INT NOT NULL,
+	ItemType INT NOT NULL,
+	EscalationId INT NOT NULL,
+	PRIMARY KEY (ProjectId, ItemType)
+);
+ALTER TABLE Incidents ADD COLUMN EscalationLevelId INT NOT NULL DEFAULT 0;

@@ -93,5 +93,23 @@ namespace Telrino.OnTime.DataLayer
 			}
 			return steps;
 		}
+
+		/// <summary>
+		/// Checks that the item can be moved in its workflow together with the items checked
+		/// before it: it must be at a step, of the same workflow as theirs (workflow, read from the
+		/// first item's step).
+		/// </summary>
+		public static void CheckMultiEditWorkflowStep( OnTimeItem item, User user, ref Workflow workflow )
+		{
+			WorkflowStep step = new WorkflowSteps().GetWorkflowStepById( item.WorkflowStepId );
+			if( step == null || workflow != null && workflow.WorkflowId != step.WorkflowId )
+			{
+				throw new Exceptions.WorkflowStepException( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "multiEditWorkflowException" ) );
+			}
+			if( workflow == null )
+			{
+				workflow = new Workflows().GetEntireWorkflow( step.WorkflowId );
+			}
+		}
 	}
 }

@@ -5,7 +5,8 @@ namespace Telrino.WinControls
 {
 	/// <summary>
 	/// A DataComboBox that shows the rows of a table as a tree: the rows under ParentItemId
-	/// first, each followed by its children, indented one step per level.
+	/// first, each followed by its children, indented one step per level (a plain list when
+	/// DataParentField is empty).
 	/// </summary>
 	public class HierarchyComboBox : DataComboBox
 	{
@@ -14,6 +15,12 @@ namespace Telrino.WinControls
 
 		public new void RefreshDataComboBox()
 		{
+			if( string.IsNullOrEmpty( DataParentField ) )
+			{
+				// Without a parent field the rows have no tree: they are listed as they come.
+				base.RefreshDataComboBox();
+				return;
+			}
 			BeginUpdate();
 			Items.Clear();
 			if( ShowRootItem )

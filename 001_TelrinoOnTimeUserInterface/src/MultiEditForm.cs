@@ -809,7 +809,7 @@ namespace Telrino.OnTime.UserInterface
         // A lock id of 0 means the item is held elsewhere. It is reported as locked and skipped,
         // and nothing is released for it.
         var lockId = lockMan.AcquireLock(itemId, itemType, _currentUser.UserId,
-          UserTypes.User, ApplicationCheck.LockSessionId, _gs.LockTimeout, false, out lockMessage);
+          UserTypes.Standard, ApplicationCheck.LockSessionId, _gs.LockTimeout, false, out lockMessage);
 
         if (lockId == 0)
         {

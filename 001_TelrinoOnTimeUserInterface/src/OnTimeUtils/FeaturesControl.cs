@@ -423,7 +423,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		}
 
 		protected override void Localize() {
-			OnTimeApplication.LocalizeControl(this);
+			Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
 
 			if (MainTabControl._gs == null)
 				return;
@@ -432,9 +432,6 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			multiEditToolStripDropDownButton.Text = ah.GetString("multiEdit");
 			groupToolStripDropDownButton.Text = ah.GetString("featuresControl_Group");
 			viewsToolStripDropDownButton.Text = ah.GetString("featuresControl_Views");
-			// toolstrip and menu strips
-			OnTimeApplication.LocalizeMenuItems(featuresToolStrip.Items);			
-			OnTimeApplication.LocalizeMenuItems(featuresContextMenuStrip.Items);
 		}
 
 		protected override void SetUserPreferences(bool updateGridColumns) {
