@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.OnTime.DataLayer.Items;
 
 namespace Telrino.OnTime.DataLayer
 {
@@ -23,6 +24,7 @@ namespace Telrino.OnTime.DataLayer
 		public int EscalationId { get; set; }
 		public string Name { get; set; }
 		public int SortOrder { get; set; }
+		public int LevelNumber { get { return SortOrder; } }
 	}
 
 	/// <summary>
@@ -150,6 +152,29 @@ namespace Telrino.OnTime.DataLayer
 		public void Delete( int escalationLevelId )
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM EscalationLevels WHERE EscalationLevelId = @id", new MySqlParameter( "@id", escalationLevelId ) );
+		}
+	}
+
+	/// <summary>
+	/// The escalation the items of a kind follow in a project (table ProjectEscalationSettings).
+	/// </summary>
+	public class ProjectEscalationSettings
+	{
+		public int ProjectId { get; set; }
+		public ItemTypes ItemType { get; set; }
+		public int EscalationId { get; set; }
+	}
+
+	public class ProjectEscalationSettingsHandler
+	{
+		/// <summary>
+		/// The project's escalation for the kind, or null when it has none.
+		/// </summary>
+		public ProjectEscalationSettings GetByProjectAndItemType( int projectId, ItemTypes itemType )
+		{
+			object escalationId = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT EscalationId FROM ProjectEscalationSettings WHERE ProjectId = @projectId AND ItemType = @itemType",
+				new MySqlParameter( "@projectId", projectId ), new MySqlParameter( "@itemType", ( int )itemType ) );
+			return escalationId == null ? null : new ProjectEscalationSettings { ProjectId = projectId, ItemType = itemType, EscalationId = ( int )escalationId };
 		}
 	}
 }

@@ -253,7 +253,7 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Incidents"; } }
 		protected override string IdColumn { get { return "IncidentId"; } }
 		internal override OnTimeItem CreateItem() { return new Incident(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived", "IncidentNumber", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived", "IncidentNumber", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "EscalationLevelId" }; } }
 
 		/// <summary>
 		/// The rows of the lists: an incident is shown by the number it was given, or its id while it

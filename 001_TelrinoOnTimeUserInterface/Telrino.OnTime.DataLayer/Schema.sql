@@ -795,3 +795,13 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Change the database', 0, 'Database_Manage'), ('View the dashboard', 0, 'DashboardView'), ('View the user dashboard', 0, 'UserDashboardView'),
 	('View the planning board', 0, 'PlanningBoardView'), ('Duplicate and copy items', 0, 'ItemDuplicate');
+
+-- Bulk edit of items: the escalation of each project's incidents (ProjectEscalationSettings,
+-- ItemType as ItemTypes), and the level an incident is at (0: none).
+CREATE TABLE ProjectEscalationSettings (
+	ProjectId INT NOT NULL,
+	ItemType INT NOT NULL,
+	EscalationId INT NOT NULL,
+	PRIMARY KEY (ProjectId, ItemType)
+);
+ALTER TABLE Incidents ADD COLUMN EscalationLevelId INT NOT NULL DEFAULT 0;
