@@ -13,7 +13,8 @@ namespace Telrino.OnTime.DataLayer
 			Viewer,
 			Free,
 			AS6DemoVersion,
-			InternalUseOnly
+			InternalUseOnly,
+			Desktop
 		}
 
 		private readonly LicenseType _licenseType;

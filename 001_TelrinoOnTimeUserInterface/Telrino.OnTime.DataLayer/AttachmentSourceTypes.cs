@@ -12,6 +12,7 @@ namespace Telrino.OnTime.DataLayer
 		Task = 3,
 		Incident = 4,
 		Email = 5,
-		WikiPage = 6
+		WikiPage = 6,
+		Task_Description = Task
 	}
 }

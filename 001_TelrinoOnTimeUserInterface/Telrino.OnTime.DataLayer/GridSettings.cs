@@ -191,4 +191,11 @@ namespace Telrino.OnTime.DataLayer
 	public class FeatureExportSettings : FeatureGridSettings
 	{
 	}
+
+	/// <summary>
+	/// The columns the tasks export writes.
+	/// </summary>
+	public class TaskExportSettings : TaskGridSettings
+	{
+	}
 }

@@ -11,5 +11,6 @@ namespace Telrino.OnTime.DataLayer
 		Feature = 3,
 		Task = 4,
 		Incident = 5,
+		Task_EditItem = Task,
 	}
 }

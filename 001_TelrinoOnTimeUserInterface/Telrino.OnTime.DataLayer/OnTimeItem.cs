@@ -161,6 +161,10 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Task; } }
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
+		public int TaskId { get { return ItemId; } }
+		public string Notes { get { return GetValueByTableFieldName( "Notes" ).ToString(); } set { Values["Notes"] = value; } }
+		public bool IsCompleted { get { return GetValueByTableFieldName( "IsCompleted" ) as bool? == true; } set { Values["IsCompleted"] = value; } }
+		public DateTime CompletionDate { get { return GetValueByTableFieldName( "CompletionDate" ) as DateTime? ?? OnTimeConstants.MinValidDate; } set { Values["CompletionDate"] = value; } }
 	}
 
 	public class Incident : OnTimeItem

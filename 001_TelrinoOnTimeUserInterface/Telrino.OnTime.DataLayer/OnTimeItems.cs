@@ -153,6 +153,7 @@ namespace Telrino.OnTime.DataLayer
 			string where = " WHERE 1 = 1";
 			ViewData view = user.Settings.GetItemView( ItemType );
 			if( !view.IncludeArchived ) where += " AND i.Archived = 0";
+			if( ItemType == ItemTypes.Task && !user.Settings.TasksShowCompleted ) where += " AND i.IsCompleted = 0";
 			int projectId = user.Settings.UserView.SelectedProjectId;
 			if( !allItems && projectId > 0 )
 			{
@@ -223,7 +224,7 @@ namespace Telrino.OnTime.DataLayer
 		protected override string TableName { get { return "Tasks"; } }
 		protected override string IdColumn { get { return "TaskId"; } }
 		internal override OnTimeItem CreateItem() { return new Task(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived", "Notes", "ReportedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "RemainingDuration", "RemainingUnitTypeId", "IsCompleted", "CompletionDate" }; } }
 	}
 
 	public class Incidents : OnTimeItems

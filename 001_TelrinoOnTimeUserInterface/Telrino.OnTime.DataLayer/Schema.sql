@@ -669,3 +669,23 @@ CREATE TABLE Releases (
 );
 
 ALTER TABLE Views ADD COLUMN ViewXml LONGTEXT NULL;
+
+-- Tasks list: the columns of tasks that the list and the task screen read (notes, reporter and the
+-- reporter's customer contact, release, workflow step, parent item, shown on the portal, progress
+-- and remaining work) and whether and when a task was completed; the rights to change a task's
+-- workflow step, copy tasks and export the tasks list.
+ALTER TABLE Tasks
+	ADD COLUMN Notes LONGTEXT NULL,
+	ADD COLUMN ReportedById INT NOT NULL DEFAULT 0,
+	ADD COLUMN ReportedByCustomerContactId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ReleaseId INT NOT NULL DEFAULT 0,
+	ADD COLUMN WorkflowStepId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ParentId INT NOT NULL DEFAULT 0,
+	ADD COLUMN PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0,
+	ADD COLUMN PercentComplete TINYINT UNSIGNED NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingUnitTypeId INT NOT NULL DEFAULT 0,
+	ADD COLUMN IsCompleted TINYINT(1) NOT NULL DEFAULT 0,
+	ADD COLUMN CompletionDate DATETIME NULL;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Change the workflow step of tasks', 1, 'Tasks_ChangeWorkflowStep'), ('Copy tasks', 0, 'Tasks_Copy'), ('Export the tasks list', 0, 'Tasks_ExportGrid');

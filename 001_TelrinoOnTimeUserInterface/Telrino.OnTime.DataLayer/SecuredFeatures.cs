@@ -22,5 +22,7 @@ namespace Telrino.OnTime.DataLayer
 		public const string Features_Copy = "Features_Copy";
 		public const string Features_ExportGrid = "Features_ExportGrid";
 		public const string Links_View = "Links_View";
+		public const string Task_CanCopyAndMoveOnTimeItem = "Tasks_Copy";
+		public const string Task_ExportDataViewer = "Tasks_ExportGrid";
 	}
 }

@@ -31,5 +31,6 @@ namespace Telrino.OnTime.DataLayer
 		Incidents_Delete,
 		Notifications_View,
 		Notifications_Change,
+		Tasks_ChangeWorkflowStep,
 	}
 }

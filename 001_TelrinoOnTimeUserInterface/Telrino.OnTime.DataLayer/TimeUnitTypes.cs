@@ -68,5 +68,15 @@ namespace Telrino.OnTime.DataLayer
 			TimeUnitType unit = timeUnitTypeId > 0 ? new TimeUnitTypes().GetByTimeUnitTypeId( timeUnitTypeId ) : null;
 			return unit == null ? time.ToString( "0.##" ) : string.Format( "{0:0.##} {1}", time, unit.Abbreviation );
 		}
+
+		/// <summary>
+		/// An amount of time in minutes (a unit's ConversionFactor is its length in minutes); an
+		/// unknown unit counts as minutes.
+		/// </summary>
+		public static double GetDurationMinutes( float time, int timeUnitTypeId )
+		{
+			TimeUnitType unit = timeUnitTypeId > 0 ? new TimeUnitTypes().GetByTimeUnitTypeId( timeUnitTypeId ) : null;
+			return unit == null ? time : time * unit.ConversionFactor;
+		}
 	}
 }

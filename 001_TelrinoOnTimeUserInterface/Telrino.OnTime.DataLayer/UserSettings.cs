@@ -165,6 +165,8 @@ namespace Telrino.OnTime.DataLayer
 		public ViewData IncidentsView { get; set; } = new ViewData();
 		public string GroupField { get; set; } = string.Empty;
 		public string FeaturesExportSettings { get; set; } = string.Empty;
+		public string TasksExportSettings { get; set; } = string.Empty;
+		public bool TasksShowCompleted { get; set; }
 		public string ReleasesSortString { get; set; } = "Name";
 
 		public ViewData GetItemView( ItemTypes itemType )

@@ -55,5 +55,30 @@ namespace Telrino.WinControls
 		/// </summary>
 		public bool ShowSubItemTooltips { get { return ShowItemToolTips; } set { ShowItemToolTips = value; } }
 		public bool ShowSubItemImages { get; set; }
+
+		/// <summary>
+		/// Whether double-clicking a row toggles its check box as the list view does by itself;
+		/// when false, the check a double-click would make is undone.
+		/// </summary>
+		public bool DoubleClickDoesCheck { get; set; } = true;
+		private bool _doubleClicking;
+
+		protected override void OnMouseDown( MouseEventArgs e )
+		{
+			_doubleClicking = e.Clicks > 1;
+			base.OnMouseDown( e );
+		}
+
+		protected override void OnMouseUp( MouseEventArgs e )
+		{
+			_doubleClicking = false;
+			base.OnMouseUp( e );
+		}
+
+		protected override void OnItemCheck( ItemCheckEventArgs ice )
+		{
+			if( !DoubleClickDoesCheck && _doubleClicking ) ice.NewValue = ice.CurrentValue;
+			base.OnItemCheck( ice );
+		}
 	}
 }

@@ -92,7 +92,7 @@ namespace Telrino.OnTime.UserInterface
 		{
 			BaseAddEditItemForm form = itemId > 0 ? GetSyncedItemForm( itemType, itemId ) : null;
 			if( form != null ) return form;
-			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : new BaseAddEditItemForm( itemType );
+			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : itemType == ItemTypes.Task ? new AddEditTaskForm() : new BaseAddEditItemForm( itemType );
 			OnTimeItems items = OnTimeItems.GetOnTimeItems( itemType );
 			form._item = itemId > 0 ? items.GetByItemId( itemId ) : NewItem( itemType );
 			return form;

@@ -44,6 +44,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			{
 				item.Font = new Font( _itemsListView.Font, FontStyle.Bold );
 			}
+			// A task's check box shows whether it is completed.
+			if( _itemsListView.CheckBoxes && dr.Table.Columns.Contains( "IsCompleted" ) ) item.Checked = dr["IsCompleted"] as bool? == true;
 			if( isSelected )
 			{
 				item.Selected = true;

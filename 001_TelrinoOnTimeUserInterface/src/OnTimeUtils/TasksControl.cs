@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.DataLayer.Items;
 using Telrino.OnTime.Reports.Designer;
 using Telrino.OnTime.Settings;
 using Telrino.OnTimeWinControls;
@@ -355,13 +356,11 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
     }
 
     protected override void Localize() {
-      OnTimeApplication.LocalizeControl(this);
+      Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
       sortToolStripDropDownButton.Text = ah.GetString("tasksControl_Sort");
       multiEditToolStripDropDownButton.Text = ah.GetString("multiEdit");
       groupToolStripDropDownButton.Text = ah.GetString("tasksControl_Group");
       viewsToolStripDropDownButton.Text = ah.GetString("tasksControl_Views");
-      OnTimeApplication.LocalizeMenuItems(tasksToolStrip.Items);
-      OnTimeApplication.LocalizeMenuItems(tasksContextMenuStrip.Items);
     }
 
     public override void LoadControl(bool updateGridColumns) {
@@ -669,10 +668,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
 
       newToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
         MainTabControl._currentUser.Settings.UserView.SelectedProjectId,
-        SecuredProjectFeatures.Task_AddItems);
+        SecuredProjectFeatures.Tasks_Create);
       newToolStripButton.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
         MainTabControl._currentUser.Settings.UserView.SelectedProjectId,
-        SecuredProjectFeatures.Task_AddItems);
+        SecuredProjectFeatures.Tasks_Create);
 
       viewTaskToolStripButton.Enabled = false;
       viewToolStripMenuItem.Enabled = false;
@@ -684,11 +683,11 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         editToolStripButton.Enabled = editToolStripMenuItem.Enabled =
                                       MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
                                         _currentTask.ProjectId,
-                                        SecuredProjectFeatures.Task_EditItems);
+                                        SecuredProjectFeatures.Tasks_Modify);
         deleteToolStripButton.Enabled = deleteToolStripMenuItem.Enabled =
                                         MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
                                           _currentTask.ProjectId,
-                                          SecuredProjectFeatures.Task_DeleteItems) &&
+                                          SecuredProjectFeatures.Tasks_Delete) &&
                                         !IsSelectedItemLocked();
         // A task with no workflow step, or a user without workflow rights, cannot change the
         // workflow. Otherwise the button is on only when more than one step is allowed, because a
@@ -696,7 +695,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         if (_currentTask.WorkflowStepId == 0 ||
             !MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
                                                                              SecuredProjectFeatures.
-                                                                               Task_ChangeWorkflow)) {
+                                                                               Tasks_ChangeWorkflowStep)) {
           editWorkflowToolStripButton.Enabled = false;
         }
         else {
@@ -715,31 +714,31 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
 
         voteToolStripMenuItem.Enabled = true;
         duplicateToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-          _currentTask.ProjectId, SecuredProjectFeatures.Task_AddItems) &&
+          _currentTask.ProjectId, SecuredProjectFeatures.Tasks_Create) &&
                                              MainTabControl._currentUser.Permissions.HasFeatureAccess(
                                                SecuredFeatures.Task_CanCopyAndMoveOnTimeItem);
         copyToToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasFeatureAccess(
           SecuredFeatures.Task_CanCopyAndMoveOnTimeItem);
         copyToDefectToolStripMenuItem.Enabled = copyToToolStripMenuItem.Enabled &&
                                                 MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-                                                  _currentTask.ProjectId, SecuredProjectFeatures.Defect_AddItems);
+                                                  _currentTask.ProjectId, SecuredProjectFeatures.Defects_Create);
         copyToFeatureToolStripMenuItem.Enabled = copyToToolStripMenuItem.Enabled &&
                                                  MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-                                                   _currentTask.ProjectId, SecuredProjectFeatures.Feature_AddItems);
+                                                   _currentTask.ProjectId, SecuredProjectFeatures.Features_Create);
         copyToIncidentToolStripMenuItem.Enabled = copyToToolStripMenuItem.Enabled &&
                                                   MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-                                                    _currentTask.ProjectId, SecuredProjectFeatures.Incident_AddItems);
+                                                    _currentTask.ProjectId, SecuredProjectFeatures.Incidents_Create);
         moveToToolStripMenuItem.Enabled = MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-          _currentTask.ProjectId, SecuredProjectFeatures.Task_DeleteItems);
+          _currentTask.ProjectId, SecuredProjectFeatures.Tasks_Delete);
         moveToDefectMenuItem.Enabled = moveToToolStripMenuItem.Enabled &&
                                        MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-                                         _currentTask.ProjectId, SecuredProjectFeatures.Defect_AddItems);
+                                         _currentTask.ProjectId, SecuredProjectFeatures.Defects_Create);
         moveToFeatureMenuItem.Enabled = moveToToolStripMenuItem.Enabled &&
                                         MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-                                          _currentTask.ProjectId, SecuredProjectFeatures.Feature_AddItems);
+                                          _currentTask.ProjectId, SecuredProjectFeatures.Features_Create);
         moveToIncidentMenuItem.Enabled = moveToToolStripMenuItem.Enabled &&
                                          MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(
-                                           _currentTask.ProjectId, SecuredProjectFeatures.Incident_AddItems);
+                                           _currentTask.ProjectId, SecuredProjectFeatures.Incidents_Create);
         copyToDefectToolStripMenuItem.Visible = moveToDefectMenuItem.Visible =
                                                 MainTabControl._gs.MainTabSettings.ShowDefectsTab;
         copyToFeatureToolStripMenuItem.Visible = moveToFeatureMenuItem.Visible =
@@ -758,13 +757,13 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         copyPortalLinkToClipboardToolStripMenuItem.Enabled = true;
         showInPortalToolStripMenuItem.Enabled =
           MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
-                                                                          SecuredProjectFeatures.Task_EditItems);
+                                                                          SecuredProjectFeatures.Tasks_Modify);
         showInPortalToolStripMenuItem.Checked = _currentTask.PubliclyViewable;
         hyperlinksToolStripMenuItem.Enabled = hyperlinksToolStripMenuItem.DropDownItems.Count > 0;
         hyperlinksToolStripDropDownButton.Enabled = hyperlinksToolStripMenuItem.Enabled;
         if (MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
                                                                             SecuredProjectFeatures.
-                                                                              Task_ChangeWorkflow)) {
+                                                                              Tasks_ChangeWorkflowStep)) {
           RefreshItemsWorkflowMenu();
           workflowToolStripDropDownButton.Enabled = workflowToolStripDropDownButton.DropDownItems.Count > 0;
         }
@@ -778,7 +777,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
                                                                             HasProjectFeatureAccess(-1,
                                                                                                     SecuredProjectFeatures
                                                                                                       .
-                                                                                                      Task_DeleteItems);
+                                                                                                      Tasks_Delete);
         editWorkflowToolStripButton.Enabled = false;
         editToolStripMenuItem.Enabled = false;
         duplicateToolStripMenuItem.Enabled = false;
@@ -947,20 +946,20 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
                                                      MainTabControl._gs.ItemTypeReplacementStrings);
       if (saveFileDialog.ShowDialog(this) == DialogResult.OK) {
         path = saveFileDialog.FileName;
-        PageIdType pageType = PageIdType.None;
-        // The page type follows the selected tree tab. The Incidents tab with a selected customer
-        // exports the customer page; tabs not listed stay PageIdType.None.
+        PageIdType pageType = PageIdType.Project;
+        // The page type follows the selected tree tab. The Customers tab with no selected customer
+        // exports all customers; tabs not listed stay PageIdType.Project.
         switch (MainTabControl._currentUser.Settings.UserView.SelectedTreeViewTab) {
-          case UserSettings.TreeViewTabs.Defects:
-            pageType = PageIdType.Defects;
+          case UserSettings.TreeViewTabs.Releases:
+            pageType = PageIdType.Releases;
             break;
-          case UserSettings.TreeViewTabs.Incidents:
+          case UserSettings.TreeViewTabs.Customers:
             pageType = MainTabControl._currentUser.Settings.UserView.SelectedCustomerId == 0
-                         ? PageIdType.Incidents
-                         : PageIdType.Customer;
+                         ? PageIdType.CustomersAll
+                         : PageIdType.Customers;
             break;
-          case UserSettings.TreeViewTabs.Tasks:
-            pageType = PageIdType.Tasks;
+          case UserSettings.TreeViewTabs.ItemLists:
+            pageType = PageIdType.ItemLists;
             break;
         }
         Cursor = Cursors.WaitCursor;
@@ -1000,7 +999,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (tasksListView.SelectedItems.Count != 1 || _currentTask == null ||
           (!MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
                                                                             SecuredProjectFeatures.
-                                                                              Defect_AddItems)
+                                                                              Defects_Create)
            || (!move &&
                !MainTabControl._currentUser.Permissions.HasFeatureAccess(
                  SecuredFeatures.Task_CanCopyAndMoveOnTimeItem)))) {
@@ -1011,7 +1010,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (move) {
         string lockOwner;
         lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType,
-                                          MainTabControl._currentUser.UserId, UserTypes.User,
+                                          MainTabControl._currentUser.UserId, UserTypes.Standard,
                                           ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true,
                                           out lockOwner);
         if (lockId == 0) {
@@ -1059,7 +1058,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (tasksListView.SelectedItems.Count != 1 || _currentTask == null ||
           (!MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
                                                                             SecuredProjectFeatures.
-                                                                              Feature_AddItems) ||
+                                                                              Features_Create) ||
            (!move &&
             !MainTabControl._currentUser.Permissions.HasFeatureAccess(
               SecuredFeatures.Task_CanCopyAndMoveOnTimeItem)))) {
@@ -1070,7 +1069,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (move) {
         string lockOwner;
         lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType,
-                                          MainTabControl._currentUser.UserId, UserTypes.User,
+                                          MainTabControl._currentUser.UserId, UserTypes.Standard,
                                           ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout,
                                           true, out lockOwner);
         if (lockId == 0) {
@@ -1117,7 +1116,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (tasksListView.SelectedItems.Count != 1 || _currentTask == null ||
           (!MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
                                                                             SecuredProjectFeatures.
-                                                                              Incident_AddItems)
+                                                                              Incidents_Create)
            || (!move &&
                !MainTabControl._currentUser.Permissions.HasFeatureAccess(
                  SecuredFeatures.Task_CanCopyAndMoveOnTimeItem)))) {
@@ -1128,7 +1127,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (move) {
         string lockOwner;
         lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType,
-                                          MainTabControl._currentUser.UserId, UserTypes.User,
+                                          MainTabControl._currentUser.UserId, UserTypes.Standard,
                                           ApplicationCheck.LockSessionId,
                                           MainTabControl._gs.LockTimeout, true, out lockOwner);
         if (lockId == 0) {
@@ -1202,7 +1201,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (tasksListView.SelectedIndices.Count == 1 && tasksListView.SelectedIndices[0] >= 0 &&
           _itemsDataSet != null) {
         OnTimeItem item = _ontimeItems.GetByItemId((int)tasksListView.SelectedItems[0].Tag,
-                                                   MainTabControl._currentUser.UserId, UserType.User);
+                                                   MainTabControl._currentUser.UserId, UserTypes.Standard);
         // A null result means the task was removed after the list was filled, so the user is told
         // and the list is reloaded from the database.
         if (item == null) {
@@ -1255,7 +1254,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       // The lock is taken before the row is written; if it fails, the checkbox is flipped back and
       // nothing is saved, so the visible check always matches the stored IsCompleted value.
       int lockId = _lockManager.AcquireLock(itemId, LockTypes.Task_EditItem, MainTabControl._currentUser.UserId,
-                                            UserTypes.User, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true,
+                                            UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true,
                                             out lockOwner);
 
       if (lockId == 0) {
@@ -1279,7 +1278,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         // keep the completion date consistent with IsCompleted
         task.CompletionDate = task.IsCompleted ? DateTime.Now : OnTimeConstants.MinValidDate;
 
-        _ontimeItems.UpdateItem(task, AuditSources.WinTasksControl);
+        _ontimeItems.UpdateItem(task, AuditSources.Manual, false);
       }
       finally {
         // The lock is released in a finally block so that a failed update still frees the record
@@ -1685,7 +1684,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         // Check if we have Edit Rights on this item
         if (MainTabControl._currentUser.Permissions.HasProjectFeatureAccess(_currentTask.ProjectId,
                                                                             SecuredProjectFeatures.
-                                                                              Task_EditItems)) {
+                                                                              Tasks_Modify)) {
           EnableTabPage("Description", taskDescriptionHtmlTextEditControl);
           EnableTabPage("Notes", taskNotesHtmlTextEditControl);
           taskDescriptionHtmlTextEditControl.axoHTMLEdit.htmlEditorControl.CurrentItemId = _currentTask.TaskId;
@@ -1745,7 +1744,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
           int lockId;
           string lockOwner;
           if (!_lockManager.ValidateLock(_lockId, _currentItem.ItemId, _lockType,
-                                         MainTabControl._currentUser.UserId, UserTypes.User,
+                                         MainTabControl._currentUser.UserId, UserTypes.Standard,
                                          ApplicationCheck.LockSessionId,
                                          MainTabControl._gs.LockTimeout, _currentItem.LastUpdated, true,
                                          out lockId, out lockOwner)) {
@@ -1772,7 +1771,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
             EnableTabPage(textTabPage.TableFieldName, _customTextTabPages[textTabPage]);
           }
           
-          _ontimeItems.UpdateItem(_currentTask, AuditSources.WinTasksControl);
+          _ontimeItems.UpdateItem(_currentTask, AuditSources.Manual, false);
           _lockManager.ReleaseLock(_lockId);
           _lockId = 0;
           _lockFailedValidation = false;
