@@ -152,6 +152,8 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "AssignedToName", "Assigned To" );
 			AddColumn( "ProjectName", "Project" );
 			AddColumn( "CreatedDateTime", "Created" );
+			AddColumn( "VoteAverage", "Vote Average" );
+			AddColumn( "VoteCount", "Vote Count" );
 		}
 	}
 

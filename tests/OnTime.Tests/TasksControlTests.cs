@@ -1,0 +1,164 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.DataLayer.Items;
+using Telrino.OnTime.UserInterface;
+using Telrino.OnTime.UserInterface.OnTimeUtils;
+using Telrino.WinControls;
+using Xunit;
+
+namespace OnTime.Tests
+{
+	public class TasksControlTests
+	{
+		/// <summary>
+		/// The tasks tab as the main window joins it: signed in, on the tasks tab, with the project
+		/// selected, the list loaded through the data layer the main window hands it.
+		/// </summary>
+		private static TasksControl Host( int projectId )
+		{
+			User user = new Users().GetByUserId( 1, false );
+			user.Settings.UserView.SelectedProjectId = projectId;
+			user.Settings.SelectedMainTab = MainTabs.Tasks;
+			AppDomain.CurrentDomain.SetData( "CurrentUser", user );
+			Form host = new Form { Size = new System.Drawing.Size( 1000, 800 ) };
+			TasksControl control = new TasksControl { Dock = DockStyle.Fill };
+			control.RefreshItemsDataSetFunction = ( selectedProjectId, includeCompleted, includeArchived, includeInactive, includeSubprojects ) =>
+			{
+				control.ItemsCountDataSet = new Tasks().GetTotalItemsCount( PageIdType.Project, user );
+				control.ItemsDataSet = new Tasks().GetPage( PageIdType.Project, 0, 0, user, false );
+			};
+			host.Controls.Add( control );
+			host.Show();
+			control.RefreshItemListView( true, 0 );
+			Wait( control );
+			return control;
+		}
+
+		private static void Wait( TasksControl control )
+		{
+			DateTime until = DateTime.Now.AddSeconds( 10 );
+			do
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep( 20 );
+			}
+			while( ( control.ItemsDataSet == null || List( control ).Items.Count < control.ItemsDataSet.Tables[0].Rows.Count ) && DateTime.Now < until );
+			Application.DoEvents();
+		}
+
+		private static AxoListView List( TasksControl control )
+		{
+			return FormDriver.Field<AxoListView>( control, "tasksListView" );
+		}
+
+		private static ListViewItem Row( TasksControl control, string name )
+		{
+			int column = List( control ).Columns.Cast<ColumnHeader>().First( c => c.Text == "Name" ).Index;
+			return List( control ).Items.Cast<ListViewItem>().SingleOrDefault( i => i.SubItems[column].Text == name );
+		}
+
+		private static string[] Names( TasksControl control )
+		{
+			int name = List( control ).Columns.Cast<ColumnHeader>().First( c => c.Text == "Name" ).Index;
+			return List( control ).Items.Cast<ListViewItem>().Select( i => i.SubItems[name].Text ).OrderBy( n => n ).ToArray();
+		}
+
+		private static void ClickToolbar( TasksControl control, string button )
+		{
+			typeof( ToolStrip ).GetMethod( "OnItemClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance )
+				.Invoke( FormDriver.Field<ToolStrip>( control, "tasksToolStrip" ), new object[] { new ToolStripItemClickedEventArgs( FormDriver.Field<ToolStripItem>( control, button ) ) } );
+			Wait( control );
+		}
+
+		private const string Seed = "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|'), (2, 0, 'App', '|2|');";
+
+		/// <summary>
+		/// The list shows the open tasks of the selected project, not archived or completed ones or
+		/// another project's; a task added through the task form joins the list with its notes;
+		/// deleting removes it from the list and the table.
+		/// </summary>
+		[Fact]
+		public void ListsAddsAndDeletesTasks()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Seed + "INSERT INTO Tasks (ProjectId, Name) VALUES (1, 'Deploy'), (1, 'Review'), (2, 'Sync');" +
+					"INSERT INTO Tasks (ProjectId, Name, Archived) VALUES (1, 'Old', 1); INSERT INTO Tasks (ProjectId, Name, IsCompleted) VALUES (1, 'Done', 1); SELECT 1" );
+				TasksControl control = Host( 1 );
+				Assert.Equal( new[] { "Deploy", "Review" }, Names( control ) );
+
+				ClickToolbar( control, "newToolStripButton" );
+				AddEditTaskForm form = Application.OpenForms.OfType<AddEditTaskForm>().Single();
+				FormDriver.Field<TextBox>( form, "nameTextBox" ).Text = "Backup";
+				FormDriver.Field<TextBox>( form, "notesTextBox" ).Text = "Nightly";
+				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				Wait( control );
+				Assert.Equal( new[] { "Backup", "Deploy", "Review" }, Names( control ) );
+				Assert.Equal( "Nightly", db.Query( "SELECT Notes FROM Tasks WHERE Name = 'Backup' AND ProjectId = 1" ).Rows[0][0] );
+
+				foreach( ListViewItem item in List( control ).Items ) item.Selected = item == Row( control, "Review" );
+				Application.DoEvents();
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => control.DeleteSelectedItem() ) );
+				Wait( control );
+				Assert.Equal( new[] { "Backup", "Deploy" }, Names( control ) );
+				Assert.Equal( 0L, db.Query( "SELECT COUNT(*) FROM Tasks WHERE Name = 'Review'" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// Checking a task's box completes it (with the date) and, while completed tasks are hidden,
+		/// takes it off the list; showing completed tasks brings it back checked; unchecking it
+		/// reopens it.
+		/// </summary>
+		[Fact]
+		public void CompletesTasksAndShowsCompleted()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Seed + "INSERT INTO Tasks (ProjectId, Name) VALUES (1, 'Deploy'), (1, 'Review'); SELECT 1" );
+				TasksControl control = Host( 1 );
+				Assert.True( List( control ).CheckBoxes );
+				Assert.False( Row( control, "Deploy" ).Checked );
+
+				Row( control, "Deploy" ).Checked = true;
+				Application.DoEvents();
+				Assert.Equal( new[] { "Review" }, Names( control ) );
+				Assert.Equal( true, db.Query( "SELECT IsCompleted FROM Tasks WHERE Name = 'Deploy'" ).Rows[0][0] );
+				Assert.Equal( DateTime.Today, ( ( DateTime )db.Query( "SELECT CompletionDate FROM Tasks WHERE Name = 'Deploy'" ).Rows[0][0] ).Date );
+
+				ClickToolbar( control, "filterCompletedToolStripButton" );
+				Assert.Equal( new[] { "Deploy", "Review" }, Names( control ) );
+				Assert.True( Row( control, "Deploy" ).Checked );
+				Assert.True( ( ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" ) ).Settings.TasksShowCompleted );
+
+				Row( control, "Deploy" ).Checked = false;
+				Application.DoEvents();
+				Assert.Equal( false, db.Query( "SELECT IsCompleted FROM Tasks WHERE Name = 'Deploy'" ).Rows[0][0] );
+				Assert.Equal( new[] { "Deploy", "Review" }, Names( control ) );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// A task another session holds locked is not completed: the check is undone and the user
+		/// told who holds it.
+		/// </summary>
+		[Fact]
+		public void LockedTaskIsNotCompleted()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Seed + "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (2, 1, 'Bob', 'Busy'); INSERT INTO Tasks (ProjectId, Name) VALUES (1, 'Deploy');" +
+					"INSERT INTO Locks (LockType, ItemId, UserId, UserType, SessionId, TimeoutMinutes, Expires) SELECT 4, TaskId, 2, 0, 'other', 10, NOW() + INTERVAL 10 MINUTE FROM Tasks; SELECT 1" );
+				TasksControl control = Host( 1 );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => Row( control, "Deploy" ).Checked = true ) );
+				Assert.False( Row( control, "Deploy" ).Checked );
+				Assert.Equal( false, db.Query( "SELECT IsCompleted FROM Tasks" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+	}
+}
