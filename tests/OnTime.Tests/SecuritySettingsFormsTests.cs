@@ -59,7 +59,7 @@ namespace OnTime.Tests
 					TreeView projects = FormDriver.Field<TreeView>( form, "projectsTreeView" );
 					// The administrator role has everything, locked.
 					Assert.Equal( "Administrators", roles.Text );
-					Assert.Equal( new[] { 20, 28, 2 }, new[] { features.CheckedItems.Count, projectFeatures.CheckedItems.Count, reports.CheckedItems.Count } );
+					Assert.Equal( new[] { 22, 29, 2 }, new[] { features.CheckedItems.Count, projectFeatures.CheckedItems.Count, reports.CheckedItems.Count } );
 					Assert.True( projects.Nodes[0].Checked && projects.Nodes[0].Nodes[1].Checked );
 					Assert.False( features.Enabled || projects.Enabled || FormDriver.Field<Button>( form, "deleteRoleButton" ).Enabled );
 					Assert.Equal( 2, projects.ImageList.Images.Count );
