@@ -16,7 +16,8 @@ namespace Telrino.OnTime.DataLayer
 			InternalUseOnly,
 			Pro,
 			SearchOnly,
-			SecondaryConsultant
+			SecondaryConsultant,
+			Desktop
 		}
 
 		private readonly LicenseType _licenseType;

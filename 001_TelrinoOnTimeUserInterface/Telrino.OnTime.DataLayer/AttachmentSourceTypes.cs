@@ -10,6 +10,7 @@ namespace Telrino.OnTime.DataLayer
 		Features = 1,
 		Tasks = 2,
 		Incidents = 3,
-		Item = 4
+		Item = 4,
+		Task_Description = Tasks
 	}
 }

@@ -193,6 +193,9 @@ namespace Telrino.OnTime.DataLayer
 		public int CategoryTypeId { get { return GetInt( "CategoryTypeId" ); } set { Values["CategoryTypeId"] = value; } }
 		public DateTime StartDate { get { return GetDate( "StartDate" ); } set { Values["StartDate"] = value; } }
 		public DateTime CompletionDate { get { return GetDate( "CompletionDate" ); } set { Values["CompletionDate"] = value; } }
+		public int TaskId { get { return ItemId; } }
+		public string Notes { get { return GetValueByTableFieldName( "Notes" ).ToString(); } set { Values["Notes"] = value; } }
+		public bool IsCompleted { get { return GetValueByTableFieldName( "IsCompleted" ) as bool? == true; } set { Values["IsCompleted"] = value; } }
 	}
 
 	public class Incident : OnTimeItem

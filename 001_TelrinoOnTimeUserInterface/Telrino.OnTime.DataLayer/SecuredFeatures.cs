@@ -56,11 +56,15 @@ namespace Telrino.OnTime.DataLayer
 		public const string Defects_Export = Defects_ExportGrid;
 		public const string Defects_Import = Import;
 		public const string TaskImport = Import;
+		public const string TaskExport = Task_ExportDataViewer;
 		public const string DashboardView = "DashboardView";
 		public const string UserDashboardView = "UserDashboardView";
 		public const string UserDashboard = UserDashboardView;
 		public const string PlanningBoardView = "PlanningBoardView";
 		public const string ItemDuplicate = "ItemDuplicate";
 		public const string ItemShortcuts = ItemDuplicate;
+
+		public const string Task_CanCopyAndMoveOnTimeItem = "Tasks_Copy";
+		public const string Task_ExportDataViewer = "Tasks_ExportGrid";
 	}
 }

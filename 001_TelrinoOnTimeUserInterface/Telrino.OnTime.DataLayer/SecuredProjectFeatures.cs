@@ -56,5 +56,6 @@ namespace Telrino.OnTime.DataLayer
 		DeleteTask = Tasks_Delete,
 		DeleteIncident = Incidents_Delete,
 		ProjectArchive = ArchiveData,
+		Tasks_ChangeWorkflowStep = TasksEditInWorkflow,
 	}
 }

@@ -234,6 +234,7 @@ namespace Telrino.OnTime.DataLayer
 		public ViewData TasksView { get; set; } = new ViewData();
 		public ViewData IncidentsView { get; set; } = new ViewData();
 		public string GroupField { get; set; } = string.Empty;
+		public bool TasksShowCompleted { get; set; }
 
 		public ViewData GetItemView( ItemTypes itemType )
 		{

@@ -74,7 +74,7 @@ namespace Telrino.OnTime.UserInterface
 		public int[] ListOfItemIds { get; set; }
 
 		/// <summary>
-		/// The kind and id of the item a subclass reads itself (ItemEditForm).
+		/// The kind and id of the item a subclass reads itself.
 		/// </summary>
 		public ItemTypes ItemType { get { return _itemType; } set { _itemType = value; } }
 		public int ItemId { get; set; }
@@ -93,15 +93,14 @@ namespace Telrino.OnTime.UserInterface
 		}
 
 		/// <summary>
-		/// The form that edits the item (0: adds one): features, defects and incidents in their own
-		/// forms, tasks in ItemEditForm; the form already open on it, if any.
+		/// The form that edits the item (0: adds one), the form of its kind; the form already open on
+		/// it, if any.
 		/// </summary>
 		public static BaseAddEditItemForm GetEditItemForm( ItemTypes itemType, int itemId )
 		{
 			BaseAddEditItemForm form = itemId > 0 ? GetSyncedItemForm( itemType, itemId ) : null;
 			if( form != null ) return form;
-			if( itemType == ItemTypes.Task && itemId > 0 ) return new ItemEditForm { ItemType = itemType, ItemId = itemId };
-			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : itemType == ItemTypes.Defect ? new AddEditDefectForm() : itemType == ItemTypes.Incident ? ( BaseAddEditItemForm )new AddEditIncidentForm() : new BaseAddEditItemForm( itemType );
+			form = itemType == ItemTypes.Feature ? new AddEditFeatureForm() : itemType == ItemTypes.Defect ? new AddEditDefectForm() : itemType == ItemTypes.Task ? new AddEditTaskForm() : itemType == ItemTypes.Incident ? ( BaseAddEditItemForm )new AddEditIncidentForm() : new BaseAddEditItemForm( itemType );
 			OnTimeItems items = OnTimeItems.GetOnTimeItems( itemType );
 			form._item = itemId > 0 ? items.GetByItemId( itemId ) : NewItem( itemType );
 			return form;

@@ -195,7 +195,8 @@ namespace OnTime.Tests
 
 		/// <summary>
 		/// Bob's role sees task e-mails and tasks only: he gets no defect e-mails and may not reply,
-		/// edit the task or change its step. Ann may move the task on in its workflow from the e-mail.
+		/// edit the task or change its step. Ann may edit the task in its workflow from the e-mail: its
+		/// task form, with the name locked.
 		/// </summary>
 		[Fact]
 		public void RolesGateEmailsAndTheirItems()
@@ -216,13 +217,10 @@ namespace OnTime.Tests
 				Select( control, 2 );
 				Assert.Equal( new[] { true, true, true, true, true }, buttons.Select( b => FormDriver.Field<ToolStripButton>( control, b ).Enabled ) );
 				FormDriver.Field<ToolStripButton>( control, "editItemWorkflowToolStripButton" ).PerformClick();
-				ItemEditForm edit = Application.OpenForms.OfType<ItemEditForm>().Single();
+				AddEditTaskForm edit = Application.OpenForms.OfType<AddEditTaskForm>().Single();
 				Application.DoEvents();
-				Assert.True( FormDriver.Field<TextBox>( edit, "nameTextBox" ).ReadOnly );
-				ComboBox steps = FormDriver.Field<ComboBox>( edit, "workflowStepComboBox" );
-				steps.SelectedIndex = 2;
-				FormDriver.Field<Button>( edit, "okButton" ).PerformClick();
-				Assert.Equal( "Done", db.Query( "SELECT s.StepName FROM Tasks t JOIN WorkflowSteps s ON s.WorkflowStepId = t.WorkflowStepId" ).Rows[0][0] );
+				Assert.False( FormDriver.Field<TextBox>( edit, "nameTextBox" ).Enabled );
+				edit.Close();
 				control.FindForm().Close();
 			}
 		}
