@@ -41,6 +41,19 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The lock of items of a kind, and the item kind of an item lock.
+		/// </summary>
+		public static LockTypes ToLockType( ItemTypes itemType )
+		{
+			return ( LockTypes )( ( int )itemType + ( int )LockTypes.Defect );
+		}
+
+		public static ItemTypes ToItemType( this LockTypes lockType )
+		{
+			return ( ItemTypes )( ( int )lockType - ( int )LockTypes.Defect );
+		}
+
+		/// <summary>
 		/// The item kind of a notification of an item (wiki pages have none).
 		/// </summary>
 		public static ItemTypes ToItemType( this NotificationItemType itemType )

@@ -14,6 +14,16 @@ namespace Telrino.OnTime.DataLayer
 		public string Name { get; set; }
 		public string Description { get; set; }
 
+		public static FieldTemplate FromDataRow( DataRow row )
+		{
+			FieldTemplate fieldTemplate = new FieldTemplate();
+			fieldTemplate.FieldTemplateId = ( int )row["FieldTemplateId"];
+			fieldTemplate.ItemType = ( ItemTypes )( int )row["ItemType"];
+			fieldTemplate.Name = ( string )row["Name"];
+			fieldTemplate.Description = row["Description"] as string;
+			return fieldTemplate;
+		}
+
 		/// <summary>
 		/// An unsaved template with the same item type, name and description.
 		/// </summary>

@@ -13,6 +13,14 @@ namespace Telrino.OnTime.DataLayer
 			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldTemplateId, ItemType, Name, Description FROM FieldTemplates ORDER BY ItemType, Name" );
 		}
 
+		/// <summary>
+		/// The templates of a record type (e.g. the project fields), by name.
+		/// </summary>
+		public DataSet GetByItemType( FieldRecordTypes recordType )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldTemplateId, ItemType, Name, Description FROM FieldTemplates WHERE ItemType = @itemType ORDER BY Name, FieldTemplateId", new MySqlParameter( "@itemType", ( int )recordType ) );
+		}
+
 		public FieldTemplate GetByFieldTemplateId( int fieldTemplateId )
 		{
 			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldTemplateId, ItemType, Name, Description FROM FieldTemplates WHERE FieldTemplateId = @id", new MySqlParameter( "@id", fieldTemplateId ) ) )

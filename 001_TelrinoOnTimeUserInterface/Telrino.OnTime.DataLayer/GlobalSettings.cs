@@ -131,6 +131,16 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The name this database uses for one item (the plural name without its final "s") or
+		/// for the items of a kind.
+		/// </summary>
+		public string GetItemReplacementString( ItemTypes itemType, bool plural )
+		{
+			string name = GetItemReplacementString( itemType );
+			return plural || !name.EndsWith( "s" ) ? name : name.Substring( 0, name.Length - 1 );
+		}
+
+		/// <summary>
 		/// The settings of the current database, read once and then served from the cache until
 		/// ResetCache is called.
 		/// </summary>

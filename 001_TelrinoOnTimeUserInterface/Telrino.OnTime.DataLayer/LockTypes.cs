@@ -6,6 +6,10 @@ namespace Telrino.OnTime.DataLayer
 	public enum LockTypes
 	{
 		NotificationSettings = 0,
-		WikiPage = 1
+		WikiPage = 1,
+		Defect = 2,
+		Feature = 3,
+		Task = 4,
+		Incident = 5
 	}
 }

@@ -171,12 +171,17 @@ INSERT INTO ItemRelationTypes (Name, ParentDescription, ChildDescription, Displa
 	('Related', 'Related to', 'Related to', 1), ('Duplicate', 'Duplicated by', 'Duplicate of', 2), ('Copy', 'Copied to', 'Copied from', 3);
 
 -- Projects: Path lists the ids from the root project down to the project itself, each between
--- bars ("|2|5|7|"), so a project's path starts with the paths of all its parents.
+-- bars ("|2|5|7|"), so a project's path starts with the paths of all its parents. Dates at or
+-- before 1900-01-01 stand for "no date"; inactive projects are hidden unless asked for.
 CREATE TABLE Projects (
 	ProjectId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	ParentId INT NOT NULL DEFAULT 0,
 	Name VARCHAR(255) NOT NULL,
-	Path VARCHAR(1000) NOT NULL DEFAULT ''
+	Path VARCHAR(1000) NOT NULL DEFAULT '',
+	Description LONGTEXT NULL,
+	StartDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	DueDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
 );
 
 CREATE TABLE Reports (
@@ -557,3 +562,71 @@ CREATE TABLE EmailAccounts (
 	UserName VARCHAR(255) NOT NULL DEFAULT '',
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
+
+-- Projects tree: the favourites of each user (SourceType 0: a project; IncludeChildren: shown
+-- with its subprojects), the field template (0: none) each project uses per item kind and product
+-- (ValidProducts) and its workflow (0: none) per item kind; files attached to projects and items
+-- (SourceType as AttachmentSourceTypes); subitems name their parent item (ParentId, 0: none).
+CREATE TABLE Favorites (
+	FavoriteId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	UserId INT NOT NULL,
+	SourceType INT NOT NULL,
+	SourceId INT NOT NULL,
+	CreatedDateTime DATETIME NOT NULL,
+	IncludeChildren TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ProjectFieldTemplateSettings (
+	ProjectId INT NOT NULL,
+	ItemType INT NOT NULL,
+	Product INT NOT NULL,
+	FieldTemplateId INT NOT NULL DEFAULT 0,
+	PRIMARY KEY (ProjectId, ItemType, Product)
+);
+
+CREATE TABLE ProjectWorkflowSettings (
+	ProjectId INT NOT NULL,
+	ItemType INT NOT NULL,
+	WorkflowId INT NOT NULL DEFAULT 0,
+	PRIMARY KEY (ProjectId, ItemType)
+);
+
+CREATE TABLE Attachments (
+	AttachmentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	SourceType INT NOT NULL,
+	SourceId INT NOT NULL,
+	FileName VARCHAR(255) NOT NULL,
+	Description VARCHAR(1000) NOT NULL DEFAULT '',
+	FileData LONGBLOB NOT NULL,
+	CreatedById INT NOT NULL,
+	CreatedDateTime DATETIME NOT NULL
+);
+
+ALTER TABLE Defects ADD ParentId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD ParentId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD ParentId INT NOT NULL DEFAULT 0;
+
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, FieldType)
+	SELECT r.RecordType, 'ProjectId', 'Project', 6, 0
+	FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, FieldType) VALUES
+	(4, 'Name', 'Name', 1, 0), (4, 'Description', 'Description', 2, 7), (4, 'StartDate', 'Start date', 3, 0),
+	(4, 'DueDate', 'Due date', 4, 0), (4, 'IsActive', 'Active', 5, 0);
+
+UPDATE SecurityFeatures SET FeatureKey = CASE FeatureName
+	WHEN 'Add projects' THEN 'AddProjects'
+	WHEN 'Edit projects' THEN 'EditProjects'
+	WHEN 'Delete projects' THEN 'DeleteProjects'
+	WHEN 'Add defects' THEN 'Defect_Add'
+	WHEN 'Edit defects' THEN 'Defect_Edit'
+	WHEN 'Add features' THEN 'Feature_Add'
+	WHEN 'Edit features' THEN 'Feature_Edit'
+	WHEN 'Add tasks' THEN 'Task_Add'
+	WHEN 'Edit tasks' THEN 'Task_Edit'
+	WHEN 'Add incidents' THEN 'Incident_Add'
+	WHEN 'Edit incidents' THEN 'Incident_Edit' END
+	WHERE IsProjectFeature = 1 AND FeatureKey IS NULL AND FeatureName IN ('Add projects', 'Edit projects', 'Delete projects', 'Add defects', 'Edit defects', 'Add features', 'Edit features', 'Add tasks', 'Edit tasks', 'Add incidents', 'Edit incidents');
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Add attachments', 1, 'AddAttachments'), ('Manage source control repositories', 1, 'ManageScmRepositories'),
+	('View feature change sets', 1, 'ViewFeatureChangeSets'), ('View task change sets', 1, 'ViewTaskChangeSets');
+INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('AddAttachments', 'ManageScmRepositories', 'ViewFeatureChangeSets', 'ViewTaskChangeSets');

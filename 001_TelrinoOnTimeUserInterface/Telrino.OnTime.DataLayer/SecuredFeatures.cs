@@ -19,5 +19,7 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditEmailTempaltes = "EditEmailTempaltes";
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
+		public const string AccessToManageCustomFields = EditCustomFields;
+		public const string AccessToManageFieldLayout = EditFieldTemplates;
 	}
 }

@@ -10,6 +10,21 @@ namespace Telrino.OnTime.DataLayer
 		WikiPages_HistoryRevert,
 		WikiPages_CommentView,
 		CommentRequiredViewChange,
-		ArchiveData
+		ArchiveData,
+		AddProjects,
+		EditProjects,
+		DeleteProjects,
+		AddAttachments,
+		ManageScmRepositories,
+		ViewFeatureChangeSets,
+		ViewTaskChangeSets,
+		Defect_Add,
+		Feature_Add,
+		Task_Add,
+		Incident_Add,
+		Defect_Edit,
+		Feature_Edit,
+		Task_Edit,
+		Incident_Edit,
 	}
 }

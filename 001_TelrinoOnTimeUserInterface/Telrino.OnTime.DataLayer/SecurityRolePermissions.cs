@@ -113,5 +113,30 @@ namespace Telrino.OnTime.DataLayer
 		{
 			return HasProjectAccess( projectId ) && HasFeatureAccess( feature.ToString() );
 		}
+
+		/// <summary>
+		/// Reads the projects, features and fields of the role again.
+		/// </summary>
+		public void ResetCache()
+		{
+			SecurityRolePermissions fresh = new SecurityRolePermissions( _role != null ? _role.SecurityRoleId : 0 );
+			_projectIds.Clear();
+			_projectIds.UnionWith( fresh._projectIds );
+			_featureKeys.Clear();
+			_featureKeys.UnionWith( fresh._featureKeys );
+			_fieldIds.Clear();
+			_fieldIds.UnionWith( fresh._fieldIds );
+		}
+
+		/// <summary>
+		/// Whether the role may edit the field: it is granted it, or does not restrict the fields
+		/// of the field's item kind.
+		/// </summary>
+		public bool HasFieldAccess( int fieldId )
+		{
+			object recordType = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT RecordType FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) );
+			bool restricted = _role != null && recordType != null && ( ( int )recordType == ( int )ItemTypes.Defect && _role.UseDefectFields || ( int )recordType == ( int )ItemTypes.Feature && _role.UseFeatureFields || ( int )recordType == ( int )ItemTypes.Task && _role.UseTaskFields );
+			return _isAdmin || !restricted || _fieldIds.Contains( fieldId );
+		}
 	}
 }

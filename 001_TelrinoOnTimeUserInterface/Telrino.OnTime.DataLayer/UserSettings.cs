@@ -87,6 +87,19 @@ namespace Telrino.OnTime.DataLayer
 			HiddenMultiEditFields.RemoveAll( f => f.ItemType == ( int )itemType && f.Name == name );
 		}
 
+		/// <summary>
+		/// The dates the projects tree shows after each project's name.
+		/// </summary>
+		public DatesShownOnTreeFlags DateOnProjectTree { get; set; }
+
+		[Flags]
+		public enum DatesShownOnTreeFlags
+		{
+			None = 0,
+			StartDate = 1,
+			DueDate = 2
+		}
+
 		public string Serialize()
 		{
 			StringWriter writer = new StringWriter();
@@ -126,6 +139,11 @@ namespace Telrino.OnTime.DataLayer
 			/// </summary>
 			public TreeViewTabs SelectedTreeViewTab { get; set; }
 			public int SelectedCustomerId { get; set; }
+
+			/// <summary>
+			/// The projects whose nodes the user collapsed in the projects tree.
+			/// </summary>
+			public List<int> ProjectsTreeCollapsedProjects { get; set; } = new List<int>();
 
 			public UserViewSettings Copy()
 			{

@@ -35,6 +35,7 @@ namespace Telrino.WinControls
 				Nodes.Add( root );
 				top = root.Nodes;
 			}
+			ShowNodeToolTips = !string.IsNullOrEmpty( ToolTipField ) && GetToolTip != null;
 			if( DataTableSource != null )
 			{
 				Dictionary<int, TreeNode> nodes = new Dictionary<int, TreeNode>();
@@ -42,6 +43,7 @@ namespace Telrino.WinControls
 				{
 					TreeNode node = new TreeNode( row[DataTextField].ToString() );
 					node.Tag = Convert.ToInt32( row[DataTagField] );
+					node.ToolTipText = ShowNodeToolTips ? GetToolTip( row.Row ) : string.Empty;
 					nodes[( int )node.Tag] = node;
 				}
 				foreach( DataRowView row in DataTableSource.DefaultView )
@@ -92,7 +94,54 @@ namespace Telrino.WinControls
 			return tags;
 		}
 
-		private static IEnumerable<TreeNode> AllNodes( TreeNodeCollection nodes )
+		/// <summary>
+		/// With a tool tip field set, each node shows the tool tip GetToolTip makes of its row.
+		/// </summary>
+		public string ToolTipField { get; set; }
+		public Func<DataRow, string> GetToolTip { get; set; }
+
+		/// <summary>
+		/// The tags of the nodes with subnodes that are collapsed.
+		/// </summary>
+		public List<int> GetCollapsedNodes()
+		{
+			List<int> tags = new List<int>();
+			foreach( TreeNode node in AllNodes( Nodes ) )
+			{
+				if( node.Nodes.Count > 0 && !node.IsExpanded && node.Tag is int && !tags.Contains( ( int )node.Tag ) )
+				{
+					tags.Add( ( int )node.Tag );
+				}
+			}
+			return tags;
+		}
+
+		/// <summary>
+		/// Collapses the nodes tagged with the collapsed tags and selects the first node tagged
+		/// with the selected one.
+		/// </summary>
+		public void SetTreeState( int selectedTag, List<int> collapsedTags )
+		{
+			TreeNode selected = null;
+			foreach( TreeNode node in AllNodes( Nodes ) )
+			{
+				int tag = node.Tag is int ? ( int )node.Tag : -1;
+				if( collapsedTags != null && collapsedTags.Contains( tag ) )
+				{
+					node.Collapse( true );
+				}
+				if( selected == null && tag == selectedTag )
+				{
+					selected = node;
+				}
+			}
+			if( selected != null )
+			{
+				SelectedNode = selected;
+			}
+		}
+
+		protected static IEnumerable<TreeNode> AllNodes( TreeNodeCollection nodes )
 		{
 			foreach( TreeNode node in nodes )
 			{

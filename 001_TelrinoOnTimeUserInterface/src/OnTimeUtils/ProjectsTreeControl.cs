@@ -175,10 +175,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private void Localize()
 		{
-			OnTimeApplication.LocalizeControl(this);
-			OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
-			OnTimeApplication.LocalizeMenuItems(tsSearch.Items);
-			OnTimeApplication.LocalizeMenuItems(tsProjects.Items);
+			Utils.LocalizeControls(this, _rm, "res_", _gs.ItemTypeReplacementStrings);
 			// Moves the search box to just right of the localized label and shrinks it by the same
 			// amount so its right edge stays put, e.g. label ending at 155 with margins 3+3 puts
 			// the box at 161.
@@ -732,7 +729,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			// The delete returns the items it could not lock, grouped by lock type; an empty
 			// result means nothing was held.
-			Dictionary<LockTypes, List<string>> lockedItems = _projects.Delete(selectedProjectId, _currentUser, OnTimeWinControls.ApplicationCheck.LockSessionId, _gs.LockTimeout);
+			Dictionary<LockTypes, List<string>> lockedItems = _projects.Delete(selectedProjectId, _currentUser, ApplicationCheck.LockSessionId, _gs.LockTimeout);
 
 			HandleLockedItemsAfterDelete("projectTree_DeleteProjectLockMessage", lockedItems, project.ParentId);
 		}
@@ -808,7 +805,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				progressForm.DelayClose = true;
 				progressForm.SetProgressBarStyle(ProgressBarStyle.Marquee);
 
-				var deleteAllHandler = new ProjectDeleteAllHandler(selectedProjectId, _currentUser, OnTimeWinControls.ApplicationCheck.LockSessionId, _gs.LockTimeout);
+				var deleteAllHandler = new ProjectDeleteAllHandler(selectedProjectId, _currentUser, ApplicationCheck.LockSessionId, _gs.LockTimeout);
 				var progress = new EventHandler<ProgressHandlerEventArgs>((sender, ea) => { progressForm.UpdateProgress(ea.Message, 1); });
 				deleteAllHandler.Progress += (sender, ea) => BeginInvoke(progress, sender, ea);
 				var finished = new EventHandler<ProjectDeleteAllFinishedEventArgs>((sender, ea) => {
@@ -1315,7 +1312,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 								lockType,
 								_currentUser.UserId,
 								UserTypes.User,
-								OnTimeWinControls.ApplicationCheck.LockSessionId,
+								ApplicationCheck.LockSessionId,
 								_gs.LockTimeout,
 								multipleUpdate,
 								out lockOwner);
