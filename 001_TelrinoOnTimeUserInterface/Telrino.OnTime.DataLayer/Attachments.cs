@@ -11,13 +11,6 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class Attachments
 	{
-		public DataSet GetBySource( AttachmentSourceTypes sourceType, int sourceId )
-		{
-			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT AttachmentId, FileName, Description, CreatedById, CreatedDateTime FROM Attachments WHERE SourceType = @sourceType AND SourceId = @sourceId ORDER BY AttachmentId",
-				new MySqlParameter( "@sourceType", ( int )sourceType ),
-				new MySqlParameter( "@sourceId", sourceId ) );
-		}
-
 		/// <summary>
 		/// Stores the file with its name (without the folder) and description; the new id.
 		/// </summary>

@@ -13,20 +13,22 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public DataSet GetAllDataSet()
 		{
-			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ProjectId, ParentId, Name, Path FROM Projects ORDER BY Name, ProjectId" );
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT ProjectId, ParentId, Name, Path, IsActive FROM Projects ORDER BY Name, ProjectId" );
 		}
 
 		/// <summary>
-		/// The projects (ProjectId, ParentId, Name, Path) of the table given, or of all projects
-		/// when it is null, that the permissions reach. Projects here carry no active flag, so all
-		/// of them count as active and the inactive choices change nothing.
+		/// The projects (ProjectId, ParentId, Name, Path, IsActive) of the table given, or of all
+		/// projects when it is null, that the permissions reach; inactive ones only when asked for
+		/// or listed (a table without IsActive counts all as active).
 		/// </summary>
 		public DataSet GetVisibleProjects( SecurityRolePermissions permissions, DataSet projects, bool inactiveProjectsVisible, List<int> projectIdsToIncludeIfInactive )
 		{
 			DataSet ds = projects == null ? GetAllDataSet() : projects.Copy();
 			foreach( DataRow row in ds.Tables[0].Select() )
 			{
-				if( !permissions.HasProjectAccess( ( int )row["ProjectId"] ) )
+				bool hidden = !inactiveProjectsVisible && row.Table.Columns.Contains( "IsActive" ) && !Convert.ToBoolean( row["IsActive"] ) &&
+					( projectIdsToIncludeIfInactive == null || !projectIdsToIncludeIfInactive.Contains( ( int )row["ProjectId"] ) );
+				if( !permissions.HasProjectAccess( ( int )row["ProjectId"] ) || hidden )
 				{
 					row.Delete();
 				}

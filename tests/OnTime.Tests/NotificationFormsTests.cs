@@ -117,8 +117,8 @@ namespace OnTime.Tests
 					Assert.Equal( new[] { "Due", "Past due" }, Node( tree, "Alerts", "Users", "Tasks" ).Nodes.Cast<TreeNode>().Select( n => n.Text ) );
 					Assert.Same( Node( tree, "Notifications", "Users", "Defects", "Added" ), tree.SelectedNode );
 					Assert.Equal( "Defects: added", subject.Text );
-					Assert.Equal( new[] { "Name", "Description", "Status", "Priority", "Assigned to" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
-					Assert.Equal( 5, fields.CheckedItems.Count );
+					Assert.Equal( new[] { "Name", "Description", "Status", "Priority", "Assigned to", "Project" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
+					Assert.Equal( 6, fields.CheckedItems.Count );
 
 					// Subject, fields and body of "Defects added"; the preview shows them unsaved.
 					subject.Text = "New: ";
@@ -147,16 +147,16 @@ namespace OnTime.Tests
 					Click( form, "saveButton" );
 				}
 				DataTable stored = db.Query( "SELECT EmailSubject, EmailBody, MessageType, EmailFields FROM EmailTemplates WHERE EmailTemplateId IN (1, 5) ORDER BY EmailTemplateId" );
-				Assert.Equal( new object[] { "New: <<1:Name>>", "{CHANGEDETAILS}<p>Hello</p>", 1, "1,4,3,5" }, stored.Rows[0].ItemArray );
-				Assert.Equal( new object[] { "Features: edited", "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", 2, "6,7,8,9,10" }, stored.Rows[1].ItemArray );
+				Assert.Equal( new object[] { "New: <<1:Name>>", "{CHANGEDETAILS}<p>Hello</p>", 1, "1,4,3,5,32" }, stored.Rows[0].ItemArray );
+				Assert.Equal( new object[] { "Features: edited", "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", 2, "6,7,8,9,10,33" }, stored.Rows[1].ItemArray );
 
 				// What was saved reads back: the chosen fields in order, the others after them.
 				using( ManageEmailTemplatesForm form = Open( new ManageEmailTemplatesForm( ActivationKey.Deserialize() ) ) )
 				{
 					CheckedListBox fields = FormDriver.Field<CheckedListBox>( form, "emailFieldsCheckedListBox" );
 					Assert.Equal( "New: <<1:Name>>", FormDriver.Field<TextBox>( form, "emailSubjectTextBox" ).Text );
-					Assert.Equal( new[] { "Name", "Priority", "Status", "Assigned to", "Description" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
-					Assert.Equal( new[] { 0, 1, 2, 3 }, fields.CheckedIndices.Cast<int>() );
+					Assert.Equal( new[] { "Name", "Priority", "Status", "Assigned to", "Project", "Description" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
+					Assert.Equal( new[] { 0, 1, 2, 3, 4 }, fields.CheckedIndices.Cast<int>() );
 				}
 			}
 		}

@@ -59,7 +59,7 @@ namespace OnTime.Tests
 					TreeView projects = FormDriver.Field<TreeView>( form, "projectsTreeView" );
 					// The administrator role has everything, locked.
 					Assert.Equal( "Administrators", roles.Text );
-					Assert.Equal( new[] { 17, 24, 2 }, new[] { features.CheckedItems.Count, projectFeatures.CheckedItems.Count, reports.CheckedItems.Count } );
+					Assert.Equal( new[] { 17, 28, 2 }, new[] { features.CheckedItems.Count, projectFeatures.CheckedItems.Count, reports.CheckedItems.Count } );
 					Assert.True( projects.Nodes[0].Checked && projects.Nodes[0].Nodes[1].Checked );
 					Assert.False( features.Enabled || projects.Enabled || FormDriver.Field<Button>( form, "deleteRoleButton" ).Enabled );
 					Assert.Equal( 2, projects.ImageList.Images.Count );
@@ -140,7 +140,7 @@ namespace OnTime.Tests
 					form.SecurityRoleId = roleId;
 					Open( form );
 					CheckedListBox defectFields = FormDriver.Field<CheckedListBox>( form, "defectFieldsCheckedListBox" );
-					Assert.Equal( new[] { "Assigned to", "Description", "Name", "Priority", "Status" }, defectFields.Items.Cast<DataRowView>().Select( r => r["FieldLabel"] ) );
+					Assert.Equal( new[] { "Assigned to", "Description", "Name", "Priority", "Project", "Status" }, defectFields.Items.Cast<DataRowView>().Select( r => r["FieldLabel"] ) );
 					// A list can be changed only while its kind's fields are restricted.
 					Assert.False( defectFields.Enabled );
 					FormDriver.Field<CheckBox>( form, "defectFieldsCheckBox" ).Checked = true;
