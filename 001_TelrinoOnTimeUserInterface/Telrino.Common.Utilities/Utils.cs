@@ -323,5 +323,64 @@ namespace Telrino.Common.Utilities
 			}
 			return cultures.ToArray();
 		}
+
+		/// <summary>
+		/// Gives the rest of the time slice to another thread.
+		/// </summary>
+		public static void SwitchToThread()
+		{
+			System.Threading.Thread.Yield();
+		}
+
+		/// <summary>
+		/// The field of a sort string ("Name" or "Name DESC").
+		/// </summary>
+		public static string GetSortDisregardingDirection( this string sort )
+		{
+			return sort.EndsWith( " DESC" ) ? sort.Substring( 0, sort.Length - 5 ) : sort.EndsWith( " ASC" ) ? sort.Substring( 0, sort.Length - 4 ) : sort;
+		}
+
+		public static bool IsSortAscending( this string sort )
+		{
+			return !sort.EndsWith( " DESC" );
+		}
+
+		/// <summary>
+		/// The configuration file an earlier version left, the newest one: earlier versions kept it
+		/// in a folder named after their version beside the current file. Null when there is none.
+		/// </summary>
+		public static string FindOldConfig( out Version version )
+		{
+			version = null;
+			string found = null;
+			string folder = Path.GetDirectoryName( GetConfigPath() );
+			if( Directory.Exists( folder ) )
+			{
+				foreach( string directory in Directory.GetDirectories( folder ) )
+				{
+					Version folderVersion;
+					string file = Path.Combine( directory, Path.GetFileName( GetConfigPath() ) );
+					if( Version.TryParse( Path.GetFileName( directory ), out folderVersion ) && File.Exists( file ) && ( version == null || folderVersion > version ) )
+					{
+						version = folderVersion;
+						found = file;
+					}
+				}
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// The culture of the machine, used when the user chose none.
+		/// </summary>
+		public static CultureInfo GetDefaultCultureInfo()
+		{
+			return CultureInfo.CreateSpecificCulture( CultureInfo.InstalledUICulture.Name );
+		}
+
+		public static string GetAssemblyVersion( Assembly assembly )
+		{
+			return assembly.GetName().Version.ToString();
+		}
 	}
 }

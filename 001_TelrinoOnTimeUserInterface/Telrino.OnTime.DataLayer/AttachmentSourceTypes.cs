@@ -1,10 +1,15 @@
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// What a file (table Attachments) is attached to.
+	/// What an attachment belongs to (column SourceType of table Attachments); the item kinds carry
+	/// the numbers of ItemTypes, projects the number after them.
 	/// </summary>
 	public enum AttachmentSourceTypes
 	{
-		Project = 0
+		Defects = 0,
+		Features = 1,
+		Tasks = 2,
+		Incidents = 3,
+		Project = 4
 	}
 }

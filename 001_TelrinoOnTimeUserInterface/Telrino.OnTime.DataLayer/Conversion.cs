@@ -10,7 +10,7 @@ namespace Telrino.OnTime.DataLayer
 			return ( FieldRecordTypes )( int )filterType;
 		}
 
-		public static FieldRecordTypes ToFieldRecordType( ItemTypes itemType )
+		public static FieldRecordTypes ToFieldRecordType( this ItemTypes itemType )
 		{
 			return ( FieldRecordTypes )( int )itemType;
 		}
@@ -41,19 +41,6 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The lock of items of a kind, and the item kind of an item lock.
-		/// </summary>
-		public static LockTypes ToLockType( ItemTypes itemType )
-		{
-			return ( LockTypes )( ( int )itemType + ( int )LockTypes.Defect );
-		}
-
-		public static ItemTypes ToItemType( this LockTypes lockType )
-		{
-			return ( ItemTypes )( ( int )lockType - ( int )LockTypes.Defect );
-		}
-
-		/// <summary>
 		/// The item kind of a notification of an item (wiki pages have none).
 		/// </summary>
 		public static ItemTypes ToItemType( this NotificationItemType itemType )
@@ -79,6 +66,27 @@ namespace Telrino.OnTime.DataLayer
 				default:
 					return MainTabs.Projects;
 			}
+		}
+
+		/// <summary>
+		/// The attachments of an item of the kind.
+		/// </summary>
+		public static AttachmentSourceTypes ToAttachmentSourceTypes( this ItemTypes itemType )
+		{
+			return ( AttachmentSourceTypes )( int )itemType;
+		}
+
+		/// <summary>
+		/// The lock of an item of the kind, and the item kind of such a lock.
+		/// </summary>
+		public static LockTypes ToLockType( this ItemTypes itemType )
+		{
+			return ( LockTypes )( ( int )itemType + ( int )LockTypes.Defect );
+		}
+
+		public static ItemTypes ToItemType( this LockTypes lockType )
+		{
+			return ( ItemTypes )( ( int )lockType - ( int )LockTypes.Defect );
 		}
 	}
 }

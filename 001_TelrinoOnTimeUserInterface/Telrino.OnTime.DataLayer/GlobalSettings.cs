@@ -108,6 +108,10 @@ namespace Telrino.OnTime.DataLayer
 				replacements.Add( "Features", FeaturePluralString );
 				replacements.Add( "Tasks", TaskPluralString );
 				replacements.Add( "Incidents", IncidentPluralString );
+				foreach( TermReplacement term in TermReplacements )
+				{
+					replacements[term.Term] = term.Replacement;
+				}
 				return replacements;
 			}
 		}
@@ -131,8 +135,7 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The name this database uses for one item (the plural name without its final "s") or
-		/// for the items of a kind.
+		/// The name of the kind, plural or (without the plural's final "s") for one item.
 		/// </summary>
 		public string GetItemReplacementString( ItemTypes itemType, bool plural )
 		{
@@ -142,11 +145,11 @@ namespace Telrino.OnTime.DataLayer
 
 		/// <summary>
 		/// The settings of the current database, read once and then served from the cache until
-		/// ResetCache is called.
+		/// ResetCache is called (read each time while Cache.EnableCache is off).
 		/// </summary>
 		public static GlobalSettings Get()
 		{
-			if( _cached == null )
+			if( _cached == null || !Cache.EnableCache )
 			{
 				object xml = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT GlobalSettingsXml FROM GlobalSettings LIMIT 1" );
 				if( xml == null || ( ( string )xml ).Length == 0 )
@@ -163,6 +166,18 @@ namespace Telrino.OnTime.DataLayer
 			}
 			return _cached;
 		}
+
+		/// <summary>
+		/// Whether this database is a hosted account (its administrators get the hosted account
+		/// dashboard in the Tools menu).
+		/// </summary>
+		public bool IsHosted { get; set; }
+
+		/// <summary>
+		/// The system's own words replaced in the texts of the program for this database (Manage
+		/// system resources), as the item type names are.
+		/// </summary>
+		public List<TermReplacement> TermReplacements { get; set; } = new List<TermReplacement>();
 
 		public static void ResetCache()
 		{
@@ -181,5 +196,12 @@ namespace Telrino.OnTime.DataLayer
 			}
 			_cached = this;
 		}
+	}
+
+	[Serializable]
+	public class TermReplacement
+	{
+		public string Term { get; set; }
+		public string Replacement { get; set; }
 	}
 }

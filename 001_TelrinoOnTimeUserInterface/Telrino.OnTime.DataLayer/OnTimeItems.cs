@@ -8,36 +8,39 @@ using Telrino.OnTime.DataLayer.Items;
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// Reads and writes the items of one kind (table Defects, Features, Tasks or Incidents, keyed on
-	/// DefectId, FeatureId, ...).
+	/// The items of one kind (table Defects, Features, Tasks or Incidents, keyed by DefectId ...).
 	/// </summary>
 	public class OnTimeItems
 	{
 		/// <summary>
-		/// The item kinds the database holds tables of.
+		/// The singular names of the kinds, by ItemTypes number (ItemTypes names each kind twice).
+		/// </summary>
+		internal static readonly string[] Kinds = { "Defect", "Feature", "Task", "Incident" };
+
+		/// <summary>
+		/// The item kinds a project's contents are counted and copied by (the detailed copy has no incidents).
 		/// </summary>
 		internal static readonly ItemTypes[] StoredItemTypes = { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task };
-
 		private readonly ItemTypes _itemType;
 
-		private OnTimeItems( ItemTypes itemType )
+		protected OnTimeItems( ItemTypes itemType )
 		{
 			_itemType = itemType;
-		}
-
-		internal string TableName
-		{
-			get { return new[] { "Defects", "Features", "Tasks", "Incidents" }[( int )_itemType]; }
-		}
-
-		internal string IdColumn
-		{
-			get { return new[] { "DefectId", "FeatureId", "TaskId", "IncidentId" }[( int )_itemType]; }
 		}
 
 		public static OnTimeItems GetOnTimeItems( ItemTypes itemType )
 		{
 			return new OnTimeItems( itemType );
+		}
+
+		internal string TableName
+		{
+			get { return Kinds[( int )_itemType] + "s"; }
+		}
+
+		internal string IdColumn
+		{
+			get { return Kinds[( int )_itemType] + "Id"; }
 		}
 
 		/// <summary>
@@ -49,6 +52,16 @@ namespace Telrino.OnTime.DataLayer
 			return items.Count == 0 ? null : items[0];
 		}
 
+		/// <summary>
+		/// Saves the item's name, description, project, release and workflow step.
+		/// </summary>
+		public void UpdateItem( OnTimeItem item )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE " + TableName + " SET Name = @name, Description = @description, ProjectId = @projectId, ReleaseId = @releaseId, WorkflowStepId = @stepId WHERE " + IdColumn + " = @id",
+				new MySqlParameter( "@name", item.Name ), new MySqlParameter( "@description", item.Description ), new MySqlParameter( "@projectId", item.ProjectId ), new MySqlParameter( "@releaseId", item.ReleaseId ),
+				new MySqlParameter( "@stepId", ( object )item.WorkflowStepId ), new MySqlParameter( "@id", item.ItemId ) );
+		}
+
 		internal List<OnTimeItem> GetSubItems( int parentId, SecurityRolePermissions permissions )
 		{
 			return Read( "ParentId = @id", parentId ).FindAll( item => permissions == null || permissions.HasProjectAccess( item.ProjectId ) );
@@ -57,7 +70,7 @@ namespace Telrino.OnTime.DataLayer
 		private List<OnTimeItem> Read( string condition, int id )
 		{
 			List<OnTimeItem> items = new List<OnTimeItem>();
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT i." + IdColumn + " AS ItemId, i.ProjectId, i.Name, i.ParentId, EXISTS(SELECT 1 FROM " + TableName + " s WHERE s.ParentId = i." + IdColumn + ") AS HasSubItems FROM " + TableName + " i WHERE i." + condition + " ORDER BY i." + IdColumn, new MySqlParameter( "@id", id ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT i." + IdColumn + " AS ItemId, i.Name, i.Description, i.ProjectId, i.ReleaseId, i.WorkflowStepId, i.ParentId, EXISTS(SELECT 1 FROM " + TableName + " s WHERE s.ParentId = i." + IdColumn + ") AS HasSubItems FROM " + TableName + " i WHERE i." + condition + " ORDER BY i." + IdColumn, new MySqlParameter( "@id", id ) ) )
 			{
 				foreach( DataRow row in ds.Tables[0].Rows )
 				{
@@ -66,6 +79,9 @@ namespace Telrino.OnTime.DataLayer
 					item.ItemType = _itemType;
 					item.ProjectId = ( int )row["ProjectId"];
 					item.Name = ( string )row["Name"];
+					item.Description = row["Description"] as string ?? string.Empty;
+					item.ReleaseId = ( int )row["ReleaseId"];
+					item.WorkflowStepId = ( int )row["WorkflowStepId"];
 					item.ParentId = ( int )row["ParentId"];
 					item.SubitemType = item.ParentId > 0 ? SubitemTypes.SubItem : Convert.ToBoolean( row["HasSubItems"] ) ? SubitemTypes.Parent : SubitemTypes.None;
 					items.Add( item );
@@ -76,8 +92,8 @@ namespace Telrino.OnTime.DataLayer
 
 		/// <summary>
 		/// Moves the item with its subitems (those the permissions reach; all when null) to the
-		/// project, or adds copies of them there when copy is set. The items here carry no
-		/// workflow step yet, so the project's workflow settings and workflow change nothing.
+		/// project, or adds copies of them there when copy is set. The items keep their workflow
+		/// step: the project's workflow settings and workflow are not applied to them.
 		/// </summary>
 		public void UpdateItemProject( OnTimeItem item, int projectId, ProjectWorkflowSettings settings, Workflow workflow, bool copy, SecurityRolePermissions permissions )
 		{

@@ -3,7 +3,7 @@ using Telrino.OnTime.DataLayer.Items;
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// The workflow (0: none) that items of one kind follow in a project.
+	/// The workflow the items of a kind follow in a project (0: none).
 	/// </summary>
 	public class ProjectWorkflowSettings
 	{

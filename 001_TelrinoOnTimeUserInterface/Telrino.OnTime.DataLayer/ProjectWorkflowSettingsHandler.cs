@@ -22,7 +22,8 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The project's setting for the item kind, or null when it has none.
+		/// The project's setting for the item kind; a project with none stored follows the first
+		/// workflow of the kind.
 		/// </summary>
 		public ProjectWorkflowSettings GetByProjectAndItemType( int projectId, ItemTypes itemType )
 		{
@@ -37,7 +38,7 @@ namespace Telrino.OnTime.DataLayer
 				object workflowId = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT WorkflowId FROM ProjectWorkflowSettings WHERE ProjectId = @projectId AND ItemType = @itemType",
 					new MySqlParameter( "@projectId", projectId ),
 					new MySqlParameter( "@itemType", ( int )itemType ) );
-				settings = workflowId == null ? null : new ProjectWorkflowSettings { ProjectId = projectId, ItemType = itemType, WorkflowId = ( int )workflowId };
+				settings = new ProjectWorkflowSettings { ProjectId = projectId, ItemType = itemType, WorkflowId = workflowId == null ? new Workflows().GetFirstWorkflowId( itemType ) : ( int )workflowId };
 				_cache[key] = settings;
 				return settings;
 			}

@@ -251,7 +251,7 @@ namespace Telrino.OnTime.DataLayer
 			LockManager lockManager = new LockManager();
 			string ids = string.Join( ",", projectIds.ConvertAll( id => id.ToString() ).ToArray() );
 			List<string[]> contents = new List<string[]>();
-			foreach( ItemTypes itemType in OnTimeItems.StoredItemTypes )
+			foreach( ItemTypes itemType in new[] { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task, ItemTypes.Incident } )
 			{
 				OnTimeItems items = OnTimeItems.GetOnTimeItems( itemType );
 				contents.Add( new[] { ( ( int )Conversion.ToLockType( itemType ) ).ToString(), items.TableName, items.IdColumn, items.IdColumn } );

@@ -186,7 +186,11 @@ CREATE TABLE Projects (
 
 CREATE TABLE Reports (
 	ReportId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-	Name VARCHAR(255) NOT NULL
+	Name VARCHAR(255) NOT NULL,
+	ReportType INT NOT NULL DEFAULT 0,
+	ReportClass VARCHAR(255) NOT NULL DEFAULT '',
+	ReportSql LONGTEXT NULL,
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
 );
 
 -- Security roles and what each is granted: features (global ones and project ones), projects (0
@@ -563,10 +567,150 @@ CREATE TABLE EmailAccounts (
 	Password VARCHAR(255) NOT NULL DEFAULT ''
 );
 
+-- Incident escalations: each escalation is the ordered list of levels (SortOrder) an incident is
+-- moved up through; AllowSkipping lets a level be passed over. The three tree tab rights and the
+-- right to manage escalations.
+CREATE TABLE Escalations (
+	EscalationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(255) NOT NULL,
+	AllowSkipping TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE EscalationLevels (
+	EscalationLevelId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	EscalationId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	SortOrder INT NOT NULL
+);
+
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Customers tree', 0, 'TreeViewCustomers'), ('Users tree', 0, 'TreeViewUsers'), ('Releases tree', 0, 'TreeViewReleases'),
+	('Manage incident escalations', 0, 'IncidentEscalation_Manage');
+-- E-mails of items (ItemType as ItemTypes, ItemId): the ones that came in (IsIncomingMessage) and
+-- the ones sent from the client by UserId; IsAutoReply for the automatic answers, PubliclyViewable
+-- for the customer portal, HasAttachments when it has rows in Attachments; Body is HTML when IsHtml.
+-- UserReadEmailMessages: the messages each user has read. Attachments: files of items (SourceType as
+-- AttachmentSourceTypes, SourceId) or of e-mails (EmailMessageId). Items have a workflow step; the
+-- e-mails list's search fields, and the project features of item e-mails and workflow editing.
+CREATE TABLE EmailMessages (
+	EmailMessageId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ItemType INT NOT NULL,
+	ItemId INT NOT NULL,
+	IsIncomingMessage TINYINT(1) NOT NULL DEFAULT 0,
+	IsAutoReply TINYINT(1) NOT NULL DEFAULT 0,
+	PubliclyViewable TINYINT(1) NOT NULL DEFAULT 0,
+	EmailFrom VARCHAR(255) NOT NULL DEFAULT '',
+	EmailTo VARCHAR(1000) NOT NULL DEFAULT '',
+	Subject VARCHAR(1000) NOT NULL DEFAULT '',
+	Body LONGTEXT NULL,
+	IsHtml TINYINT(1) NOT NULL DEFAULT 1,
+	SentDate DATETIME NOT NULL,
+	HasAttachments TINYINT(1) NOT NULL DEFAULT 0,
+	UserId INT NOT NULL DEFAULT 0
+);
+CREATE TABLE UserReadEmailMessages (
+	UserId INT NOT NULL,
+	EmailMessageId INT NOT NULL,
+	PRIMARY KEY (UserId, EmailMessageId)
+);
+CREATE TABLE IF NOT EXISTS Attachments (
+	AttachmentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	SourceType INT NOT NULL DEFAULT 0,
+	SourceId INT NOT NULL DEFAULT 0,
+	EmailMessageId INT NOT NULL DEFAULT 0,
+	FileName VARCHAR(255) NOT NULL,
+	Description VARCHAR(1000) NOT NULL DEFAULT '',
+	FileData LONGBLOB NOT NULL,
+	CreatedById INT NOT NULL DEFAULT 0,
+	CreatedDateTime DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS Incidents (
+	IncidentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ProjectId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	Archived TINYINT(1) NOT NULL DEFAULT 0
+);
+ALTER TABLE Defects ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+ALTER TABLE Incidents ADD COLUMN IF NOT EXISTS WorkflowStepId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
+	(7, 'Subject', 'Subject', 1), (7, 'EmailFrom', 'From', 2), (7, 'EmailTo', 'To', 3), (7, 'Body', 'Message', 4);
+UPDATE SecurityFeatures SET FeatureKey = CASE FeatureName WHEN 'View defects' THEN 'DefectsView' WHEN 'Edit defects' THEN 'DefectsModify'
+	WHEN 'View features' THEN 'FeaturesView' WHEN 'Edit features' THEN 'FeaturesModify' WHEN 'View tasks' THEN 'TasksView' WHEN 'Edit tasks' THEN 'TasksModify'
+	WHEN 'View incidents' THEN 'IncidentsView' WHEN 'Edit incidents' THEN 'IncidentsModify' ELSE FeatureKey END;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Edit defects in workflow', 1, 'DefectsEditInWorkflow'), ('View defect e-mails', 1, 'DefectsEmails'), ('Send defect e-mails', 1, 'DefectsSendEmail'),
+	('Edit features in workflow', 1, 'FeaturesEditInWorkflow'), ('View feature e-mails', 1, 'FeaturesEmails'), ('Send feature e-mails', 1, 'FeaturesSendEmail'),
+	('Edit tasks in workflow', 1, 'TasksEditInWorkflow'), ('View task e-mails', 1, 'TasksEmails'), ('Send task e-mails', 1, 'TasksSendEmail'),
+	('Edit incidents in workflow', 1, 'IncidentsEditInWorkflow'), ('View incident e-mails', 1, 'IncidentsEmails'), ('Send incident e-mails', 1, 'IncidentsSendEmail');
+INSERT IGNORE INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures;
+
+-- The fields the customers tree searches customers (RecordType 5) and their contacts (6) by.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder) VALUES
+	(5, 'CompanyName', 'Company name', 1), (5, 'CompanyURL', 'Web site', 2),
+	(6, 'FirstName', 'First name', 1), (6, 'LastName', 'Last name', 2), (6, 'Email', 'E-mail', 3);
+
+-- Reports: ReportType is the kind of report (Report.ReportTypes: 0 defects, 1 features, 2 tasks,
+-- 3 incidents, 4 items, 5 projects, 6 work logs, 7 other); a report shows the rows of its ReportSql,
+-- or with none the list of its item kind. ReportClass names the built-in reports that code runs.
+-- Only active reports are offered. A report shortcut runs a report under a name of its own with its
+-- filter (ParametersSql, a condition on the report's rows) for one user (UserId) or everyone (0).
+-- The feature "Run all ... reports" of a type lets a role run every report of that type; without it,
+-- a role runs the reports granted to it (SecurityRoleReports).
+CREATE TABLE ReportShortcuts (
+	ReportShortcutId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ReportId INT NOT NULL,
+	Name VARCHAR(255) NOT NULL,
+	UserId INT NOT NULL DEFAULT 0,
+	ParametersSql LONGTEXT NULL
+);
+INSERT INTO Reports (Name, ReportType, ReportClass) VALUES
+	('Defect details', 0, 'DefectDetailsReport'), ('Feature details', 1, 'FeatureDetailsReport'),
+	('Task details', 2, 'TaskDetailsReport'), ('Project list', 5, '');
+INSERT INTO ReportShortcuts (ReportId, Name) SELECT ReportId, Name FROM Reports;
+INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
+	('Run all defect reports', 0, 'Reports_Defect'), ('Run all feature reports', 0, 'Reports_Feature'),
+	('Run all task reports', 0, 'Reports_Task'), ('Run all incident reports', 0, 'Reports_Incident'),
+	('Run all item reports', 0, 'Reports_Items'), ('Run all project reports', 0, 'Reports_Project'),
+	('Run all work log reports', 0, 'Reports_WorkLog'), ('Run all other reports', 0, 'Reports_Other');
+INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey LIKE 'Reports\_%';
+
+-- Releases: the tree of releases (ParentReleaseId 0: at the top), each of a release type and one of
+-- its status types; dates not after 1900-01-01 stand for none. ReleaseProjects: the projects a
+-- release is for. Items (ReleaseId, 0: none) belong to a release; the release field of each item
+-- kind; adding, editing and deleting releases is the feature "Manage releases".
+CREATE TABLE Releases (
+	ReleaseId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	ParentReleaseId INT NOT NULL DEFAULT 0,
+	ReleaseTypeId INT NOT NULL,
+	ReleaseStatusTypeId INT NOT NULL DEFAULT 0,
+	Name VARCHAR(255) NOT NULL,
+	Description LONGTEXT NULL,
+	StartDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	DueDate DATETIME NOT NULL DEFAULT '1900-01-01',
+	IsActive TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ReleaseProjects (
+	ReleaseId INT NOT NULL,
+	ProjectId INT NOT NULL,
+	PRIMARY KEY (ReleaseId, ProjectId)
+);
+
+ALTER TABLE Defects ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+ALTER TABLE Incidents ADD COLUMN IF NOT EXISTS ReleaseId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
+	SELECT r.RecordType, 'ReleaseId', 'Release', 6 FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
+UPDATE SecurityFeatures SET FeatureKey = 'ManageReleases' WHERE FeatureName = 'Manage releases' AND FeatureKey IS NULL;
+
 -- Projects tree: the favourites of each user (SourceType 0: a project; IncludeChildren: shown
 -- with its subprojects), the field template (0: none) each project uses per item kind and product
--- (ValidProducts) and its workflow (0: none) per item kind; files attached to projects and items
--- (SourceType as AttachmentSourceTypes); subitems name their parent item (ParentId, 0: none).
+-- (ValidProducts) and its workflow (0: none) per item kind; files attached to projects are in
+-- Attachments (SourceType AttachmentSourceTypes.Project); subitems name their parent item (ParentId, 0: none).
 CREATE TABLE Favorites (
 	FavoriteId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	UserId INT NOT NULL,
@@ -591,20 +735,10 @@ CREATE TABLE ProjectWorkflowSettings (
 	PRIMARY KEY (ProjectId, ItemType)
 );
 
-CREATE TABLE Attachments (
-	AttachmentId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-	SourceType INT NOT NULL,
-	SourceId INT NOT NULL,
-	FileName VARCHAR(255) NOT NULL,
-	Description VARCHAR(1000) NOT NULL DEFAULT '',
-	FileData LONGBLOB NOT NULL,
-	CreatedById INT NOT NULL,
-	CreatedDateTime DATETIME NOT NULL
-);
-
 ALTER TABLE Defects ADD ParentId INT NOT NULL DEFAULT 0;
 ALTER TABLE Features ADD ParentId INT NOT NULL DEFAULT 0;
 ALTER TABLE Tasks ADD ParentId INT NOT NULL DEFAULT 0;
+ALTER TABLE Incidents ADD ParentId INT NOT NULL DEFAULT 0;
 
 INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, FieldType)
 	SELECT r.RecordType, 'ProjectId', 'Project', 6, 0
@@ -618,14 +752,10 @@ UPDATE SecurityFeatures SET FeatureKey = CASE FeatureName
 	WHEN 'Edit projects' THEN 'EditProjects'
 	WHEN 'Delete projects' THEN 'DeleteProjects'
 	WHEN 'Add defects' THEN 'Defect_Add'
-	WHEN 'Edit defects' THEN 'Defect_Edit'
 	WHEN 'Add features' THEN 'Feature_Add'
-	WHEN 'Edit features' THEN 'Feature_Edit'
 	WHEN 'Add tasks' THEN 'Task_Add'
-	WHEN 'Edit tasks' THEN 'Task_Edit'
-	WHEN 'Add incidents' THEN 'Incident_Add'
-	WHEN 'Edit incidents' THEN 'Incident_Edit' END
-	WHERE IsProjectFeature = 1 AND FeatureKey IS NULL AND FeatureName IN ('Add projects', 'Edit projects', 'Delete projects', 'Add defects', 'Edit defects', 'Add features', 'Edit features', 'Add tasks', 'Edit tasks', 'Add incidents', 'Edit incidents');
+	WHEN 'Add incidents' THEN 'Incident_Add' END
+	WHERE IsProjectFeature = 1 AND FeatureKey IS NULL AND FeatureName IN ('Add projects', 'Edit projects', 'Delete projects', 'Add defects', 'Add features', 'Add tasks', 'Add incidents');
 INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Add attachments', 1, 'AddAttachments'), ('Manage source control repositories', 1, 'ManageScmRepositories'),
 	('View feature change sets', 1, 'ViewFeatureChangeSets'), ('View task change sets', 1, 'ViewTaskChangeSets');

@@ -19,6 +19,17 @@ namespace Telrino.OnTime.DataLayer
 		public const string EditEmailTempaltes = "EditEmailTempaltes";
 		public const string EditOrgSettings = "EditOrgSettings";
 		public const string Import = "Import";
+		public const string TreeViewCustomers = "TreeViewCustomers";
+		public const string TreeViewUsers = "TreeViewUsers";
+		public const string TreeViewReleases = "TreeViewReleases";
+		public const string IncidentEscalation_Manage = "IncidentEscalation_Manage";
+		public const string General_Modify_Customers = EditCustomers;
+
+		// The releases tree: adding, editing and deleting releases ("Manage releases"), and its button to the release types.
+		public const string ReleasesAdd = "ManageReleases";
+		public const string ReleasesEdit = ReleasesAdd;
+		public const string ReleasesDelete = ReleasesAdd;
+		public const string AdministrationGeneralManageReleaseTypes = EditVersions;
 		public const string AccessToManageCustomFields = EditCustomFields;
 		public const string AccessToManageFieldLayout = EditFieldTemplates;
 	}

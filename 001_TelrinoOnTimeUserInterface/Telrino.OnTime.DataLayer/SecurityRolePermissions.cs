@@ -14,13 +14,20 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class SecurityRolePermissions
 	{
-		private readonly bool _isAdmin;
-		private readonly SecurityRole _role;
+		private readonly int _securityRoleId;
+		private bool _isAdmin;
+		private SecurityRole _role;
 		private readonly HashSet<int> _fieldIds = new HashSet<int>();
 		private readonly HashSet<int> _projectIds = new HashSet<int>();
 		private readonly HashSet<string> _featureKeys = new HashSet<string>();
 
 		public SecurityRolePermissions( int securityRoleId )
+		{
+			_securityRoleId = securityRoleId;
+			Load( securityRoleId );
+		}
+
+		private void Load( int securityRoleId )
 		{
 			SecurityRole role = new SecurityRoles().GetBySecurityRoleId( securityRoleId );
 			_role = role;
@@ -115,28 +122,116 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Reads the projects, features and fields of the role again.
+		/// Whether the role may open the management console: it may use one of its screens.
 		/// </summary>
-		public void ResetCache()
+		public bool HasManagementAccess()
 		{
-			SecurityRolePermissions fresh = new SecurityRolePermissions( _role != null ? _role.SecurityRoleId : 0 );
-			_projectIds.Clear();
-			_projectIds.UnionWith( fresh._projectIds );
-			_featureKeys.Clear();
-			_featureKeys.UnionWith( fresh._featureKeys );
-			_fieldIds.Clear();
-			_fieldIds.UnionWith( fresh._fieldIds );
+			foreach( string key in new[] { SecuredFeatures.ManageUsers, SecuredFeatures.EditCustomers, SecuredFeatures.EditVersions, SecuredFeatures.EditLookupValues, SecuredFeatures.EditPicklists, SecuredFeatures.EditCustomFields, SecuredFeatures.EditFieldTemplates, SecuredFeatures.EditWorkflow, SecuredFeatures.EditEmailTempaltes, SecuredFeatures.EditOrgSettings, SecuredFeatures.Import } )
+			{
+				if( HasFeatureAccess( key ) )
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
-		/// Whether the role may edit the field: it is granted it, or does not restrict the fields
-		/// of the field's item kind.
+		/// Whether the role may see a main tab: roles hold no right per main tab, so every role
+		/// sees every tab the system options show.
+		/// </summary>
+		public bool HasMainTabAccess( MainTabs tab )
+		{
+			return tab != MainTabs.Dashboard && tab != MainTabs.PlanningBoard;
+		}
+
+		/// <summary>
+		/// Whether the role may see a tree tab: the projects tree is everyone's, the customers,
+		/// users and releases trees need their feature; the main window has no other tree tab.
+		/// </summary>
+		public bool HasTreeViewTabAccess( UserSettings.TreeViewTabs tab )
+		{
+			switch( tab )
+			{
+				case UserSettings.TreeViewTabs.Projects:
+					return true;
+				case UserSettings.TreeViewTabs.Customers:
+					return HasFeatureAccess( SecuredFeatures.TreeViewCustomers );
+				case UserSettings.TreeViewTabs.Users:
+					return HasFeatureAccess( SecuredFeatures.TreeViewUsers );
+				case UserSettings.TreeViewTabs.Releases:
+					return HasFeatureAccess( SecuredFeatures.TreeViewReleases );
+				default:
+					return false;
+			}
+		}
+
+		private HashSet<int> _reportIds;
+		private HashSet<string> _reportClasses;
+
+		/// <summary>
+		/// Whether the role may run the report: an administrator role runs every report, another
+		/// role those granted to it.
+		/// </summary>
+		public bool HasReportAccess( int reportId )
+		{
+			return _isAdmin || LoadReports().Contains( reportId );
+		}
+
+		/// <summary>
+		/// Whether the role may run the built-in report of the class (Reports.ReportClass).
+		/// </summary>
+		public bool HasReportAccess( string reportClass )
+		{
+			LoadReports();
+			return _isAdmin || _reportClasses.Contains( reportClass );
+		}
+
+		private HashSet<int> LoadReports()
+		{
+			if( _reportIds == null )
+			{
+				_reportIds = new HashSet<int>();
+				_reportClasses = new HashSet<string>();
+				using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+					"SELECT r.ReportId, r.ReportClass FROM Reports r JOIN SecurityRoleReports rr ON rr.ReportId = r.ReportId WHERE rr.SecurityRoleId = @roleId",
+					new MySqlParameter( "@roleId", _role == null ? -1 : _role.SecurityRoleId ) ) )
+				{
+					foreach( DataRow row in ds.Tables[0].Rows )
+					{
+						_reportIds.Add( ( int )row["ReportId"] );
+						_reportClasses.Add( ( string )row["ReportClass"] );
+					}
+				}
+			}
+			return _reportIds;
+		}
+
+		/// <summary>
+		/// Reads the role's permissions again.
+		/// </summary>
+		public void ResetCache()
+		{
+			_fieldIds.Clear();
+			_projectIds.Clear();
+			_featureKeys.Clear();
+			_reportIds = null;
+			Load( _securityRoleId );
+		}
+
+		/// <summary>
+		/// Whether the role may edit the field: it is among the role's fields, or the role does not
+		/// restrict the fields of the field's item kind.
 		/// </summary>
 		public bool HasFieldAccess( int fieldId )
 		{
+			if( _isAdmin || _role == null || _fieldIds.Contains( fieldId ) )
+			{
+				return true;
+			}
 			object recordType = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "SELECT RecordType FROM Fields WHERE FieldId = @id", new MySqlParameter( "@id", fieldId ) );
-			bool restricted = _role != null && recordType != null && ( ( int )recordType == ( int )ItemTypes.Defect && _role.UseDefectFields || ( int )recordType == ( int )ItemTypes.Feature && _role.UseFeatureFields || ( int )recordType == ( int )ItemTypes.Task && _role.UseTaskFields );
-			return _isAdmin || !restricted || _fieldIds.Contains( fieldId );
+			ItemTypes itemType = recordType == null ? ItemTypes.Incident : ( ItemTypes )( int )recordType;
+			return !( itemType == ItemTypes.Defect && _role.UseDefectFields || itemType == ItemTypes.Feature && _role.UseFeatureFields || itemType == ItemTypes.Task && _role.UseTaskFields );
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Telrino.OnTime.DataLayer
 
 		public static SecuredProjectFeatures EditPermission( ItemTypes itemType )
 		{
-			return new[] { SecuredProjectFeatures.Defect_Edit, SecuredProjectFeatures.Feature_Edit, SecuredProjectFeatures.Task_Edit, SecuredProjectFeatures.Incident_Edit }[( int )itemType];
+			return new[] { SecuredProjectFeatures.DefectsModify, SecuredProjectFeatures.FeaturesModify, SecuredProjectFeatures.TasksModify, SecuredProjectFeatures.IncidentsModify }[( int )itemType];
 		}
 
 		/// <summary>

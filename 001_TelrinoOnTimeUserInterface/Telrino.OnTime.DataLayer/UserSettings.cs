@@ -88,6 +88,41 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The main tabs the user shows, in their order on the tab strip, with the icons and the
+		/// titles of the tabs shown; whether the mini dashboard is shown under the trees.
+		/// </summary>
+		public List<MainTabs> VisibleMainTabs { get; set; } = new List<MainTabs>();
+		public bool ShowMainTabsIcon { get; set; } = true;
+		public bool ShowMainTabsText { get; set; } = true;
+		public bool MiniDashboardVisible { get; set; }
+		public bool ShowWelcomeScreen { get; set; } = true;
+		public UserDashboardSettings UserDashboardSettings { get; set; } = new UserDashboardSettings();
+		public PlanningBoardSettings PlanningBoardSettings { get; set; } = new PlanningBoardSettings();
+
+		/// <summary>
+		/// The columns an export of each item kind writes, as its export settings' GetSettings gives them.
+		/// </summary>
+		public string DefectsExportSettings { get; set; }
+		public string FeaturesExportSettings { get; set; }
+		public string TasksExportSettings { get; set; }
+		public string IncidentsExportSettings { get; set; }
+		/// The e-mails list: its filters, the field it groups by ("" for none), the search (the
+		/// text, and the field searched) and the details tab shown.
+		/// </summary>
+		public EmailsFilter EmailsFilterSettings { get; set; } = new EmailsFilter();
+		public string EmailsGroupByField { get; set; } = string.Empty;
+		public string EmailsSearchString { get; set; } = string.Empty;
+		public string EmailsSearchField { get; set; } = string.Empty;
+		public int EmailsDetailsTabIndex { get; set; }
+
+		/// <summary>
+		/// The order of the releases tree (Name, StartDate or DueDate, " DESC" after it for
+		/// descending) and the dates its nodes show after the names.
+		/// </summary>
+		public string ReleasesSortString { get; set; } = "Name";
+		public DatesShownOnTreeFlags DateOnReleaseTree { get; set; }
+
+		/// <summary>
 		/// The dates the projects tree shows after each project's name.
 		/// </summary>
 		public DatesShownOnTreeFlags DateOnProjectTree { get; set; }
@@ -141,6 +176,35 @@ namespace Telrino.OnTime.DataLayer
 			public int SelectedCustomerId { get; set; }
 
 			/// <summary>
+			/// The tree tabs the user shows, in their order on the tab strip.
+			/// </summary>
+			public List<TreeViewTabs> VisibleTreeViewTabs { get; set; } = new List<TreeViewTabs>();
+			/// The customers tree: the contact selected (0: none), the search (value, field by
+			/// column name or "[ALL]", and its record type), whether matching customers show all
+			/// their contacts, and the page shown with its size.
+			/// </summary>
+			public int SelectedCustomerContactId { get; set; }
+			public string CustomersTreeSearchValue { get; set; } = string.Empty;
+			public string CustomersTreeSearchFieldString { get; set; } = "[ALL]";
+			public FieldRecordTypes CustomersTreeSearchFieldType { get; set; } = FieldRecordTypes.None;
+			public bool CustomersTreeShowAllContactsForMatchingCustomers { get; set; }
+			public int CustomersTreePageNumber { get; set; } = 1;
+			public int CustomersTreePageSize { get; set; } = 25;
+
+			/// <summary>
+			/// The release selected in the releases tree (0: all releases), and the releases collapsed there.
+			/// </summary>
+			public int SelectedReleaseId { get; set; }
+			public List<int> ReleasesTreeCollapsedReleases { get; set; } = new List<int>();
+
+			/// <summary>
+			/// The users tree: the user selected (0: none) and the text its users' names or
+			/// e-mail addresses must hold (empty: all users).
+			/// </summary>
+			public int SelectedUserId { get; set; }
+			public string UsersTreeFilter { get; set; } = string.Empty;
+
+			/// <summary>
 			/// The projects whose nodes the user collapsed in the projects tree.
 			/// </summary>
 			public List<int> ProjectsTreeCollapsedProjects { get; set; } = new List<int>();
@@ -152,14 +216,19 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The tabs of the tree beside the lists.
+		/// The tabs of the tree beside the lists; the main window's tree tabs are the first four,
+		/// in this order (it indexes its trees by them).
 		/// </summary>
 		public enum TreeViewTabs
 		{
 			Projects = 0,
-			Release = 1,
-			Customers = 2,
-			ItemLists = 3
+			Customers = 1,
+			Users = 2,
+			Releases = 3,
+			ItemLists = 4,
+			CustomViews = 5,
+			PublicFolders = 6,
+			PrivateFolders = 7
 		}
 	}
 
@@ -257,5 +326,27 @@ namespace Telrino.OnTime.DataLayer
 	{
 		public int ItemType { get; set; }
 		public string Name { get; set; }
+	}
+
+	/// <summary>
+	/// Whether the user's dashboard opens when the program starts.
+	/// </summary>
+	[Serializable]
+	public class UserDashboardSettings
+	{
+		public bool ShowOnStartup { get; set; }
+	}
+
+	/// <summary>
+	/// The planning board window's size and place (0 size: the default size).
+	/// </summary>
+	[Serializable]
+	public class PlanningBoardSettings
+	{
+		public int SizeWidth { get; set; }
+		public int SizeHeight { get; set; }
+		public bool IsMaximized { get; set; }
+		public int LocationX { get; set; }
+		public int LocationY { get; set; }
 	}
 }

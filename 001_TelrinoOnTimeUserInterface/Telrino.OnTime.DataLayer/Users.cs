@@ -119,10 +119,41 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
+		/// The user who signs in with the sign-in name (e-mail address or first and last name) and
+		/// password, or null; with hashed the password is its stored hash, as remember-me keeps it.
+		/// A user who signs in with the Windows account gives no password: it must be the account
+		/// running the program (the part of the e-mail address before the @), and its name signs
+		/// in too.
+		/// </summary>
+		public User SignIn( string login, string password, bool hashed )
+		{
+			if( string.IsNullOrEmpty( login ) || login.Trim().Length == 0 )
+			{
+				return null;
+			}
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT UserId, Email, UseWindowsAuth, Password FROM Users WHERE Email = @login OR TRIM(CONCAT(FirstName, ' ', LastName)) = @login OR (UseWindowsAuth = 1 AND SUBSTRING_INDEX(Email, '@', 1) = @login) ORDER BY UserId",
+				new MySqlParameter( "@login", login.Trim() ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					int userId = ( int )row["UserId"];
+					bool signedIn = ( bool )row["UseWindowsAuth"]
+						? string.Equals( ( ( string )row["Email"] ).Split( '@' )[0], Environment.UserName, StringComparison.OrdinalIgnoreCase )
+						: ( string )row["Password"] == ( hashed ? password ?? string.Empty : HashPassword( userId, password ) );
+					if( signedIn )
+					{
+						return GetByUserId( userId, true );
+					}
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// The stored form of a password: empty for none, else the SHA-256 (hex) of the user id and
 		/// the password.
 		/// </summary>
-		private static string HashPassword( int userId, string password )
+		internal static string HashPassword( int userId, string password )
 		{
 			if( string.IsNullOrEmpty( password ) )
 			{
@@ -133,5 +164,47 @@ namespace Telrino.OnTime.DataLayer
 				return BitConverter.ToString( sha.ComputeHash( Encoding.UTF8.GetBytes( userId + ":" + password ) ) ).Replace( "-", "" );
 			}
 		}
+
+		internal static System.Collections.Hashtable GetReadMessages( int userId )
+		{
+			System.Collections.Hashtable readMessages = new System.Collections.Hashtable();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT EmailMessageId FROM UserReadEmailMessages WHERE UserId = @id", new MySqlParameter( "@id", userId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					readMessages[( int )row["EmailMessageId"]] = 0;
+				}
+			}
+			return readMessages;
+		}
+
+		/// <summary>
+		/// Stores the e-mails the user has read.
+		/// </summary>
+		public void UpdateReadMessages( User user )
+		{
+			foreach( int emailMessageId in user.ReadMessages.Keys )
+			{
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT IGNORE INTO UserReadEmailMessages (UserId, EmailMessageId) VALUES (@userId, @id)",
+					new MySqlParameter( "@userId", ( object )user.UserId ), new MySqlParameter( "@id", ( object )emailMessageId ) );
+			}
+		}
+
+		#region Users tree
+
+		/// <summary>
+		/// The users (UserId, FirstName, LastName, Email, SecurityRoleId) with their role's name
+		/// (RoleName), by role and name; only those whose name or e-mail holds the filter when one
+		/// is given.
+		/// </summary>
+		public DataSet GetUsersTree( string filter )
+		{
+			return SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
+				"SELECT u.UserId, u.FirstName, u.LastName, u.Email, u.SecurityRoleId, COALESCE(r.RoleName, '') AS RoleName FROM Users u LEFT JOIN SecurityRoles r ON r.SecurityRoleId = u.SecurityRoleId" +
+				" WHERE @filter = '' OR CONCAT(u.FirstName, ' ', u.LastName, ' ', u.Email) LIKE CONCAT('%', @filter, '%') ORDER BY RoleName, u.SecurityRoleId, u.LastName, u.FirstName, u.UserId",
+				new MySqlParameter( "@filter", filter ?? string.Empty ) );
+		}
+
+		#endregion
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
 
 namespace Telrino.OnTime.Settings
@@ -18,6 +19,11 @@ namespace Telrino.OnTime.Settings
 		/// </summary>
 		public string AuditTrailsGridSettings { get; set; }
 		public int AutoRefresh { get; set; }
+
+		/// <summary>
+		/// The e-mails list's columns as EmailsGridSettings.GetSettings writes them.
+		/// </summary>
+		public string EmailsGridSettings { get; set; }
 	}
 
 	/// <summary>
@@ -35,6 +41,31 @@ namespace Telrino.OnTime.Settings
 		public int EmailsListViewHeight { get; set; } = 500;
 
 		/// <summary>
+		/// The main window's size and place, the tree panel's width, the mini dashboard's height,
+		/// and its toolbar: where it is docked, whether it is shown, and the buttons the user hid.
+		/// </summary>
+		public int SizeWidth { get; set; } = 1024;
+		public int SizeHeight { get; set; } = 768;
+		public int LocationX { get; set; }
+		public int LocationY { get; set; }
+		public bool IsMaximized { get; set; }
+		public int TreeViewWidth { get; set; } = 250;
+		public int MiniDashboardHeight { get; set; } = 200;
+		public DockStyle MainToolbarDocking { get; set; } = DockStyle.Top;
+		public bool IsMainToolbarVisible { get; set; } = true;
+		public string[] ToolbarHiddenButtons { get; set; }
+		/// The names of the e-mails toolbar's hidden buttons, and the e-mails list's sort (a field
+		/// name, " DESC" after it for descending).
+		/// </summary>
+		public string[] EmailsToolbarHiddenButtons { get; set; }
+		public string[] EmailsSortStrings { get; set; } = { "SentDate DESC" };
+
+		/// <summary>
+		/// Whether the customers tree shows its nodes a page at a time.
+		/// </summary>
+		public bool CustomersTreePagingEnabled { get; set; } = true;
+
+		/// <summary>
 		/// The split height kept for a main tab; tabs without one of their own share the defects'.
 		/// </summary>
 		public int GetSplitWindowHeight( MainTabs mainTab )
@@ -46,6 +77,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: return IncidentsListViewHeight;
 				case MainTabs.AuditTrails: return AuditTrailsListViewHeight;
 				case MainTabs.Emails: return EmailsListViewHeight;
+				case MainTabs.Projects: return ProjectWikiHeight;
 				default: return DefectsListViewHeight;
 			}
 		}
@@ -59,6 +91,7 @@ namespace Telrino.OnTime.Settings
 				case MainTabs.Incidents: IncidentsListViewHeight = height; break;
 				case MainTabs.AuditTrails: AuditTrailsListViewHeight = height; break;
 				case MainTabs.Emails: EmailsListViewHeight = height; break;
+				case MainTabs.Projects: ProjectWikiHeight = height; break;
 				default: DefectsListViewHeight = height; break;
 			}
 		}

@@ -563,11 +563,11 @@ namespace Telrino.OnTime.UserInterface
 				{	
 					// Datasets are rebuilt only when the visible tree's inactive or sub-item
 					// filter changed; a change to the hidden tree only refreshes that tree below.
-					bool refreshControls = (((_currentUser.Settings.UserView.SelectedTreeViewTab == UserSettings.TreeViewTabs.ProjectTreeView) &&
+					bool refreshControls = (((_currentUser.Settings.UserView.SelectedTreeViewTab == UserSettings.TreeViewTabs.Projects) &&
 						((oldInactiveProjectsVisible != _currentUser.Settings.InactiveProjectsVisible) ||
 						(oldSubprojectItemsVisible != _currentUser.Settings.SubprojectItemsVisible)))
 						||
-						((_currentUser.Settings.UserView.SelectedTreeViewTab == UserSettings.TreeViewTabs.ReleasesTreeView) &&
+						((_currentUser.Settings.UserView.SelectedTreeViewTab == UserSettings.TreeViewTabs.Releases) &&
 						((oldInactiveReleasesVisible != _currentUser.Settings.InactiveReleasesVisible) ||
 						(oldSubreleaseItemsVisible != _currentUser.Settings.SubreleaseItemsVisible))));
 				
