@@ -2,7 +2,7 @@ namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
 	/// What an attachment belongs to (column SourceType of table Attachments); the item kinds carry
-	/// the numbers of ItemTypes. Item stands for the item a control shows, until it is known.
+	/// the numbers of ItemTypes, projects 5. Item stands for the item a control shows, until it is known.
 	/// </summary>
 	public enum AttachmentSourceTypes
 	{
@@ -11,6 +11,7 @@ namespace Telrino.OnTime.DataLayer
 		Tasks = 2,
 		Incidents = 3,
 		Item = 4,
-		Task_Description = Tasks
+		Task_Description = Tasks,
+		Project = 5
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using MySqlConnector;
 using Telrino.Common.Data;
 
@@ -21,7 +22,7 @@ namespace Telrino.OnTime.DataLayer
 	}
 
 	/// <summary>
-	/// The files attached to items and e-mails (table Attachments).
+	/// The files attached to items, e-mails and projects (table Attachments).
 	/// </summary>
 	public class Attachments
 	{
@@ -77,6 +78,16 @@ namespace Telrino.OnTime.DataLayer
 		public void Delete( int attachmentId )
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM Attachments WHERE AttachmentId = @id", new MySqlParameter( "@id", attachmentId ) );
+		}
+
+		/// <summary>
+		/// Stores the file with its name (without the folder) and description; the new id.
+		/// </summary>
+		public int AddAttachment( AttachmentSourceTypes sourceType, int sourceId, string path, string description, int userId )
+		{
+			Attachment attachment = new Attachment { SourceType = sourceType, ItemId = sourceId, FileName = Path.GetFileName( path ), Description = description ?? string.Empty, FileData = File.ReadAllBytes( path ), UserId = userId };
+			AddAttachment( attachment );
+			return attachment.AttachmentId;
 		}
 	}
 }

@@ -20,6 +20,23 @@ namespace Telrino.OnTime.DataLayer
 		public int ItemId { get; set; }
 		public DateTime LastUpdated { get; set; }
 		public int SubitemCount { get; internal set; }
+		public SubitemTypes SubitemType { get { return ParentId > 0 ? SubitemTypes.SubItem : SubitemCount > 0 ? SubitemTypes.Parent : SubitemTypes.None; } }
+
+		/// <summary>
+		/// The number users know the item by.
+		/// </summary>
+		public virtual string ItemNumber
+		{
+			get { return ItemId.ToString(); }
+		}
+
+		/// <summary>
+		/// The subitems of the item that the permissions reach (all of them when null).
+		/// </summary>
+		public List<OnTimeItem> GetSubItems( SecurityRolePermissions permissions )
+		{
+			return OnTimeItems.GetOnTimeItems( ItemType ).GetSubItems( ItemId, permissions );
+		}
 
 		public int ProjectId { get { return GetInt( "ProjectId" ); } set { Values["ProjectId"] = value; } }
 		public string Name { get { return GetString( "Name" ); } set { Values["Name"] = value; } }
@@ -204,6 +221,7 @@ namespace Telrino.OnTime.DataLayer
 		internal override string ReportedByColumn { get { return "ReportedById"; } }
 		public int IncidentId { get { return ItemId; } }
 		public string IncidentNumber { get { string number = GetValueByTableFieldName( "IncidentNumber" ).ToString(); return number.Length > 0 ? number : ItemId.ToString(); } }
+		public override string ItemNumber { get { return IncidentNumber; } }
 		public int EscalationLevelId { get { return GetInt( "EscalationLevelId" ); } set { Values["EscalationLevelId"] = value; } }
 		public int SeverityTypeId { get { return GetInt( "SeverityTypeId" ); } set { Values["SeverityTypeId"] = value; } }
 		public DateTime StartDate { get { return GetDate( "StartDate" ); } set { Values["StartDate"] = value; } }

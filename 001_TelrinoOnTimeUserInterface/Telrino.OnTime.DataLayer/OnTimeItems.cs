@@ -19,9 +19,14 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		internal static readonly string[] Kinds = { "Defect", "Feature", "Task", "Incident" };
 
+		/// <summary>
+		/// The item kinds a project's contents are counted and copied by (the detailed copy has no incidents).
+		/// </summary>
+		internal static readonly ItemTypes[] StoredItemTypes = { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task };
+
 		public abstract ItemTypes ItemType { get; }
-		protected abstract string TableName { get; }
-		protected abstract string IdColumn { get; }
+		internal abstract string TableName { get; }
+		internal abstract string IdColumn { get; }
 		internal abstract OnTimeItem CreateItem();
 
 		/// <summary>
@@ -53,13 +58,14 @@ namespace Telrino.OnTime.DataLayer
 		public OnTimeItem GetByItemId( int itemId )
 		{
 			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
-				string.Format( "SELECT * FROM {0} WHERE {1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) ) )
+				string.Format( "SELECT t.*, (SELECT COUNT(*) FROM {0} s WHERE s.ParentId = t.{1}) AS SubitemCount FROM {0} t WHERE t.{1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 ) return null;
 				DataRow row = ds.Tables[0].Rows[0];
 				OnTimeItem item = CreateItem();
 				item.ItemId = itemId;
 				item.LastUpdated = ( DateTime )row["LastUpdatedDateTime"];
+				item.SubitemCount = Convert.ToInt32( row["SubitemCount"] );
 				foreach( string column in Columns )
 				{
 					if( row.Table.Columns.Contains( column ) ) item.Values[column] = row[column];
@@ -125,14 +131,67 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Moves the item to another project, into the project's workflow (its first step) when it
-		/// has one.
+		/// The subitems of the item that the permissions reach (all of them when null).
 		/// </summary>
-		public void UpdateItemProject( OnTimeItem item, int projectId, ProjectWorkflowSettings projectWorkflowSettings, Workflow workflow, bool sendNotifications, object auditSource )
+		internal List<OnTimeItem> GetSubItems( int parentId, SecurityRolePermissions permissions )
 		{
-			item.ProjectId = projectId;
-			if( workflow != null && workflow.WorkflowSteps.Count > 0 ) item.WorkflowStepId = workflow.WorkflowSteps[0].WorkflowStepId;
-			UpdateItem( item, AuditSources.Manual, sendNotifications );
+			List<OnTimeItem> items = new List<OnTimeItem>();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, string.Format( "SELECT {0} FROM {1} WHERE ParentId = @id ORDER BY {0}", IdColumn, TableName ), new MySqlParameter( "@id", parentId ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					OnTimeItem item = GetByItemId( ( int )row[0] );
+					if( permissions == null || permissions.HasProjectAccess( item.ProjectId ) ) items.Add( item );
+				}
+			}
+			return items;
+		}
+
+		/// <summary>
+		/// Moves the item with its subitems (those the permissions reach; all when null) to another
+		/// project, into the project's workflow (its first step) when it has one; or adds copies of
+		/// them there when copy is set, which keep their workflow step.
+		/// </summary>
+		public void UpdateItemProject( OnTimeItem item, int projectId, ProjectWorkflowSettings projectWorkflowSettings, Workflow workflow, bool copy, SecurityRolePermissions permissions )
+		{
+			List<OnTimeItem> subItems = item.SubitemType == SubitemTypes.Parent ? GetSubItems( item.ItemId, permissions ) : new List<OnTimeItem>();
+			if( !copy )
+			{
+				subItems.Add( item );
+				foreach( OnTimeItem moved in subItems )
+				{
+					moved.ProjectId = projectId;
+					if( workflow != null && workflow.WorkflowSteps.Count > 0 ) moved.WorkflowStepId = workflow.WorkflowSteps[0].WorkflowStepId;
+					UpdateItem( moved, AuditSources.Manual, false );
+				}
+				return;
+			}
+			int copyId = Copy( item.ItemId, projectId, item.ParentId );
+			foreach( OnTimeItem subItem in subItems )
+			{
+				Copy( subItem.ItemId, projectId, copyId );
+			}
+		}
+
+		private int Copy( int itemId, int projectId, int parentId )
+		{
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT * FROM " + TableName + " WHERE " + IdColumn + " = @id", new MySqlParameter( "@id", itemId ) ) )
+			{
+				List<string> columns = new List<string>();
+				List<MySqlParameter> parameters = new List<MySqlParameter>();
+				foreach( DataColumn column in ds.Tables[0].Columns )
+				{
+					if( column.ColumnName == IdColumn || column.ColumnName == "LastUpdatedDateTime" )
+					{
+						continue;
+					}
+					object value = ds.Tables[0].Rows[0][column];
+					value = column.ColumnName == "ProjectId" ? projectId : column.ColumnName == "ParentId" ? ( object )parentId : value;
+					columns.Add( column.ColumnName );
+					parameters.Add( new MySqlParameter( "@p" + parameters.Count, value ) );
+				}
+				return Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO " + TableName + " (" + string.Join( ", ", columns.ToArray() ) + ") VALUES (" + string.Join( ", ", parameters.ConvertAll( p => p.ParameterName ).ToArray() ) + "); SELECT LAST_INSERT_ID();", parameters.ToArray() ) );
+			}
 		}
 
 		public void Delete( int itemId )
@@ -216,8 +275,8 @@ namespace Telrino.OnTime.DataLayer
 	public class Features : OnTimeItems
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Feature; } }
-		protected override string TableName { get { return "Features"; } }
-		protected override string IdColumn { get { return "FeatureId"; } }
+		internal override string TableName { get { return "Features"; } }
+		internal override string IdColumn { get { return "FeatureId"; } }
 		internal override OnTimeItem CreateItem() { return new Feature(); }
 		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "Notes", "StatusTypeId", "PriorityTypeId", "AssignedToId", "RequestedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "EstimatedDuration", "DurationUnitTypeId", "RemainingDuration", "RemainingUnitTypeId", "Archived" }; } }
 	}
@@ -225,8 +284,8 @@ namespace Telrino.OnTime.DataLayer
 	public class Defects : OnTimeItems
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Defect; } }
-		protected override string TableName { get { return "Defects"; } }
-		protected override string IdColumn { get { return "DefectId"; } }
+		internal override string TableName { get { return "Defects"; } }
+		internal override string IdColumn { get { return "DefectId"; } }
 		internal override OnTimeItem CreateItem() { return new Defect(); }
 		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable" }; } }
 
@@ -242,8 +301,8 @@ namespace Telrino.OnTime.DataLayer
 	public class Tasks : OnTimeItems
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Task; } }
-		protected override string TableName { get { return "Tasks"; } }
-		protected override string IdColumn { get { return "TaskId"; } }
+		internal override string TableName { get { return "Tasks"; } }
+		internal override string IdColumn { get { return "TaskId"; } }
 		internal override OnTimeItem CreateItem() { return new Task(); }
 		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived", "Notes", "ReportedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "RemainingDuration", "RemainingUnitTypeId", "IsCompleted", "CompletionDate" }; } }
 	}
@@ -251,8 +310,8 @@ namespace Telrino.OnTime.DataLayer
 	public class Incidents : OnTimeItems
 	{
 		public override ItemTypes ItemType { get { return ItemTypes.Incident; } }
-		protected override string TableName { get { return "Incidents"; } }
-		protected override string IdColumn { get { return "IncidentId"; } }
+		internal override string TableName { get { return "Incidents"; } }
+		internal override string IdColumn { get { return "IncidentId"; } }
 		internal override OnTimeItem CreateItem() { return new Incident(); }
 		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived", "IncidentNumber", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "EscalationLevelId" }; } }
 

@@ -66,5 +66,7 @@ namespace Telrino.OnTime.DataLayer
 
 		public const string Task_CanCopyAndMoveOnTimeItem = "Tasks_Copy";
 		public const string Task_ExportDataViewer = "Tasks_ExportGrid";
+		public const string AccessToManageCustomFields = EditCustomFields;
+		public const string AccessToManageFieldLayout = EditFieldTemplates;
 	}
 }

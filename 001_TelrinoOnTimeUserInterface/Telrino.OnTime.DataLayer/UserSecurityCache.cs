@@ -3,7 +3,8 @@ using Telrino.OnTime.DataLayer.Items;
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// The project features that permit each action on the items of a kind.
+	/// The project features that permit each action on the items of a kind, and the checks made of
+	/// several features at once.
 	/// </summary>
 	public static class UserSecurityCache
 	{
@@ -25,5 +26,21 @@ namespace Telrino.OnTime.DataLayer
 		public static SecuredProjectFeatures AddAttachmentPermission( ItemTypes itemType ) { return EditPermission( itemType ); }
 		public static SecuredProjectFeatures AddWorklogPermission( ItemTypes itemType ) { return EditPermission( itemType ); }
 		public static SecuredProjectFeatures UseSCMPermission( ItemTypes itemType ) { return EditPermission( itemType ); }
+
+		/// <summary>
+		/// Whether the user may delete the project together with all its subprojects: the user may
+		/// delete each of them.
+		/// </summary>
+		public static bool HasDeleteProjectAndContentsAccess( User user, int projectId )
+		{
+			foreach( int id in new Projects().GetProjectAndSubprojectIds( projectId ) )
+			{
+				if( !user.Permissions.HasProjectFeatureAccess( id, SecuredProjectFeatures.DeleteProjects ) )
+				{
+					return false;
+				}
+			}
+			return true;
+		}
 	}
 }

@@ -122,6 +122,11 @@ namespace Telrino.OnTime.DataLayer
 		public string ReleasesSortString { get; set; } = "Name";
 		public DatesShownOnTreeFlags DateOnReleaseTree { get; set; }
 
+		/// <summary>
+		/// The dates the projects tree shows after each project's name.
+		/// </summary>
+		public DatesShownOnTreeFlags DateOnProjectTree { get; set; }
+
 		[Flags]
 		public enum DatesShownOnTreeFlags
 		{
@@ -198,6 +203,11 @@ namespace Telrino.OnTime.DataLayer
 			/// </summary>
 			public int SelectedUserId { get; set; }
 			public string UsersTreeFilter { get; set; } = string.Empty;
+
+			/// <summary>
+			/// The projects whose nodes the user collapsed in the projects tree.
+			/// </summary>
+			public List<int> ProjectsTreeCollapsedProjects { get; set; } = new List<int>();
 
 			public UserViewSettings Copy()
 			{

@@ -97,7 +97,7 @@ namespace Telrino.WinControls
 			return tags;
 		}
 
-		private static IEnumerable<TreeNode> AllNodes( TreeNodeCollection nodes )
+		protected static IEnumerable<TreeNode> AllNodes( TreeNodeCollection nodes )
 		{
 			foreach( TreeNode node in nodes )
 			{
