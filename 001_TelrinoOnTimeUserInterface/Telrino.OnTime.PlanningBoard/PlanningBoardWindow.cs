@@ -20,7 +20,9 @@ namespace Telrino.OnTime.PlanningBoard
 	/// </summary>
 	public class PlanningBoardWindow
 	{
-		private readonly Window _window = new Window();
+		// Held as an object, so the class (a field of the main window) loads where WPF is missing.
+		private readonly object _windowObject = new Window();
+		private Window _window { get { return ( Window )_windowObject; } }
 
 		public double Width { get { return _window.Width; } set { _window.Width = value; } }
 		public double Height { get { return _window.Height; } set { _window.Height = value; } }

@@ -11,7 +11,6 @@ namespace Telrino.OnTime.UserInterface
   using Telrino.WinControls;
   using Telrino.Common.Utilities;
 
-  using ApplicationException = Telrino.Common.ExceptionManagement.ApplicationException;
   using Telrino.OnTime.Settings;
   using Telrino.OnTime.UserInterface.OnTimeUtils;
   using Telrino.OnTime.DataLayer;

@@ -1654,7 +1654,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       // be able to finish first.
       if (_listViewThread != null) {
         _listViewThread.Abort();
-        while (_listViewThread.ThreadState != ThreadState.Stopped) {
+        while ((_listViewThread.ThreadState & ThreadState.Stopped) == 0) {
           Utils.SwitchToThread();
         }
         _listViewThread = null;

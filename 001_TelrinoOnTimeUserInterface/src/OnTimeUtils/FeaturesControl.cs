@@ -423,7 +423,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		}
 
 		protected override void Localize() {
-			Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
 
 			if (MainTabControl._gs == null)
 				return;
@@ -432,6 +432,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			multiEditToolStripDropDownButton.Text = ah.GetString("multiEdit");
 			groupToolStripDropDownButton.Text = ah.GetString("featuresControl_Group");
 			viewsToolStripDropDownButton.Text = ah.GetString("featuresControl_Views");
+			// toolstrip and menu strips
+			OnTimeApplication.LocalizeMenuItems(featuresToolStrip.Items);			
+			OnTimeApplication.LocalizeMenuItems(featuresContextMenuStrip.Items);
 		}
 
 		protected override void SetUserPreferences(bool updateGridColumns) {
@@ -505,7 +508,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// never write to the list view at once. The loop waits until the thread has
 				// actually stopped, not just until Abort has been requested.
 				_listViewThread.Abort();
-				while (_listViewThread.ThreadState != ThreadState.Stopped)
+				while ((_listViewThread.ThreadState & ThreadState.Stopped) == 0)
 					Utils.SwitchToThread();
 				// Clearing the reference lets the next refresh skip this cleanup when no fill is
 				// in progress.

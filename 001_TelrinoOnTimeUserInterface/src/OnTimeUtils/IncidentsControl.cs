@@ -237,7 +237,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// Stop any list fill still running, so two fill threads never write to the list.
 			if (_listViewThread != null) {
 				_listViewThread.Abort();
-				while (_listViewThread.ThreadState != ThreadState.Stopped)
+				while ((_listViewThread.ThreadState & ThreadState.Stopped) == 0)
 					Utils.SwitchToThread();
 				_listViewThread = null;
 			}

@@ -175,7 +175,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private void Localize()
 		{
-			Utils.LocalizeControls(this, _rm, "res_", _gs.ItemTypeReplacementStrings);
+			OnTimeApplication.LocalizeControl(this);
+			OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
+			OnTimeApplication.LocalizeMenuItems(tsSearch.Items);
+			OnTimeApplication.LocalizeMenuItems(tsProjects.Items);
 			// Moves the search box to just right of the localized label and shrinks it by the same
 			// amount so its right edge stays put, e.g. label ending at 155 with margins 3+3 puts
 			// the box at 161.

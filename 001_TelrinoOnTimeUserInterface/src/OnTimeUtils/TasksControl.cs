@@ -356,10 +356,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
     }
 
     protected override void Localize() {
-      Utils.LocalizeControls(this, _rm, "res_", GlobalSettings.Get().ItemTypeReplacementStrings);
+      OnTimeApplication.LocalizeControl(this);
       sortToolStripDropDownButton.Text = ah.GetString("tasksControl_Sort");
       multiEditToolStripDropDownButton.Text = ah.GetString("multiEdit");
       groupToolStripDropDownButton.Text = ah.GetString("tasksControl_Group");
+      OnTimeApplication.LocalizeMenuItems(tasksToolStrip.Items);
+      OnTimeApplication.LocalizeMenuItems(tasksContextMenuStrip.Items);
       viewsToolStripDropDownButton.Text = ah.GetString("tasksControl_Views");
     }
 
@@ -514,7 +516,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       // stopped, so that two threads never add rows to the same list view.
       if (_listViewThread != null) {
         _listViewThread.Abort();
-        while (_listViewThread.ThreadState != System.Threading.ThreadState.Stopped) {
+        while ((_listViewThread.ThreadState & System.Threading.ThreadState.Stopped) == 0) {
           Utils.SwitchToThread();
         }
         _listViewThread = null;
