@@ -40,7 +40,17 @@ namespace Telrino.OnTimeWinControls
 			CurrentUser = _currentUser;
 		}
 
+		public AddEditAttachmentForm( OnTimeItem item ) : this( item.ItemId, item.AttachmentSourceType )
+		{
+		}
+
 		public User CurrentUser { get; set; }
+
+		/// <summary>
+		/// The files the browse dialog offers, and the attachment stored last.
+		/// </summary>
+		public string Filter { get; set; } = "*.*|*.*";
+		public Attachment Attachment { get; private set; }
 
 		public string[] FileNames
 		{
@@ -59,7 +69,7 @@ namespace Telrino.OnTimeWinControls
 
 		private void browseButton_Click( object sender, EventArgs e )
 		{
-			using( OpenFileDialog dialog = new OpenFileDialog { Multiselect = true } )
+			using( OpenFileDialog dialog = new OpenFileDialog { Multiselect = true, Filter = Filter } )
 			{
 				if( dialog.ShowDialog( this ) == DialogResult.OK )
 				{
@@ -73,7 +83,7 @@ namespace Telrino.OnTimeWinControls
 			Attachments attachments = new Attachments();
 			foreach( string fileName in FileNames )
 			{
-				attachments.AddAttachment( _sourceType, _sourceId, fileName, descriptionTextBox.Text, CurrentUser.UserId );
+				Attachment = new Attachment { AttachmentId = attachments.AddAttachment( _sourceType, _sourceId, fileName, descriptionTextBox.Text, CurrentUser.UserId ), FileName = System.IO.Path.GetFileName( fileName ) };
 			}
 			DialogResult = DialogResult.OK;
 		}
