@@ -150,6 +150,8 @@ namespace Telrino.WinControls
 			_pages.Add( page );
 			if( page.Control != null && HandleTabChangeEvent )
 			{
+				// The strip lays its pages out: the page shown fills what the strip leaves free.
+				page.Control.Dock = DockStyle.Fill;
 				page.Control.Visible = page == _selected;
 			}
 			RefreshStrip();
