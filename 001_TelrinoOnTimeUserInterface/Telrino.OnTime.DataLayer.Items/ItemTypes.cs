@@ -9,10 +9,6 @@ namespace Telrino.OnTime.DataLayer.Items
 		Defect = 0,
 		Feature = 1,
 		Task = 2,
-		Incident = 3,
-		Defects = Defect,
-		Features = Feature,
-		Tasks = Task,
-		Incidents = Incident
+		Incident = 3
 	}
 }

@@ -210,7 +210,7 @@ namespace Telrino.OnTime.DataLayer
 				return string.Format( "SELECT t.*, t.{1} AS {2}Number, t.LastUpdatedDateTime AS CreatedDateTime, s.Name AS StatusName, p.Name AS PriorityName, " +
 					"TRIM(CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, ''))) AS AssignedToName, pr.Name AS ProjectName, 0.0 AS VoteAverage, 0 AS VoteCount " +
 					"FROM {0} t LEFT JOIN StatusTypes s ON s.StatusTypeId = t.StatusTypeId LEFT JOIN PriorityTypes p ON p.PriorityTypeId = t.PriorityTypeId " +
-					"LEFT JOIN Users u ON u.UserId = t.AssignedToId LEFT JOIN Projects pr ON pr.ProjectId = t.ProjectId", TableName, IdColumn, ItemType );
+					"LEFT JOIN Users u ON u.UserId = t.AssignedToId LEFT JOIN Projects pr ON pr.ProjectId = t.ProjectId", TableName, IdColumn, IdColumn.Substring( 0, IdColumn.Length - 2 ) );
 			}
 		}
 

@@ -147,7 +147,7 @@ namespace Telrino.OnTimeWinControls
 				_projects.AddProject( project );
 				ProjectFieldTemplateSettingsHandler templateSettingsHandler = new ProjectFieldTemplateSettingsHandler();
 				ProjectWorkflowSettingsHandler workflowSettingsHandler = new ProjectWorkflowSettingsHandler();
-				foreach( ItemTypes itemType in new[] { ItemTypes.Defects, ItemTypes.Features, ItemTypes.Tasks, ItemTypes.Incidents } )
+				foreach( ItemTypes itemType in new[] { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task, ItemTypes.Incident } )
 				{
 					templateSettingsHandler.AddProjectFieldTemplateSetting( Projects.CreateBlankFieldTemplateSettings( itemType, project.ProjectId, ValidProducts.OnTime ) );
 					templateSettingsHandler.AddProjectFieldTemplateSetting( Projects.CreateBlankFieldTemplateSettings( itemType, project.ProjectId, ValidProducts.Scrum ) );

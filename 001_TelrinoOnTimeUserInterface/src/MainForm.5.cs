@@ -105,12 +105,12 @@ namespace Telrino.OnTime.UserInterface
 
         private void featuresWorkflowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ManageWorkflow(ItemTypes.Features);
+            ManageWorkflow(ItemTypes.Feature);
         }
 
         private void manageFeaturesViewsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ShowManageViewsForm(ItemTypes.Features);
+            ShowManageViewsForm(ItemTypes.Feature);
         }
 
         private void refreshFeaturesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -449,12 +449,12 @@ namespace Telrino.OnTime.UserInterface
 
         private void tasksWorkflowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ManageWorkflow(ItemTypes.Tasks);
+            ManageWorkflow(ItemTypes.Task);
         }
 
         private void manageTasksViewsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ShowManageViewsForm(ItemTypes.Tasks);
+            ShowManageViewsForm(ItemTypes.Task);
         }
 
         private void refreshTasksToolStripMenuItem_Click(object sender, EventArgs e)
@@ -772,7 +772,7 @@ namespace Telrino.OnTime.UserInterface
 
         private void incidentsWorkflowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ManageWorkflow(ItemTypes.Incidents);
+            ManageWorkflow(ItemTypes.Incident);
         }
 
         private void incidentsEscalationToolStripMenuItem_Click(object sender, EventArgs e)
@@ -783,7 +783,7 @@ namespace Telrino.OnTime.UserInterface
 
         private void manageIncidentsViewsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ShowManageViewsForm(ItemTypes.Incidents);
+            ShowManageViewsForm(ItemTypes.Incident);
         }
 
         private void refreshIncidentsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -210,13 +210,13 @@ namespace Telrino.OnTime.UserInterface
         var item = _ontimeItems.GetByItemId(id);
 
         // Incidents show their incident number; other item types show their numeric id.
-        _itemNumbers.Add(_itemType == ItemTypes.Incidents ? ((Incident)item).IncidentNumber : id.ToString());
+        _itemNumbers.Add(_itemType == ItemTypes.Incident ? ((Incident)item).IncidentNumber : id.ToString());
 
         if (_fieldName == "Workflow")
         {
           Workflows.CheckMultiEditWorkflowStep(item, _currentUser, ref workflow);
         }
-        else if (_itemType == ItemTypes.Incidents && _fieldName == "EscalationLevel")
+        else if (_itemType == ItemTypes.Incident && _fieldName == "EscalationLevel")
         {
           // An incident that already has a level fixes the batch's escalation to that level's
           // escalation. Any later item's level must belong to the same escalation.
@@ -250,7 +250,7 @@ namespace Telrino.OnTime.UserInterface
             // An incident with no level falls back to the escalation configured for its project. A
             // project with none, or with a different escalation from the one already chosen,
             // rejects the batch.
-            var pes = new ProjectEscalationSettingsHandler().GetByProjectAndItemType(item.ProjectId, ItemTypes.Incidents);
+            var pes = new ProjectEscalationSettingsHandler().GetByProjectAndItemType(item.ProjectId, ItemTypes.Incident);
 
             if (pes == null || pes.EscalationId <= 0)
             {
@@ -290,7 +290,7 @@ namespace Telrino.OnTime.UserInterface
         }
         _workflow = workflow;
       }
-      else if (_itemType == ItemTypes.Incidents && _fieldName == "EscalationLevel")
+      else if (_itemType == ItemTypes.Incident && _fieldName == "EscalationLevel")
       {
         if (escalation == null)
         {
@@ -431,7 +431,7 @@ namespace Telrino.OnTime.UserInterface
           rescheduleDateFieldComboBox.Items.Add(GetFieldLabel("DueDate"));
           // Defects only offer Due Date. Other types also offer Start Date at index 1 and "both"
           // at index 2, and saveButton_Click relies on these indexes.
-          if (_itemType != ItemTypes.Defects)
+          if (_itemType != ItemTypes.Defect)
           {
             rescheduleDateFieldComboBox.Items.Add(GetFieldLabel("StartDate"));
             rescheduleDateFieldComboBox.Items.Add(_rm.GetString("multiEdit_Reschedule_Both"));
@@ -848,7 +848,7 @@ namespace Telrino.OnTime.UserInterface
 
               break;
             case "EscalationLevel":
-              if (_itemType != ItemTypes.Incidents) break;
+              if (_itemType != ItemTypes.Incident) break;
 
               var escalatedIncident = (Incident)item;
               var newEscalationLevel = new EscalationLevels().GetByEscalationLevelId(selectedId);
@@ -878,7 +878,7 @@ namespace Telrino.OnTime.UserInterface
 
               break;
             case "Priority":
-              if (_itemType == ItemTypes.Tasks) break;
+              if (_itemType == ItemTypes.Task) break;
 
               item.PriorityTypeId = selectedId;
 
@@ -886,12 +886,12 @@ namespace Telrino.OnTime.UserInterface
             case "Severity":
               switch (_itemType)
               {
-                case ItemTypes.Defects:
+                case ItemTypes.Defect:
                   var defect = (Defect)item;
                   defect.SeverityTypeId = selectedId;
 
                   break;
-                case ItemTypes.Incidents:
+                case ItemTypes.Incident:
                   var incident = (Incident)item;
                   incident.SeverityTypeId = selectedId;
 
@@ -902,7 +902,7 @@ namespace Telrino.OnTime.UserInterface
               item.StatusTypeId = selectedId;
               break;
             case "Category":
-              if (_itemType != ItemTypes.Tasks) break;
+              if (_itemType != ItemTypes.Task) break;
 
               var task = (Task)item;
               task.CategoryTypeId = selectedId;
@@ -913,7 +913,7 @@ namespace Telrino.OnTime.UserInterface
 
               break;
             case "ReportedBy":
-              if (_itemType == ItemTypes.Tasks) break;
+              if (_itemType == ItemTypes.Task) break;
 
               item.ReportedById = selectedId;
 
@@ -928,13 +928,13 @@ namespace Telrino.OnTime.UserInterface
 
               break;
             case "DateFound":
-              if (_itemType != ItemTypes.Defects) break;
+              if (_itemType != ItemTypes.Defect) break;
               var defect2 = (Defect)item;
               defect2.DateFound = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
               break;
             case "DateFixed":
-              if (_itemType != ItemTypes.Defects) break;
+              if (_itemType != ItemTypes.Defect) break;
               var defect3 = (Defect)item;
               defect3.DateFixed = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
@@ -942,17 +942,17 @@ namespace Telrino.OnTime.UserInterface
             case "StartDate":
               switch (_itemType)
               {
-                case ItemTypes.Features:
+                case ItemTypes.Feature:
                   var feature = (Feature)item;
                   feature.StartDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
                   break;
-                case ItemTypes.Tasks:
+                case ItemTypes.Task:
                   var assignment = (Task)item;
                   assignment.StartDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
                   break;
-                case ItemTypes.Incidents:
+                case ItemTypes.Incident:
                   var incident = (Incident)item;
                   incident.StartDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
@@ -962,17 +962,17 @@ namespace Telrino.OnTime.UserInterface
             case "CompletionDate":
               switch (_itemType)
               {
-                case ItemTypes.Features:
+                case ItemTypes.Feature:
                   var feature = (Feature)item;
                   feature.CompletionDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
                   break;
-                case ItemTypes.Tasks:
+                case ItemTypes.Task:
                   var assignment = (Task)item;
                   assignment.CompletionDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
                   break;
-                case ItemTypes.Incidents:
+                case ItemTypes.Incident:
                   var incident = (Incident)item;
                   incident.CompletionDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
@@ -980,7 +980,7 @@ namespace Telrino.OnTime.UserInterface
               }
               break;
             case "ReportedDate":
-              if (_itemType != ItemTypes.Incidents) break;
+              if (_itemType != ItemTypes.Incident) break;
               var incident3 = (Incident)item;
               incident3.ReportedDate = dateTimePicker.Checked ? dateTimePicker.Value.Date : OnTimeConstants.MinValidDate;
 
@@ -998,7 +998,7 @@ namespace Telrino.OnTime.UserInterface
                 intValue *= 7;
               }
 
-              if (_itemType != ItemTypes.Defects)
+              if (_itemType != ItemTypes.Defect)
               {
                 if (rescheduleDateFieldComboBox.SelectedIndex == 0
                   || rescheduleDateFieldComboBox.SelectedIndex == 2)
@@ -1011,7 +1011,7 @@ namespace Telrino.OnTime.UserInterface
                 }
                 switch (_itemType)
                 {
-                  case ItemTypes.Features:
+                  case ItemTypes.Feature:
                     var feature = (Feature)item;
                     if ((rescheduleDateFieldComboBox.SelectedIndex == 1
                       || rescheduleDateFieldComboBox.SelectedIndex == 2)
@@ -1020,7 +1020,7 @@ namespace Telrino.OnTime.UserInterface
                       feature.StartDate = feature.StartDate.AddDays(intValue);
                     }
                     break;
-                  case ItemTypes.Tasks:
+                  case ItemTypes.Task:
                     var assignment = (Task)item;
                     if ((rescheduleDateFieldComboBox.SelectedIndex == 1
                       || rescheduleDateFieldComboBox.SelectedIndex == 2)
@@ -1029,7 +1029,7 @@ namespace Telrino.OnTime.UserInterface
                       assignment.StartDate = assignment.StartDate.AddDays(intValue);
                     }
                     break;
-                  case ItemTypes.Incidents:
+                  case ItemTypes.Incident:
                     var incident = (Incident)item;
                     if ((rescheduleDateFieldComboBox.SelectedIndex == 1
                       || rescheduleDateFieldComboBox.SelectedIndex == 2)
@@ -1079,19 +1079,19 @@ namespace Telrino.OnTime.UserInterface
 
               break;
             case "BuildNumber":
-              if (_itemType != ItemTypes.Defects) break;
+              if (_itemType != ItemTypes.Defect) break;
               var defect5 = (Defect)item;
               defect5.BuildNumber = fieldValueTextBox.Text;
 
               break;
             case "BuildNumberOfFix":
-              if (_itemType != ItemTypes.Defects) break;
+              if (_itemType != ItemTypes.Defect) break;
               var defect6 = (Defect)item;
               defect6.BuildNumberOfFix = fieldValueTextBox.Text;
 
               break;
             case "PlannedBuildNumber":
-              if (_itemType != ItemTypes.Features) break;
+              if (_itemType != ItemTypes.Feature) break;
               var feature2 = (Feature)item;
               feature2.PlannedBuildNumber = fieldValueTextBox.Text;
 

@@ -1294,7 +1294,7 @@ namespace Telrino.OnTime.UserInterface
 				var text = Telrino.Common.Utilities.Utils.GetResourceString(_rm, "userOptions_DefectMultiEditFields_Node", _gs.ItemTypeReplacementStrings);
 				tn = new TreeNode(text); 
 				
-				tn.Tag = ItemTypes.Defects;
+				tn.Tag = ItemTypes.Defect;
 				multiEditFieldsTreeView.Nodes.Add(tn);
 			}
 
@@ -1303,7 +1303,7 @@ namespace Telrino.OnTime.UserInterface
 				var text = Telrino.Common.Utilities.Utils.GetResourceString(_rm, "userOptions_FeatureMultiEditFields_Node", _gs.ItemTypeReplacementStrings);
 				tn = new TreeNode(text); 
 				
-				tn.Tag = ItemTypes.Features;
+				tn.Tag = ItemTypes.Feature;
 				multiEditFieldsTreeView.Nodes.Add(tn);
 			}
 
@@ -1312,7 +1312,7 @@ namespace Telrino.OnTime.UserInterface
 				var text = Telrino.Common.Utilities.Utils.GetResourceString(_rm, "userOptions_TaskMultiEditFields_Node", _gs.ItemTypeReplacementStrings);
 				tn = new TreeNode(text); 
 				
-				tn.Tag = ItemTypes.Tasks;
+				tn.Tag = ItemTypes.Task;
 				multiEditFieldsTreeView.Nodes.Add(tn); 
 			}
 
@@ -1321,7 +1321,7 @@ namespace Telrino.OnTime.UserInterface
 				var text = Telrino.Common.Utilities.Utils.GetResourceString(_rm, "userOptions_IncidentMultiEditFields_Node", _gs.ItemTypeReplacementStrings);
 				tn = new TreeNode(text); 
 				
-				tn.Tag = ItemTypes.Incidents;
+				tn.Tag = ItemTypes.Incident;
 				multiEditFieldsTreeView.Nodes.Add(tn);
 			}
 
@@ -1416,10 +1416,10 @@ namespace Telrino.OnTime.UserInterface
 			// shown when OK is pressed would be saved with the check states it had when it was
 			// last selected.
 			SaveMultiEditChanges();
-			SaveMultiEditFields(ItemTypes.Defects);
-			SaveMultiEditFields(ItemTypes.Features);
-			SaveMultiEditFields(ItemTypes.Tasks);
-			SaveMultiEditFields(ItemTypes.Incidents);
+			SaveMultiEditFields(ItemTypes.Defect);
+			SaveMultiEditFields(ItemTypes.Feature);
+			SaveMultiEditFields(ItemTypes.Task);
+			SaveMultiEditFields(ItemTypes.Incident);
 
 			new DataLayer.Users().UpdateUser(_currentUser);
 			DialogResult = DialogResult.OK;

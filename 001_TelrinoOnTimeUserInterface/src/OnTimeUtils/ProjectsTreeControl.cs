@@ -434,20 +434,20 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			_projects.AddProject(project);
 
 			ProjectFieldTemplateSettingsHandler templateSettingsHandler = new ProjectFieldTemplateSettingsHandler();
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Defects, project.ProjectId, ValidProducts.OnTime));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Features, project.ProjectId, ValidProducts.OnTime));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Tasks, project.ProjectId, ValidProducts.OnTime));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Incidents, project.ProjectId, ValidProducts.OnTime));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Defects, project.ProjectId, ValidProducts.Scrum));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Features, project.ProjectId, ValidProducts.Scrum));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Tasks, project.ProjectId, ValidProducts.Scrum));
-			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Incidents, project.ProjectId, ValidProducts.Scrum));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Defect, project.ProjectId, ValidProducts.OnTime));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Feature, project.ProjectId, ValidProducts.OnTime));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Task, project.ProjectId, ValidProducts.OnTime));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Incident, project.ProjectId, ValidProducts.OnTime));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Defect, project.ProjectId, ValidProducts.Scrum));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Feature, project.ProjectId, ValidProducts.Scrum));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Task, project.ProjectId, ValidProducts.Scrum));
+			templateSettingsHandler.AddProjectFieldTemplateSetting(Projects.CreateBlankFieldTemplateSettings(ItemTypes.Incident, project.ProjectId, ValidProducts.Scrum));
 
 			ProjectWorkflowSettingsHandler workflowSettingsHandler = new ProjectWorkflowSettingsHandler();
-			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Defects, project.ProjectId));
-			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Features, project.ProjectId));
-			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Tasks, project.ProjectId));
-			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Incidents, project.ProjectId));
+			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Defect, project.ProjectId));
+			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Feature, project.ProjectId));
+			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Task, project.ProjectId));
+			workflowSettingsHandler.Save(Projects.CreateBlankWorkflowSettings(ItemTypes.Incident, project.ProjectId));
 
 			// False keeps the tree as it is; the new node is added by hand below so expansion
 			// state survives.
@@ -1234,7 +1234,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						// so those dragged with their parent are not handled twice.
 						switch (item.SubitemType) {
 							case SubitemTypes.Parent:
-								parentNumbers += "#" + (itemType != ItemTypes.Incidents ? item.ItemId.ToString() : item.ItemNumber) + ", ";
+								parentNumbers += "#" + (itemType != ItemTypes.Incident ? item.ItemId.ToString() : item.ItemNumber) + ", ";
 								parentIds.Add(item.ItemId);
 								break;
 							case SubitemTypes.SubItem:
@@ -1261,7 +1261,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					foreach (int id in subItemIds) {
 						string subItemNumber;
 
-						if (itemType == ItemTypes.Incidents) {
+						if (itemType == ItemTypes.Incident) {
 							var subItem = items.GetByItemId(id);
 							subItemNumber = subItem.ItemNumber;
 						} else {
@@ -1325,7 +1325,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 							// item types not yet processed.
 							if (lockId == 0) {
 								if (multipleUpdate) {
-									lockFailedItems.Add(itemType != ItemTypes.Incidents ? item.ItemId.ToString() : ((Incident) item).IncidentNumber);
+									lockFailedItems.Add(itemType != ItemTypes.Incident ? item.ItemId.ToString() : ((Incident) item).IncidentNumber);
 									continue;
 								}
 

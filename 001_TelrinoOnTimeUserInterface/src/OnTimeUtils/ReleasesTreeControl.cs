@@ -887,7 +887,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                             if(lockId == 0)
                             {
                                 if(multipleItems)
-                                    problemItemsDescription.Add(itemType == ItemTypes.Incidents ? ((Incident)item).IncidentNumber : itemId.ToString());
+                                    problemItemsDescription.Add(itemType == ItemTypes.Incident ? ((Incident)item).IncidentNumber : itemId.ToString());
                                 else
                                 {
                                     string msg = !string.IsNullOrEmpty(errorMsg) ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), errorMsg) : _rm.GetString("lockManager_LockFailed_Message");
