@@ -1,11 +1,12 @@
 // Stands in for the script engine interfaces of Microsoft.Vsa.dll and the Visual Basic engine of
 // Microsoft.VisualBasic.Vsa.dll (.NET 1.x/2.0), which are not part of .NET 4.8 or Mono. Only the
 // members the chart's formula calculator uses; the engine compiles its code items with the
-// Visual Basic CodeDom compiler.
+// Roslyn Visual Basic compiler (NuGet package VisualBasic).
 using System;
-using System.CodeDom.Compiler;
 using System.Collections;
+using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace Microsoft.Vsa
 {
@@ -83,6 +84,9 @@ namespace Microsoft.Vsa
 
 namespace Microsoft.VisualBasic.Vsa
 {
+	using Microsoft.CodeAnalysis;
+	using Microsoft.CodeAnalysis.Emit;
+	using Microsoft.CodeAnalysis.VisualBasic;
 	using Microsoft.Vsa;
 
 	public class VsaEngine : IVsaEngine, IVsaItems
@@ -151,31 +155,39 @@ namespace Microsoft.VisualBasic.Vsa
 		/// </summary>
 		public bool Compile()
 		{
-			CompilerParameters parameters = new CompilerParameters();
-			parameters.GenerateInMemory = true;
-			parameters.CompilerOptions = "/rootnamespace:" + m_rootNamespace;
-			ArrayList sources = new ArrayList();
+			// mscorlib and the Visual Basic runtime, which vbc references by default, then the reference items.
+			string runtimeDirectory = RuntimeEnvironment.GetRuntimeDirectory();
+			ArrayList references = new ArrayList();
+			references.Add(MetadataReference.CreateFromFile(typeof(object).Assembly.Location));
+			references.Add(MetadataReference.CreateFromFile(Path.Combine(runtimeDirectory, "Microsoft.VisualBasic.dll")));
+			ArrayList trees = new ArrayList();
 			foreach (IVsaItem item in m_items)
 			{
 				if (item is ReferenceItem)
-					parameters.ReferencedAssemblies.Add(((ReferenceItem)item).AssemblyName);
+					references.Add(MetadataReference.CreateFromFile(Path.Combine(runtimeDirectory, ((ReferenceItem)item).AssemblyName)));
 				else
-					sources.Add(((CodeItem)item).SourceText);
+					trees.Add(VisualBasicSyntaxTree.ParseText(((CodeItem)item).SourceText));
 			}
-			CompilerResults results;
-			using (CodeDomProvider provider = CodeDomProvider.CreateProvider("VisualBasic"))
-				results = provider.CompileAssemblyFromSource(parameters, (string[])sources.ToArray(typeof(string)));
-			if (results.Errors.HasErrors)
+			VisualBasicCompilation compilation = VisualBasicCompilation.Create(
+				"DDSharpGraphFormulas" + Guid.NewGuid().ToString("N"),
+				(SyntaxTree[])trees.ToArray(typeof(SyntaxTree)),
+				(MetadataReference[])references.ToArray(typeof(MetadataReference)),
+				new VisualBasicCompilationOptions(OutputKind.DynamicallyLinkedLibrary, rootNamespace: m_rootNamespace));
+			using (MemoryStream image = new MemoryStream())
 			{
-				m_assembly = null;
-				foreach (CompilerError error in results.Errors)
+				EmitResult result = compilation.Emit(image);
+				if (!result.Success)
 				{
-					if (!error.IsWarning && m_site != null)
-						m_site.OnCompilerError(new Error(error.ErrorText));
+					m_assembly = null;
+					foreach (Diagnostic diagnostic in result.Diagnostics)
+					{
+						if (diagnostic.Severity == DiagnosticSeverity.Error && m_site != null)
+							m_site.OnCompilerError(new Error(diagnostic.GetMessage()));
+					}
+					return false;
 				}
-				return false;
+				m_assembly = Assembly.Load(image.ToArray());
 			}
-			m_assembly = results.CompiledAssembly;
 			return true;
 		}
 

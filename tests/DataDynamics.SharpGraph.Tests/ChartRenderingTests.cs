@@ -193,5 +193,23 @@ namespace DataDynamics.SharpGraph.Tests
 				Assert.InRange(pressed.UserY, 3.5, 4.5);
 			}
 		}
+
+		[Fact]
+		public void FormulaOfBoundColumnsGivesTheValues()
+		{
+			System.Data.DataTable table = new System.Data.DataTable();
+			table.Columns.Add("Month", typeof(string));
+			table.Columns.Add("Sales", typeof(double));
+			table.Columns.Add("Cost", typeof(double));
+			table.Rows.Add("Jan", 5.0, 3.0);
+			table.Rows.Add("Feb", 12.0, 4.0);
+			Chart chart = CreateChart(ChartType.Bar2D);
+			chart.DataSource = table;
+			chart.Series[0].ValueMemberX = "Month";
+			chart.Series[0].ValueMembersY = "Sales - Cost";
+			Assert.Equal(new double[] {2, 8}, new double[] {chart.Series[0].Points[0].YValues[0], chart.Series[0].Points[1].YValues[0]});
+			Rectangle[] bars = Halves(Paint(chart));
+			Assert.InRange(bars[1].Height / (double)bars[0].Height, 3.8, 4.2);
+		}
 	}
 }

@@ -2,6 +2,8 @@ namespace DataDynamics.SharpGraph.Windows
 {
 	internal enum ToggleState
 	{
-		VB_NET
+		Collapsed,
+		Expanded,
+		VB_NET = Expanded
 	}
 }
