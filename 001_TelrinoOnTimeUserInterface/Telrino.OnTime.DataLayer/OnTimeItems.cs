@@ -93,10 +93,16 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Stores a new item and gives it its id.
+		/// Stores a new item and gives it its id; an item at no step starts on the first step of
+		/// its project's workflow.
 		/// </summary>
 		public int AddItem( OnTimeItem item )
 		{
+			if( item.WorkflowStepId == 0 )
+			{
+				Workflow workflow = new Workflows().GetEntireWorkflow( new ProjectWorkflowSettingsHandler().GetByProjectAndItemType( item.ProjectId, ItemType ).WorkflowId );
+				if( workflow != null && workflow.WorkflowSteps.Count > 0 ) item.WorkflowStepId = workflow.WorkflowSteps[0].WorkflowStepId;
+			}
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			item.ItemId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,

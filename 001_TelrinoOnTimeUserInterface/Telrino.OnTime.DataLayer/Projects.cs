@@ -335,11 +335,11 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// A setting of no workflow for the item kind in the project.
+		/// The setting a new project starts with: the item kind's default (first) workflow.
 		/// </summary>
 		public static ProjectWorkflowSettings CreateBlankWorkflowSettings( ItemTypes itemType, int projectId )
 		{
-			return new ProjectWorkflowSettings { ProjectId = projectId, ItemType = itemType };
+			return new ProjectWorkflowSettings { ProjectId = projectId, ItemType = itemType, WorkflowId = new Workflows().GetFirstWorkflowId( itemType ) };
 		}
 	}
 }

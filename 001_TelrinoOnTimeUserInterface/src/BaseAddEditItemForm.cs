@@ -26,6 +26,7 @@ namespace Telrino.OnTime.UserInterface
 		protected readonly ComboBox statusComboBox = new ComboBox { Name = "statusComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 70, Width = 200 };
 		protected readonly ComboBox priorityComboBox = new ComboBox { Name = "priorityComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 100, Width = 200 };
 		protected readonly ComboBox assignedToComboBox = new ComboBox { Name = "assignedToComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 130, Width = 200 };
+		protected readonly ComboBox workflowStepComboBox = new ComboBox { Name = "workflowStepComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 380, Top = 100, Width = 90 };
 		protected readonly TabControl detailsTabControl = new TabControl { Left = 10, Top = 160, Width = 460, Height = 200 };
 		protected readonly TextBox descriptionTextBox = new TextBox { Name = "descriptionTextBox", Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };
 		protected readonly Button okButton = new Button { Name = "okButton", Text = "OK", Left = 310, Top = 370 };
@@ -52,7 +53,8 @@ namespace Telrino.OnTime.UserInterface
 			TabPage descriptionPage = new TabPage( "Description" );
 			descriptionPage.Controls.Add( descriptionTextBox );
 			detailsTabControl.TabPages.Add( descriptionPage );
-			Controls.AddRange( new Control[] { nameTextBox, projectComboBox, statusComboBox, priorityComboBox, assignedToComboBox, detailsTabControl, okButton, cancelButton } );
+			Controls.Add( new Label { Text = "Step", Left = 320, Top = 103, Width = 55 } );
+			Controls.AddRange( new Control[] { nameTextBox, projectComboBox, statusComboBox, priorityComboBox, assignedToComboBox, workflowStepComboBox, detailsTabControl, okButton, cancelButton } );
 			AcceptButton = okButton;
 			CancelButton = cancelButton;
 			Fill( projectComboBox, new Projects().GetAllDataSet(), "ProjectId", false );
@@ -145,6 +147,12 @@ namespace Telrino.OnTime.UserInterface
 			assignedToComboBox.SelectedValue = _item.AssignedToId;
 			descriptionTextBox.Text = _item.Description;
 			nameTextBox.Enabled = projectComboBox.Enabled = FullEdit;
+			// The steps of its workflow the item may move to (none while a new item has no step).
+			WorkflowStep step = new WorkflowSteps().GetWorkflowStepById( _item.WorkflowStepId );
+			workflowStepComboBox.DataSource = Workflows.GetAllowedSteps( step == null ? null : new Workflows().GetEntireWorkflow( step.WorkflowId ), AppDomain.CurrentDomain.GetData( "CurrentUser" ) as User, step );
+			workflowStepComboBox.DisplayMember = "StepName";
+			workflowStepComboBox.ValueMember = "WorkflowStepId";
+			if( step != null ) workflowStepComboBox.SelectedValue = step.WorkflowStepId;
 			LoadItem( _item );
 			_loaded = true;
 		}
@@ -184,6 +192,7 @@ namespace Telrino.OnTime.UserInterface
 			_item.PriorityTypeId = priorityComboBox.SelectedValue == null ? 0 : ( int )priorityComboBox.SelectedValue;
 			_item.AssignedToId = assignedToComboBox.SelectedValue == null ? 0 : ( int )assignedToComboBox.SelectedValue;
 			_item.Description = DataTools.SaveWinBody( descriptionTextBox.Text, true );
+			if( workflowStepComboBox.SelectedValue != null ) _item.WorkflowStepId = ( int )workflowStepComboBox.SelectedValue;
 			SaveItem( _item );
 			int oldId = _item.ItemId;
 			OnTimeItems items = OnTimeItems.GetOnTimeItems( _itemType );

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.UserInterface;
 using Telrino.OnTime.UserInterface.OnTimeUtils;
+using Telrino.OnTimeWinControls;
 using Telrino.WinControls;
 using Xunit;
 
@@ -159,6 +160,77 @@ namespace OnTime.Tests
 				Wait( control );
 				Assert.Equal( new[] { "Slow", "Spam" }, Column( control, "Name" ) );
 				Assert.Equal( 0L, db.Query( "SELECT COUNT(*) FROM Incidents WHERE IncidentId = 5" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		private static DefectsControl HostDefects( User user )
+		{
+			DefectsControl control = new DefectsControl();
+			control.RefreshItemsDataSetFunction = ( projectId, archived, inactive, subprojects ) =>
+			{
+				control.ItemsCountDataSet = new Defects().GetTotalItemsCount( PageIdType.Project, user );
+				control.ItemsDataSet = new Defects().GetPage( PageIdType.Project, 0, 0, user, false );
+			};
+			return Host( control );
+		}
+
+		/// <summary>
+		/// Picks the step in the tab's Workflow drop-down, as a click on it would.
+		/// </summary>
+		private static void MoveTo( DefectsControl control, string step )
+		{
+			ToolStripDropDownButton workflow = FormDriver.Field<ToolStripDropDownButton>( control, "workflowToolStripDropDownButton" );
+			Assert.True( workflow.Enabled );
+			workflow.DropDownItems.OfType<ToolStripMenuItem>().First( m => m.Text == step ).PerformClick();
+			Wait( control );
+		}
+
+		private static void ClickToolbar( DefectsControl control, string button )
+		{
+			typeof( ToolStrip ).GetMethod( "OnItemClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance )
+				.Invoke( FormDriver.Field<ToolStrip>( control, "defectsToolStrip" ), new object[] { new ToolStripItemClickedEventArgs( FormDriver.Field<ToolStripItem>( control, button ) ) } );
+		}
+
+		/// <summary>
+		/// A project made with the project form follows the defects' default workflow: a new
+		/// defect starts on its first step and moves New -> In progress -> Done through the
+		/// Workflow drop-down; "Edit workflow" opens the defect's form on the steps it may take.
+		/// </summary>
+		[Fact]
+		public void MovesANewProjectsDefectThroughTheDefaultWorkflow()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); SELECT 1" );
+				User user = SignIn( MainTabs.Defects );
+				using( AddEditProjectForm projectForm = new AddEditProjectForm() )
+				{
+					projectForm.Show();
+					FormDriver.Field<TextBox>( projectForm, "nameTextBox" ).Text = "Web";
+					FormDriver.Field<Button>( projectForm, "okButton" ).PerformClick();
+				}
+				DefectsControl control = HostDefects( user );
+				Add<AddEditDefectForm>( control, "Crash", form => { } );
+				Func<object> step = () => db.Query( "SELECT s.StepName FROM Defects d JOIN WorkflowSteps s ON s.WorkflowStepId = d.WorkflowStepId" ).Rows[0][0];
+				Assert.Equal( "New", step() );
+				Select( control, "Crash" );
+				MoveTo( control, "In progress" );
+				Assert.Equal( "In progress", step() );
+				Select( control, "Crash" );
+				MoveTo( control, "Done" );
+				Assert.Equal( "Done", step() );
+
+				Select( control, "Crash" );
+				ClickToolbar( control, "editWorkflowToolStripButton" );
+				AddEditDefectForm form = Application.OpenForms.OfType<AddEditDefectForm>().Single();
+				ComboBox steps = FormDriver.Field<ComboBox>( form, "workflowStepComboBox" );
+				Assert.Equal( new[] { "New", "In progress", "Done" }, steps.Items.Cast<WorkflowStep>().Select( s => s.StepName ) );
+				Assert.Equal( "Done", steps.Text );
+				Assert.False( FormDriver.Field<TextBox>( form, "nameTextBox" ).Enabled );
+				steps.SelectedIndex = 1;
+				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				Assert.Equal( "In progress", step() );
 				control.FindForm().Close();
 			}
 		}
