@@ -82,7 +82,11 @@ CREATE TABLE WorkflowSteps (
 	WorkflowStepId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	WorkflowId INT NOT NULL,
 	StepName VARCHAR(255) NOT NULL,
-	StepOrder INT NOT NULL
+	StepOrder INT NOT NULL,
+	RequireEdit TINYINT(1) NOT NULL DEFAULT 0,
+	PromptWorkLogEntry TINYINT(1) NOT NULL DEFAULT 0,
+	RequireWorkLogEntry TINYINT(1) NOT NULL DEFAULT 0,
+	UpdateTimeEstimate TINYINT(1) NOT NULL DEFAULT 0
 );
 INSERT INTO WorkflowSteps (WorkflowId, StepName, StepOrder)
 	SELECT w.WorkflowId, s.StepName, s.StepOrder

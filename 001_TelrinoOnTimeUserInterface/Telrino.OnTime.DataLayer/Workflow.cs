@@ -31,6 +31,10 @@ namespace Telrino.OnTime.DataLayer
 				stepCopy.WorkflowId = copy.WorkflowId;
 				stepCopy.StepName = step.StepName;
 				stepCopy.StepOrder = step.StepOrder;
+				stepCopy.RequireEdit = step.RequireEdit;
+				stepCopy.PromptWorkLogEntry = step.PromptWorkLogEntry;
+				stepCopy.RequireWorkLogEntry = step.RequireWorkLogEntry;
+				stepCopy.UpdateTimeEstimate = step.UpdateTimeEstimate;
 				workflowSteps.Save( stepCopy );
 				copy.WorkflowSteps.Add( stepCopy );
 			}

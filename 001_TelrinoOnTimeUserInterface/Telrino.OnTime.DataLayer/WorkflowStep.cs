@@ -18,7 +18,7 @@ namespace Telrino.OnTime.DataLayer
 		}
 		/// <summary>
 		/// What moving an item into the step asks: editing the item, a work log entry (offered or
-		/// required), updating the item's time estimate. Steps here ask none of them.
+		/// required), updating the item's time estimate (columns of WorkflowSteps).
 		/// </summary>
 		public bool RequireEdit { get; set; }
 		public bool PromptWorkLogEntry { get; set; }

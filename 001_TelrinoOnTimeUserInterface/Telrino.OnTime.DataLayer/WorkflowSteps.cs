@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using MySqlConnector;
 using Telrino.Common.Data;
 using Telrino.OnTime.DataLayer.Items;
@@ -18,12 +19,16 @@ namespace Telrino.OnTime.DataLayer
 			step.WorkflowId = ( int )row["WorkflowId"];
 			step.StepName = ( string )row["StepName"];
 			step.StepOrder = ( int )row["StepOrder"];
+			step.RequireEdit = Convert.ToBoolean( row["RequireEdit"] );
+			step.PromptWorkLogEntry = Convert.ToBoolean( row["PromptWorkLogEntry"] );
+			step.RequireWorkLogEntry = Convert.ToBoolean( row["RequireWorkLogEntry"] );
+			step.UpdateTimeEstimate = Convert.ToBoolean( row["UpdateTimeEstimate"] );
 			return step;
 		}
 
 		public WorkflowStep GetByWorkflowStepId( int workflowStepId )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT WorkflowStepId, WorkflowId, StepName, StepOrder FROM WorkflowSteps WHERE WorkflowStepId = @id", new MySqlParameter( "@id", workflowStepId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT * FROM WorkflowSteps WHERE WorkflowStepId = @id", new MySqlParameter( "@id", workflowStepId ) ) )
 			{
 				return ds.Tables[0].Rows.Count == 0 ? null : FromDataRow( ds.Tables[0].Rows[0] );
 			}
@@ -40,21 +45,24 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Adds a new step (WorkflowStepId 0) or updates a stored one.
+		/// Adds a new step (WorkflowStepId 0) or updates a stored one, with what moving an item
+		/// into it asks.
 		/// </summary>
 		public void Save( WorkflowStep step )
 		{
 			MySqlParameter name = new MySqlParameter( "@name", step.StepName );
 			MySqlParameter order = new MySqlParameter( "@order", step.StepOrder );
+			MySqlParameter[] options = { new MySqlParameter( "@requireEdit", step.RequireEdit ), new MySqlParameter( "@prompt", step.PromptWorkLogEntry ),
+				new MySqlParameter( "@require", step.RequireWorkLogEntry ), new MySqlParameter( "@estimate", step.UpdateTimeEstimate ) };
 			if( step.WorkflowStepId == 0 )
 			{
-				step.WorkflowStepId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO WorkflowSteps (WorkflowId, StepName, StepOrder) VALUES (@workflowId, @name, @order); SELECT LAST_INSERT_ID();",
-					new MySqlParameter( "@workflowId", step.WorkflowId ), name, order ) );
+				step.WorkflowStepId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO WorkflowSteps (WorkflowId, StepName, StepOrder, RequireEdit, PromptWorkLogEntry, RequireWorkLogEntry, UpdateTimeEstimate) VALUES (@workflowId, @name, @order, @requireEdit, @prompt, @require, @estimate); SELECT LAST_INSERT_ID();",
+					new[] { new MySqlParameter( "@workflowId", step.WorkflowId ), name, order }.Concat( options ).ToArray() ) );
 			}
 			else
 			{
-				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE WorkflowSteps SET StepName = @name, StepOrder = @order WHERE WorkflowStepId = @id",
-					name, order, new MySqlParameter( "@id", step.WorkflowStepId ) );
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "UPDATE WorkflowSteps SET StepName = @name, StepOrder = @order, RequireEdit = @requireEdit, PromptWorkLogEntry = @prompt, RequireWorkLogEntry = @require, UpdateTimeEstimate = @estimate WHERE WorkflowStepId = @id",
+					new[] { name, order, new MySqlParameter( "@id", step.WorkflowStepId ) }.Concat( options ).ToArray() );
 			}
 		}
 

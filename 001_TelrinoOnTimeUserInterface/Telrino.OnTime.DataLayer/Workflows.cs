@@ -18,7 +18,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public Workflow GetEntireWorkflow( int workflowId )
 		{
-			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT WorkflowId, ItemType, WorkflowName, WorkflowDescription FROM Workflows WHERE WorkflowId = @id; SELECT WorkflowStepId, WorkflowId, StepName, StepOrder FROM WorkflowSteps WHERE WorkflowId = @id ORDER BY StepOrder", new MySqlParameter( "@id", workflowId ) ) )
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT WorkflowId, ItemType, WorkflowName, WorkflowDescription FROM Workflows WHERE WorkflowId = @id; SELECT * FROM WorkflowSteps WHERE WorkflowId = @id ORDER BY StepOrder", new MySqlParameter( "@id", workflowId ) ) )
 			{
 				if( ds.Tables[0].Rows.Count == 0 )
 				{

@@ -234,5 +234,40 @@ namespace OnTime.Tests
 				control.FindForm().Close();
 			}
 		}
+
+		/// <summary>
+		/// A step set in the step form to ask for a work log entry, and to require it, asks for
+		/// one when a defect moves into it: cancelling it and then the warning leaves the defect
+		/// where it was; saving a work log moves it.
+		/// </summary>
+		[Fact]
+		public void AStepThatRequiresAWorkLogAsksForOne()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name, WorkflowStepId) VALUES (1, 'Crash', 1); SELECT 1" );
+				using( AddEditWorkflowStepForm stepForm = new AddEditWorkflowStepForm { WorkflowStepToEditId = 2 } )
+				{
+					stepForm.Show();
+					FormDriver.Field<CheckBox>( stepForm, "promptWorkLogEntryCheckBox" ).Checked = true;
+					FormDriver.Field<CheckBox>( stepForm, "requireWorkLogEntryCheckBox" ).Checked = true;
+					FormDriver.Field<Button>( stepForm, "okButton" ).PerformClick();
+				}
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Cancel, () =>
+					Assert.Equal( 1, FormDriver.AnswerDialogs( "AddEditWorkLogForm", f => f.DialogResult = DialogResult.Cancel, () => MoveTo( control, "In progress" ) ) ) ) );
+				Assert.Equal( 1, db.Query( "SELECT WorkflowStepId FROM Defects" ).Rows[0][0] );
+
+				Assert.Equal( 1, FormDriver.AnswerDialogs( "AddEditWorkLogForm", f =>
+				{
+					FormDriver.Field<NumericUpDown>( f, "_durationUpDown" ).Value = 2;
+					FormDriver.Field<Button>( f, "_okButton" ).PerformClick();
+				}, () => MoveTo( control, "In progress" ) ) );
+				Assert.Equal( 2, db.Query( "SELECT WorkflowStepId FROM Defects" ).Rows[0][0] );
+				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM WorkLogs WHERE ItemId = 1" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
 	}
 }
