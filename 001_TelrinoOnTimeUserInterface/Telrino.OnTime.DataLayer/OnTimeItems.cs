@@ -109,16 +109,20 @@ namespace Telrino.OnTime.DataLayer
 				string.Format( "INSERT INTO {0} ({1}) VALUES ({2}); SELECT LAST_INSERT_ID();", TableName, string.Join( ", ", columns ), string.Join( ", ", columns.Select( c => "@" + c ) ) ),
 				parameters.ToArray() ) );
 			item.LastUpdated = GetByItemId( item.ItemId ).LastUpdated;
+			Audit( item, AuditTypes.New, AuditSources.Manual, string.Empty );
 			return item.ItemId;
 		}
 
 		/// <summary>
-		/// Stores the item's values; the audit source and notifications are for the audit trail and
-		/// the notification service.
+		/// Stores the item's values; its audit trail gets each field changed with the old and new
+		/// value, from the audit source. Notifications are for the notification service.
 		/// </summary>
 		public void UpdateItem( OnTimeItem item, AuditSources auditSource, bool sendNotifications )
 		{
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
+			OnTimeItem old = GetByItemId( item.ItemId );
+			List<string> changes = old == null ? new List<string>() : columns.Where( c => Convert.ToString( old.GetValueByTableFieldName( c ) ) != Convert.ToString( item.GetValueByTableFieldName( c ) ) )
+				.Select( c => string.Format( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "auditTrail_FieldChanged" ), c, old.GetValueByTableFieldName( c ), item.GetValueByTableFieldName( c ) ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			parameters.Add( new MySqlParameter( "@itemId", item.ItemId ) );
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
@@ -126,6 +130,18 @@ namespace Telrino.OnTime.DataLayer
 				parameters.ToArray() );
 			OnTimeItem stored = GetByItemId( item.ItemId );
 			if( stored != null ) item.LastUpdated = stored.LastUpdated;
+			if( changes.Count > 0 ) Audit( item, AuditTypes.Changed, auditSource, string.Join( Environment.NewLine, changes ) );
+		}
+
+		/// <summary>
+		/// Writes an entry of the item's audit trail, by the signed-in user.
+		/// </summary>
+		private void Audit( OnTimeItem item, AuditTypes auditType, AuditSources auditSource, string details )
+		{
+			User user = AppDomain.CurrentDomain.GetData( "CurrentUser" ) as User;
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO AuditTrails (ItemType, ItemId, ItemName, ItemProjectId, AuditType, AuditSource, AuditDateTime, UserId, Details) VALUES (@itemType, @itemId, @name, @projectId, @auditType, @auditSource, NOW(3), @userId, @details)",
+				new MySqlParameter( "@itemType", ( int )ItemType ), new MySqlParameter( "@itemId", item.ItemId ), new MySqlParameter( "@name", item.Name ?? string.Empty ), new MySqlParameter( "@projectId", item.ProjectId ),
+				new MySqlParameter( "@auditType", ( int )auditType ), new MySqlParameter( "@auditSource", ( int )auditSource ), new MySqlParameter( "@userId", user == null ? 0 : user.UserId ), new MySqlParameter( "@details", details ) );
 		}
 
 		/// <summary>
@@ -202,6 +218,8 @@ namespace Telrino.OnTime.DataLayer
 
 		public void Delete( int itemId )
 		{
+			OnTimeItem item = GetByItemId( itemId );
+			if( item != null ) Audit( item, AuditTypes.Deleted, AuditSources.Manual, string.Empty );
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
 				string.Format( "DELETE FROM {0} WHERE {1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) );
 		}

@@ -118,5 +118,39 @@ namespace OnTime.Tests
 				control.FindForm().Close();
 			}
 		}
+
+		/// <summary>
+		/// A feature renamed through its edit form has the change, with the old and new name,
+		/// on its History tab, after its creation; the audit trail holds both, from the user.
+		/// </summary>
+		[Fact]
+		public void AnEditedFeaturesHistoryListsTheChange()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|'); SELECT 1" );
+				FeaturesControl control = Host( 1 );
+				control.AddItem();
+				AddEditFeatureForm form = Application.OpenForms.OfType<AddEditFeatureForm>().Single();
+				FormDriver.Field<TextBox>( form, "nameTextBox" ).Text = "Export";
+				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				Wait( control );
+
+				Select( control, "Export" );
+				ClickToolbar( control, "editToolStripButton" );
+				form = Application.OpenForms.OfType<AddEditFeatureForm>().Single();
+				FormDriver.Field<TextBox>( form, "nameTextBox" ).Text = "Export CSV";
+				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				Wait( control );
+
+				Select( control, "Export CSV" );
+				FormDriver.Field<TabControl>( control, "featuresTabControl" ).SelectedTab = FormDriver.Field<TabPage>( control, "featureHistoryTabPage" );
+				string history = FormDriver.Field<TextBox>( FormDriver.Field<Telrino.OnTimeWinControls.HistoryControl>( control, "featureHistoryControl" ), "_textBox" ).Text;
+				Assert.Contains( "Name changed from \"Export\" to \"Export CSV\"", history );
+				Assert.True( history.IndexOf( "Changed" ) < history.IndexOf( "Created" ) );
+				Assert.Equal( "0|0|1|1|0|1", string.Join( "|", db.Query( "SELECT AuditType, AuditSource, UserId FROM AuditTrails ORDER BY AuditTrailId" ).Rows.Cast<DataRow>().SelectMany( r => r.ItemArray ) ) );
+				control.FindForm().Close();
+			}
+		}
 	}
 }
