@@ -130,26 +130,28 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Stores the item as an item of another kind; moving deletes this one.
+		/// Stores the item as an item of another kind, on the first step of that kind's workflow;
+		/// moving deletes this one, a copy is related to it by the default copy relation (0: none).
 		/// </summary>
-		protected T CopyTo<T>( ItemTypes itemType, bool move ) where T : OnTimeItem
+		protected T CopyTo<T>( ItemTypes itemType, bool move, GlobalSettings gs ) where T : OnTimeItem
 		{
 			OnTimeItems target = OnTimeItems.GetOnTimeItems( itemType );
 			OnTimeItem copy = target.CreateItem();
 			foreach( string column in target.Columns )
 			{
 				if( column == copy.ReportedByColumn ) copy.ReportedById = ReportedById;
-				else if( Values.ContainsKey( column ) ) copy.Values[column] = Values[column];
+				else if( Values.ContainsKey( column ) && column != "WorkflowStepId" ) copy.Values[column] = Values[column];
 			}
 			target.AddItem( copy );
 			if( move ) OnTimeItems.GetOnTimeItems( ItemType ).Delete( ItemId );
+			else if( gs.DefaultItemCopyRelationTypeId > 0 ) new ItemRelations().Add( gs.DefaultItemCopyRelationTypeId, ItemType, ItemId, itemType, copy.ItemId );
 			return ( T )copy;
 		}
 
-		public Defect CopyToDefect( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Defect>( ItemTypes.Defect, move ); }
-		public Feature CopyToFeature( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Feature>( ItemTypes.Feature, move ); }
-		public Task CopyToTask( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Task>( ItemTypes.Task, move ); }
-		public Incident CopyToIncident( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Incident>( ItemTypes.Incident, move ); }
+		public Defect CopyToDefect( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Defect>( ItemTypes.Defect, move, gs ); }
+		public Feature CopyToFeature( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Feature>( ItemTypes.Feature, move, gs ); }
+		public Task CopyToTask( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Task>( ItemTypes.Task, move, gs ); }
+		public Incident CopyToIncident( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Incident>( ItemTypes.Incident, move, gs ); }
 
 		/// <summary>
 		/// Work is logged in the work log only, so the item keeps no total of its own to update.

@@ -81,7 +81,8 @@ namespace OnTime.Tests
 		/// <summary>
 		/// The defects tab lists the selected project's defects (not archived ones or another
 		/// project's); a defect added through the defect form joins the list with its severity;
-		/// copying a defect to a feature creates the feature; deleting removes the defect.
+		/// copying a defect to a feature creates the feature, related to the defect by the default
+		/// copy relation; deleting removes the defect.
 		/// </summary>
 		[Fact]
 		public void ListsAddsCopiesAndDeletesDefects()
@@ -105,6 +106,9 @@ namespace OnTime.Tests
 				Assert.Contains( "Major", Column( control, "Severity" ) );
 				Assert.Equal( 1, db.Query( "SELECT ProjectId FROM Defects WHERE Name = 'Hang'" ).Rows[0][0] );
 
+				GlobalSettings gs = GlobalSettings.Get();
+				gs.DefaultItemCopyRelationTypeId = 3;
+				gs.Save();
 				Feature copied = null;
 				control.ItemCopiedToFeature += feature => copied = feature;
 				Select( control, "Crash" );
@@ -112,6 +116,9 @@ namespace OnTime.Tests
 				Assert.Equal( "Crash", copied.Name );
 				Assert.Equal( "On start", db.Query( "SELECT Description FROM Features WHERE ProjectId = 1 AND Name = 'Crash'" ).Rows[0][0] );
 				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM Defects WHERE Name = 'Crash'" ).Rows[0][0] );
+				Assert.Equal( new[] { "Copy Feature " + copied.ItemId }, Related( control, "Crash" ) );
+				Assert.Equal( "Copy|0", string.Join( "|", new ItemRelations().GetByItem( Telrino.OnTime.DataLayer.Items.ItemTypes.Feature, copied.ItemId ).Tables[0].Rows[0].ItemArray.Take( 2 ) ) );
+				GlobalSettings.ResetCache();
 
 				Select( control, "Typo" );
 				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => control.DeleteSelectedItem() ) );
@@ -267,6 +274,40 @@ namespace OnTime.Tests
 				}, () => MoveTo( control, "In progress" ) ) );
 				Assert.Equal( 2, db.Query( "SELECT WorkflowStepId FROM Defects" ).Rows[0][0] );
 				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM WorkLogs WHERE ItemId = 1" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		private static string[] Related( DefectsControl control, string name )
+		{
+			Select( control, name );
+			FormDriver.Field<TabControl>( control, "defectsTabControl" ).SelectedTab = FormDriver.Field<TabPage>( control, "defectRelatedItemsTabPage" );
+			return FormDriver.Field<ListView>( FormDriver.Field<RelatedItemsControl>( control, "relatedItemsControl" ), "_listView" ).Items.Cast<ListViewItem>()
+				.Select( i => string.Join( " ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select( c => c.Text ) ) ).ToArray();
+		}
+
+		/// <summary>
+		/// "Link" in the bulk-edit menu, as the menu's click runs it, relates the selected defect
+		/// to the item given in the relate form; the relation shows on both defects' Related items
+		/// tab.
+		/// </summary>
+		[Fact]
+		public void LinkRelatesTheSelectedDefectToAnother()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'), (1, 'Hang'); SELECT 1" );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				Assert.Equal( 1, FormDriver.AnswerDialogs( "AddEditItemRelationForm", f =>
+				{
+					FormDriver.Field<ComboBox>( f, "_relationTypeComboBox" ).SelectedIndex = 1;
+					FormDriver.Field<TextBox>( f, "_itemIdTextBox" ).Text = "2";
+					FormDriver.Field<Button>( f, "_okButton" ).PerformClick();
+				}, () => typeof( BaseItemControl ).GetMethod( "multiedit_Activate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic )
+					.Invoke( control, new object[] { new ToolStripMenuItem { Tag = "Link" }, EventArgs.Empty } ) ) );
+				Assert.Equal( new[] { "Duplicate Defect 2" }, Related( control, "Crash" ) );
+				Assert.Equal( new[] { "Duplicate Defect 1" }, Related( control, "Hang" ) );
 				control.FindForm().Close();
 			}
 		}
