@@ -122,7 +122,7 @@ namespace Telrino.OnTime.DataLayer
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
 			OnTimeItem old = GetByItemId( item.ItemId );
 			List<string> changes = old == null ? new List<string>() : columns.Where( c => Convert.ToString( old.GetValueByTableFieldName( c ) ) != Convert.ToString( item.GetValueByTableFieldName( c ) ) )
-				.Select( c => string.Format( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "auditTrail_FieldChanged" ), c, old.GetValueByTableFieldName( c ), item.GetValueByTableFieldName( c ) ) ).ToList();
+				.Select( c => string.Format( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "auditTrail_FieldChanged" ), c, AuditValue( c, old.GetValueByTableFieldName( c ) ), AuditValue( c, item.GetValueByTableFieldName( c ) ) ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			parameters.Add( new MySqlParameter( "@itemId", item.ItemId ) );
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
@@ -131,6 +131,22 @@ namespace Telrino.OnTime.DataLayer
 			OnTimeItem stored = GetByItemId( item.ItemId );
 			if( stored != null ) item.LastUpdated = stored.LastUpdated;
 			if( changes.Count > 0 ) Audit( item, AuditTypes.Changed, auditSource, string.Join( Environment.NewLine, changes ) );
+		}
+
+		/// <summary>
+		/// The names the audit trail shows for the ids in the item's columns.
+		/// </summary>
+		private static readonly Dictionary<string, string> AuditNames = new Dictionary<string, string>
+		{
+			{ "ProjectId", "SELECT Name FROM Projects WHERE ProjectId = @id" }, { "StatusTypeId", "SELECT Name FROM StatusTypes WHERE StatusTypeId = @id" },
+			{ "PriorityTypeId", "SELECT Name FROM PriorityTypes WHERE PriorityTypeId = @id" }, { "SeverityTypeId", "SELECT Name FROM SeverityTypes WHERE SeverityTypeId = @id" },
+			{ "WorkflowStepId", "SELECT StepName FROM WorkflowSteps WHERE WorkflowStepId = @id" }, { "AssignedToId", "SELECT TRIM(CONCAT(FirstName, ' ', LastName)) FROM Users WHERE UserId = @id" }
+		};
+
+		private static object AuditValue( string column, object value )
+		{
+			string select;
+			return AuditNames.TryGetValue( column, out select ) ? SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, select, new MySqlParameter( "@id", value ) ) ?? value : value;
 		}
 
 		/// <summary>
