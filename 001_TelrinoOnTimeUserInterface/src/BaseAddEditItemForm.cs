@@ -62,6 +62,8 @@ namespace Telrino.OnTime.UserInterface
 			Fill( priorityComboBox, new PriorityTypes().GetAllDataSet(), "PriorityTypeId", true );
 			Fill( assignedToComboBox, new Users().GetUserNames(), "UserId", true );
 			okButton.Click += delegate { Save(); };
+			// The form is shown modeless, where a button's DialogResult does not close it.
+			cancelButton.Click += delegate { Close(); };
 			_openForms.Add( this );
 		}
 

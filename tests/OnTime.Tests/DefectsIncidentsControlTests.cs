@@ -202,7 +202,8 @@ namespace OnTime.Tests
 		/// <summary>
 		/// A project made with the project form follows the defects' default workflow: a new
 		/// defect starts on its first step and moves New -> In progress -> Done through the
-		/// Workflow drop-down; "Edit workflow" opens the defect's form on the steps it may take.
+		/// Workflow drop-down; "Edit workflow" opens the defect's form on the steps it may take,
+		/// and Cancel closes it.
 		/// </summary>
 		[Fact]
 		public void MovesANewProjectsDefectThroughTheDefaultWorkflow()
@@ -239,6 +240,11 @@ namespace OnTime.Tests
 				steps.SelectedIndex = 1;
 				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
 				Assert.Equal( "In progress", step() );
+				Wait( control );
+				Select( control, "Crash" );
+				ClickToolbar( control, "editWorkflowToolStripButton" );
+				FormDriver.Field<Button>( Application.OpenForms.OfType<AddEditDefectForm>().Single(), "cancelButton" ).PerformClick();
+				Assert.Empty( Application.OpenForms.OfType<AddEditDefectForm>() );
 				control.FindForm().Close();
 			}
 		}
