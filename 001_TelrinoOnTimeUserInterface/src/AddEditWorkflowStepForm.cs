@@ -8,9 +8,10 @@ namespace Telrino.OnTime.UserInterface
 {
 	/// <summary>
 	/// Adds or edits the name of a workflow step and what moving an item into it asks (an edit,
-	/// a work log entry offered or required, the time estimate updated). The step is either handed over (WorkflowStep,
-	/// with its place in WorkflowStepOrder), read by WorkflowStepToEditId, or a new step at the
-	/// end of the first workflow of SelectedWorkflowStepType.
+	/// a work log entry offered or required, the time estimate updated). The step is either
+	/// handed over (WorkflowStep, with its place in WorkflowStepOrder), read by
+	/// WorkflowStepToEditId, or a new step at the end of the first workflow of
+	/// SelectedWorkflowStepType.
 	/// </summary>
 	public class AddEditWorkflowStepForm : BaseForm
 	{
