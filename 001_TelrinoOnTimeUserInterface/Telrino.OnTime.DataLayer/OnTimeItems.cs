@@ -93,26 +93,36 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Stores a new item and gives it its id.
+		/// Stores a new item and gives it its id; an item at no step starts on the first step of
+		/// its project's workflow.
 		/// </summary>
 		public int AddItem( OnTimeItem item )
 		{
+			if( item.WorkflowStepId == 0 )
+			{
+				Workflow workflow = new Workflows().GetEntireWorkflow( new ProjectWorkflowSettingsHandler().GetByProjectAndItemType( item.ProjectId, ItemType ).WorkflowId );
+				if( workflow != null && workflow.WorkflowSteps.Count > 0 ) item.WorkflowStepId = workflow.WorkflowSteps[0].WorkflowStepId;
+			}
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			item.ItemId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
 				string.Format( "INSERT INTO {0} ({1}) VALUES ({2}); SELECT LAST_INSERT_ID();", TableName, string.Join( ", ", columns ), string.Join( ", ", columns.Select( c => "@" + c ) ) ),
 				parameters.ToArray() ) );
 			item.LastUpdated = GetByItemId( item.ItemId ).LastUpdated;
+			Audit( item, AuditTypes.New, AuditSources.Manual, string.Empty );
 			return item.ItemId;
 		}
 
 		/// <summary>
-		/// Stores the item's values; the audit source and notifications are for the audit trail and
-		/// the notification service.
+		/// Stores the item's values; its audit trail gets each field changed with the old and new
+		/// value, from the audit source. Notifications are for the notification service.
 		/// </summary>
 		public void UpdateItem( OnTimeItem item, AuditSources auditSource, bool sendNotifications )
 		{
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
+			OnTimeItem old = GetByItemId( item.ItemId );
+			List<string> changes = old == null ? new List<string>() : columns.Where( c => Convert.ToString( old.GetValueByTableFieldName( c ) ) != Convert.ToString( item.GetValueByTableFieldName( c ) ) )
+				.Select( c => string.Format( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "auditTrail_FieldChanged" ), c, AuditValue( c, old.GetValueByTableFieldName( c ) ), AuditValue( c, item.GetValueByTableFieldName( c ) ) ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			parameters.Add( new MySqlParameter( "@itemId", item.ItemId ) );
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
@@ -120,6 +130,34 @@ namespace Telrino.OnTime.DataLayer
 				parameters.ToArray() );
 			OnTimeItem stored = GetByItemId( item.ItemId );
 			if( stored != null ) item.LastUpdated = stored.LastUpdated;
+			if( changes.Count > 0 ) Audit( item, AuditTypes.Changed, auditSource, string.Join( Environment.NewLine, changes ) );
+		}
+
+		/// <summary>
+		/// The names the audit trail shows for the ids in the item's columns.
+		/// </summary>
+		private static readonly Dictionary<string, string> AuditNames = new Dictionary<string, string>
+		{
+			{ "ProjectId", "SELECT Name FROM Projects WHERE ProjectId = @id" }, { "StatusTypeId", "SELECT Name FROM StatusTypes WHERE StatusTypeId = @id" },
+			{ "PriorityTypeId", "SELECT Name FROM PriorityTypes WHERE PriorityTypeId = @id" }, { "SeverityTypeId", "SELECT Name FROM SeverityTypes WHERE SeverityTypeId = @id" },
+			{ "WorkflowStepId", "SELECT StepName FROM WorkflowSteps WHERE WorkflowStepId = @id" }, { "AssignedToId", "SELECT TRIM(CONCAT(FirstName, ' ', LastName)) FROM Users WHERE UserId = @id" }
+		};
+
+		private static object AuditValue( string column, object value )
+		{
+			string select;
+			return AuditNames.TryGetValue( column, out select ) ? SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text, select, new MySqlParameter( "@id", value ) ) ?? value : value;
+		}
+
+		/// <summary>
+		/// Writes an entry of the item's audit trail, by the signed-in user.
+		/// </summary>
+		private void Audit( OnTimeItem item, AuditTypes auditType, AuditSources auditSource, string details )
+		{
+			User user = AppDomain.CurrentDomain.GetData( "CurrentUser" ) as User;
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO AuditTrails (ItemType, ItemId, ItemName, ItemProjectId, AuditType, AuditSource, AuditDateTime, UserId, Details) VALUES (@itemType, @itemId, @name, @projectId, @auditType, @auditSource, NOW(3), @userId, @details)",
+				new MySqlParameter( "@itemType", ( int )ItemType ), new MySqlParameter( "@itemId", item.ItemId ), new MySqlParameter( "@name", item.Name ?? string.Empty ), new MySqlParameter( "@projectId", item.ProjectId ),
+				new MySqlParameter( "@auditType", ( int )auditType ), new MySqlParameter( "@auditSource", ( int )auditSource ), new MySqlParameter( "@userId", user == null ? 0 : user.UserId ), new MySqlParameter( "@details", details ) );
 		}
 
 		/// <summary>
@@ -196,6 +234,8 @@ namespace Telrino.OnTime.DataLayer
 
 		public void Delete( int itemId )
 		{
+			OnTimeItem item = GetByItemId( itemId );
+			if( item != null ) Audit( item, AuditTypes.Deleted, AuditSources.Manual, string.Empty );
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
 				string.Format( "DELETE FROM {0} WHERE {1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) );
 		}

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.UserInterface;
 using Telrino.OnTime.UserInterface.OnTimeUtils;
+using Telrino.OnTimeWinControls;
 using Telrino.WinControls;
 using Xunit;
 
@@ -80,7 +81,8 @@ namespace OnTime.Tests
 		/// <summary>
 		/// The defects tab lists the selected project's defects (not archived ones or another
 		/// project's); a defect added through the defect form joins the list with its severity;
-		/// copying a defect to a feature creates the feature; deleting removes the defect.
+		/// copying a defect to a feature creates the feature, related to the defect by the default
+		/// copy relation; deleting removes the defect.
 		/// </summary>
 		[Fact]
 		public void ListsAddsCopiesAndDeletesDefects()
@@ -104,6 +106,9 @@ namespace OnTime.Tests
 				Assert.Contains( "Major", Column( control, "Severity" ) );
 				Assert.Equal( 1, db.Query( "SELECT ProjectId FROM Defects WHERE Name = 'Hang'" ).Rows[0][0] );
 
+				GlobalSettings gs = GlobalSettings.Get();
+				gs.DefaultItemCopyRelationTypeId = 3;
+				gs.Save();
 				Feature copied = null;
 				control.ItemCopiedToFeature += feature => copied = feature;
 				Select( control, "Crash" );
@@ -111,6 +116,9 @@ namespace OnTime.Tests
 				Assert.Equal( "Crash", copied.Name );
 				Assert.Equal( "On start", db.Query( "SELECT Description FROM Features WHERE ProjectId = 1 AND Name = 'Crash'" ).Rows[0][0] );
 				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM Defects WHERE Name = 'Crash'" ).Rows[0][0] );
+				Assert.Equal( new[] { "Copy Feature " + copied.ItemId }, Related( control, "Crash" ) );
+				Assert.Equal( "Copy|0", string.Join( "|", new ItemRelations().GetByItem( Telrino.OnTime.DataLayer.Items.ItemTypes.Feature, copied.ItemId ).Tables[0].Rows[0].ItemArray.Take( 2 ) ) );
+				GlobalSettings.ResetCache();
 
 				Select( control, "Typo" );
 				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => control.DeleteSelectedItem() ) );
@@ -159,6 +167,153 @@ namespace OnTime.Tests
 				Wait( control );
 				Assert.Equal( new[] { "Slow", "Spam" }, Column( control, "Name" ) );
 				Assert.Equal( 0L, db.Query( "SELECT COUNT(*) FROM Incidents WHERE IncidentId = 5" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		private static DefectsControl HostDefects( User user )
+		{
+			DefectsControl control = new DefectsControl();
+			control.RefreshItemsDataSetFunction = ( projectId, archived, inactive, subprojects ) =>
+			{
+				control.ItemsCountDataSet = new Defects().GetTotalItemsCount( PageIdType.Project, user );
+				control.ItemsDataSet = new Defects().GetPage( PageIdType.Project, 0, 0, user, false );
+			};
+			return Host( control );
+		}
+
+		/// <summary>
+		/// Picks the step in the tab's Workflow drop-down, as a click on it would.
+		/// </summary>
+		private static void MoveTo( DefectsControl control, string step )
+		{
+			ToolStripDropDownButton workflow = FormDriver.Field<ToolStripDropDownButton>( control, "workflowToolStripDropDownButton" );
+			Assert.True( workflow.Enabled );
+			workflow.DropDownItems.OfType<ToolStripMenuItem>().First( m => m.Text == step ).PerformClick();
+			Wait( control );
+		}
+
+		private static void ClickToolbar( DefectsControl control, string button )
+		{
+			typeof( ToolStrip ).GetMethod( "OnItemClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance )
+				.Invoke( FormDriver.Field<ToolStrip>( control, "defectsToolStrip" ), new object[] { new ToolStripItemClickedEventArgs( FormDriver.Field<ToolStripItem>( control, button ) ) } );
+		}
+
+		/// <summary>
+		/// A project made with the project form follows the defects' default workflow: a new
+		/// defect starts on its first step and moves New -> In progress -> Done through the
+		/// Workflow drop-down; "Edit workflow" opens the defect's form on the steps it may take,
+		/// and Cancel closes it.
+		/// </summary>
+		[Fact]
+		public void MovesANewProjectsDefectThroughTheDefaultWorkflow()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); SELECT 1" );
+				User user = SignIn( MainTabs.Defects );
+				using( AddEditProjectForm projectForm = new AddEditProjectForm() )
+				{
+					projectForm.Show();
+					FormDriver.Field<TextBox>( projectForm, "nameTextBox" ).Text = "Web";
+					FormDriver.Field<Button>( projectForm, "okButton" ).PerformClick();
+				}
+				DefectsControl control = HostDefects( user );
+				Add<AddEditDefectForm>( control, "Crash", form => { } );
+				Func<object> step = () => db.Query( "SELECT s.StepName FROM Defects d JOIN WorkflowSteps s ON s.WorkflowStepId = d.WorkflowStepId" ).Rows[0][0];
+				Assert.Equal( "New", step() );
+				Select( control, "Crash" );
+				MoveTo( control, "In progress" );
+				Assert.Equal( "In progress", step() );
+				Assert.Equal( "2|WorkflowStepId changed from \"New\" to \"In progress\"", db.Query( "SELECT CONCAT(AuditSource, '|', Details) FROM AuditTrails WHERE AuditType = 1" ).Rows[0][0] );
+				Select( control, "Crash" );
+				MoveTo( control, "Done" );
+				Assert.Equal( "Done", step() );
+
+				Select( control, "Crash" );
+				ClickToolbar( control, "editWorkflowToolStripButton" );
+				AddEditDefectForm form = Application.OpenForms.OfType<AddEditDefectForm>().Single();
+				ComboBox steps = FormDriver.Field<ComboBox>( form, "workflowStepComboBox" );
+				Assert.Equal( new[] { "New", "In progress", "Done" }, steps.Items.Cast<WorkflowStep>().Select( s => s.StepName ) );
+				Assert.Equal( "Done", steps.Text );
+				Assert.False( FormDriver.Field<TextBox>( form, "nameTextBox" ).Enabled );
+				steps.SelectedIndex = 1;
+				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
+				Assert.Equal( "In progress", step() );
+				Wait( control );
+				Select( control, "Crash" );
+				ClickToolbar( control, "editWorkflowToolStripButton" );
+				FormDriver.Field<Button>( Application.OpenForms.OfType<AddEditDefectForm>().Single(), "cancelButton" ).PerformClick();
+				Assert.Empty( Application.OpenForms.OfType<AddEditDefectForm>() );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// A step set in the step form to ask for a work log entry, and to require it, asks for
+		/// one when a defect moves into it: cancelling it and then the warning leaves the defect
+		/// where it was; saving a work log moves it.
+		/// </summary>
+		[Fact]
+		public void AStepThatRequiresAWorkLogAsksForOne()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name, WorkflowStepId) VALUES (1, 'Crash', 1); SELECT 1" );
+				using( AddEditWorkflowStepForm stepForm = new AddEditWorkflowStepForm { WorkflowStepToEditId = 2 } )
+				{
+					stepForm.Show();
+					FormDriver.Field<CheckBox>( stepForm, "promptWorkLogEntryCheckBox" ).Checked = true;
+					FormDriver.Field<CheckBox>( stepForm, "requireWorkLogEntryCheckBox" ).Checked = true;
+					FormDriver.Field<Button>( stepForm, "okButton" ).PerformClick();
+				}
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Cancel, () =>
+					Assert.Equal( 1, FormDriver.AnswerDialogs( "AddEditWorkLogForm", f => f.DialogResult = DialogResult.Cancel, () => MoveTo( control, "In progress" ) ) ) ) );
+				Assert.Equal( 1, db.Query( "SELECT WorkflowStepId FROM Defects" ).Rows[0][0] );
+
+				Assert.Equal( 1, FormDriver.AnswerDialogs( "AddEditWorkLogForm", f =>
+				{
+					FormDriver.Field<NumericUpDown>( f, "_durationUpDown" ).Value = 2;
+					FormDriver.Field<Button>( f, "_okButton" ).PerformClick();
+				}, () => MoveTo( control, "In progress" ) ) );
+				Assert.Equal( 2, db.Query( "SELECT WorkflowStepId FROM Defects" ).Rows[0][0] );
+				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM WorkLogs WHERE ItemId = 1" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		private static string[] Related( DefectsControl control, string name )
+		{
+			Select( control, name );
+			FormDriver.Field<TabControl>( control, "defectsTabControl" ).SelectedTab = FormDriver.Field<TabPage>( control, "defectRelatedItemsTabPage" );
+			return FormDriver.Field<ListView>( FormDriver.Field<RelatedItemsControl>( control, "relatedItemsControl" ), "_listView" ).Items.Cast<ListViewItem>()
+				.Select( i => string.Join( " ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select( c => c.Text ) ) ).ToArray();
+		}
+
+		/// <summary>
+		/// "Link" in the bulk-edit menu, as the menu's click runs it, relates the selected defect
+		/// to the item given in the relate form; the relation shows on both defects' Related items
+		/// tab.
+		/// </summary>
+		[Fact]
+		public void LinkRelatesTheSelectedDefectToAnother()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'), (1, 'Hang'); SELECT 1" );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				Assert.Equal( 1, FormDriver.AnswerDialogs( "AddEditItemRelationForm", f =>
+				{
+					FormDriver.Field<ComboBox>( f, "_relationTypeComboBox" ).SelectedIndex = 1;
+					FormDriver.Field<TextBox>( f, "_itemIdTextBox" ).Text = "2";
+					FormDriver.Field<Button>( f, "_okButton" ).PerformClick();
+				}, () => typeof( BaseItemControl ).GetMethod( "multiedit_Activate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic )
+					.Invoke( control, new object[] { new ToolStripMenuItem { Tag = "Link" }, EventArgs.Empty } ) ) );
+				Assert.Equal( new[] { "Duplicate Defect 2" }, Related( control, "Crash" ) );
+				Assert.Equal( new[] { "Duplicate Defect 1" }, Related( control, "Hang" ) );
 				control.FindForm().Close();
 			}
 		}
