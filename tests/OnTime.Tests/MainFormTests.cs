@@ -38,7 +38,7 @@ namespace OnTime.Tests
 
 					MainForm main = new MainForm( false, ItemTypes.Defect, 0 );
 					Assert.Equal( 1, FormDriver.AnswerDialogs( "ManagementConsole", console => console.Close(), () => { main.Show(); Application.DoEvents(); } ) );
-					Assert.Equal( "Main: Ann Admin", main.Text );
+					Assert.Equal( "Item Tracker - Ann Admin", main.Text );
 					AxoTabStrip tabs = FormDriver.Field<AxoTabStrip>( main, "axoTabStrip" );
 					AxoTabStrip trees = FormDriver.Field<AxoTabStrip>( main, "treeViewAxoTabStrip" );
 					Assert.Contains( ( int )MainTabs.Defects, tabs.VisibleTabPageTags );
