@@ -35,7 +35,7 @@ namespace OnTime.Tests
 					values.SelectedIndex = 3;
 					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
 					string[] log = FormDriver.Field<AxoPlainTextBox>( form, "resultsTextBox" ).Text.Split( new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries );
-					Assert.Equal( new[] { "Log start: Feature, 1Log success", "Log start: Feature, 2Log success", "Log start: Feature, 3Log failure item locked" }, log );
+					Assert.Equal( new[] { "Feature 1: updated.", "Feature 2: updated.", "Feature 3: failed: the item is being edited by another user." }, log );
 					Assert.False( FormDriver.Field<Button>( form, "saveButton" ).Enabled );
 				}
 				Assert.Equal( new object[] { 3, 3, 1 }, db.Query( "SELECT StatusTypeId FROM Features ORDER BY FeatureId" ).Rows.Cast<System.Data.DataRow>().Select( r => r[0] ) );

@@ -193,9 +193,9 @@ namespace OnTime.Tests
 					Click( form, "testSMTPButton" );
 					Click( form, "sendTestEmailButton" );
 					Assert.True( sink.Wait( 10000 ) );
-					Assert.Contains( "Subject: Test mail subject", sink.Result );
+					Assert.Contains( "Subject: Test message", sink.Result );
 					Assert.Contains( "ann@example.test", sink.Result );
-					Assert.EndsWith( "Test message sending success\r\n", FormDriver.Field<AxoPlainTextBox>( form, "mailAssemblyTestTextbox" ).Text );
+					Assert.EndsWith( "The message was sent.\r\n", FormDriver.Field<AxoPlainTextBox>( form, "mailAssemblyTestTextbox" ).Text );
 					Click( form, "saveButton" );
 					Assert.Equal( DialogResult.OK, form.DialogResult );
 				}
