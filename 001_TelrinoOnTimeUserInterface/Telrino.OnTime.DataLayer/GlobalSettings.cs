@@ -31,9 +31,10 @@ namespace Telrino.OnTime.DataLayer
 		public string TaskHistoryXslt { get; set; }
 
 		/// <summary>
-		/// The item relation type that links an item to its copy; 0 for none.
+		/// The item relation type that links an item to its copy; 0 for none. A new database
+		/// starts with its seeded 'Copy' type (the third).
 		/// </summary>
-		public int DefaultItemCopyRelationTypeId { get; set; }
+		public int DefaultItemCopyRelationTypeId { get; set; } = 3;
 
 		/// <summary>
 		/// Whether items can be voted on (vote columns and the portal's voting switch show).

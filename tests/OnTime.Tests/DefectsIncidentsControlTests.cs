@@ -106,9 +106,6 @@ namespace OnTime.Tests
 				Assert.Contains( "Major", Column( control, "Severity" ) );
 				Assert.Equal( 1, db.Query( "SELECT ProjectId FROM Defects WHERE Name = 'Hang'" ).Rows[0][0] );
 
-				GlobalSettings gs = GlobalSettings.Get();
-				gs.DefaultItemCopyRelationTypeId = 3;
-				gs.Save();
 				Feature copied = null;
 				control.ItemCopiedToFeature += feature => copied = feature;
 				Select( control, "Crash" );

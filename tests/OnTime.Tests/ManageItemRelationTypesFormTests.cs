@@ -41,8 +41,11 @@ namespace OnTime.Tests
 					DataComboBox combo = FormDriver.Field<DataComboBox>( form, "itemRelationTypesCombo" );
 					Assert.Equal( new[] { "Related", "Duplicate", "Copy" }, Texts( list ) );
 					Assert.Equal( new[] { "None", "Related", "Duplicate", "Copy" }, new[] { combo.Items[0].ToString(), combo.Items[1].ToString(), combo.Items[2].ToString(), combo.Items[3].ToString() } );
-					Assert.Equal( 0, combo.SelectedIndex );
+					Assert.Equal( 3, combo.SelectedIndex );
 
+					combo.SelectedIndex = 0;
+					GlobalSettings.ResetCache();
+					Assert.Equal( 0, GlobalSettings.Get().DefaultItemCopyRelationTypeId );
 					combo.SelectedIndex = 3;
 					GlobalSettings.ResetCache();
 					Assert.Equal( 3, GlobalSettings.Get().DefaultItemCopyRelationTypeId );

@@ -137,6 +137,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                 || DesignMode)
                 return;
 
+            OnTimeApplication.LocalizeControl(this);
             OnTimeApplication.LocalizeMenuItems(contextMenu.Items);
             CheckShownDatesMenuItem();
             _loaded = true;
