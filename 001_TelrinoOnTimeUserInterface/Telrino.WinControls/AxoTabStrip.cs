@@ -53,10 +53,11 @@ namespace Telrino.WinControls
 	}
 
 	/// <summary>
-	/// A strip of tabs, each showing its control when selected. With ShowCloseButton the user
-	/// closes the selected tab and shows closed tabs again from the drop-down beside it (they come
-	/// back last); tabs are reordered by dragging one onto another; the toggle buttons show or
-	/// hide the icons and the titles.
+	/// A strip of tabs, each showing its control when selected. The drop-down beside the tabs lists
+	/// every tab, checked while shown: the user closes a tab or shows it again there (it comes back
+	/// last), and with ShowCloseButton closes the selected tab by its button too; tabs are
+	/// reordered by dragging one onto another; the toggle buttons show or hide the icons and the
+	/// titles.
 	/// </summary>
 	public class AxoTabStrip : UserControl
 	{
@@ -83,6 +84,7 @@ namespace Telrino.WinControls
 			{
 				item.Alignment = ToolStripItemAlignment.Right;
 				item.DisplayStyle = ToolStripItemDisplayStyle.Text;
+				item.Overflow = ToolStripItemOverflow.Never;
 				_strip.Items.Add( item );
 			}
 			_closeButton.Click += delegate { if( _selected != null ) SetTabPageVisible( _selected.Tag, false ); };
@@ -262,18 +264,18 @@ namespace Telrino.WinControls
 				_strip.Items.Insert( index++, button );
 			}
 			_hiddenTabsButton.DropDownItems.Clear();
-			foreach( AxoCustomTab page in _pages.FindAll( p => !p.IsVisible ) )
+			foreach( AxoCustomTab page in _pages )
 			{
-				AxoCustomTab hidden = page;
-				_hiddenTabsButton.DropDownItems.Add( page.Text, null, delegate { SetTabPageVisible( hidden.Tag, true ); } );
+				AxoCustomTab tab = page;
+				( ( ToolStripMenuItem )_hiddenTabsButton.DropDownItems.Add( page.Text, null, delegate { SetTabPageVisible( tab.Tag, !tab.IsVisible ); } ) ).Checked = page.IsVisible;
 			}
 			_closeButton.Visible = _showCloseButton;
-			_hiddenTabsButton.Visible = _showCloseButton && _hiddenTabsButton.DropDownItems.Count > 0;
+			_hiddenTabsButton.Visible = _pages.Count > 1;
 			_iconsButton.Visible = _textButton.Visible = _showIconTextToggleButtons;
 			_iconsButton.Checked = _showTabIcons;
 			_textButton.Checked = _showTabText;
 			_closeButton.ToolTipText = GetString( "axoTabStrip_CloseTab", "Close the tab" );
-			_hiddenTabsButton.ToolTipText = GetString( "axoTabStrip_ShowTab", "Show a closed tab" );
+			_hiddenTabsButton.ToolTipText = GetString( "axoTabStrip_ShowHideTabs", "Show or hide tabs" );
 			_iconsButton.ToolTipText = GetString( "userOptions_ShowMainTabsIcon", "Show tab icons" );
 			_textButton.ToolTipText = GetString( "userOptions_ShowMainTabsText", "Show tab text" );
 			_strip.ResumeLayout();
