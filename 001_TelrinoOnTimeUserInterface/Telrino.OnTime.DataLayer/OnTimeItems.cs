@@ -216,8 +216,11 @@ namespace Telrino.OnTime.DataLayer
 
 		/// <summary>
 		/// The items of the page the user has selected: the selected project (with its subprojects
-		/// when the user shows their items), or all projects. Archived items only when the user's
-		/// view of the kind includes them; allItems ignores the selection.
+		/// when the user shows their items), or all projects; on the customers and users trees'
+		/// pages the selected contact's, customer's or assignee's items, of the selected project only
+		/// while their project bar filters by it; on the releases tree's page the selected release's
+		/// items (at a tree's root, the items of any customer, release or assignee). Archived items
+		/// only when the user's view of the kind includes them; allItems ignores the selection.
 		/// </summary>
 		public DataSet GetPage( PageIdType pageId, int pageNumber, int pageSize, User user, bool allItems )
 		{
@@ -227,11 +230,26 @@ namespace Telrino.OnTime.DataLayer
 			if( !view.IncludeArchived ) where += " AND i.Archived = 0";
 			if( ItemType == ItemTypes.Task && !user.Settings.TasksShowCompleted ) where += " AND i.IsCompleted = 0";
 			int projectId = user.Settings.UserView.SelectedProjectId;
-			if( !allItems && projectId > 0 )
+			UserSettings.UserViewSettings selection = user.Settings.UserView;
+			bool projectBar = pageId == PageIdType.Customers || pageId == PageIdType.CustomersAll || pageId == PageIdType.User;
+			if( !allItems && projectId > 0 && ( pageId == PageIdType.Project || projectBar && user.Settings.FilterByProjectSelection ) )
 			{
 				List<int> projectIds = new List<int> { projectId };
 				if( user.Settings.SubprojectItemsVisible ) projectIds = new Projects().GetProjectAndSubprojectIds( projectId );
 				where += " AND i.ProjectId IN (" + string.Join( ", ", projectIds ) + ")";
+			}
+			if( !allItems && ( projectBar || pageId == PageIdType.Releases ) )
+			{
+				string selectedColumn = pageId == PageIdType.Releases ? "i.ReleaseId" : pageId == PageIdType.User ? "i.AssignedToId" : "i.ReportedByCustomerContactId";
+				int selectedId = pageId == PageIdType.Releases ? selection.SelectedReleaseId : pageId == PageIdType.User ? selection.SelectedUserId : selection.SelectedCustomerContactId;
+				string selected = selectedId == 0 ? " > 0" : " = @selectedId";
+				if( selectedId == 0 && selectedColumn == "i.ReportedByCustomerContactId" && selection.SelectedCustomerId > 0 )
+				{
+					selectedId = selection.SelectedCustomerId;
+					selected = " IN (SELECT CustomerContactId FROM CustomerContacts WHERE CustomerId = @selectedId)";
+				}
+				where += " AND " + selectedColumn + selected;
+				parameters.Add( new MySqlParameter( "@selectedId", selectedId ) );
 			}
 			if( !string.IsNullOrEmpty( view.SearchString ) && !string.IsNullOrEmpty( view.SearchField ) && Columns.Concat( new[] { "Name", IdColumn } ).Contains( view.SearchField ) )
 			{

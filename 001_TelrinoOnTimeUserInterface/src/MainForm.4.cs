@@ -339,6 +339,10 @@ public sealed partial class MainForm : Form {
 					pageId = PageIdType.Release;
 				}
 				break;
+			case UserSettings.TreeViewTabs.Users: {
+					pageId = PageIdType.User;
+				}
+				break;
 		}
 		// Grouping by VoteAverage is dropped while voting is off, before the query that uses the
 		// group field runs, and the change stays in the user's settings.
@@ -615,6 +619,10 @@ public sealed partial class MainForm : Form {
 				break;
 			case UserSettings.TreeViewTabs.Releases: {
 					pageId = PageIdType.Release;
+				}
+				break;
+			case UserSettings.TreeViewTabs.Users: {
+					pageId = PageIdType.User;
 				}
 				break;
 		}
