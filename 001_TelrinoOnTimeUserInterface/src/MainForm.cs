@@ -299,6 +299,7 @@ namespace Telrino.OnTime.UserInterface
 				ResetEmailsDataSet();
 
 				projectsTreeControl.RefreshData();
+				RefreshTreeData();
 				RefreshTabs(true);
 
 				RefreshFilters();
