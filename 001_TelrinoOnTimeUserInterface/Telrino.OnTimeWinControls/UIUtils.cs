@@ -25,6 +25,17 @@ namespace Telrino.OnTimeWinControls
 		}
 
 		/// <summary>
+		/// The drag's KeyState (1 left, 2 right, 16 middle button; 4 Shift, 8 Ctrl, 32 Alt). Mono
+		/// reports none (0) while a drag runs: the left button is then the one held, with the
+		/// modifier keys that are down.
+		/// </summary>
+		public static int GetDragKeyState( DragEventArgs ea )
+		{
+			Keys keys = Control.ModifierKeys;
+			return ea.KeyState != 0 ? ea.KeyState : 1 | ( ( keys & Keys.Shift ) != 0 ? 4 : 0 ) | ( ( keys & Keys.Control ) != 0 ? 8 : 0 ) | ( ( keys & Keys.Alt ) != 0 ? 32 : 0 );
+		}
+
+		/// <summary>
 		/// Asks for one line of text with OK and Cancel buttons. The value is the text typed on
 		/// OK and the default value on Cancel.
 		/// </summary>

@@ -2419,7 +2419,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			// KeyState bits 1, 2 and 16 are the left, right and middle mouse buttons. Only a plain
 			// left-button file drag is accepted.
-			if ( !ea.Data.GetDataPresent( "FileDrop" ) || ( ea.KeyState & ( 1 | 2 | 16 ) ) != 1 )
+			if ( !ea.Data.GetDataPresent( "FileDrop" ) || ( UIUtils.GetDragKeyState( ea ) & ( 1 | 2 | 16 ) ) != 1 )
 			{
 				ea.Effect = DragDropEffects.None;
 				return;

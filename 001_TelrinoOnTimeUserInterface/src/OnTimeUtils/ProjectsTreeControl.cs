@@ -12,6 +12,7 @@ using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
 using Telrino.OnTime.UserInterface.Properties;
 using Telrino.WinControls;
+using Telrino.OnTimeWinControls;
 
 namespace Telrino.OnTime.UserInterface.OnTimeUtils
 {
@@ -1133,14 +1134,14 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			bool isFileData = Array.IndexOf(formats, "FileDrop") >= 0;
 
 			// only the left mouse button may be down (left, right and middle button bits)
-			if(targetNode == null || (ea.KeyState & 0x13) != 1 || !isItemsData && !isProjectData && !isFileData) {
+			if(targetNode == null || (UIUtils.GetDragKeyState(ea) & 0x13) != 1 || !isItemsData && !isProjectData && !isFileData) {
 				ea.Effect = DragDropEffects.None;
 				return;
 			}
 
 			if(!isFileData) {
 				// CTRL alone (of SHIFT, CTRL and ALT) copies, anything else moves
-				ea.Effect = (ea.KeyState & 0x2C) == 8 ? DragDropEffects.Copy : DragDropEffects.Move;
+				ea.Effect = (UIUtils.GetDragKeyState(ea) & 0x2C) == 8 ? DragDropEffects.Copy : DragDropEffects.Move;
 			} else {
 				ea.Effect = DragDropEffects.Link;
 			}

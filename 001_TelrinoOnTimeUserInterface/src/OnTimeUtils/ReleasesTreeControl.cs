@@ -971,7 +971,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
             // masking with 19 and requiring 1 accepts a drag only while the left button alone is
             // held. Right or middle drags are refused, as are drops off any node and data that is
             // not a dictionary of item types to item ids.
-            if(tn == null || (ea.KeyState & 19) != 1 || !isOnTimeItemGroup)
+            if(tn == null || (UIUtils.GetDragKeyState(ea) & 19) != 1 || !isOnTimeItemGroup)
             {
                 ea.Effect = DragDropEffects.None;
                 return;
@@ -982,7 +982,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
                 // Masking with 44 keeps Shift (4), Ctrl (8) and Alt (32); the result equals 8 only
                 // when Ctrl is held without Shift or Alt, and only then is the drop a copy. Any
                 // other combination moves the items.
-                ea.Effect = (ea.KeyState & 44) == 8 ? DragDropEffects.Copy : DragDropEffects.Move;
+                ea.Effect = (UIUtils.GetDragKeyState(ea) & 44) == 8 ? DragDropEffects.Copy : DragDropEffects.Move;
             }
 
             int curReleaseId = _currentUser.Settings.UserView.SelectedReleaseId;
