@@ -258,7 +258,7 @@ namespace Telrino.WinControls
 					button.ImageIndex = page.ImageIndex;
 				}
 				button.DisplayStyle = _showTabIcons && _showTabText ? ToolStripItemDisplayStyle.ImageAndText : _showTabIcons ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
-				button.Click += delegate { Select( page ); };
+				button.Click += delegate { _strip.OverflowButton.HideDropDown(); Select( page ); };
 				button.MouseDown += delegate { _dragged = page; };
 				button.MouseUp += TabButton_MouseUp;
 				_strip.Items.Insert( index++, button );
