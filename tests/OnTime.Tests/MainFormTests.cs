@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -75,6 +76,135 @@ namespace OnTime.Tests
 					File.Delete( configFile );
 				}
 			}
+		}
+
+		/// <summary>
+		/// The main window as the program starts it after the start-up checks (the management
+		/// console that opens on top is closed), with the Defects tab selected and the trees'
+		/// tabs shown from the tree strip's drop-down.
+		/// </summary>
+		private static MainForm Start( TestDatabase db, string configFile, params int[] showTrees )
+		{
+			AppSettings settings = new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true };
+			Assert.True( ApplicationCheck.DoAppChecks( settings, configFile, null, null, false, ValidProducts.OnTime ) );
+			MainForm main = new MainForm( false, ItemTypes.Defect, 0 );
+			FormDriver.AnswerDialogs( "ManagementConsole", console => console.Close(), () => { main.Show(); Application.DoEvents(); } );
+			FormDriver.Field<AxoTabStrip>( main, "axoTabStrip" ).SelectedTabPageTag = ( int )MainTabs.Defects;
+			ToolStripDropDownButton trees = FormDriver.Field<ToolStripDropDownButton>( FormDriver.Field<AxoTabStrip>( main, "treeViewAxoTabStrip" ), "_hiddenTabsButton" );
+			foreach( int tree in showTrees )
+			{
+				trees.DropDownItems[tree].PerformClick();
+			}
+			Application.DoEvents();
+			return main;
+		}
+
+		/// <summary>
+		/// Runs a test on a database with projects Web and Mobile, customers Acme and Globex with a
+		/// contact each, the signed-in administrator Ann and user Bob, releases v1 and v2, and the
+		/// defects Login (Web, Acme's contact, v1, Bob), Crash (Web, Globex's contact, Ann) and
+		/// Glitch (Mobile, v2, Bob).
+		/// </summary>
+		private static void WithItems( Action<TestDatabase, string> test )
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				string configFile = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".config" );
+				try
+				{
+					db.Query( "INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|'), (2, 0, 'Mobile', '|2|');" +
+						"INSERT INTO Customers (CustomerId, CompanyName) VALUES (1, 'Acme'), (2, 'Globex');" +
+						"INSERT INTO CustomerContacts (CustomerContactId, CustomerId, FirstName, LastName) VALUES (1, 1, 'Wile', 'Coyote'), (2, 2, 'Hank', 'Scorpio');" +
+						"INSERT INTO Releases (ReleaseId, ReleaseTypeId, Name) VALUES (1, 1, 'v1'), (2, 1, 'v2');" +
+						"INSERT INTO ReleaseProjects (ReleaseId, ProjectId) VALUES (1, 1), (2, 1), (1, 2), (2, 2);" +
+						"INSERT INTO Defects (ProjectId, Name, ReportedByCustomerContactId, ReleaseId, AssignedToId) VALUES (1, 'Login', 1, 1, 2), (1, 'Crash', 2, 0, 1), (2, 'Glitch', 0, 2, 2);" +
+						"INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1), (2, 1, 'Bob', 'Builder', 'bob@x.test', 0); SELECT 1",
+						new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
+					test( db, configFile );
+				}
+				finally
+				{
+					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
+					File.Delete( configFile );
+				}
+			}
+		}
+
+		private static IEnumerable<TreeNode> Nodes( TreeNodeCollection nodes )
+		{
+			return nodes.Cast<TreeNode>().SelectMany( n => new[] { n }.Concat( Nodes( n.Nodes ) ) );
+		}
+
+		/// <summary>
+		/// Selects a node of a tree tab as the user clicking it, and gives the names of the defects
+		/// listed then.
+		/// </summary>
+		private static string SelectAndList( MainForm main, string treeControl, string tree, string node )
+		{
+			TreeView view = FormDriver.Field<TreeView>( FormDriver.Field<Control>( main, treeControl ), tree );
+			view.SelectedNode = Nodes( view.Nodes ).First( n => n.Text == node );
+			Application.DoEvents();
+			return string.Join( ", ", FormDriver.Field<DefectsControl>( main, "defectsControl" ).ItemsDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select( r => r["Name"] ).OrderBy( n => n ) );
+		}
+
+		[Fact]
+		public void TreeTabsShownFromTheStripAreThereAfterRestart()
+		{
+			WithItems( ( db, configFile ) =>
+			{
+				MainForm main = Start( db, configFile, 1, 2, 3 );
+				Assert.Equal( new[] { 0, 1, 2, 3 }, FormDriver.Field<AxoTabStrip>( main, "treeViewAxoTabStrip" ).VisibleTabPageTags );
+				main.Close();
+				main.Dispose();
+				using( main = Start( db, configFile ) )
+				{
+					AxoTabStrip trees = FormDriver.Field<AxoTabStrip>( main, "treeViewAxoTabStrip" );
+					Assert.Equal( new[] { 0, 1, 2, 3 }, trees.VisibleTabPageTags );
+					Assert.Equal( 3, trees.SelectedTabPageTag );
+					// The drop-down hides a shown tab again.
+					FormDriver.Field<ToolStripDropDownButton>( trees, "_hiddenTabsButton" ).DropDownItems[1].PerformClick();
+					Assert.Equal( new[] { 0, 2, 3 }, trees.VisibleTabPageTags );
+				}
+			} );
+		}
+
+		[Fact]
+		public void SelectedCustomerReleaseOrUserFiltersTheItemLists()
+		{
+			WithItems( ( db, configFile ) =>
+			{
+				using( MainForm main = Start( db, configFile, 1 ) )
+				{
+					Assert.Equal( "Crash, Login", SelectAndList( main, "customersTreeControl", "customersTree", "All customers" ) );
+					Assert.Equal( "Login", SelectAndList( main, "customersTreeControl", "customersTree", "Acme" ) );
+					Assert.Equal( "Crash", SelectAndList( main, "customersTreeControl", "customersTree", "Scorpio, Hank" ) );
+					FormDriver.Field<AxoTabStrip>( main, "treeViewAxoTabStrip" ).SetTabPageVisible( 3, true );
+					Assert.Equal( "Glitch", SelectAndList( main, "releasesTreeControl", "releasesTree", "v2" ) );
+					FormDriver.Field<AxoTabStrip>( main, "treeViewAxoTabStrip" ).SetTabPageVisible( 2, true );
+					Assert.Equal( "Glitch, Login", SelectAndList( main, "usersTreeControl", "usersTree", "Builder, Bob" ) );
+
+					// The users tree's project bar filters by the project selected (Web).
+					User user = ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" );
+					user.Settings.UserView.SelectedProjectId = 1;
+					FormDriver.Field<CheckBox>( FormDriver.Field<ProjectSelectionControl>( FormDriver.Field<UsersTreeControl>( main, "usersTreeControl" ), "projectSelectionControl" ), "chkFilterByProjectSelection" ).CheckState = CheckState.Checked;
+					Application.DoEvents();
+					Assert.Equal( "Login", SelectAndList( main, "usersTreeControl", "usersTree", "Builder, Bob" ) );
+				}
+			} );
+		}
+
+		[Fact]
+		public void RefreshReloadsTheUsersTree()
+		{
+			WithItems( ( db, configFile ) =>
+			{
+				using( MainForm main = Start( db, configFile, 2 ) )
+				{
+					db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (3, 1, 'Cara', 'Carter'); SELECT 1" );
+					FormDriver.Field<ToolStripMenuItem>( main, "refreshToolStripMenuItem" ).PerformClick();
+					Assert.Contains( "Carter, Cara", Nodes( FormDriver.Field<TreeView>( FormDriver.Field<UsersTreeControl>( main, "usersTreeControl" ), "usersTree" ).Nodes ).Select( n => n.Text ) );
+				}
+			} );
 		}
 	}
 }
