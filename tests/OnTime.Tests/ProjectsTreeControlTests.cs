@@ -214,9 +214,11 @@ namespace OnTime.Tests
 		private static void Drop( ProjectsTreeControl control, FavoritesTreeView tree, object data, int target )
 		{
 			Point at = tree.PointToScreen( Node( tree, target ).Bounds.Location + new Size( 2, 2 ) );
-			DragEventArgs args = new DragEventArgs( new DataObject( data ), 1, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move );
+			// Mono's drag events report no button or key (KeyState 0); a drop comes only where the drag over allowed one.
+			DragEventArgs args = new DragEventArgs( new DataObject( data ), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None );
+			typeof( ProjectsTreeControl ).GetMethod( "projectsTree_DragOver", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( control, new object[] { tree, args } );
 			MethodInfo drop = typeof( ProjectsTreeControl ).GetMethod( "projectsTree_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic );
-			Answer( () => drop.Invoke( control, new object[] { tree, args } ) );
+			if( args.Effect != DragDropEffects.None ) Answer( () => drop.Invoke( control, new object[] { tree, args } ) );
 		}
 
 		[Fact]
@@ -237,6 +239,7 @@ namespace OnTime.Tests
 				Assert.Equal( "|1|3|", new Projects().GetByProjectId( 3 ).Path );
 
 				// The parent defect takes its subitem along once the move is confirmed.
+				tree.SelectedNode = Node( tree, 2 );
 				Drop( control, tree, new Dictionary<ItemTypes, int[]> { { ItemTypes.Defect, new[] { 1, 2 } } }, 3 );
 				Assert.Equal( "3,3", Scalar( db, "SELECT ProjectId FROM Defects ORDER BY DefectId" ) );
 			}

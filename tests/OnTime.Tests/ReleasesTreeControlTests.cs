@@ -181,8 +181,8 @@ namespace OnTime.Tests
 				Select( tree, "Beta" );
 				MethodInfo over = typeof( Control ).GetMethod( "OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic );
 				MethodInfo drop = typeof( Control ).GetMethod( "OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic );
-				// Left button alone moves, with Ctrl copies; the root, and moving to the selected release, are refused.
-				DragEventArgs[] checks = { Drag( tree, "Sprint 1", 1, DragDropEffects.None, 1 ), Drag( tree, "Sprint 1", 9, DragDropEffects.None, 1 ), Drag( tree, "All releases", 1, DragDropEffects.None, 1 ), Drag( tree, "Beta", 1, DragDropEffects.None, 1 ) };
+				// Left button alone moves (Mono reports no button: 0), with Ctrl copies; the root, and moving to the selected release, are refused.
+				DragEventArgs[] checks = { Drag( tree, "Sprint 1", 0, DragDropEffects.None, 1 ), Drag( tree, "Sprint 1", 9, DragDropEffects.None, 1 ), Drag( tree, "All releases", 1, DragDropEffects.None, 1 ), Drag( tree, "Beta", 1, DragDropEffects.None, 1 ) };
 				foreach( DragEventArgs check in checks )
 				{
 					over.Invoke( tree, new object[] { check } );
