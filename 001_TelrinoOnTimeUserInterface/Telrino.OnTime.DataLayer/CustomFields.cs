@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using MySqlConnector;
 using Telrino.Common.Data;
 
@@ -11,7 +12,7 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class CustomFields
 	{
-		private const string Columns = "FieldId, RecordType, FieldLabel, FieldType, StringSize, Format, PickListId, MultiSelect, DisplayOrder";
+		private const string Columns = "FieldId, RecordType, TableFieldName, FieldLabel, FieldType, StringSize, Format, PickListId, MultiSelect, DisplayOrder";
 
 		/// <summary>
 		/// The types a custom field can have (EnumId, ResourceName), keyed by EnumId.
@@ -87,7 +88,8 @@ namespace Telrino.OnTime.DataLayer
 		public int AddCustomField( CustomField customField )
 		{
 			object id = SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
-				"INSERT INTO Fields (RecordType, FieldLabel, FieldType, StringSize, Format, PickListId, MultiSelect, DisplayOrder, IsCustomField) VALUES (@recordType, @fieldLabel, @fieldType, @stringSize, @format, @pickListId, @multiSelect, @displayOrder, 1); SELECT LAST_INSERT_ID();",
+				"INSERT INTO Fields (RecordType, FieldLabel, FieldType, StringSize, Format, PickListId, MultiSelect, DisplayOrder, IsCustomField) VALUES (@recordType, @fieldLabel, @fieldType, @stringSize, @format, @pickListId, @multiSelect, @displayOrder, 1); " +
+				"UPDATE Fields SET TableFieldName = CONCAT('Custom_', FieldId) WHERE FieldId = LAST_INSERT_ID(); SELECT LAST_INSERT_ID();",
 				Parameters( customField ) );
 			return Convert.ToInt32( id );
 		}
@@ -103,11 +105,63 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// Deletes the field and takes it out of the field templates that show it.
+		/// Deletes the field with its values and takes it out of the field templates that show it.
 		/// </summary>
 		public void Delete( int customFieldId )
 		{
-			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM FieldTemplateDetails WHERE FieldId = @id; DELETE FROM Fields WHERE FieldId = @id AND IsCustomField = 1", new MySqlParameter( "@id", customFieldId ) );
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM FieldTemplateDetails WHERE FieldId = @id; DELETE FROM CustomFieldValues WHERE FieldId = @id; DELETE FROM Fields WHERE FieldId = @id AND IsCustomField = 1", new MySqlParameter( "@id", customFieldId ) );
+		}
+
+		/// <summary>
+		/// Puts the item's custom field values (table CustomFieldValues) in its values under the
+		/// fields' names (Custom_[FieldId]), as their text.
+		/// </summary>
+		internal static void LoadValues( OnTimeItem item )
+		{
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT f.TableFieldName, v.CustomValue FROM CustomFieldValues v JOIN Fields f ON f.FieldId = v.FieldId WHERE v.ItemId = @id AND f.RecordType = @recordType AND f.IsCustomField = 1",
+				new MySqlParameter( "@id", item.ItemId ), new MySqlParameter( "@recordType", ( int )item.FieldRecordType ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					item.Values[( string )row["TableFieldName"]] = row["CustomValue"];
+				}
+			}
+		}
+
+		/// <summary>
+		/// Stores the custom field values the item has (Custom_[FieldId]); an empty value clears
+		/// the field. Dates are kept as yyyy-MM-dd HH:mm:ss, numbers in the invariant culture.
+		/// </summary>
+		internal static void SaveValues( OnTimeItem item )
+		{
+			foreach( System.Collections.Generic.KeyValuePair<string, object> value in item.Values )
+			{
+				int fieldId;
+				if( !value.Key.StartsWith( "Custom_", StringComparison.OrdinalIgnoreCase ) || !int.TryParse( value.Key.Substring( 7 ), out fieldId ) ) continue;
+				string text = value.Value is DateTime ? ( ( DateTime )value.Value ).ToString( "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture ) : Convert.ToString( value.Value, CultureInfo.InvariantCulture );
+				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
+					string.IsNullOrEmpty( text ) ? "DELETE FROM CustomFieldValues WHERE FieldId = @fieldId AND ItemId = @id" : "REPLACE INTO CustomFieldValues (FieldId, ItemId, CustomValue) VALUES (@fieldId, @id, @value)",
+					new MySqlParameter( "@fieldId", fieldId ), new MySqlParameter( "@id", item.ItemId ), new MySqlParameter( "@value", text ?? string.Empty ) );
+			}
+		}
+
+		/// <summary>
+		/// The select list of the item lists' custom field columns (", ... AS Custom_[FieldId]") of
+		/// the item table aliased t: dates as dates, numbers as numbers, the rest as text.
+		/// </summary>
+		internal static string ListColumns( FieldRecordTypes recordType, string idColumn )
+		{
+			System.Text.StringBuilder columns = new System.Text.StringBuilder();
+			using( DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text, "SELECT FieldId, FieldType FROM Fields WHERE IsCustomField = 1 AND RecordType = @recordType", new MySqlParameter( "@recordType", ( int )recordType ) ) )
+			{
+				foreach( DataRow row in ds.Tables[0].Rows )
+				{
+					int type = ( int )row["FieldType"];
+					string value = type == ( int )CustomFieldTypes.Date ? "CAST(v.CustomValue AS DATETIME)" : type == ( int )CustomFieldTypes.Currency ? "CAST(v.CustomValue AS DECIMAL(19,4))" : "v.CustomValue";
+					columns.AppendFormat( ", (SELECT {0} FROM CustomFieldValues v WHERE v.FieldId = {1} AND v.ItemId = t.{2}) AS Custom_{1}", value, row["FieldId"], idColumn );
+				}
+			}
+			return columns.ToString();
 		}
 
 		private static MySqlParameter[] Parameters( CustomField customField )

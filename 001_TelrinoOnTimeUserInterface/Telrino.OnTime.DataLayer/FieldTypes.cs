@@ -1,8 +1,8 @@
 namespace Telrino.OnTime.DataLayer
 {
 	/// <summary>
-	/// The kinds of field in column FieldType of table Fields. Custom fields store the numbers of
-	/// CustomFieldTypes (1 to 6); the kinds of the built-in fields come after them.
+	/// The kinds of field in column FieldType of table Fields; a custom field's CustomFieldTypes
+	/// number is the FieldTypes number of its kind (a Yes/No field: 6).
 	/// </summary>
 	public enum FieldTypes
 	{

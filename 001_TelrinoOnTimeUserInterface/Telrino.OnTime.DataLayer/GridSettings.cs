@@ -26,6 +26,24 @@ namespace Telrino.OnTime.DataLayer
 			return column;
 		}
 
+		/// <summary>
+		/// A hidden column for each custom field of the item kind (Custom_[FieldId], under its
+		/// label), in the fields' order after the kind's own columns; dates and numbers in the
+		/// field's format.
+		/// </summary>
+		protected void AddCustomFieldColumns( FieldRecordTypes recordType )
+		{
+			using( System.Data.DataSet fields = new Fields().GetByRecordType( recordType ) )
+			{
+				foreach( System.Data.DataRow row in fields.Tables[0].Select( "IsCustomField = 1 AND TableFieldName IS NOT NULL", "DisplayOrder" ) )
+				{
+					ColumnSetting column = AddColumn( ( string )row["TableFieldName"], ( string )row["FieldLabel"] );
+					column.IsVisible = false;
+					if( row["Format"].ToString().StartsWith( "{" ) ) column.FormatString = row["Format"].ToString();
+				}
+			}
+		}
+
 		public ColumnSetting FindSetting( string dataFieldName )
 		{
 			return ColumnSettings.Find( c => c.DataFieldName == dataFieldName );
@@ -140,6 +158,7 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "CreatedDateTime", "Created" );
 			AddColumn( "VoteAverage", "Vote Average" );
 			AddColumn( "VoteCount", "Vote Count" );
+			AddCustomFieldColumns( FieldRecordTypes.Defect );
 		}
 	}
 
@@ -156,6 +175,7 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "CreatedDateTime", "Created" );
 			AddColumn( "VoteAverage", "Vote Average" );
 			AddColumn( "VoteCount", "Vote Count" );
+			AddCustomFieldColumns( FieldRecordTypes.Feature );
 		}
 	}
 
@@ -172,6 +192,7 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "CreatedDateTime", "Created" );
 			AddColumn( "VoteAverage", "Vote Average" );
 			AddColumn( "VoteCount", "Vote Count" );
+			AddCustomFieldColumns( FieldRecordTypes.Task );
 		}
 	}
 
@@ -188,6 +209,7 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "CreatedDateTime", "Created" );
 			AddColumn( "VoteAverage", "Vote Average" );
 			AddColumn( "VoteCount", "Vote Count" );
+			AddCustomFieldColumns( FieldRecordTypes.Incident );
 		}
 	}
 

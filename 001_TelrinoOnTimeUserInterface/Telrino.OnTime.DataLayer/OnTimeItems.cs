@@ -70,6 +70,7 @@ namespace Telrino.OnTime.DataLayer
 				{
 					if( row.Table.Columns.Contains( column ) ) item.Values[column] = row[column];
 				}
+				CustomFields.LoadValues( item );
 				return item;
 			}
 		}
@@ -102,6 +103,7 @@ namespace Telrino.OnTime.DataLayer
 			item.ItemId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
 				string.Format( "INSERT INTO {0} ({1}) VALUES ({2}); SELECT LAST_INSERT_ID();", TableName, string.Join( ", ", columns ), string.Join( ", ", columns.Select( c => "@" + c ) ) ),
 				parameters.ToArray() ) );
+			CustomFields.SaveValues( item );
 			item.LastUpdated = GetByItemId( item.ItemId ).LastUpdated;
 			return item.ItemId;
 		}
@@ -118,6 +120,7 @@ namespace Telrino.OnTime.DataLayer
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
 				string.Format( "UPDATE {0} SET {1} WHERE {2} = @itemId", TableName, string.Join( ", ", columns.Select( c => c + " = @" + c ) ), IdColumn ),
 				parameters.ToArray() );
+			CustomFields.SaveValues( item );
 			OnTimeItem stored = GetByItemId( item.ItemId );
 			if( stored != null ) item.LastUpdated = stored.LastUpdated;
 		}
@@ -197,7 +200,8 @@ namespace Telrino.OnTime.DataLayer
 		public void Delete( int itemId )
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
-				string.Format( "DELETE FROM {0} WHERE {1} = @id", TableName, IdColumn ), new MySqlParameter( "@id", itemId ) );
+				string.Format( "DELETE FROM {0} WHERE {1} = @id; DELETE FROM CustomFieldValues WHERE ItemId = @id AND FieldId IN (SELECT FieldId FROM Fields WHERE RecordType = @recordType)", TableName, IdColumn ),
+				new MySqlParameter( "@id", itemId ), new MySqlParameter( "@recordType", ( int )FieldRecordType ) );
 		}
 
 		/// <summary>
@@ -209,6 +213,7 @@ namespace Telrino.OnTime.DataLayer
 			{
 				return string.Format( "SELECT t.*, t.{1} AS {2}Number, t.LastUpdatedDateTime AS CreatedDateTime, s.Name AS StatusName, p.Name AS PriorityName, " +
 					"TRIM(CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, ''))) AS AssignedToName, pr.Name AS ProjectName, 0.0 AS VoteAverage, 0 AS VoteCount " +
+					CustomFields.ListColumns( FieldRecordType, IdColumn ) + " " +
 					"FROM {0} t LEFT JOIN StatusTypes s ON s.StatusTypeId = t.StatusTypeId LEFT JOIN PriorityTypes p ON p.PriorityTypeId = t.PriorityTypeId " +
 					"LEFT JOIN Users u ON u.UserId = t.AssignedToId LEFT JOIN Projects pr ON pr.ProjectId = t.ProjectId", TableName, IdColumn, IdColumn.Substring( 0, IdColumn.Length - 2 ) );
 			}

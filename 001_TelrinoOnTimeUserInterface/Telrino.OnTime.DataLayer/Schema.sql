@@ -877,3 +877,13 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Add attachments', 1, 'AddAttachments'), ('Manage source control repositories', 1, 'ManageScmRepositories'),
 	('View feature change sets', 1, 'ViewFeatureChangeSets'), ('View task change sets', 1, 'ViewTaskChangeSets');
 INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('AddAttachments', 'ManageScmRepositories', 'ViewFeatureChangeSets', 'ViewTaskChangeSets');
+
+-- Custom field values: an item's value of each custom field (Fields.TableFieldName 'Custom_[FieldId]',
+-- whose RecordType names the item kind), as text; dates as 'yyyy-MM-dd HH:mm:ss', pick lists by
+-- the value's text.
+CREATE TABLE CustomFieldValues (
+	FieldId INT NOT NULL,
+	ItemId INT NOT NULL,
+	CustomValue LONGTEXT NOT NULL,
+	PRIMARY KEY (FieldId, ItemId)
+);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
@@ -52,6 +53,7 @@ namespace Telrino.OnTime.UserInterface
 			TabPage descriptionPage = new TabPage( "Description" );
 			descriptionPage.Controls.Add( descriptionTextBox );
 			detailsTabControl.TabPages.Add( descriptionPage );
+			AddCustomFieldsPage();
 			Controls.AddRange( new Control[] { nameTextBox, projectComboBox, statusComboBox, priorityComboBox, assignedToComboBox, detailsTabControl, okButton, cancelButton } );
 			AcceptButton = okButton;
 			CancelButton = cancelButton;
@@ -144,6 +146,7 @@ namespace Telrino.OnTime.UserInterface
 			priorityComboBox.SelectedValue = _item.PriorityTypeId;
 			assignedToComboBox.SelectedValue = _item.AssignedToId;
 			descriptionTextBox.Text = _item.Description;
+			LoadCustomFields();
 			nameTextBox.Enabled = projectComboBox.Enabled = FullEdit;
 			LoadItem( _item );
 			_loaded = true;
@@ -178,6 +181,7 @@ namespace Telrino.OnTime.UserInterface
 				nameTextBox.Focus();
 				return;
 			}
+			if( !SaveCustomFields() ) return;
 			_item.Name = nameTextBox.Text.Trim();
 			_item.ProjectId = projectComboBox.SelectedValue == null ? 0 : ( int )projectComboBox.SelectedValue;
 			_item.StatusTypeId = statusComboBox.SelectedValue == null ? 0 : ( int )statusComboBox.SelectedValue;
@@ -194,6 +198,113 @@ namespace Telrino.OnTime.UserInterface
 			if( ItemChanged != null ) ItemChanged( this, ea );
 			DialogResult = DialogResult.OK;
 			Close();
+		}
+
+		/// <summary>
+		/// The Custom fields tab, when the kind has custom fields: a control for each, named by the
+		/// field (Custom_[FieldId]), by its type: a text box for text and numbers, a date picker
+		/// that can be left blank, the pick list's values, a check box for yes/no.
+		/// </summary>
+		private void AddCustomFieldsPage()
+		{
+			DataRow[] fields = new CustomFields().GetAllDataSet().Tables[0].Select( "TableFieldName IS NOT NULL AND RecordType = " + ( int )Conversion.ToFieldRecordType( _itemType ), "DisplayOrder" );
+			if( fields.Length == 0 ) return;
+			TabPage page = new TabPage( "Custom fields" ) { Name = "customFieldsTabPage", AutoScroll = true };
+			int top = 8;
+			foreach( DataRow field in fields )
+			{
+				Control control;
+				switch( ( CustomFieldTypes )( int )field["FieldType"] )
+				{
+					case CustomFieldTypes.Date:
+						bool withTime = field["Format"].ToString() == "{0:g}";
+						control = new DateTimePicker { ShowCheckBox = true, Checked = false, Format = withTime ? DateTimePickerFormat.Custom : DateTimePickerFormat.Short,
+							CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern };
+						break;
+					case CustomFieldTypes.PickList:
+						ComboBox values = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+						values.Items.Add( string.Empty );
+						foreach( DataRow value in new PickListValues().GetByPickListId( ( int )field["PickListId"] ).Tables[0].Rows ) values.Items.Add( value["Value"].ToString() );
+						control = values;
+						break;
+					case CustomFieldTypes.Boolean:
+					case CustomFieldTypes.YesNo:
+						control = new CheckBox();
+						break;
+					default:
+						int size = ( int )field["StringSize"];
+						control = new TextBox { MaxLength = ( int )field["FieldType"] == ( int )CustomFieldTypes.SingleLineText && size > 0 ? size : 32767 };
+						break;
+				}
+				control.Name = ( string )field["TableFieldName"];
+				control.Tag = field;
+				control.SetBounds( 110, top, control is CheckBox ? 20 : 300, control.Height );
+				page.Controls.Add( new Label { Text = field["FieldLabel"].ToString(), Left = 5, Top = top + 3, Width = 100 } );
+				page.Controls.Add( control );
+				top += 30;
+			}
+			detailsTabControl.TabPages.Add( page );
+		}
+
+		private IEnumerable<Control> CustomFieldControls()
+		{
+			foreach( TabPage page in detailsTabControl.TabPages )
+			{
+				foreach( Control control in page.Controls )
+				{
+					if( control.Tag is DataRow ) yield return control;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Shows the item's custom field values (stored as text; dates as yyyy-MM-dd HH:mm:ss).
+		/// </summary>
+		private void LoadCustomFields()
+		{
+			foreach( Control control in CustomFieldControls() )
+			{
+				string value = _item.GetValueByTableFieldName( control.Name ).ToString();
+				DateTime date;
+				if( control is DateTimePicker && DateTime.TryParse( value, CultureInfo.InvariantCulture, DateTimeStyles.None, out date ) ) ( ( DateTimePicker )control ).Value = date;
+				if( control is DateTimePicker ) ( ( DateTimePicker )control ).Checked = value.Length > 0;
+				else if( control is CheckBox ) ( ( CheckBox )control ).Checked = value == bool.TrueString;
+				else if( control is ComboBox )
+				{
+					ComboBox values = ( ComboBox )control;
+					values.SelectedIndex = values.Items.IndexOf( value ) >= 0 ? values.Items.IndexOf( value ) : values.Items.Add( value );
+				}
+				else control.Text = value;
+			}
+		}
+
+		/// <summary>
+		/// Puts the custom field values on the item; false (with a message) when a number field holds
+		/// no number.
+		/// </summary>
+		private bool SaveCustomFields()
+		{
+			Dictionary<string, object> values = new Dictionary<string, object>();
+			foreach( Control control in CustomFieldControls() )
+			{
+				double number;
+				DataRow field = ( DataRow )control.Tag;
+				if( ( int )field["FieldType"] == ( int )CustomFieldTypes.Currency && control.Text.Trim().Length > 0 && !double.TryParse( control.Text, out number ) )
+				{
+					System.Resources.ResourceManager rm = Telrino.Common.Utilities.Utils.GetResourceManager();
+					MessageBox.Show( this, rm.GetString( "multiEdit_DataTypeError_Message" ), rm.GetString( "multiEdit_DataTypeError_Header" ) );
+					detailsTabControl.SelectedTab = ( TabPage )control.Parent;
+					control.Focus();
+					return false;
+				}
+				DateTimePicker picker = control as DateTimePicker;
+				if( picker != null ) values[control.Name] = !picker.Checked ? ( object )string.Empty : picker.Format == DateTimePickerFormat.Short ? picker.Value.Date : picker.Value;
+				else if( control is CheckBox ) values[control.Name] = ( ( CheckBox )control ).Checked;
+				else if( ( int )field["FieldType"] == ( int )CustomFieldTypes.Currency && control.Text.Trim().Length > 0 ) values[control.Name] = double.Parse( control.Text );
+				else values[control.Name] = control.Text.Trim();
+			}
+			foreach( KeyValuePair<string, object> value in values ) _item.SetValueByTableFieldName( value.Key, value.Value );
+			return true;
 		}
 
 		/// <summary>

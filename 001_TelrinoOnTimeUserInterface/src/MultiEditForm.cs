@@ -756,6 +756,7 @@ namespace Telrino.OnTime.UserInterface
                     case "{0:0.00}":
                     case "{0:P}":
                     case "{0:C}":
+                    default:
                       if (!double.TryParse(fieldValueTextBox.Text, out doubleValue))
                       {
                         MessageBox.Show(

@@ -129,7 +129,7 @@ namespace OnTime.Tests
 					Click( form, "okButton" );
 					Assert.Equal( DialogResult.OK, form.DialogResult );
 				}
-				Assert.Equal( new object[] { "Browser", 4, 50, true, 2 }, db.Query( "SELECT FieldLabel, FieldType, StringSize, MultiSelect, RecordType FROM Fields f JOIN PickLists p ON p.PickListId = f.PickListId WHERE IsCustomField = 1" ).Rows[0].ItemArray );
+				Assert.Equal( new object[] { "Browser", 3, 50, true, 2 }, db.Query( "SELECT FieldLabel, FieldType, StringSize, MultiSelect, RecordType FROM Fields f JOIN PickLists p ON p.PickListId = f.PickListId WHERE IsCustomField = 1" ).Rows[0].ItemArray );
 			}
 		}
 

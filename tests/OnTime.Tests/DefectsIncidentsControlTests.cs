@@ -122,6 +122,50 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// A defect's custom text and pick-list fields set on the defect form are stored, read back
+		/// from the database, and listed in the columns chosen from the Columns menu.
+		/// </summary>
+		[Fact]
+		public void StoresCustomFieldValuesFromTheDefectFormAndListsThem()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Typo'); INSERT INTO PickLists (PickListId, Name) VALUES (1, 'Browsers'); INSERT INTO PickListValues (PickListId, Value, DisplayOrder) VALUES (1, 'Firefox', 1), (1, 'Safari', 2); SELECT 1" );
+				CustomFields customFields = new CustomFields();
+				string build = "Custom_" + customFields.AddCustomField( new CustomField { RecordType = CustomRecordTypes.Defect, FieldLabel = "Build", StringSize = 20 } );
+				string browser = "Custom_" + customFields.AddCustomField( new CustomField { RecordType = CustomRecordTypes.Defect, FieldLabel = "Browser", FieldType = CustomFieldTypes.PickList, PickListId = 1 } );
+				GlobalSettings settings = GlobalSettings.Get();
+				settings.UseVoting = true;
+				settings.Save();
+				User user = SignIn( MainTabs.Defects );
+				DefectsControl control = new DefectsControl();
+				control.RefreshItemsDataSetFunction = ( projectId, archived, inactive, subprojects ) =>
+				{
+					control.ItemsCountDataSet = new Defects().GetTotalItemsCount( PageIdType.Project, user );
+					control.ItemsDataSet = new Defects().GetPage( PageIdType.Project, 0, 0, user, false );
+				};
+				Host( control );
+				Add<AddEditDefectForm>( control, "Hang", form =>
+				{
+					form.Controls.Find( build, true ).Single().Text = "1.2.3";
+					( ( ComboBox )form.Controls.Find( browser, true ).Single() ).SelectedItem = "Safari";
+				} );
+				OnTimeItem stored = new Defects().GetByItemId( ( int )db.Query( "SELECT DefectId FROM Defects WHERE Name = 'Hang'" ).Rows[0][0] );
+				Assert.Equal( new object[] { "1.2.3", "Safari" }, new[] { stored.GetValueByTableFieldName( build ), stored.GetValueByTableFieldName( browser ) } );
+
+				ToolStripDropDownButton columns = FormDriver.Field<ToolStripDropDownButton>( control, "columnsToolStripDropDownButton" );
+				foreach( string label in new[] { "Build", "Browser" } )
+				{
+					columns.DropDownItems.OfType<ToolStripMenuItem>().SelectMany( m => m.DropDownItems.OfType<ToolStripMenuItem>() ).Single( m => m.Text == label ).PerformClick();
+					Wait( control );
+				}
+				Assert.Equal( new[] { "", "1.2.3" }, Column( control, "Build" ) );
+				Assert.Equal( new[] { "", "Safari" }, Column( control, "Browser" ) );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
 		/// The incidents tab lists the selected project's incidents by their number (their id while
 		/// they have none); one added through the incident form joins the list; moving one to the
 		/// defects takes it off the list; deleting removes it.
