@@ -42,5 +42,30 @@ namespace OnTime.Tests
 				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM Locks" ).Rows[0][0] );
 			}
 		}
+
+		/// <summary>
+		/// The bulk edit of a custom number field (Edit ... of the list's bulk edit menu) stores the
+		/// number typed on each selected defect, where the defects read it back.
+		/// </summary>
+		[Fact]
+		public void SetsACustomNumberFieldOnTheSelectedDefects()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|');" +
+					"INSERT INTO Defects (DefectId, ProjectId, Name) VALUES (1, 1, 'Crash'), (2, 1, 'Hang'), (3, 1, 'Typo'); SELECT 1" );
+				AppDomain.CurrentDomain.SetData( "CurrentUser", new Users().GetByUserId( 1, true ) );
+				string cost = "Custom_" + new CustomFields().AddCustomField( new CustomField { RecordType = CustomRecordTypes.Defect, FieldLabel = "Cost", FieldType = CustomFieldTypes.Currency } );
+				using( MultiEditForm form = new MultiEditForm( ItemTypes.Defect, cost, new List<int> { 1, 2 } ) )
+				{
+					form.Show();
+					Application.DoEvents();
+					FormDriver.Field<TextBox>( form, "fieldValueTextBox" ).Text = "12.5";
+					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
+					Assert.Equal( 2, FormDriver.Field<AxoPlainTextBox>( form, "resultsTextBox" ).Text.Split( '\n' ).Count( l => l.EndsWith( "Log success" ) ) );
+				}
+				Assert.Equal( new object[] { "12.5", "12.5", "" }, new[] { 1, 2, 3 }.Select( id => new Defects().GetByItemId( id ).GetValueByTableFieldName( cost ) ) );
+			}
+		}
 	}
 }
