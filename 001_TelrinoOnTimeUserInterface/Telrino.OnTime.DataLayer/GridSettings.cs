@@ -168,6 +168,9 @@ namespace Telrino.OnTime.DataLayer
 			AddColumn( "StatusName", "Status" );
 			AddColumn( "PriorityName", "Priority" );
 			AddColumn( "AssignedToName", "Assigned To" );
+			AddColumn( "ActualDuration", "Actual" );
+			AddColumn( "RemainingDuration", "Remaining" );
+			AddColumn( "PercentComplete", "% Complete" );
 			AddColumn( "ProjectName", "Project" );
 			AddColumn( "CreatedDateTime", "Created" );
 			AddColumn( "VoteAverage", "Vote Average" );

@@ -251,7 +251,34 @@ namespace Telrino.OnTime.DataLayer
 			DataSet ds = SqlHelper.ExecuteDataset( DataTools.GetConnectionString(), CommandType.Text,
 				string.Format( "SELECT i.* FROM ({0}) i{1}{2}", ListSelect, where, order.Length > 0 ? " ORDER BY " + order : string.Empty ), parameters.ToArray() );
 			ds.Tables[0].PrimaryKey = new[] { ds.Tables[0].Columns[IdColumn] };
+			FormatWork( ds.Tables[0] );
 			return ds;
+		}
+
+		/// <summary>
+		/// The lists show the actual and remaining work with the abbreviation of its unit ("2 hr"),
+		/// as the work log tab writes them into the list's rows; none shows blank.
+		/// </summary>
+		private static void FormatWork( DataTable table )
+		{
+			foreach( string column in new[] { "ActualDuration", "RemainingDuration" } )
+			{
+				if( !table.Columns.Contains( column ) ) continue;
+				string unitColumn = column == "ActualDuration" ? "ActualUnitTypeId" : "RemainingUnitTypeId";
+				DataColumn text = new DataColumn( column + "Text", typeof( string ) );
+				table.Columns.Add( text );
+				DataTable units = new TimeUnitTypes().GetAllDataSet().Tables[0];
+				foreach( DataRow row in table.Rows )
+				{
+					DataRow[] unit = units.Select( "TimeUnitTypeId = " + Convert.ToInt32( row[unitColumn] ) );
+					float time = Convert.ToSingle( row[column] );
+					row[text] = time == 0 ? string.Empty : string.Format( unit.Length == 0 ? "{0:0.##}" : "{0:0.##} {1}", time, unit.Length == 0 ? null : unit[0]["Abbreviation"] );
+				}
+				int ordinal = table.Columns[column].Ordinal;
+				table.Columns.Remove( column );
+				text.ColumnName = column;
+				text.SetOrdinal( ordinal );
+			}
 		}
 
 		/// <summary>

@@ -17,6 +17,11 @@ namespace Telrino.OnTime.DataLayer
 				new MySqlParameter( "@itemType", ( int )itemType ), new MySqlParameter( "@itemId", itemId ) );
 		}
 
+		public void Delete( int workLogId )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM WorkLogs WHERE WorkLogId = @id", new MySqlParameter( "@id", workLogId ) );
+		}
+
 		private static readonly string[] SortFields = { "WorkDateTime", "UserName", "ItemType", "ItemName", "WorkLogTypeName", "WorkDuration", "Description", "ProjectName" };
 
 		/// <summary>

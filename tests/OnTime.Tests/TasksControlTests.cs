@@ -143,6 +143,49 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// Work logged on a task's Work log tab is stored and becomes the task's actual work, in the
+		/// unit of the entry (minutes counted into hours), in the table and the list; deleting an
+		/// entry takes it off the total.
+		/// </summary>
+		[Fact]
+		public void LoggedWorkBecomesTheTasksActualWork()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Seed + "INSERT INTO Tasks (ProjectId, Name) VALUES (1, 'Deploy'); SELECT 1" );
+				TasksControl control = Host( 1 );
+				Row( control, "Deploy" ).Selected = true;
+				Application.DoEvents();
+				AxoTabControl tabs = FormDriver.Field<AxoTabControl>( control, "tasksTabControl" );
+				tabs.SelectedTab = FormDriver.Field<TabPage>( control, "tasksWorkLogTabPage" );
+				Application.DoEvents();
+				Telrino.OnTimeWinControls.WorkLogControl workLog = FormDriver.Field<Telrino.OnTimeWinControls.WorkLogControl>( control, "workLogControl" );
+				ToolStripButton add = FormDriver.Field<ToolStripButton>( workLog, "_addButton" );
+				Action<decimal, string> log = ( duration, unit ) => FormDriver.AnswerDialog<AddEditWorkLogForm>( f =>
+				{
+					FormDriver.Field<NumericUpDown>( f, "_durationUpDown" ).Value = duration;
+					ComboBox units = FormDriver.Field<ComboBox>( f, "_unitComboBox" );
+					units.SelectedIndex = units.FindStringExact( unit );
+					FormDriver.Field<Button>( f, "_okButton" ).PerformClick();
+				}, () => add.PerformClick() );
+				log( 2, "Hours" );
+				Assert.Equal( new object[] { 1, 2.0, "Hours" }, db.Query( "SELECT w.UserId, w.WorkDuration, u.Name FROM WorkLogs w JOIN TimeUnitTypes u ON u.TimeUnitTypeId = w.WorkDurationUnitTypeId" ).Rows[0].ItemArray );
+				Assert.Equal( new object[] { 2.0, "Hours" }, db.Query( "SELECT t.ActualDuration, u.Name FROM Tasks t JOIN TimeUnitTypes u ON u.TimeUnitTypeId = t.ActualUnitTypeId" ).Rows[0].ItemArray );
+				int actual = List( control ).Columns.Cast<ColumnHeader>().First( c => c.Text == "Actual" ).Index;
+				Assert.Equal( "2 hr", Row( control, "Deploy" ).SubItems[actual].Text );
+
+				log( 30, "Minutes" );
+				Assert.Equal( 2.5, db.Query( "SELECT ActualDuration FROM Tasks" ).Rows[0][0] );
+				ListView entries = FormDriver.Field<ListView>( workLog, "_listView" );
+				entries.Items[0].Selected = true;
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => FormDriver.Field<ToolStripButton>( workLog, "_deleteButton" ).PerformClick() ) );
+				Assert.Equal( 0.5, db.Query( "SELECT ActualDuration FROM Tasks" ).Rows[0][0] );
+				Assert.Equal( "0.5 hr", Row( control, "Deploy" ).SubItems[actual].Text );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
 		/// A task another session holds locked is not completed: the check is undone and the user
 		/// told who holds it.
 		/// </summary>
