@@ -877,3 +877,9 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Add attachments', 1, 'AddAttachments'), ('Manage source control repositories', 1, 'ManageScmRepositories'),
 	('View feature change sets', 1, 'ViewFeatureChangeSets'), ('View task change sets', 1, 'ViewTaskChangeSets');
 INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('AddAttachments', 'ManageScmRepositories', 'ViewFeatureChangeSets', 'ViewTaskChangeSets');
+
+-- Item notes: each item kind's Notes column is a field as its Description is, so the Notes tab
+-- edits it in place where the role may edit the field.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, FieldType)
+	SELECT r.RecordType, 'Notes', 'Notes', 7, 7
+	FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
