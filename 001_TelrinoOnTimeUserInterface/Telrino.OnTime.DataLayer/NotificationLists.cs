@@ -20,6 +20,15 @@ namespace Telrino.OnTime.DataLayer
 				new MySqlParameter( "@itemId", itemId ) );
 		}
 
+		/// <summary>
+		/// Puts the user on the list, unless the user is on it.
+		/// </summary>
+		public void AddUser( int itemId, NotificationTypes notificationType, int userId )
+		{
+			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO NotificationLists (NotificationType, ItemId, UserId) SELECT @type, @itemId, @userId FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM NotificationLists WHERE NotificationType = @type AND ItemId = @itemId AND UserId = @userId)",
+				new MySqlParameter( "@type", ( int )notificationType ), new MySqlParameter( "@itemId", itemId ), new MySqlParameter( "@userId", userId ) );
+		}
+
 		public void Delete( int notificationListId )
 		{
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "DELETE FROM NotificationLists WHERE NotificationListId = @id", new MySqlParameter( "@id", notificationListId ) );

@@ -5,14 +5,18 @@ using Telrino.OnTime.DataLayer;
 namespace Telrino.OnTimeWinControls
 {
 	/// <summary>
-	/// The recipients of a notification list (name and address). With edit permission the Delete
-	/// key takes the selected ones off the list. With ShowDisabledLabel it shows
-	/// DisabledLabelText in place of the list.
+	/// The recipients of a notification list (name and address). With edit permission a user
+	/// picked above the list is added to it, and Remove (or the Delete key) takes the selected
+	/// ones off. With ShowDisabledLabel it shows DisabledLabelText in place of the list.
 	/// </summary>
 	public class NotificationListControl : UserControl
 	{
 		private readonly ListView _listView = new ListView();
 		private readonly Label _disabledLabel = new Label();
+		private readonly Panel _editPanel = new Panel { Dock = DockStyle.Top, Height = 28, Visible = false };
+		private readonly ComboBox _userComboBox = new ComboBox { Name = "userComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 2, Top = 3, Width = 200 };
+		private readonly Button _addButton = new Button { Name = "addButton", Text = "res_add", Left = 207, Top = 2 };
+		private readonly Button _removeButton = new Button { Name = "removeButton", Text = "res_delete", Left = 287, Top = 2 };
 		private int _itemId;
 		private NotificationTypes _notificationType;
 
@@ -26,7 +30,11 @@ namespace Telrino.OnTimeWinControls
 			_listView.KeyDown += listView_KeyDown;
 			_disabledLabel.Dock = DockStyle.Fill;
 			_disabledLabel.Visible = false;
+			_editPanel.Controls.AddRange( new Control[] { _userComboBox, _addButton, _removeButton } );
+			_addButton.Click += delegate { AddUser(); };
+			_removeButton.Click += delegate { RemoveSelected(); };
 			Controls.Add( _listView );
+			Controls.Add( _editPanel );
 			Controls.Add( _disabledLabel );
 		}
 
@@ -76,11 +84,30 @@ namespace Telrino.OnTimeWinControls
 				_listView.AutoResizeColumns( ColumnHeaderAutoResizeStyle.ColumnContent );
 			}
 			_listView.EndUpdate();
+			_editPanel.Visible = HasEditPermission && itemId >= 0;
+			if( HasEditPermission && itemId >= 0 && _userComboBox.DataSource == null )
+			{
+				_userComboBox.DataSource = new Users().GetUserNames().Tables[0];
+				_userComboBox.DisplayMember = "Name";
+				_userComboBox.ValueMember = "UserId";
+			}
+		}
+
+		private void AddUser()
+		{
+			if( _userComboBox.SelectedValue == null ) return;
+			new NotificationLists().AddUser( _itemId, _notificationType, ( int )_userComboBox.SelectedValue );
+			RefreshNotificationList( _itemId, _notificationType );
 		}
 
 		private void listView_KeyDown( object sender, KeyEventArgs e )
 		{
-			if( e.KeyCode == Keys.Delete && HasEditPermission && _listView.SelectedItems.Count > 0 )
+			if( e.KeyCode == Keys.Delete ) RemoveSelected();
+		}
+
+		private void RemoveSelected()
+		{
+			if( HasEditPermission && _listView.SelectedItems.Count > 0 )
 			{
 				foreach( ListViewItem item in _listView.SelectedItems )
 				{
