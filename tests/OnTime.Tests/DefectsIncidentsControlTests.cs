@@ -77,6 +77,118 @@ namespace OnTime.Tests
 			Wait( control );
 		}
 
+		private static DefectsControl HostDefects( User user )
+		{
+			DefectsControl control = new DefectsControl();
+			control.RefreshItemsDataSetFunction = ( projectId, archived, inactive, subprojects ) =>
+			{
+				control.ItemsCountDataSet = new Defects().GetTotalItemsCount( PageIdType.Project, user );
+				control.ItemsDataSet = new Defects().GetPage( PageIdType.Project, 0, 0, user, false );
+			};
+			return Host( control );
+		}
+
+		private static void ShowTab( DefectsControl control, string tabPage )
+		{
+			FormDriver.Field<AxoTabControl>( control, "defectsTabControl" ).SelectedTab = FormDriver.Field<TabPage>( control, tabPage );
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// The Notes tab of a defect is edited in place (its Edit enabled by the kind's Notes field)
+		/// and saved to the defect.
+		/// </summary>
+		[Fact]
+		public void EditsADefectsNotesInPlace()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name, Notes) VALUES (1, 'Crash', 'Old'); SELECT 1" );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				ShowTab( control, "defectNotesTabPage" );
+				Telrino.OnTimeWinControls.HtmlTextEditControl notes = FormDriver.Field<Telrino.OnTimeWinControls.HtmlTextEditControl>( control, "defectNotesHtmlTextEditControl" );
+				ToolStripButton edit = FormDriver.Field<ToolStripButton>( notes, "_editButton" );
+				Assert.True( edit.Enabled );
+				edit.PerformClick();
+				notes.Text = "Seen again on Friday";
+				FormDriver.Field<ToolStripButton>( notes, "_saveButton" ).PerformClick();
+				Assert.Contains( "Seen again on Friday", ( string )db.Query( "SELECT Notes FROM Defects" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// A user picked on a defect's Notifications tab joins its list, once, and is on it when
+		/// the tab is opened again; Remove takes the user off.
+		/// </summary>
+		[Fact]
+		public void AddsAndRemovesUsersOnADefectsNotificationList()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email) VALUES (2, 1, 'Bob', 'Busy', 'bob@example.test'); INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'); SELECT 1" );
+				User user = SignIn( MainTabs.Defects );
+				DefectsControl control = HostDefects( user );
+				Select( control, "Crash" );
+				ShowTab( control, "defectNotificationListTabPage" );
+				Control list = FormDriver.Field<Control>( control, "notificationListControl" );
+				ComboBox users = FormDriver.Field<ComboBox>( list, "_userComboBox" );
+				users.SelectedValue = 2;
+				FormDriver.Field<Button>( list, "_addButton" ).PerformClick();
+				FormDriver.Field<Button>( list, "_addButton" ).PerformClick();
+				Assert.Equal( new object[] { 1, 1, 2 }, db.Query( "SELECT NotificationType, ItemId, UserId FROM NotificationLists" ).Rows.Cast<System.Data.DataRow>().Single().ItemArray );
+				control.FindForm().Close();
+
+				control = HostDefects( user );
+				Select( control, "Crash" );
+				ShowTab( control, "defectNotificationListTabPage" );
+				list = FormDriver.Field<Control>( control, "notificationListControl" );
+				ListView recipients = FormDriver.Field<ListView>( list, "_listView" );
+				Assert.Equal( "bob@example.test", recipients.Items.Cast<ListViewItem>().Single().SubItems[1].Text );
+				recipients.Items[0].Selected = true;
+				FormDriver.Field<Button>( list, "_removeButton" ).PerformClick();
+				Assert.Empty( recipients.Items );
+				Assert.Equal( 0L, db.Query( "SELECT COUNT(*) FROM NotificationLists" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// The defects context menu offers the assignee's address under "Send e-mail to" and sends
+		/// the defect to it over SMTP.
+		/// </summary>
+		[Fact]
+		public void ContextMenuSendsADefectByEmail()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "UPDATE Users SET Email = 'ann@example.test'; INSERT INTO Defects (ProjectId, Name, AssignedToId) VALUES (1, 'Crash', 1); SELECT 1" );
+				int port;
+				System.Threading.Tasks.Task<string> sink = NotificationFormsTests.SmtpSink( out port );
+				NotificationSettings settings = new NotificationSettingsHandler().GetNotificationSettings();
+				settings.SmtpServer = "127.0.0.1";
+				settings.SmtpPort = port;
+				new NotificationSettingsHandler().UpdateNotificationSettings( settings );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				ToolStripMenuItem email = FormDriver.Field<ToolStripMenuItem>( control, "emailToolStripMenuItem" );
+				ToolStripMenuItem assignee = FormDriver.Field<ToolStripMenuItem>( control, "emailAssignedToToolStripMenuItem" );
+				Assert.Contains( email, List( control ).ContextMenuStrip.Items.Cast<ToolStripItem>() );
+				Assert.True( assignee.Enabled );
+				Assert.EndsWith( "ann@example.test", assignee.Text );
+				Assert.False( FormDriver.Field<ToolStripMenuItem>( control, "emailCustomerToolStripMenuItem" ).Enabled );
+				assignee.PerformClick();
+				SendEmailForm form = Application.OpenForms.OfType<SendEmailForm>().Single();
+				Application.DoEvents();
+				Assert.Equal( "ann@example.test", FormDriver.Field<TextBox>( form, "toTextBox" ).Text );
+				FormDriver.Field<Button>( form, "sendButton" ).PerformClick();
+				Assert.True( sink.Wait( 10000 ) );
+				Assert.Contains( "Crash", sink.Result );
+				control.FindForm().Close();
+			}
+		}
+
 		/// <summary>
 		/// The defects tab lists the selected project's defects (not archived ones or another
 		/// project's); a defect added through the defect form joins the list with its severity;

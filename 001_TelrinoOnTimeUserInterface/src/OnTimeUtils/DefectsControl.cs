@@ -46,6 +46,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		private ToolStripMenuItem saveViewToolStripMenuItem;
 		private ContextMenuStrip defectsContextMenuStrip;
 		private ToolStripMenuItem copyToFeatureToolStripMenuItem, copyToTaskToolStripMenuItem, copyToIncidentToolStripMenuItem, moveToFeatureToolStripMenuItem, moveToTaskToolStripMenuItem, moveToIncidentToolStripMenuItem, hyperlinksToolStripMenuItem, voteToolStripMenuItem;
+		private ToolStripMenuItem emailToolStripMenuItem, emailAssignedToToolStripMenuItem, emailReportedByToolStripMenuItem, emailCustomerToolStripMenuItem;
 
 		public DefectsControl() : base(ItemTypes.Defect, "DefectId") {
 			InitializeComponent();
@@ -325,6 +326,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			hyperlinksToolStripMenuItem.Enabled = one && hyperlinksToolStripMenuItem.DropDownItems.Count > 0;
 			hyperlinksToolStripDropDownButton.Enabled = hyperlinksToolStripMenuItem.Enabled;
+			if (!one)
+				emailToolStripMenuItem.Enabled = false;
 			clearSearchToolStripButton.Enabled = !String.IsNullOrEmpty(searchForToolStripComboBox.Text.Trim());
 		}
 
@@ -383,9 +386,35 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				defectDescriptionTabPage.Tag = TextHelper.ConvertHtmlToText(_currentDefect.Description).Trim().Length > 0 ? new object() : null;
 				defectNotesTabPage.Tag = TextHelper.ConvertHtmlToText(_currentDefect.GetValueByTableFieldName("Notes").ToString()).Trim().Length > 0 ? new object() : null;
 				defectsTabControl.Refresh();
+				RefreshEmailMenu();
 			}
 			if (changed)
 				OnSelectedItemChanged();
+		}
+
+		/// <summary>
+		/// Each e-mail entry shows the address of its person (or that there is none) and sends to
+		/// it; the menu is enabled when one of them has an address.
+		/// </summary>
+		private void RefreshEmailMenu() {
+			var users = new Users();
+			User user;
+			CustomerContact contact;
+			var enabled = SetEmailMenuItem(emailAssignedToToolStripMenuItem, "incidentsControl_Context_EmailAssignedTo", _currentDefect.AssignedToId > 0 && (user = users.GetByUserId(null, _currentDefect.AssignedToId, false)) != null ? user.Email : null);
+			enabled = SetEmailMenuItem(emailReportedByToolStripMenuItem, "incidentsControl_Context_EmailReportedBy", _currentDefect.ReportedById > 0 && (user = users.GetByUserId(null, _currentDefect.ReportedById, false)) != null ? user.Email : null) || enabled;
+			enabled = SetEmailMenuItem(emailCustomerToolStripMenuItem, "incidentsControl_Context_EmailCustomer", _currentDefect.ReportedByCustomerContactId > 0 && (contact = new CustomerContacts().GetByCustomerContactId(_currentDefect.ReportedByCustomerContactId)) != null ? contact.Email : null) || enabled;
+			emailToolStripMenuItem.Enabled = enabled;
+		}
+
+		private bool SetEmailMenuItem(ToolStripMenuItem tsmi, string key, string address) {
+			tsmi.Tag = address;
+			tsmi.Text = String.Format("{0}: {1}", ah.GetString(key), String.IsNullOrEmpty(address) ? ah.GetString("sendEmail_NoAddress") : address);
+			return tsmi.Enabled = !String.IsNullOrEmpty(address);
+		}
+
+		private void emailToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e) {
+			if (defectsListView.SelectedItems.Count == 1 && _currentDefect != null && !String.IsNullOrEmpty(e.ClickedItem.Tag as string))
+				SendEmail((string) e.ClickedItem.Tag);
 		}
 
 		/// <summary>
@@ -760,6 +789,11 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			moveToFeatureToolStripMenuItem = Item("Feature", delegate { MoveDefectTo(ItemTypes.Feature); });
 			moveToTaskToolStripMenuItem = Item("Task", delegate { MoveDefectTo(ItemTypes.Task); });
 			moveToIncidentToolStripMenuItem = Item("Incident", delegate { MoveDefectTo(ItemTypes.Incident); });
+			emailAssignedToToolStripMenuItem = Item("res_incidentsControl_Context_EmailAssignedTo", null);
+			emailReportedByToolStripMenuItem = Item("res_incidentsControl_Context_EmailReportedBy", null);
+			emailCustomerToolStripMenuItem = Item("res_incidentsControl_Context_EmailCustomer", null);
+			emailToolStripMenuItem = new ToolStripMenuItem("res_featuresControl_Context_SendEmailTo", null, emailAssignedToToolStripMenuItem, emailReportedByToolStripMenuItem, emailCustomerToolStripMenuItem) { Enabled = false };
+			emailToolStripMenuItem.DropDownItemClicked += emailToolStripMenuItem_DropDownItemClicked;
 			defectsContextMenuStrip = new ContextMenuStrip(components);
 			defectsContextMenuStrip.Items.AddRange(new ToolStripItem[] {
 				Item("res_main_Menu_Defects_New", delegate { AddItem(); }),
@@ -771,6 +805,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				Item("res_featuresControl_Context_ShowInPortal", delegate { ShowItemInPortal(); }),
 				Item("res_contextMenu_CopyToClipboard", delegate { UIUtils.CopyItemsToClipboard(_itemsListView); }),
 				Item("res_contextMenu_CopyLinkToClipboard", delegate { CopyItemLinkToClipboard(); }),
+				Item("res_contextMenu_CopyWinLinkToClipboard", delegate { CopyWinItemLinkToClipboard(); }),
+				emailToolStripMenuItem,
 				hyperlinksToolStripMenuItem,
 				voteToolStripMenuItem });
 
