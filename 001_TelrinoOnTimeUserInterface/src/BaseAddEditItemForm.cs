@@ -106,6 +106,18 @@ namespace Telrino.OnTime.UserInterface
 			return form;
 		}
 
+		/// <summary>
+		/// The form of the item's kind on the item, for ViewItemForm to show read-only; it is none
+		/// of the open edit forms.
+		/// </summary>
+		public static BaseAddEditItemForm GetViewItemForm( OnTimeItem item )
+		{
+			BaseAddEditItemForm form = GetEditItemForm( item.ItemType );
+			form._item = item;
+			_openForms.Remove( form );
+			return form;
+		}
+
 		private static OnTimeItem NewItem( ItemTypes itemType )
 		{
 			switch( itemType )

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.DataLayer.Items;
 using Telrino.OnTime.UserInterface;
 using Telrino.OnTime.UserInterface.OnTimeUtils;
 using Telrino.WinControls;
@@ -150,6 +151,37 @@ namespace OnTime.Tests
 				FormDriver.Field<Button>( list, "_removeButton" ).PerformClick();
 				Assert.Empty( recipients.Items );
 				Assert.Equal( 0L, db.Query( "SELECT COUNT(*) FROM NotificationLists" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// View shows the defect's fields as the defect form lays them out (severity and notes
+		/// too), read-only, with nothing to save.
+		/// </summary>
+		[Fact]
+		public void ViewShowsTheDefectsFieldsReadOnly()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name, SeverityTypeId, Notes) SELECT 1, 'Crash', SeverityTypeId, 'Seen twice' FROM SeverityTypes WHERE Name = 'Major'; SELECT 1" );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
+				Select( control, "Crash" );
+				control.ViewItem();
+				ViewItemForm view = Application.OpenForms.OfType<ViewItemForm>().Single();
+				Application.DoEvents();
+				AddEditDefectForm fields = view.Controls.Find( "itemPanel", false ).Single().Controls.OfType<AddEditDefectForm>().Single();
+				TextBox name = FormDriver.Field<TextBox>( fields, "nameTextBox" );
+				Assert.Equal( "Crash", name.Text );
+				Assert.True( name.ReadOnly );
+				Assert.Equal( "Web", FormDriver.Field<ComboBox>( fields, "projectComboBox" ).Text );
+				ComboBox severity = FormDriver.Field<ComboBox>( fields, "severityComboBox" );
+				Assert.Equal( "Major", severity.Text );
+				Assert.False( severity.Enabled );
+				Assert.Equal( "Seen twice", FormDriver.Field<TextBox>( fields, "notesTextBox" ).Text );
+				Assert.False( FormDriver.Field<Button>( fields, "okButton" ).Visible );
+				Assert.Null( BaseAddEditItemForm.GetSyncedItemForm( ItemTypes.Defect, control.CurrentDefect.ItemId ) );
+				view.Close();
 				control.FindForm().Close();
 			}
 		}
