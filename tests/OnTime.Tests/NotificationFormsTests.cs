@@ -117,8 +117,8 @@ namespace OnTime.Tests
 					Assert.Equal( new[] { "Due", "Past due" }, Node( tree, "Alerts", "Users", "Tasks" ).Nodes.Cast<TreeNode>().Select( n => n.Text ) );
 					Assert.Same( Node( tree, "Notifications", "Users", "Defects", "Added" ), tree.SelectedNode );
 					Assert.Equal( "Defects: added", subject.Text );
-					Assert.Equal( new[] { "Name", "Description", "Status", "Priority", "Assigned to", "Release", "Project" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
-					Assert.Equal( 7, fields.CheckedItems.Count );
+					Assert.Equal( new[] { "Name", "Description", "Status", "Priority", "Assigned to", "Release", "Project", "Notes" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
+					Assert.Equal( 8, fields.CheckedItems.Count );
 
 					// Subject, fields and body of "Defects added"; the preview shows them unsaved.
 					subject.Text = "New: ";
@@ -147,17 +147,17 @@ namespace OnTime.Tests
 					Click( form, "saveButton" );
 				}
 				DataTable stored = db.Query( "SELECT EmailSubject, EmailBody, MessageType, EmailFields FROM EmailTemplates WHERE EmailTemplateId IN (1, 5) ORDER BY EmailTemplateId" );
-				DataTable added = db.Query( "SELECT FieldId FROM Fields WHERE TableFieldName IN ('ReleaseId', 'ProjectId') AND RecordType IN (0, 1) ORDER BY RecordType, FieldId" );
-				Assert.Equal( new object[] { "New: <<1:Name>>", "{CHANGEDETAILS}<p>Hello</p>", 1, "1,4,3,5," + added.Rows[0][0] + "," + added.Rows[1][0] }, stored.Rows[0].ItemArray );
-				Assert.Equal( new object[] { "Features: edited", "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", 2, "6,7,8,9,10," + added.Rows[2][0] + "," + added.Rows[3][0] }, stored.Rows[1].ItemArray );
+				DataTable added = db.Query( "SELECT FieldId FROM Fields WHERE TableFieldName IN ('ReleaseId', 'ProjectId', 'Notes') AND RecordType IN (0, 1) ORDER BY RecordType, FieldId" );
+				Assert.Equal( new object[] { "New: <<1:Name>>", "{CHANGEDETAILS}<p>Hello</p>", 1, "1,4,3,5," + added.Rows[0][0] + "," + added.Rows[1][0] + "," + added.Rows[2][0] }, stored.Rows[0].ItemArray );
+				Assert.Equal( new object[] { "Features: edited", "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", 2, "6,7,8,9,10," + added.Rows[3][0] + "," + added.Rows[4][0] + "," + added.Rows[5][0] }, stored.Rows[1].ItemArray );
 
 				// What was saved reads back: the chosen fields in order, the others after them.
 				using( ManageEmailTemplatesForm form = Open( new ManageEmailTemplatesForm( ActivationKey.Deserialize() ) ) )
 				{
 					CheckedListBox fields = FormDriver.Field<CheckedListBox>( form, "emailFieldsCheckedListBox" );
 					Assert.Equal( "New: <<1:Name>>", FormDriver.Field<TextBox>( form, "emailSubjectTextBox" ).Text );
-					Assert.Equal( new[] { "Name", "Priority", "Status", "Assigned to", "Release", "Project", "Description" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
-					Assert.Equal( new[] { 0, 1, 2, 3, 4, 5 }, fields.CheckedIndices.Cast<int>() );
+					Assert.Equal( new[] { "Name", "Priority", "Status", "Assigned to", "Release", "Project", "Notes", "Description" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
+					Assert.Equal( new[] { 0, 1, 2, 3, 4, 5, 6 }, fields.CheckedIndices.Cast<int>() );
 				}
 			}
 		}

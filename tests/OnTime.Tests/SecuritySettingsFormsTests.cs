@@ -140,7 +140,7 @@ namespace OnTime.Tests
 					form.SecurityRoleId = roleId;
 					Open( form );
 					CheckedListBox defectFields = FormDriver.Field<CheckedListBox>( form, "defectFieldsCheckedListBox" );
-					Assert.Equal( new[] { "Assigned to", "Description", "Name", "Priority", "Project", "Release", "Status" }, defectFields.Items.Cast<DataRowView>().Select( r => r["FieldLabel"] ) );
+					Assert.Equal( new[] { "Assigned to", "Description", "Name", "Notes", "Priority", "Project", "Release", "Status" }, defectFields.Items.Cast<DataRowView>().Select( r => r["FieldLabel"] ) );
 					// A list can be changed only while its kind's fields are restricted.
 					Assert.False( defectFields.Enabled );
 					FormDriver.Field<CheckBox>( form, "defectFieldsCheckBox" ).Checked = true;
