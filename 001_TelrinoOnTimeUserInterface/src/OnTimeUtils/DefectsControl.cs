@@ -326,7 +326,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			hyperlinksToolStripMenuItem.Enabled = one && hyperlinksToolStripMenuItem.DropDownItems.Count > 0;
 			hyperlinksToolStripDropDownButton.Enabled = hyperlinksToolStripMenuItem.Enabled;
-			if (!one)
+			if (one)
+				RefreshEmailMenu();
+			else
 				emailToolStripMenuItem.Enabled = false;
 			clearSearchToolStripButton.Enabled = !String.IsNullOrEmpty(searchForToolStripComboBox.Text.Trim());
 		}
@@ -386,7 +388,6 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				defectDescriptionTabPage.Tag = TextHelper.ConvertHtmlToText(_currentDefect.Description).Trim().Length > 0 ? new object() : null;
 				defectNotesTabPage.Tag = TextHelper.ConvertHtmlToText(_currentDefect.GetValueByTableFieldName("Notes").ToString()).Trim().Length > 0 ? new object() : null;
 				defectsTabControl.Refresh();
-				RefreshEmailMenu();
 			}
 			if (changed)
 				OnSelectedItemChanged();

@@ -326,7 +326,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			hyperlinksToolStripMenuItem.Enabled = one && hyperlinksToolStripMenuItem.DropDownItems.Count > 0;
 			hyperlinksToolStripDropDownButton.Enabled = hyperlinksToolStripMenuItem.Enabled;
-			if (!one)
+			if (one)
+				RefreshEmailMenu();
+			else
 				emailToolStripMenuItem.Enabled = false;
 			clearSearchToolStripButton.Enabled = !String.IsNullOrEmpty(searchForToolStripComboBox.Text.Trim());
 		}
@@ -386,7 +388,6 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				incidentDescriptionTabPage.Tag = TextHelper.ConvertHtmlToText(_currentIncident.Description).Trim().Length > 0 ? new object() : null;
 				incidentNotesTabPage.Tag = TextHelper.ConvertHtmlToText(_currentIncident.GetValueByTableFieldName("Notes").ToString()).Trim().Length > 0 ? new object() : null;
 				incidentsTabControl.Refresh();
-				RefreshEmailMenu();
 			}
 			if (changed)
 				OnSelectedItemChanged();
