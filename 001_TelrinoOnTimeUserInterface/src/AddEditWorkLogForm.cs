@@ -13,25 +13,31 @@ namespace Telrino.OnTime.UserInterface
 	/// </summary>
 	public class AddEditWorkLogForm : Form
 	{
-		private readonly ComboBox _userComboBox = new ComboBox { Name = "userComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 10, Top = 10, Width = 150 };
-		private readonly DateTimePicker _datePicker = new DateTimePicker { Name = "datePicker", Format = DateTimePickerFormat.Short, Left = 170, Top = 10, Width = 140 };
-		private readonly NumericUpDown _durationUpDown = new NumericUpDown { Name = "durationUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 10, Top = 40, Width = 80 };
-		private readonly ComboBox _unitComboBox = new ComboBox { Name = "unitComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 100, Top = 40, Width = 100 };
-		private readonly ComboBox _typeComboBox = new ComboBox { Name = "typeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 210, Top = 40, Width = 100 };
-		private readonly TextBox _descriptionTextBox = new TextBox { Name = "descriptionTextBox", Left = 10, Top = 70, Width = 300 };
-		private readonly CheckBox _percentCheckBox = new CheckBox { Name = "percentCheckBox", Text = "% complete", Left = 10, Top = 100, Width = 100 };
-		private readonly NumericUpDown _percentUpDown = new NumericUpDown { Name = "percentUpDown", Maximum = 100, Left = 110, Top = 100, Width = 60 };
-		private readonly CheckBox _remainingCheckBox = new CheckBox { Name = "remainingCheckBox", Text = "Remaining", Left = 10, Top = 130, Width = 100 };
-		private readonly NumericUpDown _remainingUpDown = new NumericUpDown { Name = "remainingUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 110, Top = 130, Width = 60 };
-		private readonly Button _okButton = new Button { Name = "okButton", Text = "OK", Left = 150, Top = 160 };
-		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 235, Top = 160 };
+		private readonly ComboBox _userComboBox = new ComboBox { Name = "userComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 90, Top = 10, Width = 200 };
+		private readonly DateTimePicker _datePicker = new DateTimePicker { Name = "datePicker", Format = DateTimePickerFormat.Short, Left = 90, Top = 40, Width = 200 };
+		private readonly NumericUpDown _durationUpDown = new NumericUpDown { Name = "durationUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 90, Top = 70, Width = 80 };
+		private readonly ComboBox _unitComboBox = new ComboBox { Name = "unitComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 180, Top = 70, Width = 110 };
+		private readonly ComboBox _typeComboBox = new ComboBox { Name = "typeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 90, Top = 100, Width = 200 };
+		private readonly TextBox _descriptionTextBox = new TextBox { Name = "descriptionTextBox", Left = 90, Top = 130, Width = 300 };
+		private readonly CheckBox _percentCheckBox = new CheckBox { Name = "percentCheckBox", Text = "% complete", Left = 10, Top = 160, Width = 100 };
+		private readonly NumericUpDown _percentUpDown = new NumericUpDown { Name = "percentUpDown", Maximum = 100, Left = 110, Top = 160, Width = 60 };
+		private readonly CheckBox _remainingCheckBox = new CheckBox { Name = "remainingCheckBox", Text = "Remaining", Left = 10, Top = 190, Width = 100 };
+		private readonly NumericUpDown _remainingUpDown = new NumericUpDown { Name = "remainingUpDown", DecimalPlaces = 2, Maximum = 100000, Left = 110, Top = 190, Width = 60 };
+		private readonly Button _okButton = new Button { Name = "okButton", Text = "OK", Left = 230, Top = 220 };
+		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 315, Top = 220 };
 		private readonly WorkLog _workLog;
 
 		public AddEditWorkLogForm( WorkLog workLog, int projectId )
 		{
 			_workLog = workLog;
 			Text = "Work log";
-			ClientSize = new System.Drawing.Size( 320, 190 );
+			ClientSize = new System.Drawing.Size( 400, 250 );
+			int top = 13;
+			foreach( string label in new[] { "User", "Date", "Work", "Type", "Description" } )
+			{
+				Controls.Add( new Label { Text = label, Left = 10, Top = top, Width = 75 } );
+				top += 30;
+			}
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			Controls.AddRange( new Control[] { _userComboBox, _datePicker, _durationUpDown, _unitComboBox, _typeComboBox, _descriptionTextBox, _percentCheckBox, _percentUpDown, _remainingCheckBox, _remainingUpDown, _okButton, _cancelButton } );
 			AcceptButton = _okButton;
