@@ -891,3 +891,8 @@ CREATE TABLE CustomFieldValues (
 	CustomValue LONGTEXT NOT NULL,
 	PRIMARY KEY (FieldId, ItemId)
 );
+-- Item notes: each item kind's Notes column is a field as its Description is, so the Notes tab
+-- edits it in place where the role may edit the field.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, FieldType)
+	SELECT r.RecordType, 'Notes', 'Notes', 7, 7
+	FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r;
