@@ -310,6 +310,9 @@ namespace OnTime.Tests
 				}
 				Assert.Equal( new[] { "", "1.2.3" }, Column( control, "Build" ) );
 				Assert.Equal( new[] { "", "Safari" }, Column( control, "Browser" ) );
+				// Each click opens the menu again (for the next column); it is closed before its
+				// tab goes, as the user's next click would close it.
+				columns.HideDropDown();
 				control.FindForm().Close();
 			}
 		}

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Linq;
+using System.Windows.Forms;
 using MySqlConnector;
 using Telrino.Common.Data;
 using Telrino.OnTime.DataLayer;
@@ -34,6 +36,12 @@ namespace OnTime.Tests
 
 		public void Dispose()
 		{
+			// Forms a test left open go with its database, so their timers and paints do not
+			// reach into the next test.
+			foreach( Form form in Application.OpenForms.Cast<Form>().ToArray() )
+			{
+				form.Dispose();
+			}
 			MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder( ConnectionString );
 			string name = builder.Database;
 			builder.Database = string.Empty;
