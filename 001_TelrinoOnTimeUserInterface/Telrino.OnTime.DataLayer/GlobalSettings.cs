@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using MySqlConnector;
 using Telrino.Common.Data;
@@ -53,8 +54,11 @@ namespace Telrino.OnTime.DataLayer
 		public bool AutoRefreshLock { get; set; } = true;
 
 		/// <summary>
-		/// The fields that items of each kind can be edited in bulk by; "CustomFields" stands for
-		/// the custom fields of the kind.
+		/// The entries of the bulk-edit menu of each kind: the actions (delete, link, vote while
+		/// voting is on, print), the fields of the kind's table that the bulk edit form sets (the
+		/// step, dates, builds and durations, the contact) and those picked from a list, reschedule
+		/// (the due date, and the start date where the kind has one); "CustomFields" stands for the
+		/// custom fields of the kind.
 		/// </summary>
 		[XmlIgnore]
 		public Dictionary<ItemTypes, List<MultiEditField>> MultiEditFields
@@ -64,8 +68,28 @@ namespace Telrino.OnTime.DataLayer
 				Dictionary<ItemTypes, List<MultiEditField>> fields = new Dictionary<ItemTypes, List<MultiEditField>>();
 				foreach( ItemTypes itemType in new[] { ItemTypes.Defect, ItemTypes.Feature, ItemTypes.Task, ItemTypes.Incident } )
 				{
-					fields.Add( itemType, new List<MultiEditField> { new MultiEditField( "Status", "StatusTypeId" ), new MultiEditField( "Priority", "PriorityTypeId" ),
-						new MultiEditField( "AssignedTo", "AssignedToId" ), new MultiEditField( "CustomFields" ) } );
+					List<MultiEditField> list = new List<MultiEditField> { new MultiEditField( "Delete" ), new MultiEditField( "Link" ) };
+					if( UseVoting ) list.Add( new MultiEditField( "Vote" ) );
+					list.Add( new MultiEditField( "Print" ) );
+					list.Add( new MultiEditField( "Workflow", "WorkflowStepId" ) { OpenMultiEditForm = true, SeparatorBefore = true } );
+					if( itemType == ItemTypes.Incident ) list.Add( new MultiEditField( "EscalationLevel", "EscalationLevelId" ) { OpenMultiEditForm = true } );
+					list.Add( new MultiEditField( "Status", "StatusTypeId" ) );
+					list.Add( new MultiEditField( "Priority", "PriorityTypeId" ) );
+					if( itemType == ItemTypes.Defect || itemType == ItemTypes.Incident ) list.Add( new MultiEditField( "Severity", "SeverityTypeId" ) );
+					if( itemType == ItemTypes.Task ) list.Add( new MultiEditField( "Category", "CategoryTypeId" ) );
+					if( itemType != ItemTypes.Feature ) list.Add( new MultiEditField( "ReportedBy", "ReportedById" ) );
+					list.Add( new MultiEditField( "AssignedTo", "AssignedToId" ) );
+					list.Add( new MultiEditField( "CustomerContact", "ReportedByCustomerContactId" ) { OpenMultiEditForm = true } );
+					string[] columns = itemType == ItemTypes.Defect ? new[] { "DateFound", "DateFixed", "DueDate", "BuildNumber", "BuildNumberOfFix" }
+						: itemType == ItemTypes.Feature ? new[] { "StartDate", "DueDate", "CompletionDate", "PlannedBuildNumber" }
+						: itemType == ItemTypes.Task ? new[] { "StartDate", "DueDate", "CompletionDate" } : new[] { "ReportedDate", "StartDate", "DueDate", "CompletionDate" };
+					foreach( string column in columns.Concat( new[] { "EstimatedDuration", "ActualDuration", "RemainingDuration" } ) )
+					{
+						list.Add( new MultiEditField( column, column ) { OpenMultiEditForm = true, SeparatorBefore = column == columns[0] } );
+					}
+					list.Add( itemType == ItemTypes.Defect ? new MultiEditField( "Reschedule", "DueDate" ) { OpenMultiEditForm = true } : new MultiEditField( "Reschedule", "DueDate", "StartDate" ) { OpenMultiEditForm = true } );
+					list.Add( new MultiEditField( "CustomFields" ) { SeparatorBefore = true } );
+					fields.Add( itemType, list );
 				}
 				return fields;
 			}

@@ -181,7 +181,7 @@ namespace Telrino.OnTime.DataLayer
 				List<MySqlParameter> parameters = new List<MySqlParameter>();
 				foreach( DataColumn column in ds.Tables[0].Columns )
 				{
-					if( column.ColumnName == IdColumn || column.ColumnName == "LastUpdatedDateTime" )
+					if( column.ColumnName == IdColumn || column.ColumnName == "LastUpdatedDateTime" || column.ColumnName == "CreatedDateTime" )
 					{
 						continue;
 					}
@@ -201,16 +201,18 @@ namespace Telrino.OnTime.DataLayer
 		}
 
 		/// <summary>
-		/// The rows of the lists: the item's columns, its number and the names of what its ids point at.
+		/// The rows of the lists: the item's columns, its number, the names of what its ids point at
+		/// and the average and count of its votes.
 		/// </summary>
 		protected virtual string ListSelect
 		{
 			get
 			{
-				return string.Format( "SELECT t.*, t.{1} AS {2}Number, t.LastUpdatedDateTime AS CreatedDateTime, s.Name AS StatusName, p.Name AS PriorityName, " +
-					"TRIM(CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, ''))) AS AssignedToName, pr.Name AS ProjectName, 0.0 AS VoteAverage, 0 AS VoteCount " +
+				return string.Format( "SELECT t.*, t.{1} AS {2}Number, s.Name AS StatusName, p.Name AS PriorityName, " +
+					"TRIM(CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, ''))) AS AssignedToName, pr.Name AS ProjectName, " +
+					"(SELECT CAST(IFNULL(AVG(v.VoteNumber), 0) AS DECIMAL(2,1)) FROM Votes v WHERE v.ItemType = {3} AND v.ItemId = t.{1}) AS VoteAverage, (SELECT COUNT(*) FROM Votes v WHERE v.ItemType = {3} AND v.ItemId = t.{1}) AS VoteCount " +
 					"FROM {0} t LEFT JOIN StatusTypes s ON s.StatusTypeId = t.StatusTypeId LEFT JOIN PriorityTypes p ON p.PriorityTypeId = t.PriorityTypeId " +
-					"LEFT JOIN Users u ON u.UserId = t.AssignedToId LEFT JOIN Projects pr ON pr.ProjectId = t.ProjectId", TableName, IdColumn, IdColumn.Substring( 0, IdColumn.Length - 2 ) );
+					"LEFT JOIN Users u ON u.UserId = t.AssignedToId LEFT JOIN Projects pr ON pr.ProjectId = t.ProjectId", TableName, IdColumn, IdColumn.Substring( 0, IdColumn.Length - 2 ), ( int )Conversion.ToVoteItemType( ItemType ) );
 			}
 		}
 
@@ -278,7 +280,7 @@ namespace Telrino.OnTime.DataLayer
 		internal override string TableName { get { return "Features"; } }
 		internal override string IdColumn { get { return "FeatureId"; } }
 		internal override OnTimeItem CreateItem() { return new Feature(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "Notes", "StatusTypeId", "PriorityTypeId", "AssignedToId", "RequestedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "EstimatedDuration", "DurationUnitTypeId", "RemainingDuration", "RemainingUnitTypeId", "Archived" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "Notes", "StatusTypeId", "PriorityTypeId", "AssignedToId", "RequestedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "EstimatedDuration", "DurationUnitTypeId", "RemainingDuration", "RemainingUnitTypeId", "Archived", "DueDate", "StartDate", "CompletionDate", "PlannedBuildNumber", "ActualDuration", "ActualUnitTypeId" }; } }
 	}
 
 	public class Defects : OnTimeItems
@@ -287,7 +289,7 @@ namespace Telrino.OnTime.DataLayer
 		internal override string TableName { get { return "Defects"; } }
 		internal override string IdColumn { get { return "DefectId"; } }
 		internal override OnTimeItem CreateItem() { return new Defect(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "SeverityTypeId", "ReportedById", "Archived", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "DueDate", "DateFound", "DateFixed", "BuildNumber", "BuildNumberOfFix", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "RemainingDuration", "RemainingUnitTypeId" }; } }
 
 		/// <summary>
 		/// The rows of the lists, with the name of the defect's severity.
@@ -304,7 +306,7 @@ namespace Telrino.OnTime.DataLayer
 		internal override string TableName { get { return "Tasks"; } }
 		internal override string IdColumn { get { return "TaskId"; } }
 		internal override OnTimeItem CreateItem() { return new Task(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived", "Notes", "ReportedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "RemainingDuration", "RemainingUnitTypeId", "IsCompleted", "CompletionDate" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "CategoryTypeId", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "Archived", "Notes", "ReportedById", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "PercentComplete", "RemainingDuration", "RemainingUnitTypeId", "IsCompleted", "CompletionDate", "DueDate", "StartDate" }; } }
 	}
 
 	public class Incidents : OnTimeItems
@@ -313,7 +315,7 @@ namespace Telrino.OnTime.DataLayer
 		internal override string TableName { get { return "Incidents"; } }
 		internal override string IdColumn { get { return "IncidentId"; } }
 		internal override OnTimeItem CreateItem() { return new Incident(); }
-		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived", "IncidentNumber", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "EscalationLevelId" }; } }
+		internal override string[] Columns { get { return new[] { "ProjectId", "Name", "Description", "StatusTypeId", "PriorityTypeId", "AssignedToId", "ReportedById", "Archived", "IncidentNumber", "Notes", "ReportedByCustomerContactId", "ReleaseId", "WorkflowStepId", "ParentId", "PubliclyViewable", "EscalationLevelId", "SeverityTypeId", "DueDate", "StartDate", "CompletionDate", "ReportedDate", "EstimatedDuration", "DurationUnitTypeId", "ActualDuration", "ActualUnitTypeId", "RemainingDuration", "RemainingUnitTypeId" }; } }
 
 		/// <summary>
 		/// The rows of the lists: an incident is shown by the number it was given, or its id while it
@@ -321,7 +323,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		protected override string ListSelect
 		{
-			get { return base.ListSelect.Replace( "t.*, t.IncidentId AS IncidentNumber", "t.IncidentId, t.LastUpdatedDateTime, t." + string.Join( ", t.", Columns.Where( c => c != "IncidentNumber" ) ) + ", IF(t.IncidentNumber = '', CAST(t.IncidentId AS CHAR), t.IncidentNumber) AS IncidentNumber" ); }
+			get { return base.ListSelect.Replace( "t.*, t.IncidentId AS IncidentNumber", "t.IncidentId, t.LastUpdatedDateTime, t.CreatedDateTime, t." + string.Join( ", t.", Columns.Where( c => c != "IncidentNumber" ) ) + ", IF(t.IncidentNumber = '', CAST(t.IncidentId AS CHAR), t.IncidentNumber) AS IncidentNumber" ); }
 		}
 	}
 }

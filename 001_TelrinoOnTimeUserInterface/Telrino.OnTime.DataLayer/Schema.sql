@@ -877,3 +877,69 @@ INSERT INTO SecurityFeatures (FeatureName, IsProjectFeature, FeatureKey) VALUES
 	('Add attachments', 1, 'AddAttachments'), ('Manage source control repositories', 1, 'ManageScmRepositories'),
 	('View feature change sets', 1, 'ViewFeatureChangeSets'), ('View task change sets', 1, 'ViewTaskChangeSets');
 INSERT INTO SecurityRoleFeatures (SecurityRoleId, SecurityFeatureId) SELECT 1, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('AddAttachments', 'ManageScmRepositories', 'ViewFeatureChangeSets', 'ViewTaskChangeSets');
+
+-- Item lists and the bulk edit: when each item was created; the columns the bulk edit form sets
+-- (dates, builds, durations with their time units, the severity of incidents; a date of none is
+-- NULL) and the fields of each kind it edits, by which roles are granted them and the menus
+-- name them.
+ALTER TABLE Defects
+	ADD COLUMN CreatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6),
+	ADD COLUMN DueDate DATETIME NULL,
+	ADD COLUMN DateFound DATETIME NULL,
+	ADD COLUMN DateFixed DATETIME NULL,
+	ADD COLUMN BuildNumber VARCHAR(255) NOT NULL DEFAULT '',
+	ADD COLUMN BuildNumberOfFix VARCHAR(255) NOT NULL DEFAULT '',
+	ADD COLUMN EstimatedDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN DurationUnitTypeId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ActualDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN ActualUnitTypeId INT NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingUnitTypeId INT NOT NULL DEFAULT 0;
+ALTER TABLE Features
+	ADD COLUMN CreatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6),
+	ADD COLUMN DueDate DATETIME NULL,
+	ADD COLUMN StartDate DATETIME NULL,
+	ADD COLUMN CompletionDate DATETIME NULL,
+	ADD COLUMN PlannedBuildNumber VARCHAR(255) NOT NULL DEFAULT '',
+	ADD COLUMN ActualDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN ActualUnitTypeId INT NOT NULL DEFAULT 0;
+ALTER TABLE Tasks
+	ADD COLUMN CreatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6),
+	ADD COLUMN DueDate DATETIME NULL,
+	ADD COLUMN StartDate DATETIME NULL;
+ALTER TABLE Incidents
+	ADD COLUMN CreatedDateTime DATETIME(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6),
+	ADD COLUMN SeverityTypeId INT NOT NULL DEFAULT 0,
+	ADD COLUMN DueDate DATETIME NULL,
+	ADD COLUMN StartDate DATETIME NULL,
+	ADD COLUMN CompletionDate DATETIME NULL,
+	ADD COLUMN ReportedDate DATETIME NULL,
+	ADD COLUMN EstimatedDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN DurationUnitTypeId INT NOT NULL DEFAULT 0,
+	ADD COLUMN ActualDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN ActualUnitTypeId INT NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingDuration DOUBLE NOT NULL DEFAULT 0,
+	ADD COLUMN RemainingUnitTypeId INT NOT NULL DEFAULT 0;
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
+	SELECT r.RecordType, f.TableFieldName, f.FieldLabel, f.DisplayOrder
+	FROM (SELECT 0 AS RecordType UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3) r,
+		(SELECT 'WorkflowStepId' AS TableFieldName, 'Workflow step' AS FieldLabel, 7 AS DisplayOrder, '0123' AS RecordTypes
+		UNION ALL SELECT 'EscalationLevelId', 'Escalation level', 8, '3'
+		UNION ALL SELECT 'SeverityTypeId', 'Severity', 9, '03'
+		UNION ALL SELECT 'CategoryTypeId', 'Category', 10, '2'
+		UNION ALL SELECT 'ReportedById', 'Reported by', 11, '023'
+		UNION ALL SELECT 'ReportedByCustomerContactId', 'Customer contact', 12, '0123'
+		UNION ALL SELECT 'ReportedDate', 'Reported date', 13, '3'
+		UNION ALL SELECT 'DateFound', 'Date found', 14, '0'
+		UNION ALL SELECT 'DateFixed', 'Date fixed', 15, '0'
+		UNION ALL SELECT 'StartDate', 'Start date', 16, '123'
+		UNION ALL SELECT 'DueDate', 'Due date', 17, '0123'
+		UNION ALL SELECT 'CompletionDate', 'Completion date', 18, '123'
+		UNION ALL SELECT 'BuildNumber', 'Build number', 19, '0'
+		UNION ALL SELECT 'BuildNumberOfFix', 'Build number of fix', 20, '0'
+		UNION ALL SELECT 'PlannedBuildNumber', 'Planned build number', 21, '1'
+		UNION ALL SELECT 'EstimatedDuration', 'Estimated duration', 22, '0123'
+		UNION ALL SELECT 'ActualDuration', 'Actual duration', 23, '0123'
+		UNION ALL SELECT 'RemainingDuration', 'Remaining duration', 24, '0123') f
+	WHERE LOCATE(r.RecordType, f.RecordTypes) > 0
+	ORDER BY r.RecordType, f.DisplayOrder;

@@ -8,8 +8,8 @@ using Telrino.OnTime.DataLayer;
 namespace Telrino.OnTime.UserInterface
 {
 	/// <summary>
-	/// Saves the current user's view of the features list under a name (table Views), private or
-	/// seen by everyone.
+	/// Saves the current user's view of the item list of ItemType (the features list unless the tab
+	/// gives its kind) under a name (table Views), private or seen by everyone.
 	/// </summary>
 	public class AddViewForm : Form
 	{

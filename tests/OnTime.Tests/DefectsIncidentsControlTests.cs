@@ -162,5 +162,93 @@ namespace OnTime.Tests
 				control.FindForm().Close();
 			}
 		}
+			private static User ShowDefects( DefectsControl control )
+		{
+			User user = SignIn( MainTabs.Defects );
+			control.RefreshItemsDataSetFunction = ( projectId, archived, inactive, subprojects ) =>
+			{
+				control.ItemsCountDataSet = new Defects().GetTotalItemsCount( PageIdType.Project, user );
+				control.ItemsDataSet = new Defects().GetPage( PageIdType.Project, 0, 0, user, false );
+			};
+			Host( control );
+			return user;
+		}
+
+		/// <summary>
+		/// The bulk-edit menu of a new database offers the defects' due date; it opens the bulk
+		/// edit form, which sets the date picked on every selected defect.
+		/// </summary>
+		[Fact]
+		public void BulkEditMenuSetsTheDueDateOfTheSelectedDefects()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'), (1, 'Typo'), (1, 'Hang'); SELECT 1" );
+				DefectsControl control = new DefectsControl();
+				ShowDefects( control );
+				int name = List( control ).Columns.Cast<ColumnHeader>().First( c => c.Text == "Name" ).Index;
+				foreach( ListViewItem item in List( control ).Items ) item.Selected = item.SubItems[name].Text != "Hang";
+				Application.DoEvents();
+				ToolStripItem dueDate = FormDriver.Field<ToolStripDropDownButton>( control, "multiEditToolStripDropDownButton" ).DropDownItems.Cast<ToolStripItem>().Single( i => i.Text == "Generic limited: Due date" );
+				Assert.Equal( 1, FormDriver.AnswerDialogs( "MultiEditForm", form =>
+				{
+					DateTimePicker picker = FormDriver.Field<DateTimePicker>( form, "dateTimePicker" );
+					Assert.True( picker.Visible );
+					picker.Value = new DateTime( 2027, 3, 1 );
+					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
+					FormDriver.Field<Button>( form, "closeButton" ).PerformClick();
+				}, () => dueDate.PerformClick() ) );
+				Assert.Equal( new object[] { new DateTime( 2027, 3, 1 ), new DateTime( 2027, 3, 1 ), DBNull.Value }, db.Query( "SELECT DueDate FROM Defects ORDER BY DefectId" ).Rows.Cast<System.Data.DataRow>().Select( r => r[0] ) );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// A view saved on the defects tab is a defects view: it comes back in the tab's Views menu
+		/// and not in the features'.
+		/// </summary>
+		[Fact]
+		public void AViewSavedOnDefectsComesBackInTheDefectsViewsMenu()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "SELECT 1" );
+				DefectsControl control = new DefectsControl();
+				ShowDefects( control );
+				ToolStripDropDownButton views = FormDriver.Field<ToolStripDropDownButton>( control, "viewsToolStripDropDownButton" );
+				FormDriver.AnswerDialogs( "AddViewForm", form =>
+				{
+					FormDriver.Field<TextBox>( form, "_nameTextBox" ).Text = "Open bugs";
+					FormDriver.Field<Button>( form, "_okButton" ).PerformClick();
+				}, () => FormDriver.Field<ToolStripMenuItem>( control, "saveViewToolStripMenuItem" ).PerformClick() );
+				Assert.Equal( "Open bugs", views.DropDownItems[views.DropDownItems.Count - 1].Text );
+				Assert.Equal( 0, db.Query( "SELECT ItemType FROM Views WHERE Name = 'Open bugs'" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// Hiding the Severity column leaves every other column's cells under their own headers.
+		/// </summary>
+		[Fact]
+		public void HidingSeverityLeavesTheOtherCellsInPlace()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO SeverityTypes (Name) VALUES ('Major'); INSERT INTO Defects (ProjectId, Name, SeverityTypeId, AssignedToId) SELECT 1, 'Crash', MAX(SeverityTypeId), 1 FROM SeverityTypes; SELECT 1" );
+				DefectsControl control = new DefectsControl();
+				ShowDefects( control );
+				Assert.Equal( new[] { "Major" }, Column( control, "Severity" ) );
+				ToolStripMenuItem severity = FormDriver.Field<ToolStripDropDownButton>( control, "columnsToolStripDropDownButton" ).DropDownItems.OfType<ToolStripMenuItem>()
+					.SelectMany( m => m.DropDownItems.OfType<ToolStripMenuItem>() ).Single( i => i.Text == "Severity" );
+				severity.PerformClick();
+				Wait( control );
+				Assert.DoesNotContain( "Severity", List( control ).Columns.Cast<ColumnHeader>().Select( c => c.Text ) );
+				Assert.Equal( new[] { "Crash" }, Column( control, "Name" ) );
+				Assert.Equal( new[] { "Ann Admin" }, Column( control, "Assigned To" ) );
+				Assert.Equal( new[] { "Web" }, Column( control, "Project" ) );
+				control.FindForm().Close();
+			}
+		}
 	}
 }

@@ -20,9 +20,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			int offset = _vista ? 1 : 0;
 			string[] cells = new string[_itemsListView.Columns.Count];
+			System.Collections.Generic.List<ColumnSetting> shown = GetShownColumnSettings();
 			for( int i = offset; i < cells.Length; i++ )
 			{
-				ColumnSetting cs = _gridSettings.ColumnSettings[_itemsListView.Columns[i].DisplayIndex - offset];
+				ColumnSetting cs = shown[_itemsListView.Columns[i].DisplayIndex - offset];
 				object value = dr.Table.Columns.Contains( cs.DataFieldName ) ? dr[cs.DataFieldName] : DBNull.Value;
 				if( value == DBNull.Value || ( value is DateTime && (DateTime)value <= OnTimeConstants.MinValidDate ) ) cells[i] = string.Empty;
 				else if( !string.IsNullOrEmpty( cs.FormatString ) ) cells[i] = string.Format( cs.FormatString, value );
@@ -52,6 +53,15 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				item.Focused = true;
 			}
 			if( !Disposing && Created && _listViewThread != null ) _itemsListView.Items.Add( item );
+		}
+
+		/// <summary>
+		/// The settings of the list's columns in their display order: the visible ones that
+		/// PrepareItemGridColumns made columns of (the vote columns only while voting is on).
+		/// </summary>
+		private System.Collections.Generic.List<ColumnSetting> GetShownColumnSettings()
+		{
+			return _gridSettings.ColumnSettings.FindAll( cs => cs.IsVisible && ( _gs.UseVoting || ( cs.DataFieldName != "VoteAverage" && cs.DataFieldName != "VoteCount" ) ) );
 		}
 	}
 }

@@ -2316,8 +2316,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				}
 			}
 			int offset = _vista ? 1 : 0;
-			// Settings indices exclude the paperclip column, hence the offset.
-			_gridSettings.UpdateColumnDisplayOrder( ea.OldDisplayIndex - offset, ea.NewDisplayIndex - offset );
+			// Settings indices exclude the paperclip column, hence the offset; the hidden columns
+			// keep their places among the settings.
+			List<ColumnSetting> shown = GetShownColumnSettings();
+			_gridSettings.UpdateColumnDisplayOrder( _gridSettings.ColumnSettings.IndexOf( shown[ea.OldDisplayIndex - offset] ), _gridSettings.ColumnSettings.IndexOf( shown[ea.NewDisplayIndex - offset] ) );
 			RefreshGridSettingsMenu();
 		}
 
@@ -2337,7 +2339,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			int offset = _vista ? 1 : 0;
 			// Settings are indexed by display position, not by creation index, because columns can
 			// be reordered.
-			ColumnSetting cs = _gridSettings.ColumnSettings[_itemsListView.Columns[ea.ColumnIndex].DisplayIndex - offset];
+			ColumnSetting cs = GetShownColumnSettings()[_itemsListView.Columns[ea.ColumnIndex].DisplayIndex - offset];
 			if( cs.DataFieldName == "VoteAverage" )
 			{
 				_manualWidth = true;
@@ -2488,7 +2490,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			if ( e.Column == 0 && _vista ) return;  //paperclip column
 			int offset = _vista ? 1 : 0;
-			string fieldName = _gridSettings.ColumnSettings[_itemsListView.Columns[e.Column].DisplayIndex - offset].DataFieldName;
+			string fieldName = GetShownColumnSettings()[_itemsListView.Columns[e.Column].DisplayIndex - offset].DataFieldName;
 
 			string[] sortStrings = _currentSettingsView.WindowsData.SortStrings;
 			if ( sortStrings.Length == 1 && Utils.GetSortDisregardingDirection( sortStrings[0] ) == fieldName &&
@@ -4260,7 +4262,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// 0.
 			for ( int i = 1; i < _itemsListView.Columns.Count; i++ )
 			{
-				Telrino.OnTime.DataLayer.ColumnSetting cs = _gridSettings.ColumnSettings[_itemsListView.Columns[i].DisplayIndex - offset];
+				Telrino.OnTime.DataLayer.ColumnSetting cs = GetShownColumnSettings()[_itemsListView.Columns[i].DisplayIndex - offset];
 
 				if ( cs.DataFieldName == "ActualDuration" && _workLogControl.ActualWorkUpdated )
 					lvi.SubItems[i].Text = newActualWorkString;

@@ -706,7 +706,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private void saveViewToolStripMenuItem_Click(object sender, EventArgs e) {
 			SaveCurrentGridSettings(MainTabControl._currentUser.Settings);
-			using (var form = new AddViewForm()) {
+			using (var form = new AddViewForm { ItemType = ItemTypes.Defect }) {
 				if (form.ShowDialog() == DialogResult.OK)
 					RefreshViewsMenu();
 			}

@@ -1875,7 +1875,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
 
     private void saveViewToolStripMenuItem_Click(object sender, EventArgs e) {
       SaveCurrentGridSettings(MainTabControl._currentUser.Settings);
-      using (var frm = new AddViewForm()) {
+      using (var frm = new AddViewForm { ItemType = ItemTypes.Task }) {
         if (frm.ShowDialog() == DialogResult.OK) {
           RefreshViewsMenu();
         }
