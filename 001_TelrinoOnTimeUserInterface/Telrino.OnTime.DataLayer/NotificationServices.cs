@@ -13,7 +13,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public static string GetItemLink( UserTypes userType, NotificationSettings settings, NotificationItemType itemType, int itemId, string itemNumber, MessageType messageType )
 		{
-			string baseUrl = userType == UserTypes.User ? settings.PortalBaseUrl : settings.BaseUrl;
+			string baseUrl = userType == UserTypes.User ? settings.PortalBaseUrl : settings.WebLinkBaseURL;
 			if( string.IsNullOrEmpty( baseUrl ) ) return string.Empty;
 			return string.Format( "{0}/{1}/{2}", baseUrl.TrimEnd( '/' ), itemType.ToString().ToLowerInvariant(), string.IsNullOrEmpty( itemNumber ) ? itemId.ToString() : itemNumber );
 		}

@@ -50,9 +50,9 @@ namespace Telrino.OnTime.DataLayer
 		[XmlIgnore]
 		public DateTime LastUpdated { get; set; }
 		/// <summary>
-		/// The web addresses item links start with, for users and for portal users (empty: none).
+		/// The web address item links for portal users start with (empty: none); those for users
+		/// start with WebLinkBaseURL.
 		/// </summary>
-		public string BaseUrl { get; set; } = string.Empty;
 		public string PortalBaseUrl { get; set; } = string.Empty;
 	}
 }

@@ -118,5 +118,68 @@ namespace OnTime.Tests
 				control.FindForm().Close();
 			}
 		}
+			private static string Cell( FeaturesControl control, string header )
+		{
+			int column = List( control ).Columns.Cast<ColumnHeader>().First( c => c.Text == header ).Index;
+			return List( control ).Items[0].SubItems[column].Text;
+		}
+
+		/// <summary>
+		/// With voting on, a vote of 4 given from the bulk-edit menu joins another user's 2: the
+		/// list shows their average and count; Created shows when the feature was created.
+		/// </summary>
+		[Fact]
+		public void ListShowsTheVotesAndCreationTimeOfAFeature()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|');" +
+					"INSERT INTO Features (FeatureId, ProjectId, Name, CreatedDateTime, LastUpdatedDateTime) VALUES (1, 1, 'Export', '2026-01-05 10:00:00', '2026-02-01 09:00:00');" +
+					"INSERT INTO Votes (ItemType, ItemId, UserId, UserType, VoteNumber, VoteDate) VALUES (1, 1, 2, 0, 2, NOW()); SELECT 1" );
+				GlobalSettings gs = GlobalSettings.Get();
+				gs.UseVoting = true;
+				gs.Save();
+				FeaturesControl control = Host( 1 );
+				Assert.Equal( new DateTime( 2026, 1, 5, 10, 0, 0 ).ToString(), Cell( control, "Created" ) );
+				Select( control, "Export" );
+				ToolStripMenuItem vote = FormDriver.Field<ToolStripDropDownButton>( control, "multiEditToolStripDropDownButton" ).DropDownItems.OfType<ToolStripMenuItem>().Single( i => i.Text == "Vote" );
+				vote.DropDownItems.Cast<ToolStripItem>().Single( i => i.Text == "Vote 4" ).PerformClick();
+				Application.DoEvents();
+				Wait( control );
+				Assert.Equal( "3.0", Cell( control, "Vote Average" ) );
+				Assert.Equal( "2", Cell( control, "Vote Count" ) );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
+		/// Copy item link asks for the base URL until it is set in the notification services; then
+		/// it puts the feature's web link on the clipboard.
+		/// </summary>
+		[Fact]
+		public void CopyItemLinkUsesTheBaseUrlOfTheNotificationServices()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|');" +
+					"INSERT INTO Features (FeatureId, ProjectId, Name) VALUES (7, 1, 'Export'); SELECT 1" );
+				FeaturesControl control = Host( 1 );
+				Select( control, "Export" );
+				ToolStripMenuItem copyLink = FormDriver.Field<ToolStripMenuItem>( control, "copyLinkToClipboardToolStripMenuItem" );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => copyLink.PerformClick() ) );
+
+				using( NotificationServicesForm form = new NotificationServicesForm { ActivationKey = ActivationKey.Deserialize() } )
+				{
+					form.Show();
+					Application.DoEvents();
+					FormDriver.Field<TextBox>( form, "baseURLTextBox" ).Text = "http://tracker.example.test/web";
+					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
+				}
+				Clipboard.Clear();
+				Assert.Equal( 0, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => copyLink.PerformClick() ) );
+				Assert.Equal( "http://tracker.example.test/web/features/7", Clipboard.GetText() );
+				control.FindForm().Close();
+			}
+		}
 	}
 }

@@ -117,8 +117,8 @@ namespace OnTime.Tests
 					Assert.Equal( new[] { "Due", "Past due" }, Node( tree, "Alerts", "Users", "Tasks" ).Nodes.Cast<TreeNode>().Select( n => n.Text ) );
 					Assert.Same( Node( tree, "Notifications", "Users", "Defects", "Added" ), tree.SelectedNode );
 					Assert.Equal( "Defects: added", subject.Text );
-					Assert.Equal( new[] { "Name", "Description", "Status", "Priority", "Assigned to", "Release", "Project" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
-					Assert.Equal( 7, fields.CheckedItems.Count );
+					Assert.Equal( new[] { "Name", "Description", "Status", "Priority", "Assigned to", "Release", "Project" }, fields.Items.Cast<object>().Select( f => f.ToString() ).Take( 7 ) );
+					Assert.Equal( fields.Items.Count, fields.CheckedItems.Count );
 
 					// Subject, fields and body of "Defects added"; the preview shows them unsaved.
 					subject.Text = "New: ";
@@ -148,16 +148,19 @@ namespace OnTime.Tests
 				}
 				DataTable stored = db.Query( "SELECT EmailSubject, EmailBody, MessageType, EmailFields FROM EmailTemplates WHERE EmailTemplateId IN (1, 5) ORDER BY EmailTemplateId" );
 				DataTable added = db.Query( "SELECT FieldId FROM Fields WHERE TableFieldName IN ('ReleaseId', 'ProjectId') AND RecordType IN (0, 1) ORDER BY RecordType, FieldId" );
-				Assert.Equal( new object[] { "New: <<1:Name>>", "{CHANGEDETAILS}<p>Hello</p>", 1, "1,4,3,5," + added.Rows[0][0] + "," + added.Rows[1][0] }, stored.Rows[0].ItemArray );
-				Assert.Equal( new object[] { "Features: edited", "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", 2, "6,7,8,9,10," + added.Rows[2][0] + "," + added.Rows[3][0] }, stored.Rows[1].ItemArray );
+				// The fields the bulk edit added to each kind come after those, checked too.
+				Func<int, string> bulkEdit = recordType => string.Concat( db.Query( "SELECT FieldId FROM Fields WHERE DisplayOrder > 6 AND RecordType = " + recordType + " ORDER BY FieldId" ).Rows.Cast<DataRow>().Select( r => "," + r[0] ) );
+				Assert.Equal( new object[] { "New: <<1:Name>>", "{CHANGEDETAILS}<p>Hello</p>", 1, "1,4,3,5," + added.Rows[0][0] + "," + added.Rows[1][0] + bulkEdit( 0 ) }, stored.Rows[0].ItemArray );
+				Assert.Equal( new object[] { "Features: edited", "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", 2, "6,7,8,9,10," + added.Rows[2][0] + "," + added.Rows[3][0] + bulkEdit( 1 ) }, stored.Rows[1].ItemArray );
 
 				// What was saved reads back: the chosen fields in order, the others after them.
 				using( ManageEmailTemplatesForm form = Open( new ManageEmailTemplatesForm( ActivationKey.Deserialize() ) ) )
 				{
 					CheckedListBox fields = FormDriver.Field<CheckedListBox>( form, "emailFieldsCheckedListBox" );
 					Assert.Equal( "New: <<1:Name>>", FormDriver.Field<TextBox>( form, "emailSubjectTextBox" ).Text );
-					Assert.Equal( new[] { "Name", "Priority", "Status", "Assigned to", "Release", "Project", "Description" }, fields.Items.Cast<object>().Select( f => f.ToString() ) );
-					Assert.Equal( new[] { 0, 1, 2, 3, 4, 5 }, fields.CheckedIndices.Cast<int>() );
+					Assert.Equal( new[] { "Name", "Priority", "Status", "Assigned to", "Release", "Project" }, fields.Items.Cast<object>().Select( f => f.ToString() ).Take( 6 ) );
+					Assert.Equal( "Description", fields.Items[fields.Items.Count - 1].ToString() );
+					Assert.Equal( Enumerable.Range( 0, fields.Items.Count - 1 ), fields.CheckedIndices.Cast<int>() );
 				}
 			}
 		}
