@@ -93,7 +93,7 @@ namespace OnTime.Tests
 				// The new database's reports by name: defect details, feature details, ...
 				Assert.Equal( new[] { 2 }, Ids( db, "SecurityRoleReports", "ReportId", 2 ) );
 				// The first task field by label: "Assigned to".
-				Assert.Equal( new[] { 15 }, Ids( db, "SecurityRoleFields", "FieldId", 2 ) );
+				Assert.Equal( new[] { ( int )db.Query( "SELECT FieldId FROM Fields WHERE RecordType = 2 ORDER BY FieldLabel LIMIT 1" ).Rows[0][0] }, Ids( db, "SecurityRoleFields", "FieldId", 2 ) );
 
 				using( SecuritySettingsForm form = Open( new SecuritySettingsForm() ) )
 				{
@@ -140,12 +140,13 @@ namespace OnTime.Tests
 					form.SecurityRoleId = roleId;
 					Open( form );
 					CheckedListBox defectFields = FormDriver.Field<CheckedListBox>( form, "defectFieldsCheckedListBox" );
-					Assert.Equal( new[] { "Assigned to", "Description", "Name", "Priority", "Project", "Release", "Status" }, defectFields.Items.Cast<DataRowView>().Select( r => r["FieldLabel"] ) );
+					Assert.Equal( new[] { "Actual duration", "Assigned to", "Build number", "Build number of fix", "Customer contact", "Date fixed", "Date found", "Description", "Due date", "Estimated duration",
+						"Name", "Priority", "Project", "Release", "Remaining duration", "Reported by", "Severity", "Status", "Workflow step" }, defectFields.Items.Cast<DataRowView>().Select( r => r["FieldLabel"] ) );
 					// A list can be changed only while its kind's fields are restricted.
 					Assert.False( defectFields.Enabled );
 					FormDriver.Field<CheckBox>( form, "defectFieldsCheckBox" ).Checked = true;
 					Assert.True( defectFields.Enabled );
-					defectFields.SetItemChecked( 2, true );
+					defectFields.SetItemChecked( 10, true );
 					Click( form, "okButton" );
 				}
 				using( SecuritySettingsAdvancedForm form = new SecuritySettingsAdvancedForm() )
@@ -154,7 +155,7 @@ namespace OnTime.Tests
 					Open( form );
 					Assert.True( FormDriver.Field<CheckBox>( form, "defectFieldsCheckBox" ).Checked );
 					Assert.False( FormDriver.Field<CheckBox>( form, "featureFieldsCheckBox" ).Checked );
-					Assert.Equal( new[] { 2 }, Checked( FormDriver.Field<CheckedListBox>( form, "defectFieldsCheckedListBox" ) ) );
+					Assert.Equal( new[] { 10 }, Checked( FormDriver.Field<CheckedListBox>( form, "defectFieldsCheckedListBox" ) ) );
 					Assert.Empty( Checked( FormDriver.Field<CheckedListBox>( form, "featureFieldsCheckedListBox" ) ) );
 				}
 				Assert.Equal( new[] { 1 }, Ids( db, "SecurityRoleFields", "FieldId", roleId ) );

@@ -39,7 +39,14 @@ namespace OnTime.Tests
 			FormDriver.Field<TabControl>( form, "optionsTabControl" ).SelectedTab = FormDriver.Field<TabPage>( form, "multiEditFieldsTabPage" );
 			Application.DoEvents();
 			CheckedListBox list = FormDriver.Field<CheckedListBox>( form, "multiEditFieldsCheckedListBox" );
-			return Enumerable.Range( 0, list.Items.Count ).Select( i => list.Items[i] + "|" + list.GetItemChecked( i ) ).ToArray();
+			// The entries of the fields these tests restrict (the menu has more).
+			return Enumerable.Range( 0, list.Items.Count ).Where( i => new[] { "Status", "Priority", "Assigned to" }.Contains( list.Items[i].ToString() ) ).Select( i => list.Items[i] + "|" + list.GetItemChecked( i ) ).ToArray();
+		}
+
+		private static void Uncheck( Form form, string label )
+		{
+			CheckedListBox list = FormDriver.Field<CheckedListBox>( form, "multiEditFieldsCheckedListBox" );
+			list.SetItemChecked( list.Items.Cast<object>().Select( i => i.ToString() ).ToList().IndexOf( label ), false );
 		}
 
 		[Fact]
@@ -65,10 +72,10 @@ namespace OnTime.Tests
 						ComboBox cultures = FormDriver.Field<ComboBox>( form, "cultureComboBox" );
 						cultures.SelectedIndex = cultures.Items.IndexOf( cultures.Items.OfType<System.Globalization.CultureInfo>().First( c => c.Name == "en" ) );
 						FormDriver.Field<AxoHTMLEdit>( form, "axoHTMLEdit" ).HTML = "<p>Ann</p>";
-						FormDriver.Field<CheckedListBox>( form, "multiEditFieldsCheckedListBox" ).SetItemChecked( 1, false );
+						Uncheck( form, "Priority" );
 						TreeView tree = FormDriver.Field<TreeView>( form, "multiEditFieldsTreeView" );
 						tree.SelectedNode = tree.Nodes[1];
-						FormDriver.Field<CheckedListBox>( form, "multiEditFieldsCheckedListBox" ).SetItemChecked( 2, false );
+						Uncheck( form, "Assigned to" );
 						FormDriver.Field<Button>( form, "okButton" ).PerformClick();
 						Assert.Equal( DialogResult.OK, form.DialogResult );
 					}
