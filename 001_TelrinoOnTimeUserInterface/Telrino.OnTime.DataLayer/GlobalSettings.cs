@@ -88,7 +88,7 @@ namespace Telrino.OnTime.DataLayer
 						list.Add( new MultiEditField( column, column ) { OpenMultiEditForm = true, SeparatorBefore = column == columns[0] } );
 					}
 					list.Add( itemType == ItemTypes.Defect ? new MultiEditField( "Reschedule", "DueDate" ) { OpenMultiEditForm = true } : new MultiEditField( "Reschedule", "DueDate", "StartDate" ) { OpenMultiEditForm = true } );
-					list.Add( new MultiEditField( "CustomFields" ) { SeparatorBefore = true } );
+					list.Add( new MultiEditField( "CustomFields" ) );
 					fields.Add( itemType, list );
 				}
 				return fields;
