@@ -241,7 +241,10 @@ namespace OnTime.Tests
 				Assert.Equal( new[] { "Major" }, Column( control, "Severity" ) );
 				ToolStripMenuItem severity = FormDriver.Field<ToolStripDropDownButton>( control, "columnsToolStripDropDownButton" ).DropDownItems.OfType<ToolStripMenuItem>()
 					.SelectMany( m => m.DropDownItems.OfType<ToolStripMenuItem>() ).Single( i => i.Text == "Severity" );
+				ToolStripDropDown menu = ( ToolStripDropDown )severity.Owner;
 				severity.PerformClick();
+				// Mono shows the menu of a clicked item that was never dropped down.
+				menu.Close();
 				Wait( control );
 				Assert.DoesNotContain( "Severity", List( control ).Columns.Cast<ColumnHeader>().Select( c => c.Text ) );
 				Assert.Equal( new[] { "Crash" }, Column( control, "Name" ) );
