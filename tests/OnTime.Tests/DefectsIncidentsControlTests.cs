@@ -197,7 +197,7 @@ namespace OnTime.Tests
 					picker.Value = new DateTime( 2027, 3, 1 );
 					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
 					FormDriver.Field<Button>( form, "closeButton" ).PerformClick();
-				}, () => dueDate.PerformClick() ) );
+				}, () => FormDriver.ClickMenuItem( dueDate ) ) );
 				Assert.Equal( new object[] { new DateTime( 2027, 3, 1 ), new DateTime( 2027, 3, 1 ), DBNull.Value }, db.Query( "SELECT DueDate FROM Defects ORDER BY DefectId" ).Rows.Cast<System.Data.DataRow>().Select( r => r[0] ) );
 				control.FindForm().Close();
 			}
@@ -220,7 +220,7 @@ namespace OnTime.Tests
 				{
 					FormDriver.Field<TextBox>( form, "_nameTextBox" ).Text = "Open bugs";
 					FormDriver.Field<Button>( form, "_okButton" ).PerformClick();
-				}, () => FormDriver.Field<ToolStripMenuItem>( control, "saveViewToolStripMenuItem" ).PerformClick() );
+				}, () => FormDriver.ClickMenuItem( FormDriver.Field<ToolStripMenuItem>( control, "saveViewToolStripMenuItem" ) ) );
 				Assert.Equal( "Open bugs", views.DropDownItems[views.DropDownItems.Count - 1].Text );
 				Assert.Equal( 0, db.Query( "SELECT ItemType FROM Views WHERE Name = 'Open bugs'" ).Rows[0][0] );
 				control.FindForm().Close();
@@ -241,10 +241,7 @@ namespace OnTime.Tests
 				Assert.Equal( new[] { "Major" }, Column( control, "Severity" ) );
 				ToolStripMenuItem severity = FormDriver.Field<ToolStripDropDownButton>( control, "columnsToolStripDropDownButton" ).DropDownItems.OfType<ToolStripMenuItem>()
 					.SelectMany( m => m.DropDownItems.OfType<ToolStripMenuItem>() ).Single( i => i.Text == "Severity" );
-				ToolStripDropDown menu = ( ToolStripDropDown )severity.Owner;
-				severity.PerformClick();
-				// Mono shows the menu of a clicked item that was never dropped down.
-				menu.Close();
+				FormDriver.ClickMenuItem( severity );
 				Wait( control );
 				Assert.DoesNotContain( "Severity", List( control ).Columns.Cast<ColumnHeader>().Select( c => c.Text ) );
 				Assert.Equal( new[] { "Crash" }, Column( control, "Name" ) );

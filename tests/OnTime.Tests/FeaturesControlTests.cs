@@ -143,7 +143,7 @@ namespace OnTime.Tests
 				Assert.Equal( new DateTime( 2026, 1, 5, 10, 0, 0 ).ToString(), Cell( control, "Created" ) );
 				Select( control, "Export" );
 				ToolStripMenuItem vote = FormDriver.Field<ToolStripDropDownButton>( control, "multiEditToolStripDropDownButton" ).DropDownItems.OfType<ToolStripMenuItem>().Single( i => i.Text == "Vote" );
-				vote.DropDownItems.Cast<ToolStripItem>().Single( i => i.Text == "Vote 4" ).PerformClick();
+				FormDriver.ClickMenuItem( vote.DropDownItems.Cast<ToolStripItem>().Single( i => i.Text == "Vote 4" ) );
 				Application.DoEvents();
 				Wait( control );
 				Assert.Equal( "3.0", Cell( control, "Vote Average" ) );
@@ -166,7 +166,7 @@ namespace OnTime.Tests
 				FeaturesControl control = Host( 1 );
 				Select( control, "Export" );
 				ToolStripMenuItem copyLink = FormDriver.Field<ToolStripMenuItem>( control, "copyLinkToClipboardToolStripMenuItem" );
-				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => copyLink.PerformClick() ) );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => FormDriver.ClickMenuItem( copyLink ) ) );
 
 				using( NotificationServicesForm form = new NotificationServicesForm { ActivationKey = ActivationKey.Deserialize() } )
 				{
@@ -176,7 +176,7 @@ namespace OnTime.Tests
 					FormDriver.Field<Button>( form, "saveButton" ).PerformClick();
 				}
 				Clipboard.Clear();
-				Assert.Equal( 0, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => copyLink.PerformClick() ) );
+				Assert.Equal( 0, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => FormDriver.ClickMenuItem( copyLink ) ) );
 				Assert.Equal( "http://tracker.example.test/web/features/7", Clipboard.GetText() );
 				control.FindForm().Close();
 			}

@@ -39,6 +39,24 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// Clicks a menu item as the user would, then closes the menus it is on: Mono shows the
+		/// menus of an item clicked in code, and a menu left shown keeps the mouse and keyboard.
+		/// </summary>
+		public static void ClickMenuItem( ToolStripItem item )
+		{
+			List<ToolStripDropDown> menus = new List<ToolStripDropDown>();
+			for( ToolStripDropDown menu = item.Owner as ToolStripDropDown; menu != null; menu = menu.OwnerItem == null ? null : menu.OwnerItem.Owner as ToolStripDropDown )
+			{
+				menus.Add( menu );
+			}
+			item.PerformClick();
+			foreach( ToolStripDropDown menu in menus )
+			{
+				menu.Close();
+			}
+		}
+
+		/// <summary>
 		/// Runs an action that shows message boxes, pressing the button with the given result in
 		/// each of them. Returns how many boxes were answered.
 		/// </summary>
