@@ -50,9 +50,10 @@ namespace Telrino.OnTime.DataLayer
 		[XmlIgnore]
 		public DateTime LastUpdated { get; set; }
 		/// <summary>
-		/// The web address item links for portal users start with (empty: none); those for users
-		/// start with WebLinkBaseURL.
+		/// The web address item links for portal users start with: the customer portal's address
+		/// (empty: none); those for users start with WebLinkBaseURL.
 		/// </summary>
-		public string PortalBaseUrl { get; set; } = string.Empty;
+		[XmlIgnore]
+		public string PortalBaseUrl { get { return new CustomerPortalSettingsHandler().GetCustomerPortalSettings().CustomerPortalBaseUrl; } }
 	}
 }

@@ -70,8 +70,8 @@ namespace Telrino.OnTime.DataLayer
 		/// Whether the item has anything on the detail tabs that mark content.
 		/// </summary>
 		public bool HasAttachments { get { return Attachments.CountByItem( Conversion.ToAttachmentSourceTypes( ItemType ), ItemId ) > 0; } }
-		public bool HasWorkLog { get { return false; } }
-		public bool HasRelatedItems { get { return false; } }
+		public bool HasWorkLog { get { return ItemId > 0 && new WorkLogs().GetByItem( ItemType, ItemId ).Tables[0].Rows.Count > 0; } }
+		public bool HasRelatedItems { get { return ItemId > 0 && new ItemRelations().GetByItem( ItemType, ItemId ).Tables[0].Rows.Count > 0; } }
 		public bool HasEmails { get { return false; } }
 		public bool HasAlerts { get { return false; } }
 		public bool HasNotifications { get { return false; } }
@@ -154,10 +154,24 @@ namespace Telrino.OnTime.DataLayer
 		public Incident CopyToIncident( User user, bool move, GlobalSettings gs, bool includeSubitems ) { return CopyTo<Incident>( ItemTypes.Incident, move, gs ); }
 
 		/// <summary>
-		/// Work is logged in the work log only, so the item keeps no total of its own to update.
+		/// The item's actual work becomes the total of its work log, in its unit of actual work (or
+		/// the unit of the latest entry while it has none).
 		/// </summary>
 		public void UpdateActualTime()
 		{
+			double minutes = 0;
+			int unitTypeId = ActualUnitTypeId;
+			using( System.Data.DataSet ds = new WorkLogs().GetByItem( ItemType, ItemId ) )
+			{
+				foreach( System.Data.DataRow row in ds.Tables[0].Rows )
+				{
+					minutes += TimeUnitTypes.GetDurationMinutes( Convert.ToSingle( row["WorkDuration"] ), ( int )row["WorkDurationUnitTypeId"] );
+					if( ActualUnitTypeId == 0 ) unitTypeId = ( int )row["WorkDurationUnitTypeId"];
+				}
+			}
+			if( unitTypeId == 0 ) return;
+			ActualUnitTypeId = unitTypeId;
+			ActualDuration = ( float )( minutes / TimeUnitTypes.GetDurationMinutes( 1, unitTypeId ) );
 		}
 
 		protected int GetInt( string column )

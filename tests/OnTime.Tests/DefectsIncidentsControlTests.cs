@@ -468,9 +468,9 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
-		/// A step set in the step form to ask for a work log entry, and to require it, asks for
-		/// one when a defect moves into it: cancelling it and then the warning leaves the defect
-		/// where it was; saving a work log moves it.
+		/// A step set in the step form to ask for a work log entry, to require it and to update the
+		/// time, asks for one when a defect moves into it: cancelling it and then the warning leaves
+		/// the defect where it was; saving a work log moves it with the logged time as its actual work.
 		/// </summary>
 		[Fact]
 		public void AStepThatRequiresAWorkLogAsksForOne()
@@ -483,6 +483,7 @@ namespace OnTime.Tests
 					stepForm.Show();
 					FormDriver.Field<CheckBox>( stepForm, "promptWorkLogEntryCheckBox" ).Checked = true;
 					FormDriver.Field<CheckBox>( stepForm, "requireWorkLogEntryCheckBox" ).Checked = true;
+					FormDriver.Field<CheckBox>( stepForm, "updateTimeEstimateCheckBox" ).Checked = true;
 					FormDriver.Field<Button>( stepForm, "okButton" ).PerformClick();
 				}
 				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
@@ -498,6 +499,7 @@ namespace OnTime.Tests
 				}, () => MoveTo( control, "In progress" ) ) );
 				Assert.Equal( 2, db.Query( "SELECT WorkflowStepId FROM Defects" ).Rows[0][0] );
 				Assert.Equal( 1L, db.Query( "SELECT COUNT(*) FROM WorkLogs WHERE ItemId = 1" ).Rows[0][0] );
+				Assert.Equal( 2.0, db.Query( "SELECT ActualDuration FROM Defects" ).Rows[0][0] );
 				control.FindForm().Close();
 			}
 		}
