@@ -426,18 +426,6 @@ namespace OnTime.Tests
 			}
 		}
 
-		private static User ShowDefects( DefectsControl control )
-		{
-			User user = SignIn( MainTabs.Defects );
-			control.RefreshItemsDataSetFunction = ( projectId, archived, inactive, subprojects ) =>
-			{
-				control.ItemsCountDataSet = new Defects().GetTotalItemsCount( PageIdType.Project, user );
-				control.ItemsDataSet = new Defects().GetPage( PageIdType.Project, 0, 0, user, false );
-			};
-			Host( control );
-			return user;
-		}
-
 		/// <summary>
 		/// The bulk-edit menu of a new database offers the defects' due date; it opens the bulk
 		/// edit form, which sets the date picked on every selected defect.
@@ -448,8 +436,7 @@ namespace OnTime.Tests
 			using( TestDatabase db = new TestDatabase() )
 			{
 				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'), (1, 'Typo'), (1, 'Hang'); SELECT 1" );
-				DefectsControl control = new DefectsControl();
-				ShowDefects( control );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
 				int name = List( control ).Columns.Cast<ColumnHeader>().First( c => c.Text == "Name" ).Index;
 				foreach( ListViewItem item in List( control ).Items ) item.Selected = item.SubItems[name].Text != "Hang";
 				Application.DoEvents();
@@ -514,8 +501,7 @@ namespace OnTime.Tests
 			using( TestDatabase db = new TestDatabase() )
 			{
 				db.Query( Setup + "SELECT 1" );
-				DefectsControl control = new DefectsControl();
-				ShowDefects( control );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
 				ToolStripDropDownButton views = FormDriver.Field<ToolStripDropDownButton>( control, "viewsToolStripDropDownButton" );
 				FormDriver.AnswerDialogs( "AddViewForm", form =>
 				{
@@ -571,8 +557,7 @@ namespace OnTime.Tests
 			using( TestDatabase db = new TestDatabase() )
 			{
 				db.Query( Setup + "INSERT INTO SeverityTypes (Name) VALUES ('Major'); INSERT INTO Defects (ProjectId, Name, SeverityTypeId, AssignedToId) SELECT 1, 'Crash', MAX(SeverityTypeId), 1 FROM SeverityTypes; SELECT 1" );
-				DefectsControl control = new DefectsControl();
-				ShowDefects( control );
+				DefectsControl control = HostDefects( SignIn( MainTabs.Defects ) );
 				Assert.Equal( new[] { "Major" }, Column( control, "Severity" ) );
 				ToolStripMenuItem severity = FormDriver.Field<ToolStripDropDownButton>( control, "columnsToolStripDropDownButton" ).DropDownItems.OfType<ToolStripMenuItem>()
 					.SelectMany( m => m.DropDownItems.OfType<ToolStripMenuItem>() ).Single( i => i.Text == "Severity" );
