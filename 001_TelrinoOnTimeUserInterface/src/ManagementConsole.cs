@@ -372,14 +372,24 @@ namespace Telrino.OnTime.UserInterface
 		#region Events
 		/// <summary>
 		/// Releasing the mouse capture and sending WM_NCLBUTTONDOWN with HT_CAPTION makes Windows
-		/// treat the press as a title-bar drag. This lets the borderless form be moved.
+		/// treat the press as a title-bar drag. This lets the borderless form be moved. Where
+		/// user32 is missing (Mono off Windows) the press does not drag.
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				ReleaseCapture();
-				SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+				try
+				{
+					ReleaseCapture();
+					SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+				}
+				catch (DllNotFoundException)
+				{
+				}
+				catch (EntryPointNotFoundException)
+				{
+				}
 			}
 			base.OnMouseDown(e);
 		}
@@ -1118,6 +1128,8 @@ namespace Telrino.OnTime.UserInterface
 			toolTip.InitialDelay = 1000;
 			toolTip.IsBalloon = true;
 			toolTip.ReshowDelay = 1000;
+			// Shown whether or not the window manager reports the console active (none does under Xvfb).
+			toolTip.ShowAlways = true;
 			// 
 			// dontShowOnStartupCheckBox
 			// 

@@ -63,6 +63,40 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// A press on the console's background (a window drag through user32 on Windows) leaves it
+		/// open, and a hovered tile shows its tip although no window manager reports it active.
+		/// </summary>
+		[Fact]
+		public void StaysOpenOnAPressAndShowsTheTipOfAHoveredTile()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				try
+				{
+					db.Query( "INSERT INTO Users (UserId, SecurityRoleId) VALUES (1, 1); SELECT 1" );
+					AppDomain.CurrentDomain.SetData( "CurrentUser", new Users().GetByUserId( 1, false ) );
+					using( ManagementConsole console = Open() )
+					{
+						const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+						typeof( Control ).GetMethod( "OnMouseDown", flags ).Invoke( console, new object[] { new MouseEventArgs( MouseButtons.Left, 1, 300, 160, 0 ) } );
+						Assert.True( console.Visible );
+						ToolTip tip = FormDriver.Field<ToolTip>( console, "toolTip" );
+						PictureBox users = FormDriver.Field<PictureBox>( console, "mc1UsersPictureBox" );
+						tip.SetToolTip( users, "Users" );
+						typeof( Control ).GetMethod( "OnMouseEnter", flags ).Invoke( users, new object[] { EventArgs.Empty } );
+						for( DateTime until = DateTime.Now.AddSeconds( 3 ); DateTime.Now < until; System.Threading.Thread.Sleep( 20 ) )
+							Application.DoEvents();
+						Assert.Equal( "Show", typeof( ToolTip ).GetField( "state", flags ).GetValue( tip ).ToString() );
+					}
+				}
+				finally
+				{
+					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
+				}
+			}
+		}
+
+		/// <summary>
 		/// A role granted only list types: its other tiles are greyed and do nothing, the portal
 		/// settings tile is greyed by the licence even for an administrator, and the entry points
 		/// the menus use refuse with a message.
