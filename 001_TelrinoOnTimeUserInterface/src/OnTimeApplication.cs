@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 
 using Telrino.WinControls;
 using Telrino.Common.Utilities;
@@ -32,6 +34,10 @@ namespace Telrino.OnTime.UserInterface
 		private static void Main( string[] args )
 		{
 			Application.EnableVisualStyles();
+			// An exception that escapes a window's handler goes on to the catch below (Mono would
+			// only print it and close the windows).
+			Application.SetUnhandledExceptionMode( UnhandledExceptionMode.ThrowException );
+			Application.ThreadException += delegate( object sender, ThreadExceptionEventArgs e ) { ExceptionDispatchInfo.Capture( e.Exception ).Throw(); };
 			Application.DoEvents();
 
 			_splashForm = new SplashScreenForm();

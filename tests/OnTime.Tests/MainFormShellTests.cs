@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Telrino.Common.ExceptionManagement;
 using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.Settings;
 using Telrino.OnTime.UserInterface;
 using Telrino.WinControls;
 using Xunit;
@@ -189,6 +191,76 @@ namespace OnTime.Tests
 				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => FormDriver.Field<Button>( form, "clearButton" ).PerformClick() ) );
 				Assert.False( File.Exists( ExceptionManager.LogPath ) );
 				Assert.Equal( "No errors have been recorded on this computer.", FormDriver.Field<TextBox>( form, "logTextBox" ).Text );
+			}
+		}
+
+		/// <summary>
+		/// Presses the left mouse button over a point of a control as the window system reports it.
+		/// </summary>
+		internal static void Press( Control control, System.Drawing.Point at )
+		{
+			Type msg = typeof( Control ).Assembly.GetType( "System.Windows.Forms.Msg" );
+			MethodInfo send = typeof( Control ).Assembly.GetType( "System.Windows.Forms.XplatUI" ).GetMethod( "SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof( IntPtr ), msg, typeof( IntPtr ), typeof( IntPtr ) }, null );
+			IntPtr position = ( IntPtr )( at.Y << 16 | at.X );
+			send.Invoke( null, new object[] { control.Handle, Enum.Parse( msg, "WM_MOUSEMOVE" ), IntPtr.Zero, position } );
+			send.Invoke( null, new object[] { control.Handle, Enum.Parse( msg, "WM_LBUTTONDOWN" ), ( IntPtr )1, position } );
+			send.Invoke( null, new object[] { control.Handle, Enum.Parse( msg, "WM_LBUTTONUP" ), IntPtr.Zero, position } );
+		}
+
+		/// <summary>
+		/// The program from its start: a toolbar handler that fails ends the main window in the
+		/// unexpected-error message, and the failure is in the error log the Exception viewer shows.
+		/// </summary>
+		[Fact]
+		public void AFailingMenuHandlerIsReportedAndRecorded()
+		{
+			string configHome = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) );
+			string oldConfigHome = Environment.GetEnvironmentVariable( "XDG_CONFIG_HOME" );
+			using( TestDatabase db = new TestDatabase() )
+			{
+				try
+				{
+					Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", configHome );
+					db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
+					Directory.CreateDirectory( Path.GetDirectoryName( Utils.GetConfigPath() ) );
+					new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }.Serialize( Utils.GetConfigPath() );
+					System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+					bool pressed = false;
+					user.Tick += delegate
+					{
+						foreach( Form open in Application.OpenForms )
+						{
+							MainForm main = open as MainForm;
+							// Mono's own error dialog, shown where the failure does not reach the program's catch.
+							if( open is ManagementConsole || open is ThreadExceptionDialog )
+								open.Close();
+							else if( main != null && main.Visible && !main.Modal && !pressed )
+							{
+								pressed = true;
+								ToolStripItem dashboard = FormDriver.Field<ToolStripItem>( main, "userDashboardToolStripButton" );
+								dashboard.Click += ( s, e ) => { throw new InvalidOperationException( "Forced failure" ); };
+								Press( FormDriver.Field<ToolStrip>( main, "mainToolStrip" ), new System.Drawing.Point( dashboard.Bounds.X + 5, dashboard.Bounds.Y + 5 ) );
+							}
+							else
+								continue;
+							return;
+						}
+					};
+					user.Start();
+					MethodInfo start = typeof( MainForm ).Assembly.GetType( "Telrino.OnTime.UserInterface.OnTimeApplication" ).GetMethod( "Main", BindingFlags.Static | BindingFlags.NonPublic );
+					Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.No, () => start.Invoke( null, new object[] { new string[0] } ) ) );
+					user.Dispose();
+					using( ExceptionViewerForm form = Open( new ExceptionViewerForm() ) )
+						Assert.Contains( "Forced failure", FormDriver.Field<TextBox>( form, "logTextBox" ).Text );
+				}
+				finally
+				{
+					typeof( Application ).GetField( "ThreadException", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+					Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", oldConfigHome );
+					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
+					if( Directory.Exists( configHome ) )
+						Directory.Delete( configHome, true );
+				}
 			}
 		}
 
