@@ -65,6 +65,10 @@ namespace Telrino.OnTime.UserInterface
 			InitializeComponent();
 			// Supplies the delete-confirmation texts and the name format for copies.
 			_rm = Utils.GetResourceManager();
+			// The pages lay out their right-anchored buttons only after the form is scaled to its
+			// font (Mono scales them after it has grown the pages, and they left the pages).
+			foreach (TabPage page in fieldsTabControl.TabPages)
+				page.SuspendLayout();
 		}
 
 		/// <summary>
@@ -451,6 +455,8 @@ namespace Telrino.OnTime.UserInterface
 
 		private void ManageFieldTemplatesForm_Load(object sender, EventArgs e)
 		{
+			foreach (TabPage page in fieldsTabControl.TabPages)
+				page.ResumeLayout(false);
 			Localize();
 			LoadTemplates();
 			switch ( _editingFieldType )

@@ -88,6 +88,18 @@ namespace OnTime.Tests
 		}
 
 		[Fact]
+		public void ShowsEveryButtonOnItsPage()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			using( ManageFieldTemplatesForm form = Open() )
+			{
+				foreach( TabPage page in FormDriver.Field<TabControl>( form, "fieldsTabControl" ).TabPages )
+					foreach( Control control in page.Controls )
+						Assert.True( control.Right <= page.ClientSize.Width, control.Name + " ends at " + control.Right + " on a page " + page.ClientSize.Width + " wide" );
+			}
+		}
+
+		[Fact]
 		public void RefusesATemplateWithoutAName()
 		{
 			using( TestDatabase db = new TestDatabase() )
