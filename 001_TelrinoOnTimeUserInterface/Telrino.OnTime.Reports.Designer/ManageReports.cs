@@ -266,12 +266,15 @@ namespace Telrino.OnTime.Reports.Designer
 			addReportButton = CreateButton( "addReportButton", "res_manageReports_AddReport", Resources.add2, addReportButton_Click );
 			editReportButton = CreateButton( "editReportButton", "res_manageReports_EditReport", Resources.edit, editReportButton_Click );
 			deleteReportButton = CreateButton( "deleteReportButton", "res_manageReports_DeleteReport", Resources.delete2, deleteReportButton_Click );
-			reportsToolStrip = new ToolStrip( addReportButton, editReportButton, deleteReportButton );
+			// Items added to the strip (Mono's ToolStrip(items) leaves them without their owner, undrawn).
+			reportsToolStrip = new ToolStrip();
+			reportsToolStrip.Items.AddRange( new ToolStripItem[] { addReportButton, editReportButton, deleteReportButton } );
 			reportsToolStrip.GripStyle = ToolStripGripStyle.Hidden;
 			addShortcutButton = CreateButton( "addShortcutButton", "res_manageReports_AddShortcut", Resources.add2, addShortcutButton_Click );
 			editShortcutButton = CreateButton( "editShortcutButton", "res_manageReports_EditShortcut", Resources.edit, editShortcutButton_Click );
 			deleteShortcutButton = CreateButton( "deleteShortcutButton", "res_manageReports_DeleteShortcut", Resources.delete2, deleteShortcutButton_Click );
-			shortcutsToolStrip = new ToolStrip( addShortcutButton, editShortcutButton, deleteShortcutButton );
+			shortcutsToolStrip = new ToolStrip();
+			shortcutsToolStrip.Items.AddRange( new ToolStripItem[] { addShortcutButton, editShortcutButton, deleteShortcutButton } );
 			shortcutsToolStrip.GripStyle = ToolStripGripStyle.Hidden;
 
 			splitContainer = new SplitContainer();

@@ -40,6 +40,9 @@ namespace Telrino.OnTime.UserInterface
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			// Laid out again with the texts localised: Mono keeps the last button where its longer key
+			// text had put it, over the first one.
+			customersToolStrip.PerformLayout();
 			RefreshCustomers(0);
 		}
 
@@ -210,12 +213,15 @@ namespace Telrino.OnTime.UserInterface
 			addCustomerButton = CreateButton("addCustomerButton", "res_manageCustomersForm_AddCustomer", Properties.Resources.add2, addCustomerButton_Click);
 			editCustomerButton = CreateButton("editCustomerButton", "res_manageCustomersForm_EditCustomer", Properties.Resources.edit, editCustomerButton_Click);
 			deleteCustomerButton = CreateButton("deleteCustomerButton", "res_manageCustomersForm_DeleteCustomer", Properties.Resources.delete2, deleteCustomerButton_Click);
-			customersToolStrip = new ToolStrip(addCustomerButton, editCustomerButton, deleteCustomerButton);
+			// Items added to the strip (Mono's ToolStrip(items) leaves them without their owner, undrawn).
+			customersToolStrip = new ToolStrip();
+			customersToolStrip.Items.AddRange(new ToolStripItem[] { addCustomerButton, editCustomerButton, deleteCustomerButton });
 			customersToolStrip.GripStyle = ToolStripGripStyle.Hidden;
 			addContactButton = CreateButton("addContactButton", "res_manageCustomersForm_AddContact", Properties.Resources.add2, addContactButton_Click);
 			editContactButton = CreateButton("editContactButton", "res_manageCustomersForm_EditContact", Properties.Resources.edit, editContactButton_Click);
 			deleteContactButton = CreateButton("deleteContactButton", "res_manageCustomersForm_DeleteContact", Properties.Resources.delete2, deleteContactButton_Click);
-			contactsToolStrip = new ToolStrip(addContactButton, editContactButton, deleteContactButton);
+			contactsToolStrip = new ToolStrip();
+			contactsToolStrip.Items.AddRange(new ToolStripItem[] { addContactButton, editContactButton, deleteContactButton });
 			contactsToolStrip.GripStyle = ToolStripGripStyle.Hidden;
 
 			splitContainer = new SplitContainer();

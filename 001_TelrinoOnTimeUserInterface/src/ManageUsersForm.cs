@@ -123,7 +123,8 @@ namespace Telrino.OnTime.UserInterface {
 			// 
 			this.buttonsPanel.Controls.Add(this.closeButton);
 			this.buttonsPanel.Dock = DockStyle.Bottom;
-			this.buttonsPanel.Height = 35;
+			// Sized as the form's client width, so the right-anchored Close button keeps its place.
+			this.buttonsPanel.Size = new Size(482, 35);
 			this.buttonsPanel.Name = "buttonsPanel";
 			// 
 			// closeButton

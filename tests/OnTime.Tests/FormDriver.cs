@@ -17,6 +17,20 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// Asserts that the strip draws each of its items (it owns them) side by side.
+		/// </summary>
+		public static void AssertItemsInARow( ToolStrip strip )
+		{
+			int right = 0;
+			foreach( ToolStripItem item in strip.Items )
+			{
+				Xunit.Assert.Same( strip, item.Owner );
+				Xunit.Assert.True( item.Bounds.Left >= right && item.Bounds.Right <= strip.Width, item.Name + " at " + item.Bounds );
+				right = item.Bounds.Right;
+			}
+		}
+
+		/// <summary>
 		/// Finishes a label edit of a list view item as the user typing the text and pressing
 		/// Enter (Escape for a null label) in the open edit box would; with no edit box open,
 		/// the event is raised as the list raises it.

@@ -46,6 +46,17 @@ namespace OnTime.Tests
 		}
 
 		[Fact]
+		public void ShowsEveryToolbarButton()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			using( ManageCustomersForm form = Open() )
+			{
+				FormDriver.AssertItemsInARow( FormDriver.Field<ToolStrip>( form, "customersToolStrip" ) );
+				FormDriver.AssertItemsInARow( FormDriver.Field<ToolStrip>( form, "contactsToolStrip" ) );
+			}
+		}
+
+		[Fact]
 		public void ManagesCustomersAndTheirContactsThroughTheFormLeavingThePortalRecords()
 		{
 			using( TestDatabase db = new TestDatabase() )

@@ -48,6 +48,17 @@ namespace OnTime.Tests
 		}
 
 		[Fact]
+		public void ShowsItsCloseButtonInItsPanel()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			using( ManageUsersForm form = Open() )
+			{
+				Button close = FormDriver.Field<Button>( form, "closeButton" );
+				Assert.True( close.Left >= 0 && close.Right <= close.Parent.ClientSize.Width, "Close at " + close.Bounds + " in " + close.Parent.ClientSize );
+			}
+		}
+
+		[Fact]
 		public void AddsEditsAndDeletesUsersThroughTheForm()
 		{
 			using( TestDatabase db = new TestDatabase() )

@@ -93,6 +93,8 @@ namespace OnTime.Tests
 					ListView reports = FormDriver.Field<ListView>( form, "reportsListView" );
 					ListView shortcuts = FormDriver.Field<ListView>( form, "shortcutsListView" );
 					Assert.Equal( new[] { "Defect details", "Feature details", "Project list", "Task details" }, reports.Items.Cast<ListViewItem>().Select( i => i.Text ) );
+					FormDriver.AssertItemsInARow( FormDriver.Field<ToolStrip>( form, "reportsToolStrip" ) );
+					FormDriver.AssertItemsInARow( FormDriver.Field<ToolStrip>( form, "shortcutsToolStrip" ) );
 
 					FormDriver.AnswerDialog<AddEditReportForm>( dialog =>
 					{
