@@ -1905,6 +1905,8 @@ namespace Telrino.OnTime.UserInterface
             mainToolStrip.Size = new Size(603, 31);
             mainToolStrip.TabIndex = 20;
             mainToolStrip.ItemClicked += mainToolStrip_ItemClicked;
+            // Mono raises ItemClicked of the overflow, not of the strip, for a button that has overflowed.
+            mainToolStrip.OverflowButton.DropDown.ItemClicked += mainToolStrip_ItemClicked;
             // 
             // userDashboardToolStripButton
             // 

@@ -718,6 +718,8 @@ namespace Telrino.OnTime.UserInterface
 		private void showToolbarToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			mainToolStrip.Visible = true;
+			// Mono moves the content below a toolbar shown again only when the container lays out.
+			toolStripContainer.PerformLayout();
 			hideToolbarToolStripMenuItem.Visible = true;
 			showToolbarToolStripMenuItem.Visible = false;
 

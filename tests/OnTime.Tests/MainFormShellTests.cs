@@ -264,6 +264,48 @@ namespace OnTime.Tests
 			}
 		}
 
+		/// <summary>
+		/// The main window started with its toolbar hidden: Tools > Show toolbar puts the tabs below
+		/// the toolbar at once, and the toolbar's Notifications button, in its overflow, opens
+		/// Notification services.
+		/// </summary>
+		[Fact]
+		public void MainToolbarShowsAtOnceAndOpensNotificationsFromItsOverflow()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				string configFile = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".config" );
+				try
+				{
+					db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
+					Assert.True( ApplicationCheck.DoAppChecks( new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }, configFile, null, null, false, ValidProducts.OnTime ) );
+					( ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" ) ).Settings.WindowSettings.MainWindow.IsMainToolbarVisible = false;
+					using( MainForm main = new MainForm( false, Telrino.OnTime.DataLayer.Items.ItemTypes.Defect, 0 ) )
+					{
+						FormDriver.AnswerDialogs( "ManagementConsole", console => console.Close(), () => { main.Show(); Application.DoEvents(); } );
+						ToolStripContainer container = FormDriver.Field<ToolStripContainer>( main, "toolStripContainer" );
+						FormDriver.Field<ToolStripMenuItem>( main, "showToolbarToolStripMenuItem" ).PerformClick();
+						Assert.Equal( container.TopToolStripPanel.Bottom, container.ContentPanel.Top );
+
+						// With the Reports drop-down shown the buttons no longer fit the toolbar.
+						ToolStrip toolbar = FormDriver.Field<ToolStrip>( main, "mainToolStrip" );
+						FormDriver.Field<ToolStripItem>( main, "reportsToolStripDropDownButton" ).Visible = true;
+						toolbar.PerformLayout();
+						ToolStripItem notifications = FormDriver.Field<ToolStripItem>( main, "emailNotificationsToolStripButton" );
+						Assert.Equal( ToolStripItemPlacement.Overflow, notifications.Placement );
+						toolbar.OverflowButton.ShowDropDown();
+						Assert.Equal( 1, FormDriver.AnswerDialogs( "NotificationServicesForm", form => form.Close(), () => Press( toolbar.OverflowButton.DropDown, new System.Drawing.Point( notifications.Bounds.X + 5, notifications.Bounds.Y + 5 ) ) ) );
+						main.Close();
+					}
+				}
+				finally
+				{
+					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
+					File.Delete( configFile );
+				}
+			}
+		}
+
 		[Fact]
 		public void WelcomeScreenRemembersWhetherItOpensAtStartUp()
 		{
