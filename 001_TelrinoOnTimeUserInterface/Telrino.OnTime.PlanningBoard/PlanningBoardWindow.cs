@@ -85,6 +85,17 @@ namespace Telrino.OnTime.PlanningBoard
 			}
 			grid.ItemsSource = items.DefaultView;
 			_window.Content = grid;
+			// The size, state and place the main window opens the board with next time.
+			_window.Closing += delegate
+			{
+				PlanningBoardSettings settings = ( ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" ) ).Settings.PlanningBoardSettings;
+				Rect bounds = _window.WindowState == WindowState.Normal ? new Rect( _window.Left, _window.Top, _window.Width, _window.Height ) : _window.RestoreBounds;
+				settings.IsMaximized = _window.WindowState == WindowState.Maximized;
+				settings.SizeWidth = ( int )bounds.Width;
+				settings.SizeHeight = ( int )bounds.Height;
+				settings.LocationX = ( int )bounds.Left;
+				settings.LocationY = ( int )bounds.Top;
+			};
 		}
 	}
 }
