@@ -256,6 +256,10 @@ namespace OnTime.Tests
 				finally
 				{
 					typeof( Application ).GetField( "ThreadException", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+					// The program ends here: Mono's message loop, left by the exception, still names the
+					// closed main window, to which it would give the drop-downs of the next tests.
+					Type thread = typeof( Application ).GetNestedType( "MWFThread", BindingFlags.NonPublic );
+					thread.GetProperty( "Context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic ).SetValue( thread.GetProperty( "Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic ).GetValue( null ), null );
 					Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", oldConfigHome );
 					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
 					if( Directory.Exists( configHome ) )
