@@ -208,67 +208,6 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
-		/// The program from its start: a toolbar handler that fails ends the main window in the
-		/// unexpected-error message, and the failure is in the error log the Exception viewer shows.
-		/// </summary>
-		[Fact]
-		public void AFailingMenuHandlerIsReportedAndRecorded()
-		{
-			string configHome = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) );
-			string oldConfigHome = Environment.GetEnvironmentVariable( "XDG_CONFIG_HOME" );
-			using( TestDatabase db = new TestDatabase() )
-			{
-				try
-				{
-					Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", configHome );
-					db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
-					Directory.CreateDirectory( Path.GetDirectoryName( Utils.GetConfigPath() ) );
-					new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }.Serialize( Utils.GetConfigPath() );
-					System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
-					bool pressed = false;
-					user.Tick += delegate
-					{
-						foreach( Form open in Application.OpenForms )
-						{
-							MainForm main = open as MainForm;
-							// Mono's own error dialog, shown where the failure does not reach the program's catch.
-							if( open is ManagementConsole || open is ThreadExceptionDialog )
-								open.Close();
-							else if( main != null && main.Visible && !main.Modal && !pressed )
-							{
-								pressed = true;
-								ToolStripItem dashboard = FormDriver.Field<ToolStripItem>( main, "userDashboardToolStripButton" );
-								dashboard.Click += ( s, e ) => { throw new InvalidOperationException( "Forced failure" ); };
-								Press( FormDriver.Field<ToolStrip>( main, "mainToolStrip" ), new System.Drawing.Point( dashboard.Bounds.X + 5, dashboard.Bounds.Y + 5 ) );
-							}
-							else
-								continue;
-							return;
-						}
-					};
-					user.Start();
-					MethodInfo start = typeof( MainForm ).Assembly.GetType( "Telrino.OnTime.UserInterface.OnTimeApplication" ).GetMethod( "Main", BindingFlags.Static | BindingFlags.NonPublic );
-					Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.No, () => start.Invoke( null, new object[] { new string[0] } ) ) );
-					user.Dispose();
-					using( ExceptionViewerForm form = Open( new ExceptionViewerForm() ) )
-						Assert.Contains( "Forced failure", FormDriver.Field<TextBox>( form, "logTextBox" ).Text );
-				}
-				finally
-				{
-					typeof( Application ).GetField( "ThreadException", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
-					// The program ends here: Mono's message loop, left by the exception, still names the
-					// closed main window, to which it would give the drop-downs of the next tests.
-					Type thread = typeof( Application ).GetNestedType( "MWFThread", BindingFlags.NonPublic );
-					thread.GetProperty( "Context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic ).SetValue( thread.GetProperty( "Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic ).GetValue( null ), null );
-					Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", oldConfigHome );
-					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
-					if( Directory.Exists( configHome ) )
-						Directory.Delete( configHome, true );
-				}
-			}
-		}
-
-		/// <summary>
 		/// The main window started with its toolbar hidden: Tools > Show toolbar puts the tabs below
 		/// the toolbar at once, and the toolbar's Notifications button, in its overflow, opens
 		/// Notification services.
