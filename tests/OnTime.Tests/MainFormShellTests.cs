@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Telrino.Common.ExceptionManagement;
 using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
+using Telrino.OnTime.Settings;
 using Telrino.OnTime.UserInterface;
 using Telrino.WinControls;
 using Xunit;
@@ -189,6 +191,61 @@ namespace OnTime.Tests
 				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.Yes, () => FormDriver.Field<Button>( form, "clearButton" ).PerformClick() ) );
 				Assert.False( File.Exists( ExceptionManager.LogPath ) );
 				Assert.Equal( "No errors have been recorded on this computer.", FormDriver.Field<TextBox>( form, "logTextBox" ).Text );
+			}
+		}
+
+		/// <summary>
+		/// Presses the left mouse button over a point of a control as the window system reports it.
+		/// </summary>
+		internal static void Press( Control control, System.Drawing.Point at )
+		{
+			Type msg = typeof( Control ).Assembly.GetType( "System.Windows.Forms.Msg" );
+			MethodInfo send = typeof( Control ).Assembly.GetType( "System.Windows.Forms.XplatUI" ).GetMethod( "SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof( IntPtr ), msg, typeof( IntPtr ), typeof( IntPtr ) }, null );
+			IntPtr position = ( IntPtr )( at.Y << 16 | at.X );
+			send.Invoke( null, new object[] { control.Handle, Enum.Parse( msg, "WM_MOUSEMOVE" ), IntPtr.Zero, position } );
+			send.Invoke( null, new object[] { control.Handle, Enum.Parse( msg, "WM_LBUTTONDOWN" ), ( IntPtr )1, position } );
+			send.Invoke( null, new object[] { control.Handle, Enum.Parse( msg, "WM_LBUTTONUP" ), IntPtr.Zero, position } );
+		}
+
+		/// <summary>
+		/// The main window started with its toolbar hidden: Tools > Show toolbar puts the tabs below
+		/// the toolbar at once, and the toolbar's Notifications button, in its overflow, opens
+		/// Notification services.
+		/// </summary>
+		[Fact]
+		public void MainToolbarShowsAtOnceAndOpensNotificationsFromItsOverflow()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				string configFile = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".config" );
+				try
+				{
+					db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
+					Assert.True( ApplicationCheck.DoAppChecks( new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }, configFile, null, null, false, ValidProducts.OnTime ) );
+					( ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" ) ).Settings.WindowSettings.MainWindow.IsMainToolbarVisible = false;
+					using( MainForm main = new MainForm( false, Telrino.OnTime.DataLayer.Items.ItemTypes.Defect, 0 ) )
+					{
+						FormDriver.AnswerDialogs( "ManagementConsole", console => console.Close(), () => { main.Show(); Application.DoEvents(); } );
+						ToolStripContainer container = FormDriver.Field<ToolStripContainer>( main, "toolStripContainer" );
+						FormDriver.Field<ToolStripMenuItem>( main, "showToolbarToolStripMenuItem" ).PerformClick();
+						Assert.Equal( container.TopToolStripPanel.Bottom, container.ContentPanel.Top );
+
+						// With the Reports drop-down shown the buttons no longer fit the toolbar.
+						ToolStrip toolbar = FormDriver.Field<ToolStrip>( main, "mainToolStrip" );
+						FormDriver.Field<ToolStripItem>( main, "reportsToolStripDropDownButton" ).Visible = true;
+						toolbar.PerformLayout();
+						ToolStripItem notifications = FormDriver.Field<ToolStripItem>( main, "emailNotificationsToolStripButton" );
+						Assert.Equal( ToolStripItemPlacement.Overflow, notifications.Placement );
+						toolbar.OverflowButton.ShowDropDown();
+						Assert.Equal( 1, FormDriver.AnswerDialogs( "NotificationServicesForm", form => form.Close(), () => Press( toolbar.OverflowButton.DropDown, new System.Drawing.Point( notifications.Bounds.X + 5, notifications.Bounds.Y + 5 ) ) ) );
+						main.Close();
+					}
+				}
+				finally
+				{
+					AppDomain.CurrentDomain.SetData( "CurrentUser", null );
+					File.Delete( configFile );
+				}
 			}
 		}
 
