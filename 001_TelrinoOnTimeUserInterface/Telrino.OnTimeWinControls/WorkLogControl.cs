@@ -53,28 +53,21 @@ namespace Telrino.OnTimeWinControls
 		public bool RemainingEstimateUpdated { get; private set; }
 
 		/// <summary>
-		/// Shows the work logged on the item (null: none). The total is counted in the item's unit
-		/// of actual work, or the unit of the latest entry while the item has none.
+		/// Shows the work logged on the item (null: none).
 		/// </summary>
 		public void RefreshWorkLog( OnTimeItem item )
 		{
 			_item = item;
 			_listView.Items.Clear();
-			ActualWorkTotal = 0;
 			if( item != null )
 			{
-				double minutes = 0;
 				using( DataSet ds = new WorkLogs().GetByItem( item.ItemType, item.ItemId ) )
 				{
 					foreach( DataRow row in ds.Tables[0].Rows )
 					{
 						_listView.Items.Add( new ListViewItem( new[] { row["UserName"].ToString(), row["WorkDateTime"].ToString(), TimeUnitTypes.FormatDuration( Convert.ToSingle( row["WorkDuration"] ), ( int )row["WorkDurationUnitTypeId"] ), row["Description"].ToString() } ) { Tag = row } );
-						minutes += TimeUnitTypes.GetDurationMinutes( Convert.ToSingle( row["WorkDuration"] ), ( int )row["WorkDurationUnitTypeId"] );
-						ActualWorkUnitTypeId = ( int )row["WorkDurationUnitTypeId"];
 					}
 				}
-				if( item.ActualUnitTypeId > 0 ) ActualWorkUnitTypeId = item.ActualUnitTypeId;
-				ActualWorkTotal = ( float )( minutes / TimeUnitTypes.GetDurationMinutes( 1, ActualWorkUnitTypeId ) );
 			}
 			RefreshButtons();
 		}
@@ -129,10 +122,13 @@ namespace Telrino.OnTimeWinControls
 		private void UpdateItem( AddEditWorkLogForm form )
 		{
 			OnTimeItem item = _item;
+			float oldTotal = item.ActualDuration;
+			int oldUnitTypeId = item.ActualUnitTypeId;
 			RefreshWorkLog( item );
-			ActualWorkUpdated = item.ActualDuration != ActualWorkTotal || item.ActualUnitTypeId != ActualWorkUnitTypeId;
-			item.ActualDuration = ActualWorkTotal;
-			item.ActualUnitTypeId = ActualWorkUnitTypeId;
+			item.UpdateActualTime();
+			ActualWorkTotal = item.ActualDuration;
+			ActualWorkUnitTypeId = item.ActualUnitTypeId;
+			ActualWorkUpdated = oldTotal != ActualWorkTotal || oldUnitTypeId != ActualWorkUnitTypeId;
 			PercentCompleteUpdated = form != null && form.UpdatePercentComplete;
 			PercentComplete = PercentCompleteUpdated ? form.NewPercentComplete : null;
 			if( PercentCompleteUpdated ) item.PercentComplete = PercentComplete.Value;
