@@ -71,6 +71,9 @@ namespace Telrino.WinControls
 		protected override void OnMouseDown( MouseEventArgs e )
 		{
 			_doubleClicking = e.Clicks > 1;
+			// Mono gives a clicked list the keys only while its window already has them (never once a
+			// window that had them closes, with no window manager to activate this one).
+			if( !ContainsFocus ) Focus();
 			base.OnMouseDown( e );
 		}
 

@@ -28,6 +28,8 @@ namespace Telrino.OnTime.UserInterface
 
 		public FeedbackForm()
 		{
+			// Sized first: the anchored controls keep their distance to the edges of this size.
+			ClientSize = new Size( 500, 343 );
 			noticeLabel.SetBounds( 8, 8, 484, 32 );
 			commentsTextBox.Multiline = true;
 			commentsTextBox.ScrollBars = ScrollBars.Both;
@@ -46,7 +48,6 @@ namespace Telrino.OnTime.UserInterface
 			Controls.Add( cancelButton );
 			CancelButton = cancelButton;
 			Text = "res_feedback_Title";
-			ClientSize = new Size( 500, 343 );
 			StartPosition = FormStartPosition.CenterScreen;
 			Utils.LocalizeControls( this, _rm, "res_" );
 			noticeLabel.Text = string.Format( _rm.GetString( "feedback_SavedLocally" ), FeedbackPath );

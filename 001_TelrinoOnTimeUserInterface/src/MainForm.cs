@@ -53,6 +53,17 @@ namespace Telrino.OnTime.UserInterface
 			lastFocusedControl = UIUtils.GetFocusedControl(Controls);
 		}	
 
+		// Mono disables the window while a dialog is shown; with no window manager it raises no
+		// Activated when the dialog closes, and no control would have the keys again.
+		protected override void OnEnabledChanged(EventArgs e)
+		{
+			base.OnEnabledChanged(e);
+			if (Enabled)
+				MainForm_Activated(this, e);
+			else
+				MainForm_Deactivate(this, e);
+		}
+
 		[STAThread]
 		protected override void OnLoad(System.EventArgs e)
 		{			

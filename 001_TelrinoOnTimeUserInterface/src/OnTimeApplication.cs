@@ -185,6 +185,9 @@ namespace Telrino.OnTime.UserInterface
 			catch( Exception exc )
 			{
 				ExceptionManager.Publish( exc );
+				// The main window, closed as the exception left it, posted the message loop's end (Mono);
+				// it is taken off the queue, else the message below would close at once.
+				Application.DoEvents();
 
 				// Ask the user if they would like to provide feedback
 				DialogResult result = MessageBox.Show( _rm.GetString( "application_UnexpectedErrorMessage" ), _rm.GetString("application_UnexpectedError"), MessageBoxButtons.YesNo );

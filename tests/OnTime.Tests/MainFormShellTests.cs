@@ -195,6 +195,57 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// The program started as the README starts it, driven as a user on the display: Projects >
+		/// Refresh (F5) fails once the projects' table is gone, and the failure reaches the program's
+		/// catch, which records it in the error log the Exception viewer reads and asks about it.
+		/// </summary>
+		[Fact]
+		public void AFailingMenuHandlerIsReportedAndRecorded()
+		{
+			string configHome = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) );
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
+				Directory.CreateDirectory( Path.Combine( configHome, "OnTime" ) );
+				new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }.Serialize( Path.Combine( configHome, "OnTime", "OnTime.config" ) );
+				System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo( "mono", Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "OnTime.exe" ) ) { UseShellExecute = false };
+				start.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
+				using( System.Diagnostics.Process program = System.Diagnostics.Process.Start( start ) )
+				{
+					try
+					{
+						XDoTool( "search --sync --name \"Management Console\"" );
+						XDoTool( "mousemove 640 512 key Escape" );
+						db.Query( "RENAME TABLE Projects TO GoneProjects; SELECT 1" );
+						XDoTool( "mousemove 100 200 click 1 sleep 1 key F5" );
+						XDoTool( "search --sync --name \"Unexpected error\"" );
+						string log = File.ReadAllText( Path.Combine( configHome, "OnTime", "OnTimeErrors.log" ) );
+						Assert.Contains( ".Projects' doesn't exist", log );
+						Assert.Contains( "MainForm.refreshToolStripMenuItem_Click", log );
+					}
+					finally
+					{
+						program.Kill();
+						Directory.Delete( configHome, true );
+					}
+				}
+			}
+		}
+
+		private static void XDoTool( string arguments )
+		{
+			using( System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start( new System.Diagnostics.ProcessStartInfo( "xdotool", arguments ) { UseShellExecute = false } ) )
+			{
+				bool done = xdotool.WaitForExit( 60000 );
+				if( !done )
+				{
+					xdotool.Kill();
+				}
+				Assert.True( done, "xdotool " + arguments );
+			}
+		}
+
+		/// <summary>
 		/// Presses the left mouse button over a point of a control as the window system reports it.
 		/// </summary>
 		internal static void Press( Control control, System.Drawing.Point at )

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
@@ -189,6 +190,33 @@ namespace OnTime.Tests
 					FormDriver.Field<CheckBox>( FormDriver.Field<ProjectSelectionControl>( FormDriver.Field<UsersTreeControl>( main, "usersTreeControl" ), "projectSelectionControl" ), "chkFilterByProjectSelection" ).CheckState = CheckState.Checked;
 					Application.DoEvents();
 					Assert.Equal( "Login", SelectAndList( main, "usersTreeControl", "usersTree", "Builder, Bob" ) );
+				}
+			} );
+		}
+
+		[Fact]
+		public void KeysReachTheListAfterARowClickAndADialog()
+		{
+			WithItems( ( db, configFile ) =>
+			{
+				using( MainForm main = Start( db, configFile ) )
+				{
+					SelectAndList( main, "projectsTreeControl", "projectsTree", "Web" );
+					AxoListView list = FormDriver.Field<AxoListView>( FormDriver.Field<DefectsControl>( main, "defectsControl" ), "defectsListView" );
+					for( DateTime until = DateTime.Now.AddSeconds( 10 ); list.Items.Count < 2 && DateTime.Now < until; System.Threading.Thread.Sleep( 20 ) )
+					{
+						Application.DoEvents();
+					}
+					// Under Mono the keys go to the control that ContainsFocus names. A click on a row gives them
+					// to the list; Delete asks, and once the question is closed the list has them again.
+					list.Items[0].Selected = true;
+					BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+					typeof( Control ).GetMethod( "OnMouseDown", flags ).Invoke( list, new object[] { new MouseEventArgs( MouseButtons.Left, 1, 5, 5, 0 ) } );
+					Assert.True( list.ContainsFocus );
+					Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.No, () => typeof( Control ).GetMethod( "OnKeyDown", flags ).Invoke( list, new object[] { new KeyEventArgs( Keys.Delete ) } ) ) );
+					Application.DoEvents();
+					Assert.Equal( 2L, db.Query( "SELECT COUNT(*) FROM Defects WHERE ProjectId = 1" ).Rows[0][0] );
+					Assert.True( list.ContainsFocus );
 				}
 			} );
 		}
