@@ -961,3 +961,7 @@ INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder)
 		UNION ALL SELECT 'RemainingDuration', 'Remaining duration', 24, '0123') f
 	WHERE LOCATE(r.RecordType, f.RecordTypes) > 0
 	ORDER BY r.RecordType, f.DisplayOrder;
+
+-- Each kind's number field (the column Go to reads it by), not editable.
+INSERT INTO Fields (RecordType, TableFieldName, FieldLabel, DisplayOrder, IsEditable) VALUES
+	(0, 'DefectId', 'Defect number', 100, 0), (1, 'FeatureId', 'Feature number', 100, 0), (2, 'TaskId', 'Task number', 100, 0), (3, 'IncidentNumber', 'Incident number', 100, 0);

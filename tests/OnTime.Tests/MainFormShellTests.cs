@@ -215,7 +215,11 @@ namespace OnTime.Tests
 					try
 					{
 						XDoTool( "search --sync --name \"Management Console\"" );
-						XDoTool( "mousemove 640 512 key Escape" );
+						// Escape closes the console once it has the keys.
+						for( int tries = 0; tries < 60 && XDoTool( "search --name \"Management Console\"" ) == 0; tries++ )
+						{
+							XDoTool( "mousemove 640 512 key Escape sleep 0.5" );
+						}
 						db.Query( "RENAME TABLE Projects TO GoneProjects; SELECT 1" );
 						XDoTool( "mousemove 100 200 click 1 sleep 1 key F5" );
 						XDoTool( "search --sync --name \"Unexpected error\"" );
@@ -232,7 +236,7 @@ namespace OnTime.Tests
 			}
 		}
 
-		private static void XDoTool( string arguments )
+		private static int XDoTool( string arguments )
 		{
 			using( System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start( new System.Diagnostics.ProcessStartInfo( "xdotool", arguments ) { UseShellExecute = false } ) )
 			{
@@ -242,6 +246,7 @@ namespace OnTime.Tests
 					xdotool.Kill();
 				}
 				Assert.True( done, "xdotool " + arguments );
+				return xdotool.ExitCode;
 			}
 		}
 
