@@ -184,6 +184,17 @@ namespace Telrino.OnTime.UserInterface
 			}
 		}
 
+		// Mono disables the console while a screen it opened is shown; with no window manager
+		// nothing gives it the keys (Escape) back when that screen closes.
+		protected override void OnEnabledChanged(EventArgs e)
+		{
+			base.OnEnabledChanged(e);
+			if (Enabled && Visible && ActiveControl != null && !ContainsFocus)
+			{
+				ActiveControl.Focus();
+			}
+		}
+
 		protected override void OnClosed(EventArgs e)
 		{
 			_currentUser.Settings.ShowManagementConsoleOnStartup = !dontShowOnStartupCheckBox.Checked;

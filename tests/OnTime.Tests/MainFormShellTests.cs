@@ -218,10 +218,11 @@ namespace OnTime.Tests
 						// Escape closes the console once it has the keys.
 						for( int tries = 0; tries < 60 && XDoTool( "search --name \"Management Console\"" ) == 0; tries++ )
 						{
-							XDoTool( "mousemove 640 512 key Escape sleep 0.5" );
+							XDoTool( "search --name \"Management Console\" windowraise mousemove --window %1 400 300 key Escape sleep 0.5" );
 						}
 						db.Query( "RENAME TABLE Projects TO GoneProjects; SELECT 1" );
-						XDoTool( "mousemove 100 200 click 1 sleep 1 key F5" );
+						// On top of the test's own windows, a click on the projects tree, then F5.
+						XDoTool( "search --sync --name \"^Item Tracker\" windowraise mousemove --window %1 100 200 click 1 sleep 1 key F5" );
 						XDoTool( "search --sync --name \"Unexpected error\"" );
 						string log = File.ReadAllText( Path.Combine( configHome, "OnTime", "OnTimeErrors.log" ) );
 						Assert.Contains( ".Projects' doesn't exist", log );

@@ -40,6 +40,8 @@ namespace OnTime.Tests
 						Assert.False( FormDriver.Field<CheckBox>( console, "dontShowOnStartupCheckBox" ).Checked );
 						FormDriver.AnswerDialog<ManageReleaseTypesForm>( form => form.Close(), () => Click( FormDriver.Field<PictureBox>( console, "mc3ReleaseTypesPictureBox" ) ) );
 						Assert.Equal( ManagementConsole.ManagementActions.ManageReleaseTypes, Assert.Single( done ).ManagementAction );
+						// The keys (Escape) reach the console again once the screen has closed.
+						Assert.True( console.ContainsFocus );
 						FormDriver.Field<CheckBox>( console, "dontShowOnStartupCheckBox" ).Checked = true;
 						FormDriver.Field<CheckBox>( console, "hideToolTipsCheckBox" ).Checked = true;
 						console.Close();
