@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -208,9 +209,9 @@ namespace OnTime.Tests
 				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
 				Directory.CreateDirectory( Path.Combine( configHome, "OnTime" ) );
 				new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }.Serialize( Path.Combine( configHome, "OnTime", "OnTime.config" ) );
-				System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo( "mono", Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "OnTime.exe" ) ) { UseShellExecute = false };
+				ProcessStartInfo start = new ProcessStartInfo( "mono", Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "OnTime.exe" ) ) { UseShellExecute = false };
 				start.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
-				using( System.Diagnostics.Process program = System.Diagnostics.Process.Start( start ) )
+				using( Process program = Process.Start( start ) )
 				{
 					try
 					{
@@ -239,7 +240,7 @@ namespace OnTime.Tests
 
 		private static int XDoTool( string arguments )
 		{
-			using( System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start( new System.Diagnostics.ProcessStartInfo( "xdotool", arguments ) { UseShellExecute = false } ) )
+			using( Process xdotool = Process.Start( new ProcessStartInfo( "xdotool", arguments ) { UseShellExecute = false } ) )
 			{
 				bool done = xdotool.WaitForExit( 60000 );
 				if( !done )
