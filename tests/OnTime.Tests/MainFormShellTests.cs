@@ -209,38 +209,52 @@ namespace OnTime.Tests
 				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName, Email, UseWindowsAuth) VALUES (1, 1, 'Ann', 'Admin', @me, 1); SELECT 1", new MySqlConnector.MySqlParameter( "@me", Environment.UserName + "@x.test" ) );
 				Directory.CreateDirectory( Path.Combine( configHome, "OnTime" ) );
 				new AppSettings { ConString = db.ConnectionString, LoginName = Environment.UserName, RememberMe = true }.Serialize( Path.Combine( configHome, "OnTime", "OnTime.config" ) );
-				ProcessStartInfo start = new ProcessStartInfo( "mono", Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "OnTime.exe" ) ) { UseShellExecute = false };
-				start.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
-				using( Process program = Process.Start( start ) )
+				// A display of its own, so that no other test's window takes the pointer or the keys.
+				using( Process xvfb = Process.Start( new ProcessStartInfo( "Xvfb", "-displayfd 1 -screen 0 1280x1024x24" ) { UseShellExecute = false, RedirectStandardOutput = true } ) )
 				{
-					try
+					display = ":" + xvfb.StandardOutput.ReadLine();
+					ProcessStartInfo start = new ProcessStartInfo( "mono", Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "OnTime.exe" ) ) { UseShellExecute = false };
+					start.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
+					start.EnvironmentVariables["DISPLAY"] = display;
+					using( Process program = Process.Start( start ) )
 					{
-						XDoTool( "search --sync --name \"Management Console\"" );
-						// Escape closes the console once it has the keys.
-						for( int tries = 0; tries < 60 && XDoTool( "search --name \"Management Console\"" ) == 0; tries++ )
+						try
 						{
-							XDoTool( "search --name \"Management Console\" windowraise mousemove --window %1 400 300 key Escape sleep 0.5" );
+							XDoTool( "search --sync --name \"Management Console\"" );
+							// Escape closes the console once it has the keys.
+							for( int tries = 0; tries < 60 && XDoTool( "search --name \"Management Console\"" ) == 0; tries++ )
+							{
+								XDoTool( "search --name \"Management Console\" mousemove --window %1 400 300 key Escape sleep 0.5" );
+							}
+							db.Query( "RENAME TABLE Projects TO GoneProjects; SELECT 1" );
+							// A click on the projects tree, then F5, until the failure is asked about.
+							for( int tries = 0; tries < 30 && XDoTool( "search --name \"Unexpected error\"" ) != 0; tries++ )
+							{
+								XDoTool( "search --name \"^Item Tracker\" mousemove --window %1 100 200 click 1 sleep 1 key F5 sleep 1" );
+							}
+							Assert.Equal( 0, XDoTool( "search --name \"Unexpected error\"" ) );
+							string log = File.ReadAllText( Path.Combine( configHome, "OnTime", "OnTimeErrors.log" ) );
+							Assert.Contains( ".Projects' doesn't exist", log );
+							Assert.Contains( "MainForm.refreshToolStripMenuItem_Click", log );
 						}
-						db.Query( "RENAME TABLE Projects TO GoneProjects; SELECT 1" );
-						// On top of the test's own windows, a click on the projects tree, then F5.
-						XDoTool( "search --sync --name \"^Item Tracker\" windowraise mousemove --window %1 100 200 click 1 sleep 1 key F5" );
-						XDoTool( "search --sync --name \"Unexpected error\"" );
-						string log = File.ReadAllText( Path.Combine( configHome, "OnTime", "OnTimeErrors.log" ) );
-						Assert.Contains( ".Projects' doesn't exist", log );
-						Assert.Contains( "MainForm.refreshToolStripMenuItem_Click", log );
-					}
-					finally
-					{
-						program.Kill();
-						Directory.Delete( configHome, true );
+						finally
+						{
+							program.Kill();
+							xvfb.Kill();
+							Directory.Delete( configHome, true );
+						}
 					}
 				}
 			}
 		}
 
+		private static string display;
+
 		private static int XDoTool( string arguments )
 		{
-			using( Process xdotool = Process.Start( new ProcessStartInfo( "xdotool", arguments ) { UseShellExecute = false } ) )
+			ProcessStartInfo start = new ProcessStartInfo( "xdotool", arguments ) { UseShellExecute = false };
+			start.EnvironmentVariables["DISPLAY"] = display;
+			using( Process xdotool = Process.Start( start ) )
 			{
 				bool done = xdotool.WaitForExit( 60000 );
 				if( !done )
