@@ -123,8 +123,9 @@ namespace Telrino.OnTime.DataLayer
 		{
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
 			OnTimeItem old = GetByItemId( item.ItemId );
+			DataTable fields = new Fields().GetByRecordType( FieldRecordType ).Tables[0];
 			List<string> changes = old == null ? new List<string>() : columns.Where( c => Convert.ToString( old.GetValueByTableFieldName( c ) ) != Convert.ToString( item.GetValueByTableFieldName( c ) ) )
-				.Select( c => string.Format( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "auditTrail_FieldChanged" ), c, AuditValue( c, old.GetValueByTableFieldName( c ) ), AuditValue( c, item.GetValueByTableFieldName( c ) ) ) ).ToList();
+				.Select( c => string.Format( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "auditTrail_FieldChanged" ), FieldLabel( fields, c ), AuditValue( c, old.GetValueByTableFieldName( c ) ), AuditValue( c, item.GetValueByTableFieldName( c ) ) ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			parameters.Add( new MySqlParameter( "@itemId", item.ItemId ) );
 			SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text,
@@ -143,8 +144,20 @@ namespace Telrino.OnTime.DataLayer
 		{
 			{ "ProjectId", "SELECT Name FROM Projects WHERE ProjectId = @id" }, { "StatusTypeId", "SELECT Name FROM StatusTypes WHERE StatusTypeId = @id" },
 			{ "PriorityTypeId", "SELECT Name FROM PriorityTypes WHERE PriorityTypeId = @id" }, { "SeverityTypeId", "SELECT Name FROM SeverityTypes WHERE SeverityTypeId = @id" },
-			{ "WorkflowStepId", "SELECT StepName FROM WorkflowSteps WHERE WorkflowStepId = @id" }, { "AssignedToId", "SELECT TRIM(CONCAT(FirstName, ' ', LastName)) FROM Users WHERE UserId = @id" }
+			{ "WorkflowStepId", "SELECT StepName FROM WorkflowSteps WHERE WorkflowStepId = @id" }, { "AssignedToId", "SELECT TRIM(CONCAT(FirstName, ' ', LastName)) FROM Users WHERE UserId = @id" },
+			{ "ActualUnitTypeId", "SELECT Name FROM TimeUnitTypes WHERE TimeUnitTypeId = @id" }, { "RemainingUnitTypeId", "SELECT Name FROM TimeUnitTypes WHERE TimeUnitTypeId = @id" },
+			{ "DurationUnitTypeId", "SELECT Name FROM TimeUnitTypes WHERE TimeUnitTypeId = @id" }
 		};
+
+		/// <summary>
+		/// The label of the column among the kind's fields (table Fields), or the column's name
+		/// when no field names it.
+		/// </summary>
+		private static string FieldLabel( DataTable fields, string column )
+		{
+			DataRow field = fields.Rows.Cast<DataRow>().FirstOrDefault( r => r["TableFieldName"] as string == column );
+			return field == null ? column : ( string )field["FieldLabel"];
+		}
 
 		private static object AuditValue( string column, object value )
 		{
@@ -322,7 +335,8 @@ namespace Telrino.OnTime.DataLayer
 
 		/// <summary>
 		/// The lists show the actual and remaining work with the abbreviation of its unit ("2 hr"),
-		/// as the work log tab writes them into the list's rows; none shows blank.
+		/// as the work log tab writes them into the list's rows; none shows blank. The work in minutes
+		/// is kept beside it (ActualDurationMinutes, RemainingDurationMinutes) for the totals.
 		/// </summary>
 		private static void FormatWork( DataTable table )
 		{
@@ -332,12 +346,14 @@ namespace Telrino.OnTime.DataLayer
 				string unitColumn = column == "ActualDuration" ? "ActualUnitTypeId" : "RemainingUnitTypeId";
 				DataColumn text = new DataColumn( column + "Text", typeof( string ) );
 				table.Columns.Add( text );
+				DataColumn minutes = table.Columns.Add( column + "Minutes", typeof( double ) );
 				DataTable units = new TimeUnitTypes().GetAllDataSet().Tables[0];
 				foreach( DataRow row in table.Rows )
 				{
 					DataRow[] unit = units.Select( "TimeUnitTypeId = " + Convert.ToInt32( row[unitColumn] ) );
 					float time = Convert.ToSingle( row[column] );
 					row[text] = time == 0 ? string.Empty : string.Format( unit.Length == 0 ? "{0:0.##}" : "{0:0.##} {1}", time, unit.Length == 0 ? null : unit[0]["Abbreviation"] );
+					row[minutes] = unit.Length == 0 ? time : time * Convert.ToDouble( unit[0]["ConversionFactor"] );
 				}
 				int ordinal = table.Columns[column].Ordinal;
 				table.Columns.Remove( column );
@@ -357,7 +373,7 @@ namespace Telrino.OnTime.DataLayer
 			table.Columns.Add( "Count", typeof( int ) );
 			table.Columns.Add( "TotalActualMinutes", typeof( double ) );
 			table.Columns.Add( "TotalRemainingMinutes", typeof( double ) );
-			table.Rows.Add( page.Tables[0].Rows.Count, 0d, 0d );
+			table.Rows.Add( page.Tables[0].Rows.Count, page.Tables[0].Rows.Cast<DataRow>().Sum( r => ( double )r["ActualDurationMinutes"] ), page.Tables[0].Rows.Cast<DataRow>().Sum( r => ( double )r["RemainingDurationMinutes"] ) );
 			DataSet ds = new DataSet();
 			ds.Tables.Add( table );
 			return ds;

@@ -1,3 +1,5 @@
+using System.Data;
+using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
@@ -57,7 +59,19 @@ namespace Telrino.OnTime.Reports.Designer
 				return;
 			}
 			ReportClass document = new ReportClass();
-			document.SetDataSource( reports.GetReportData( report, filterSql, CurrentUser == null ? 0 : CurrentUser.UserId ) );
+			DataTable data;
+			try
+			{
+				data = reports.GetReportData( report, filterSql, CurrentUser == null ? 0 : CurrentUser.UserId );
+			}
+			catch( DbException ex )
+			{
+				// The database refused the report's SQL or its filter: the report shows why.
+				data = new DataTable();
+				data.Columns.Add( Telrino.Common.Utilities.Utils.GetResourceManager().GetString( "error_Header" ) );
+				data.Rows.Add( ex.Message );
+			}
+			document.SetDataSource( data );
 			document.SummaryInfo.ReportTitle = title ?? report.Name;
 			crystalReportViewer.ReportSource = document;
 			Text = document.SummaryInfo.ReportTitle;

@@ -23,7 +23,7 @@ namespace Telrino.OnTimeWinControls
 
 		public FieldTemplateLayoutForm()
 		{
-			Text = "res_main_Menu_Projects_FieldLayout";
+			Text = "res_fieldTemplateLayout_Title";
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

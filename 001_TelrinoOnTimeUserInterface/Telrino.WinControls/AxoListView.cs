@@ -88,5 +88,21 @@ namespace Telrino.WinControls
 			if( !DoubleClickDoesCheck && _doubleClicking ) ice.NewValue = ice.CurrentValue;
 			base.OnItemCheck( ice );
 		}
+
+		private bool _uncheckingDoubleClick;
+
+		protected override void OnItemChecked( ItemCheckedEventArgs e )
+		{
+			// Mono checks a double-clicked row without heeding OnItemCheck: the check is taken back.
+			if( !DoubleClickDoesCheck && _doubleClicking )
+			{
+				if( _uncheckingDoubleClick ) return;
+				_uncheckingDoubleClick = true;
+				e.Item.Checked = !e.Item.Checked;
+				_uncheckingDoubleClick = false;
+				return;
+			}
+			base.OnItemChecked( e );
+		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using MySqlConnector;
 using Telrino.Common.Data;
+using Telrino.Common.Utilities;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
 
@@ -14,18 +15,19 @@ namespace Telrino.OnTime.UserInterface
 	/// </summary>
 	public class AddEditItemRelationForm : Form
 	{
-		private readonly ComboBox _relationTypeComboBox = new ComboBox { Name = "relationTypeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 10, Top = 10, Width = 200 };
-		private readonly ComboBox _itemTypeComboBox = new ComboBox { Name = "itemTypeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 10, Top = 40, Width = 120 };
-		private readonly TextBox _itemIdTextBox = new TextBox { Name = "itemIdTextBox", Left = 140, Top = 40, Width = 70 };
-		private readonly Button _okButton = new Button { Name = "okButton", Text = "OK", Left = 55, Top = 70 };
-		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 135, Top = 70 };
+		private readonly ComboBox _relationTypeComboBox = new ComboBox { Name = "relationTypeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 100, Top = 10, Width = 210 };
+		private readonly ComboBox _itemTypeComboBox = new ComboBox { Name = "itemTypeComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Left = 100, Top = 40, Width = 120 };
+		private readonly TextBox _itemIdTextBox = new TextBox { Name = "itemIdTextBox", Left = 100, Top = 70, Width = 70 };
+		private readonly Button _okButton = new Button { Name = "okButton", Text = "OK", Left = 155, Top = 100 };
+		private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 235, Top = 100 };
 
 		public AddEditItemRelationForm()
 		{
 			Text = "Link items";
-			ClientSize = new System.Drawing.Size( 220, 100 );
+			ClientSize = new System.Drawing.Size( 320, 130 );
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			Controls.AddRange( new Control[] { _relationTypeComboBox, _itemTypeComboBox, _itemIdTextBox, _okButton, _cancelButton } );
+			Controls.AddRange( new Control[] { new Label { Text = "Relation type:", Left = 10, Top = 13, Width = 90 }, new Label { Text = "Item kind:", Left = 10, Top = 43, Width = 90 },
+				new Label { Text = "Number:", Left = 10, Top = 73, Width = 90 }, _relationTypeComboBox, _itemTypeComboBox, _itemIdTextBox, _okButton, _cancelButton } );
 			AcceptButton = _okButton;
 			CancelButton = _cancelButton;
 			_relationTypeComboBox.DataSource = new ItemRelationTypes().GetAllDataSet().Tables[0];
@@ -43,7 +45,12 @@ namespace Telrino.OnTime.UserInterface
 		private void Save()
 		{
 			int otherId;
-			if( _relationTypeComboBox.SelectedValue == null || !int.TryParse( _itemIdTextBox.Text, out otherId ) ) return;
+			if( _relationTypeComboBox.SelectedValue == null ) return;
+			if( !int.TryParse( _itemIdTextBox.Text, out otherId ) || OnTimeItems.GetOnTimeItems( ( ItemTypes )_itemTypeComboBox.SelectedItem ).GetByItemId( otherId ) == null )
+			{
+				MessageBox.Show( this, Utils.GetResourceManager().GetString( "addEditItemRelation_Error_ItemNotFound" ), Utils.GetResourceManager().GetString( "error_Header" ), MessageBoxButtons.OK );
+				return;
+			}
 			foreach( ItemIdHelper item in ItemList ?? new List<ItemIdHelper> { ItemId } )
 			{
 				SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, "INSERT INTO ItemRelations (ItemRelationTypeId, ItemType1, ItemId1, ItemType2, ItemId2) VALUES (@type, @t1, @i1, @t2, @i2)",

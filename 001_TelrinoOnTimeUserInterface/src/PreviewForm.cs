@@ -23,6 +23,7 @@ namespace Telrino.OnTime.UserInterface
 
 		public PreviewForm()
 		{
+			ClientSize = new Size( 580, 431 );
 			fromLabel.SetBounds( 8, 11, 80, 16 );
 			fromLabel.Text = "res_emailTemplates_Sender_Label";
 			fromTextBox.SetBounds( 92, 8, 480, 20 );
@@ -40,7 +41,6 @@ namespace Telrino.OnTime.UserInterface
 			closeButton.DialogResult = DialogResult.Cancel;
 			Controls.AddRange( new Control[] { fromLabel, fromTextBox, subjectLabel, subjectTextBox, bodyTextBox, closeButton } );
 			CancelButton = closeButton;
-			ClientSize = new Size( 580, 431 );
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;

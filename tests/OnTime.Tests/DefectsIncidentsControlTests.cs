@@ -402,7 +402,7 @@ namespace OnTime.Tests
 				Select( control, "Crash" );
 				MoveTo( control, "In progress" );
 				Assert.Equal( "In progress", step() );
-				Assert.Equal( "2|WorkflowStepId changed from \"New\" to \"In progress\"", db.Query( "SELECT CONCAT(AuditSource, '|', Details) FROM AuditTrails WHERE AuditType = 1" ).Rows[0][0] );
+				Assert.Equal( "2|Workflow step changed from \"New\" to \"In progress\"", db.Query( "SELECT CONCAT(AuditSource, '|', Details) FROM AuditTrails WHERE AuditType = 1" ).Rows[0][0] );
 				Select( control, "Crash" );
 				MoveTo( control, "Done" );
 				Assert.Equal( "Done", step() );

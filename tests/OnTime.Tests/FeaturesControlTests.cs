@@ -120,8 +120,8 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
-		/// A feature renamed through its edit form has the change, with the old and new name,
-		/// on its History tab, after its creation; the audit trail holds both, from the user.
+		/// A feature renamed and given a status through its edit form has the changes, with the old
+		/// and new values, on its History tab, after its creation; the audit trail holds both, from the user.
 		/// </summary>
 		[Fact]
 		public void AnEditedFeaturesHistoryListsTheChange()
@@ -140,6 +140,7 @@ namespace OnTime.Tests
 				ClickToolbar( control, "editToolStripButton" );
 				form = Application.OpenForms.OfType<AddEditFeatureForm>().Single();
 				FormDriver.Field<TextBox>( form, "nameTextBox" ).Text = "Export CSV";
+				FormDriver.Field<ComboBox>( form, "statusComboBox" ).SelectedValue = 2;
 				FormDriver.Field<Button>( form, "okButton" ).PerformClick();
 				Wait( control );
 
@@ -147,6 +148,8 @@ namespace OnTime.Tests
 				FormDriver.Field<TabControl>( control, "featuresTabControl" ).SelectedTab = FormDriver.Field<TabPage>( control, "featureHistoryTabPage" );
 				string history = FormDriver.Field<TextBox>( FormDriver.Field<Telrino.OnTimeWinControls.HistoryControl>( control, "featureHistoryControl" ), "_textBox" ).Text;
 				Assert.Contains( "Name changed from \"Export\" to \"Export CSV\"", history );
+				// Each field by its label, an id by the name it stands for.
+				Assert.Contains( "Status changed from \"0\" to \"In Progress\"", history );
 				Assert.True( history.IndexOf( "Changed" ) < history.IndexOf( "Created" ) );
 				Assert.Equal( "0|0|1|1|0|1", string.Join( "|", db.Query( "SELECT AuditType, AuditSource, UserId FROM AuditTrails ORDER BY AuditTrailId" ).Rows.Cast<DataRow>().SelectMany( r => r.ItemArray ) ) );
 				control.FindForm().Close();

@@ -78,6 +78,30 @@ namespace OnTime.Tests
 			}
 		}
 
+		/// <summary>
+		/// A shortcut whose filter the database refuses (an unknown column) shows the database's
+		/// message in the report's window instead of throwing out of the menu that ran it.
+		/// </summary>
+		[Fact]
+		public void AReportTheDatabaseRefusesShowsItsMessage()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				User bob = AddUsersAndFeatures( db );
+				int reportId = ( int )new Reports().GetByReportType( Report.ReportTypes.Feature ).Tables[0].Select( "ReportClass = 'FeatureDetailsReport'" )[0]["ReportId"];
+				new ReportShortcuts().AddReportShortcut( new ReportShortcut { ReportId = reportId, Name = "Urgent features", ParametersSql = "f.PriorityTypeId = 4" } );
+				new ReportShortcuts().ResetCache();
+				int shortcutId = ShortcutId( bob.UserId, "Urgent features" );
+				new ReportViewer { CurrentUser = bob, ParametersSql = ReportViewer.GetReportParameters( shortcutId ) }.ShowReportShortcut( shortcutId );
+				ReportViewer viewer = Application.OpenForms.OfType<ReportViewer>().Single();
+				string html = FormDriver.Field<CrystalReportViewer>( viewer, "crystalReportViewer" ).Controls[0].Text;
+				viewer.Close();
+				viewer.Dispose();
+				Assert.Equal( "Urgent features", viewer.Text );
+				Assert.Contains( "<tr><th>Error</th></tr>\r\n<tr><td>Unknown column", html );
+			}
+		}
+
 		[Fact]
 		public void ManagesReportsAndTheirShortcutsThroughTheWindow()
 		{

@@ -186,6 +186,23 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// The status bar totals the listed tasks' actual and remaining work, each counted from its
+		/// own unit into hours, and the part of it done.
+		/// </summary>
+		[Fact]
+		public void StatusBarTotalsTheTasksWork()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Seed + "INSERT INTO Tasks (ProjectId, Name, ActualDuration, ActualUnitTypeId, RemainingDuration, RemainingUnitTypeId) VALUES " +
+					"(1, 'Deploy', 2, 2, 6, 2), (1, 'Review', 30, 1, 90, 1), (2, 'Sync', 1, 3, 1, 3); SELECT 1" );
+				TasksControl control = Host( 1 );
+				Assert.StartsWith( "2 items, 2.5 hours done, 7.5 hours remaining, 25", FormDriver.Field<StatusBarPanel>( control, "tasksStatusBarPanel" ).Text );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
 		/// A task another session holds locked is not completed: the check is undone and the user
 		/// told who holds it.
 		/// </summary>
