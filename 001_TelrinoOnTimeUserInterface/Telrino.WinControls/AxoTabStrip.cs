@@ -279,6 +279,8 @@ namespace Telrino.WinControls
 			_iconsButton.ToolTipText = GetString( "userOptions_ShowMainTabsIcon", "Show tab icons" );
 			_textButton.ToolTipText = GetString( "userOptions_ShowMainTabsText", "Show tab text" );
 			_strip.ResumeLayout();
+			// Mono's resumed layout leaves new image-and-text buttons as wide as their text alone.
+			_strip.PerformLayout();
 		}
 
 		/// <summary>

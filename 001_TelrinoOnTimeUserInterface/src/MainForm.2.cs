@@ -718,8 +718,11 @@ namespace Telrino.OnTime.UserInterface
 		private void showToolbarToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			mainToolStrip.Visible = true;
-			// Mono moves the content below a toolbar shown again only when the container lays out.
+			// Mono moves the content below a toolbar shown again only when the container lays out,
+			// and draws the panel that was empty at start (toolbar hidden) only once it is shown anew.
 			toolStripContainer.PerformLayout();
+			toolStripContainer.TopToolStripPanel.Visible = false;
+			toolStripContainer.TopToolStripPanel.Visible = true;
 			hideToolbarToolStripMenuItem.Visible = true;
 			showToolbarToolStripMenuItem.Visible = false;
 

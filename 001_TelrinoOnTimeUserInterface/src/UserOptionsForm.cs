@@ -169,6 +169,12 @@ namespace Telrino.OnTime.UserInterface
 		public UserOptionsForm()
 		{
 			InitializeComponent();
+			// The font buttons' 14 pixels leave no room for their caption under Mono: they fill their 20-pixel rows.
+			foreach (Button button in new[] { changeProjectFontButton, changeDefectFontButton, changeFeatureFontButton, changeTaskFontButton, changeIncidentFontButton })
+			{
+				button.Margin = new Padding(3, 0, 3, 0);
+				button.Height = 20;
+			}
 		}
 
 		/// <summary>
@@ -448,7 +454,7 @@ namespace Telrino.OnTime.UserInterface
             // 
             // resetSplitterPositionButton
             // 
-            this.resetSplitterPositionButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
+            this.resetSplitterPositionButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.resetSplitterPositionButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.resetSplitterPositionButton.Location = new System.Drawing.Point(313, 346);
             this.resetSplitterPositionButton.Name = "resetSplitterPositionButton";
@@ -1521,9 +1527,9 @@ namespace Telrino.OnTime.UserInterface
 							string label = string.Empty;
 							// A field backed by one column takes its label from the field table. A
 							// label is found only when exactly one row matches, otherwise it stays
-							// empty. A field backed by several columns uses the resource
-							// "multiEdit_" + its name.
-							if (f.TableFieldNames.Length == 1)
+							// empty. A field backed by several columns, and Reschedule (one column for
+							// defects), uses the resource "multiEdit_" + its name.
+							if (f.TableFieldNames.Length == 1 && f.Name != "Reschedule")
 							{
 								DataRow[] rows = fieldInfo.Tables[0].Select(string.Format("TableFieldName='{0}'", f.TableFieldNames[0]));
 								if (rows.Length == 1)
