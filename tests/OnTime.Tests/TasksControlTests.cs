@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Telrino.OnTime.DataLayer;
 using Telrino.OnTime.DataLayer.Items;
@@ -109,7 +110,7 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
-		/// Checking a task's box completes it (with the date) and, while completed tasks are hidden,
+		/// Checking a task's box completes it (with the date; a double-click's check does not) and, while completed tasks are hidden,
 		/// takes it off the list; showing completed tasks brings it back checked; unchecking it
 		/// reopens it.
 		/// </summary>
@@ -122,6 +123,15 @@ namespace OnTime.Tests
 				TasksControl control = Host( 1 );
 				Assert.True( List( control ).CheckBoxes );
 				Assert.False( Row( control, "Deploy" ).Checked );
+
+				// A double-click edits the task: the check Mono makes on its second press is taken back.
+				Func<string, MethodInfo> mouse = name => typeof( AxoListView ).GetMethod( name, BindingFlags.NonPublic | BindingFlags.Instance );
+				mouse( "OnMouseDown" ).Invoke( List( control ), new object[] { new MouseEventArgs( MouseButtons.Left, 2, 5, 5, 0 ) } );
+				Row( control, "Deploy" ).Checked = true;
+				mouse( "OnMouseUp" ).Invoke( List( control ), new object[] { new MouseEventArgs( MouseButtons.Left, 1, 5, 5, 0 ) } );
+				Application.DoEvents();
+				Assert.False( Row( control, "Deploy" ).Checked );
+				Assert.Equal( false, db.Query( "SELECT IsCompleted FROM Tasks WHERE Name = 'Deploy'" ).Rows[0][0] );
 
 				Row( control, "Deploy" ).Checked = true;
 				Application.DoEvents();
