@@ -121,7 +121,8 @@ namespace OnTime.Tests
 
 		/// <summary>
 		/// A feature renamed and given a status through its edit form has the changes, with the old
-		/// and new values, on its History tab, after its creation; the audit trail holds both, from the user.
+		/// and new values, on its History tab, after its creation; the audit trail holds both, from
+		/// the user.
 		/// </summary>
 		[Fact]
 		public void AnEditedFeaturesHistoryListsTheChange()

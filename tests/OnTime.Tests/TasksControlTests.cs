@@ -110,9 +110,9 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
-		/// Checking a task's box completes it (with the date; a double-click's check does not) and, while completed tasks are hidden,
-		/// takes it off the list; showing completed tasks brings it back checked; unchecking it
-		/// reopens it.
+		/// Checking a task's box completes it (with the date; a double-click's check does not) and,
+		/// while completed tasks are hidden, takes it off the list; showing completed tasks brings it
+		/// back checked; unchecking it reopens it.
 		/// </summary>
 		[Fact]
 		public void CompletesTasksAndShowsCompleted()
