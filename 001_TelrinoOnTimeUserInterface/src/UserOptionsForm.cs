@@ -169,7 +169,8 @@ namespace Telrino.OnTime.UserInterface
 		public UserOptionsForm()
 		{
 			InitializeComponent();
-			// The font buttons' 14 pixels leave no room for their caption under Mono: they fill their 20-pixel rows.
+			// The font buttons' 14 pixels leave no room for their caption under Mono: they fill
+			// their 20-pixel rows.
 			foreach (Button button in new[] { changeProjectFontButton, changeDefectFontButton, changeFeatureFontButton, changeTaskFontButton, changeIncidentFontButton })
 			{
 				button.Margin = new Padding(3, 0, 3, 0);
