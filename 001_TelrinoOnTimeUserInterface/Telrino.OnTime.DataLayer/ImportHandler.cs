@@ -139,24 +139,25 @@ namespace Telrino.OnTime.DataLayer
 
 		public bool ImportDefects( DataSet data, List<FieldMapping> mappings, bool reportProgress )
 		{
-			return Import( "Defects", data, mappings, reportProgress );
+			return Import( new Defects(), data, mappings, reportProgress );
 		}
 
 		public bool ImportFeatures( DataSet data, List<FieldMapping> mappings, bool reportProgress )
 		{
-			return Import( "Features", data, mappings, reportProgress );
+			return Import( new Features(), data, mappings, reportProgress );
 		}
 
 		public bool ImportTasks( DataSet data, List<FieldMapping> mappings, bool reportProgress )
 		{
-			return Import( "Tasks", data, mappings, reportProgress );
+			return Import( new Tasks(), data, mappings, reportProgress );
 		}
 
 		/// <summary>
-		/// Writes each row of the file as a new row of the item table, raising ImportUpdate after
-		/// each (when reportProgress). False when a row could not be written; the rows before it stay.
+		/// Writes each row of the file as a new row of the item table, on the first step of its
+		/// project's workflow, raising ImportUpdate after each (when reportProgress). False when a
+		/// row could not be written; the rows before it stay.
 		/// </summary>
-		private bool Import( string table, DataSet data, List<FieldMapping> mappings, bool reportProgress )
+		private bool Import( OnTimeItems items, DataSet data, List<FieldMapping> mappings, bool reportProgress )
 		{
 			try
 			{
@@ -167,15 +168,17 @@ namespace Telrino.OnTime.DataLayer
 					columns.Append( ( m == 0 ? "" : ", " ) + mappings[m].DatabaseField );
 					names.Append( ( m == 0 ? "@p" : ", @p" ) + m );
 				}
-				string sql = "INSERT INTO " + table + " (" + columns + ") VALUES (" + names + ")";
+				string sql = "INSERT INTO " + items.TableName + " (" + columns + ", WorkflowStepId) VALUES (" + names + ", @step)";
+				int project = mappings.FindIndex( m => m.DatabaseField == "ProjectId" );
 				DataRowCollection rows = data.Tables[0].Rows;
 				for( int r = 0; r < rows.Count; r++ )
 				{
-					MySqlParameter[] parameters = new MySqlParameter[mappings.Count];
+					MySqlParameter[] parameters = new MySqlParameter[mappings.Count + 1];
 					for( int m = 0; m < mappings.Count; m++ )
 					{
 						parameters[m] = new MySqlParameter( "@p" + m, GetValue( rows[r], mappings[m] ) );
 					}
+					parameters[mappings.Count] = new MySqlParameter( "@step", items.GetFirstWorkflowStepId( project < 0 ? 0 : Convert.ToInt32( parameters[project].Value ) ) );
 					SqlHelper.ExecuteNonQuery( DataTools.GetConnectionString(), CommandType.Text, sql, parameters );
 					if( reportProgress && ImportUpdate != null )
 					{

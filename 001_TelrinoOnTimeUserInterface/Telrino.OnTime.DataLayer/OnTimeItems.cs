@@ -99,11 +99,7 @@ namespace Telrino.OnTime.DataLayer
 		/// </summary>
 		public int AddItem( OnTimeItem item )
 		{
-			if( item.WorkflowStepId == 0 )
-			{
-				Workflow workflow = new Workflows().GetEntireWorkflow( new ProjectWorkflowSettingsHandler().GetByProjectAndItemType( item.ProjectId, ItemType ).WorkflowId );
-				if( workflow != null && workflow.WorkflowSteps.Count > 0 ) item.WorkflowStepId = workflow.WorkflowSteps[0].WorkflowStepId;
-			}
+			if( item.WorkflowStepId == 0 ) item.WorkflowStepId = GetFirstWorkflowStepId( item.ProjectId );
 			List<string> columns = Columns.Where( c => item.Values.ContainsKey( c ) ).ToList();
 			List<MySqlParameter> parameters = columns.Select( c => new MySqlParameter( "@" + c, item.Values[c] ) ).ToList();
 			item.ItemId = Convert.ToInt32( SqlHelper.ExecuteScalar( DataTools.GetConnectionString(), CommandType.Text,
@@ -113,6 +109,15 @@ namespace Telrino.OnTime.DataLayer
 			item.LastUpdated = GetByItemId( item.ItemId ).LastUpdated;
 			Audit( item, AuditTypes.New, AuditSources.Manual, string.Empty );
 			return item.ItemId;
+		}
+
+		/// <summary>
+		/// The first step of the project's workflow for this kind, 0 when it has none.
+		/// </summary>
+		internal int GetFirstWorkflowStepId( int projectId )
+		{
+			Workflow workflow = new Workflows().GetEntireWorkflow( new ProjectWorkflowSettingsHandler().GetByProjectAndItemType( projectId, ItemType ).WorkflowId );
+			return workflow != null && workflow.WorkflowSteps.Count > 0 ? workflow.WorkflowSteps[0].WorkflowStepId : 0;
 		}
 
 		/// <summary>

@@ -477,7 +477,7 @@ namespace Telrino.OnTime.UserInterface
 
 			string[] controlsToHide = null;
 			// A drop-down that ended up hidden is passed to SetState as a control to keep hidden.
-			if(!reportsToolStripDropDownButton.Visible)
+			if(!reportsToolStripDropDownButton.Available)
 			{
 				controlsToHide = new[] { "reportsToolStripDropDownButton" };
 			}
@@ -518,9 +518,9 @@ namespace Telrino.OnTime.UserInterface
 
 		private void RefreshReportsToolbarByType(Report.ReportTypes reportType, DataSet ds, ToolStripDropDownButton menuItem)
 		{
-			// The earlier visibility is restored only when an item is added, so a button that was
-			// hidden stays hidden.
-			var isVisible = menuItem.Visible;
+			// The button's own earlier state is restored only when an item is added, so a button that
+			// was hidden stays hidden (Visible reads false for every button of a hidden tool strip).
+			var isVisible = menuItem.Available;
 			Utils.ClearToolStripItemCollection(menuItem.DropDownItems);
 			menuItem.Visible = false;
 
@@ -706,6 +706,8 @@ namespace Telrino.OnTime.UserInterface
 		private void hideToolbarToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			mainToolStrip.Visible = false;
+			// Mono moves the content up only when the container lays out.
+			toolStripContainer.PerformLayout();
 			hideToolbarToolStripMenuItem.Visible = false;
 			showToolbarToolStripMenuItem.Visible = true;
 

@@ -377,6 +377,39 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// The toggle, clicked as Mono's mouse-up clicks it (the strip's ItemClicked, then the button's
+		/// own Click), turns the filter chosen from the Filters menu off, on again and off again; the
+		/// user's settings keep the state left.
+		/// </summary>
+		[Fact]
+		public void TheFilterToggleTurnsTheChosenFilterOffAndOnAgain()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'), (1, 'Typo'); INSERT INTO Filters (FilterId, FilterType, UserId, Name, Private) VALUES (1, 0, 1, 'Crashes', 0);" +
+					"INSERT INTO FilterConditions (FilterId, ConditionOrder, FilterableColumnId, FilterOperatorId, FilterValue1) SELECT 1, 1, c.FilterableColumnId, o.FilterOperatorId, 'Crash' " +
+					"FROM FilterableColumns c, FilterOperators o WHERE c.FilterType = 0 AND c.DatabaseField = 'Name' AND o.ColumnType = 0 AND o.Operator = 'contains'; SELECT 1" );
+				User user = SignIn( MainTabs.Defects );
+				DefectsControl control = HostDefects( user );
+				FormDriver.ClickMenuItem( FormDriver.Field<ToolStripDropDownButton>( control, "filtersToolStripDropDownButton" ).DropDownItems.Cast<ToolStripItem>().Single( i => i.Text == "Crashes" ) );
+				Wait( control );
+				Assert.Equal( new[] { "Crash" }, Column( control, "Name" ) );
+				ToolStripButton toggle = FormDriver.Field<ToolStripButton>( control, "toggleFilterToolStripButton" );
+				foreach( bool on in new[] { false, true, false } )
+				{
+					ClickToolbar( control, "toggleFilterToolStripButton" );
+					toggle.PerformClick();
+					Wait( control );
+					Assert.Equal( on, toggle.Checked );
+					Assert.Equal( on ? new[] { "Crash" } : new[] { "Crash", "Typo" }, Column( control, "Name" ) );
+				}
+				control.SaveUserSettings();
+				Assert.False( user.Settings.DefectsView.FilterEnabled );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
 		/// A project made with the project form follows the defects' default workflow: a new
 		/// defect starts on its first step and moves New -> In progress -> Done through the
 		/// Workflow drop-down; "Edit workflow" opens the defect's form on the steps it may take,

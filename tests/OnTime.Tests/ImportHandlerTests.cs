@@ -61,8 +61,9 @@ namespace OnTime.Tests
 
 				Assert.True( handler.ImportTasks( data, fields.Mappings, true ) );
 				Assert.Equal( new[] { "1/2", "2/2" }, progress );
-				Assert.Equal( new[] { "Write docs|2|1|2.5|7|0", "Review|3|1|0|0|0" },
-					db.Query( "SELECT Name, DurationUnitTypeId, CategoryTypeId, EstimatedDuration, AssignedToId, StatusTypeId FROM Tasks ORDER BY TaskId" ).Rows.Cast<DataRow>().Select( r => string.Join( "|", r.ItemArray ) ).ToArray() );
+				// Both on step 7, the first step of the tasks' workflow.
+				Assert.Equal( new[] { "Write docs|2|1|2.5|7|0|7", "Review|3|1|0|0|0|7" },
+					db.Query( "SELECT Name, DurationUnitTypeId, CategoryTypeId, EstimatedDuration, AssignedToId, StatusTypeId, WorkflowStepId FROM Tasks ORDER BY TaskId" ).Rows.Cast<DataRow>().Select( r => string.Join( "|", r.ItemArray ) ).ToArray() );
 				// A column the item table lacks: nothing is written and the import reports failure.
 				Assert.False( handler.ImportDefects( data, fields.Mappings, false ) );
 				Assert.Equal( 2, progress.Count );

@@ -826,8 +826,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			viewsToolStripDropDownButton.DropDownItems.AddRange(new ToolStripItem[] { saveViewToolStripMenuItem, new ToolStripSeparator() });
 			colorCodingToolStripDropDownButton = new ToolStripDropDownButton("Color coding");
 			filtersToolStripDropDownButton = new ToolStripDropDownButton("res_featuresControl_Tip_Filter");
-			toggleFilterToolStripButton = new ToolStripButton("res_featuresControl_Tip_ToggleFilter") { Tag = "FilterToggle", CheckOnClick = true };
-			toggleArchivedToolStripButton = new ToolStripButton("res_featuresControl_Tip_ToggleArchived") { Tag = "ArchivedToggle", CheckOnClick = true };
+			toggleFilterToolStripButton = new ToolStripButton("res_featuresControl_Tip_ToggleFilter") { Tag = "FilterToggle" };
+			toggleArchivedToolStripButton = new ToolStripButton("res_featuresControl_Tip_ToggleArchived") { Tag = "ArchivedToggle" };
 			groupToolStripDropDownButton = new ToolStripDropDownButton("res_featuresControl_Group");
 			sortToolStripDropDownButton = new ToolStripDropDownButton("res_featuresControl_Sort");
 			multiEditToolStripDropDownButton = new ToolStripDropDownButton("res_multiEdit") { Tag = "MultiEdit" };
