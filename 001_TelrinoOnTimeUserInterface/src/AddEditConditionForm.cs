@@ -182,7 +182,8 @@ namespace Telrino.OnTime.UserInterface
 					"ResourceName", "OperatorId", "");
 			}
 
-			PopulateTextOperators(false);
+			PopulateTextOperators(_selectedColumn != null && _selectedColumn.ColumnType == ColumnTypes.Text
+				&& IsFieldLargeText(_selectedColumn.DatabaseField, _selectedColumn.FilterType));
 
 			using (DataSet opsDs5 = filOperators.GetByColumnType(ColumnTypes.List))
 			{
