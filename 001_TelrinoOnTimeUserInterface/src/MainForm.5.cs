@@ -617,8 +617,8 @@ namespace Telrino.OnTime.UserInterface
         {
             int currentProjectId = _currentUser.Settings.UserView.SelectedProjectId;
 
-            importIncidentsToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.TaskImport);
-            exportIncidentsToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.TaskExport);
+            importIncidentsToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Import);
+            exportIncidentsToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Incidents_ExportGrid);
             incidentExportFieldsToolStripMenuItem.Enabled = exportIncidentsToolStripMenuItem.Enabled;
 
             newIncidentToolStripMenuItem.Enabled =
