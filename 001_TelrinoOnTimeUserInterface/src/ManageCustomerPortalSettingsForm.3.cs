@@ -157,22 +157,19 @@ using Telrino.WinControls;
 			// skipped, the error is shown, and the rest of the form still fills.
 			try
 			{
+				// An image reads from its stream for as long as it lives, so the streams stay open.
 				if (_leftHeaderImage != null)
 				{
-					using (MemoryStream ms = new MemoryStream(_leftHeaderImage))
-					{
-						Image image = Image.FromStream(ms);
-						leftHeaderPictureBox.Image = image;
-					}
+					MemoryStream ms = new MemoryStream(_leftHeaderImage);
+					Image image = Image.FromStream(ms);
+					leftHeaderPictureBox.Image = image;
 				}
 
 				if (_rightHeaderImage != null)
 				{
-					using (MemoryStream ms = new MemoryStream(_rightHeaderImage))
-					{
-						Image image = Image.FromStream(ms);
-						rightHeaderPictureBox.Image = image;
-					}
+					MemoryStream ms = new MemoryStream(_rightHeaderImage);
+					Image image = Image.FromStream(ms);
+					rightHeaderPictureBox.Image = image;
 				}
 			}
 			catch (Exception ex)
