@@ -91,8 +91,10 @@ namespace Telrino.OnTime.UserInterface
                 string file = openFileDialog.FileName;
                 using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read))
                 {
-                    Image img = Image.FromStream(fs);
-                    pictureBox.Image = img;
+                    using (Image img = Image.FromStream(fs))
+                    {
+                        pictureBox.Image = new Bitmap(img);
+                    }
                     // Image.FromStream has read the stream, so it is rewound before copying. The
                     // stored bytes are the file exactly as read from disk, not re-encoded from the
                     // Image.
@@ -121,6 +123,7 @@ namespace Telrino.OnTime.UserInterface
                 {
                     _rightHeaderImage = null;
                 }
+                pictureBox.Image = null;
                 MessageBox.Show(e.Message);
             }
             // The form is marked dirty after both success and failure, but not when the file
