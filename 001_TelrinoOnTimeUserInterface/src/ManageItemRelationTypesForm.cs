@@ -378,8 +378,12 @@ namespace Telrino.OnTime.UserInterface
 
 		private void addRelationTypeButton_Click(object sender, System.EventArgs e) {
 			using( AddEditItemRelationTypeForm form = new AddEditItemRelationTypeForm() ) {
-				// A new type goes after the last one. With 3 types listed, it gets DisplayOrder 4.
-				form.DisplayOrder = relationTypesListView.Items.Count + 1;
+				// A new type goes after the last one. It gets the last type's DisplayOrder plus 1.
+				int displayOrder = 1;
+				if( relationTypesListView.Items.Count > 0 ) {
+					displayOrder = _itemRelationTypes.GetByItemRelationTypeId( (int)relationTypesListView.Items[ relationTypesListView.Items.Count - 1 ].Tag ).DisplayOrder + 1;
+				}
+				form.DisplayOrder = displayOrder;
 				form.ShowDialog();
 			}
 			GetRelationTypes( 0 );

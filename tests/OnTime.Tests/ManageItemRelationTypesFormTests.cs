@@ -73,6 +73,10 @@ namespace OnTime.Tests
 				{
 					Assert.Equal( new[] { "Blocker", "Copy" }, Texts( FormDriver.Field<ListView>( form, "relationTypesListView" ) ) );
 					Assert.Equal( "Copy", FormDriver.Field<DataComboBox>( form, "itemRelationTypesCombo" ).Text );
+
+					// After the deletions the orders have a gap; a new type still goes after the last.
+					FormDriver.AnswerDialogs( "AddEditItemRelationTypeForm", dialog => AnswerRelationType( dialog, "Causes", "Causes", "Caused by" ), () => Click( form, "addRelationTypeButton" ) );
+					Assert.Equal( new[] { "Blocker", "Copy", "Causes" }, Texts( FormDriver.Field<ListView>( form, "relationTypesListView" ) ) );
 				}
 			}
 		}
