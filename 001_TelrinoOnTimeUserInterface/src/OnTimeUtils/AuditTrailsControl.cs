@@ -967,7 +967,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		private void auditTrailsListView_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs ea)
 		{
 			// determine the columnsetting for the selected item
-			var fieldName = _gridSettings.ColumnSettings[ea.Column].DataFieldName;
+			var fieldName = _gridSettings.ColumnSettings[auditTrailsListView.Columns[ea.Column].DisplayIndex].DataFieldName;
 			if(string.IsNullOrEmpty(fieldName))
 			{
 				return;
@@ -1016,7 +1016,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if(_preparingGridColumns) { return; }
 
 			// update our current grid setting settings instance
-			_gridSettings.ColumnSettings[ea.ColumnIndex].Size = auditTrailsListView.Columns[ea.ColumnIndex].Width;
+			_gridSettings.ColumnSettings[auditTrailsListView.Columns[ea.ColumnIndex].DisplayIndex].Size = auditTrailsListView.Columns[ea.ColumnIndex].Width;
 			SaveUserSettings();
 		}
 		#endregion
