@@ -488,6 +488,31 @@ namespace OnTime.Tests
 		}
 
 		/// <summary>
+		/// Bob's role may edit defects in App only: moving a defect of Web to App through the
+		/// bulk-edit menu's project tree is refused, and the defect stays in Web.
+		/// </summary>
+		[Fact]
+		public void BulkMoveRefusesADefectOfAProjectTheUserMayNotEdit()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( Setup + "INSERT INTO SecurityRoles (SecurityRoleId, RoleName) VALUES (2, 'App team'); INSERT INTO SecurityRoleProjects VALUES (2, 2);" +
+					"INSERT INTO SecurityRoleFeatures SELECT 2, SecurityFeatureId FROM SecurityFeatures WHERE FeatureKey IN ('DefectsView', 'DefectsModify');" +
+					"INSERT INTO Users (UserId, SecurityRoleId, FirstName) VALUES (2, 2, 'Bob'); INSERT INTO Defects (ProjectId, Name) VALUES (1, 'Crash'); SELECT 1" );
+				User bob = new Users().GetByUserId( 2, false );
+				bob.Settings.UserView.SelectedProjectId = 1;
+				bob.Settings.SelectedMainTab = MainTabs.Defects;
+				AppDomain.CurrentDomain.SetData( "CurrentUser", bob );
+				DefectsControl control = HostDefects( bob );
+				Select( control, "Crash" );
+				System.Reflection.MethodInfo moveTo = typeof( BaseItemControl ).GetMethod( "projectToolStripTreeView_ItemClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance );
+				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => moveTo.Invoke( control, new object[] { null, new ToolStripItemClickedEventArgs( new ToolStripMenuItem { Tag = 2 } ) } ) ) );
+				Assert.Equal( 1, db.Query( "SELECT ProjectId FROM Defects" ).Rows[0][0] );
+				control.FindForm().Close();
+			}
+		}
+
+		/// <summary>
 		/// A step set in the step form to ask for a work log entry, to require it and to update the
 		/// time, asks for one when a defect moves into it: cancelling it and then the warning leaves
 		/// the defect where it was; saving a work log moves it with the logged time as its actual work.

@@ -220,5 +220,28 @@ namespace OnTime.Tests
 				control.FindForm().Close();
 			}
 		}
+
+		/// <summary>
+		/// Ctrl with the numpad's slash or C copies the selected features to the clipboard; Ctrl
+		/// with another key, such as Ctrl+A, leaves the clipboard as it was.
+		/// </summary>
+		[Fact]
+		public void OnlyTheCopyKeysCopyTheSelectedFeatures()
+		{
+			using( TestDatabase db = new TestDatabase() )
+			{
+				db.Query( "INSERT INTO Users (UserId, SecurityRoleId, FirstName, LastName) VALUES (1, 1, 'Ann', 'Admin'); INSERT INTO Projects (ProjectId, ParentId, Name, Path) VALUES (1, 0, 'Web', '|1|');" +
+					"INSERT INTO Features (FeatureId, ProjectId, Name) VALUES (7, 1, 'Export'); SELECT 1" );
+				FeaturesControl control = Host( 1 );
+				Select( control, "Export" );
+				System.Reflection.MethodInfo keyUp = typeof( Control ).GetMethod( "OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance );
+				Clipboard.SetText( "kept" );
+				keyUp.Invoke( List( control ), new object[] { new KeyEventArgs( Keys.Control | Keys.A ) } );
+				Assert.Equal( "kept", Clipboard.GetText() );
+				keyUp.Invoke( List( control ), new object[] { new KeyEventArgs( Keys.Control | Keys.C ) } );
+				Assert.Contains( "Export", Clipboard.GetText() );
+				control.FindForm().Close();
+			}
+		}
 	}
 }

@@ -540,12 +540,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			Utils.ClearToolStripItemCollection( _multiEditToolStripDropDownButton.DropDownItems );
 
-			_multiEditToolStripDropDownButton.Owner.SuspendLayout();
-
 			if ( _currentUser == null || _fields == null ) return;
 
 			List<Telrino.OnTime.DataLayer.MultiEditField> multiEditFields;
 			if ( !_gs.MultiEditFields.TryGetValue( _currentItemType, out multiEditFields ) ) return;
+
+			_multiEditToolStripDropDownButton.Owner.SuspendLayout();
 
 			bool needsSeparator = false;
 			const string multiEditGeneric = "multiEdit_Generic";
@@ -1291,9 +1291,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					switch ( multiEditType )
 					{
 						case MultiEditType.Project:
-							// Moving requires edit permission in the destination project,
-							// newValue, not the item's current one.
-							if ( !_currentUser.Permissions.HasProjectFeatureAccess( newValue,
+							// Moving requires edit permission in both the item's current
+							// project and the destination project, newValue.
+							if ( !_currentUser.Permissions.HasProjectFeatureAccess( item.ProjectId, UserSecurityCache.EditPermission( _currentItemType ) ) ||
+								 !_currentUser.Permissions.HasProjectFeatureAccess( newValue,
 																					UserSecurityCache.EditPermission(
 																						_currentItemType ) ) )
 							{
@@ -2352,8 +2353,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private void itemsListView_KeyUp( object sender, KeyEventArgs ea )
 		{
-			// The check only tests that the Divide bit is present in the key data.
-			if( _itemsListView.SelectedItems.Count > 0 && ea.Control && ( ea.KeyData & Keys.Divide ) != 0 ) //Ctrl-/ (on numpad) == Copy selected items to clipboard
+			// Only the copy keys copy: the numpad Divide key, and C, which the context menus show as
+			// their Copy to clipboard shortcut; other Ctrl keys (Ctrl+A selects all) leave the
+			// clipboard alone.
+			if( _itemsListView.SelectedItems.Count > 0 && ea.Control && ( ea.KeyCode == Keys.Divide || ea.KeyCode == Keys.C ) ) //Ctrl-/ (on numpad) == Copy selected items to clipboard
 			{
 				UIUtils.CopyItemsToClipboard( _itemsListView );					
 			}
