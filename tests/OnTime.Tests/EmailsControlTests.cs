@@ -131,6 +131,15 @@ namespace OnTime.Tests
 				Assert.Equal( new[] { "Cannot log in|carl@customer.test|support@example.test; ann@example.test", "Out of office|robot@example.test|ann@example.test", "RE: Cannot log in|ann@example.test|carl@customer.test" }, Rows( control ) );
 				Assert.Equal( new[] { false, false, true }, List( control ).Items.Cast<ListViewItem>().Select( i => i.Font.Bold ) );
 				Assert.Equal( 3, List( control ).Groups.Count );
+
+				// A date range chosen from the menu is kept for the next start.
+				Assert.Equal( 2, Rows( control, "dateRangeTodayToolStripMenuItem" ).Length );
+				control.SaveUserSettings();
+				new Users().UpdateUserSettings( ( User )AppDomain.CurrentDomain.GetData( "CurrentUser" ) );
+				control.FindForm().Close();
+				control = Host( 1 );
+				Assert.Equal( 2, Rows( control ).Length );
+				Assert.True( FormDriver.Field<ToolStripMenuItem>( control, "dateRangeTodayToolStripMenuItem" ).Checked );
 				control.FindForm().Close();
 			}
 		}

@@ -910,9 +910,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
 
       bool found = false;
       UncheckMenuItems(dateRangeToolStripDropDownButton.DropDownItems);
-      // A saved date range is only restored when UseToDate is set, and only if a menu entry has
-      // its tag; otherwise the filter is reset to All.
-      if (_emailsFilter.SentDateRange.UseToDate) {
+      // A saved date range is only restored if a menu entry has its tag; otherwise the filter is
+      // reset to All.
+      if (_emailsFilter.SentDateRange.DateRange != DateRangeFilters.None) {
         // The tag lookup compares through an int cast, so the tag values must compare equal to the
         // enum's int value.
         var mi = GetMenuButtonItemByTag(dateRangeToolStripDropDownButton, (int)_emailsFilter.SentDateRange.DateRange);
@@ -1163,11 +1163,11 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (_email.ItemType == ItemTypes.Incident || _currentUser.Permissions.HasProjectFeatureAccess(projectId, itemViewPermission)) {
         options |= AssociatedItemPermission.View;
       }
-      if (_email.ItemType == ItemTypes.Incident || _currentUser.Permissions.HasProjectFeatureAccess(projectId, itemEditPermission)) {
+      if (_currentUser.Permissions.HasProjectFeatureAccess(projectId, itemEditPermission)) {
         options |= AssociatedItemPermission.FullEdit;
       }
       if (workflowStepId > 0) {
-        if (_email.ItemType == ItemTypes.Incident || _currentUser.Permissions.HasProjectFeatureAccess(projectId, itemEditInWorkflowPermission)) {
+        if (_currentUser.Permissions.HasProjectFeatureAccess(projectId, itemEditInWorkflowPermission)) {
           var wfs = new WorkflowSteps().GetWorkflowStepById(workflowStepId);
           if (wfs != null) {
             var wf = new Workflows().GetEntireWorkflow(wfs.WorkflowId);
