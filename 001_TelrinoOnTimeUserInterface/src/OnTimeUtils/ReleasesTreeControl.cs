@@ -566,7 +566,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
             // The prompt shows the node text, which can include dates when they are shown on the
             // tree.
             DialogResult result = MessageBox.Show(string.Format(_rm.GetString("main_Message_ConfirmDeleteRelease"),
-                releasesTree.SelectedNode.Text),
+                releasesTree.SelectedNode != null ? releasesTree.SelectedNode.Text : Convert.ToString(dr["DisplayName"])),
                 _rm.GetString("main_Message_ConfirmDelete"), MessageBoxButtons.YesNo);
             if(result == DialogResult.No)
                 return;
