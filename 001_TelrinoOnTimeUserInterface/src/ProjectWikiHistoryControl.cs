@@ -136,6 +136,12 @@ namespace Telrino.OnTime.UserInterface
             // filter.
             _wikiPages.Add(0, _rm.GetString("all"));
             _ds.Tables[0].DefaultView.Sort = "ChangeDateTime ASC";
+            foreach (DataRow pageRow in _ds.Tables[0].Select(string.Empty, "ChangeDateTime ASC"))
+            {
+                int pageId = (int)pageRow["WikiPageId"];
+                if (!_wikiPages.ContainsKey(pageId))
+                    _wikiPages.Add(pageId, pageRow["Title"].ToString());
+            }
             RefreshListView();
 
             bool found = false;

@@ -140,6 +140,13 @@ namespace OnTime.Tests
 				Select( control, 0 );
 				Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => Button( control, "revertToolStripButton" ).PerformClick() ) );
 				Assert.Equal( "<p>three</p>", BodyOf( pageId ) );
+
+				// The list reloaded while one page is chosen still offers every page.
+				ToolStripComboBox pages = FormDriver.Field<ToolStripComboBox>( control, "wikiPagesToolStripComboBox" );
+				int offered = pages.Items.Count;
+				pages.SelectedIndex = 1;
+				control.RefreshHistoryList( 1 );
+				Assert.Equal( offered, pages.Items.Count );
 			}
 		}
 
