@@ -22,9 +22,9 @@ namespace Charting2
 			Charting.Padding metrics          = m_drawBorderHandler.MeasureBorder();
 			int sign                          = bDeflate ? 1 : -1;
 
-			rect.Offset(metrics.Left*sign, metrics.Right*sign);
-			rect.Width  -= (metrics.Left + metrics.Top)*sign;
-			rect.Height -= (metrics.Right + metrics.Bottom)*sign;
+			rect.Offset(metrics.Left*sign, metrics.Top*sign);
+			rect.Width  -= (metrics.Left + metrics.Right)*sign;
+			rect.Height -= (metrics.Top + metrics.Bottom)*sign;
 		}
 		protected	override	void	draw(DataDynamics.SharpGraph.Graphics.Device device){
 			// Draws within the bounds computed for this element.
