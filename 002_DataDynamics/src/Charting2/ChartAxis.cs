@@ -741,7 +741,10 @@ namespace Charting2
 				// A layer axis moves its first label back one interval when the gap to the visible
 				// start is more than half an interval.
 				if (tickValue < ActualMax && this is AxisLayer && tickValue - ActualMin > 0.5 * MajorTickSettings.Interval)
+				{
 					tickValue -= MajorTickSettings.Interval;
+					tickNumber--;
+				}
 				bool shifted = false;
 				text.TextValue = "1";
 				RectangleF sampleBounds = device.MeasureText(text).Bounds;
