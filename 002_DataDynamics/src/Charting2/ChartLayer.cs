@@ -163,8 +163,8 @@ namespace Charting2
 				return string.Empty;
 			//check the boundary
 			if(this.Renderer	==	null
-				&& pointNo >=	sv.MinimumPointCount
-				&&	sv.DataSources.Count	<	this.Renderer.SeriesIndex(Axes.AxisPosition.Value)){
+				|| pointNo >=	sv.MinimumPointCount
+				||	sv.DataSources.Count	<	this.Renderer.SeriesIndex(Axes.AxisPosition.Value)){
 				return string.Empty;
 			}
 
