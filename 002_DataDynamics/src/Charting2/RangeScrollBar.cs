@@ -174,14 +174,14 @@ namespace Charting2
 					double userPosition = e.UserX - owner.Position;
 
 					// Maps the pointer x to a new start so the thumb stays centred under it, then
-					// clamps it to the range start.
+					// clamps it to the range.
 					double newPosition = userPosition * (owner.highestValue - owner.lowestValue) / owner.VisibleSpan + owner.lowestValue - owner.VisibleSpan / 2.0;
-					newPosition = Math.Max(owner.lowestValue, newPosition);
+					newPosition = Math.Max(owner.lowestValue, Math.Min(owner.highestValue - owner.VisibleSpan, newPosition));
 
 					// Snaps to the nearest multiple of SmallStep counted from lowestValue. With
 					// step 1 and lowest 0, 3.4 gives remainder 0.4 and becomes 3.0; 3.6 gives -0.4
 					// and becomes 4.0.
-					double compenstation = Math.IEEERemainder(newPosition - owner.lowestValue, owner.SmallStep);
+					double compenstation = owner.SmallStep > 0.0 ? Math.IEEERemainder(newPosition - owner.lowestValue, owner.SmallStep) : 0.0;
 					if (compenstation > owner.SmallStep / 2.0)
 					{
 						newPosition += owner.SmallStep;
@@ -582,14 +582,14 @@ namespace Charting2
 			}
 
 			// Compensate position from round error
-			double compenstation = Math.IEEERemainder(Position - lowestValue, smallStep);
+			double compenstation = smallStep > 0.0 ? Math.IEEERemainder(Position - lowestValue, smallStep) : 0.0;
 			if (compenstation > smallStep / 2.0)
 			{
 				Position += smallStep;
 			}
 
 			// Subtracting the remainder snaps Position to the nearest SmallStep multiple from
-			// lowestValue. A zero SmallStep makes the remainder NaN.
+			// lowestValue. A zero SmallStep leaves Position unsnapped.
 			Position -= compenstation;
 		}
 	}
