@@ -207,12 +207,11 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
             // use absolute order of angles in calculations
             FaceEdgeAngle m00 = new FaceEdgeAngle(0, fi1);
             FaceEdgeAngle m01 = new FaceEdgeAngle(1, fi2);
-            // Repeats the edges one and one-and-a-half turns later, so an arc that wraps past 2*pi
+            // Repeats the edges one turn later, so an arc that wraps past 2*pi
             // still sorts between known edges.
             FaceEdgeAngle m02 = new FaceEdgeAngle(2, 2*Math.PI + fi1);
-            // The fourth edge is one and a half turns after fi1; this equals 2*pi + fi2 only when
-            // fi2 is fi1 + pi.
-            FaceEdgeAngle m03 = new FaceEdgeAngle(3, 3*Math.PI + fi1);
+            // The fourth edge is one turn after fi2.
+            FaceEdgeAngle m03 = new FaceEdgeAngle(3, 2*Math.PI + fi2);
                 
             angles.Add(m00);
             angles.Add(m01);
