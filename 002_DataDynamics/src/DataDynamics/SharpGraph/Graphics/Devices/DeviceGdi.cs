@@ -411,7 +411,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
         }
         // A solid base color is already mixed into the lit colors. Only other brushes are painted
         // first, with the light layered on top.
-        if (solidBrush == null)
+        if (solidBrush == null && info.FillBrush != null)
           this.g.FillPath(info.FillBrush, graphicsPath2);
         if (light != null)
           this.g.FillPath(light, graphicsPath2);
