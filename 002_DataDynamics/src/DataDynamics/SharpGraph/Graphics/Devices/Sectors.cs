@@ -26,12 +26,12 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 		    set{_Angle = value;}
 	    }
 
-	    private Matrix _matrix = new Matrix();
+	    private Matrix _matrix = null;
 	    internal Point2d GetTransformedPoint(Matrix transform)
 	    {
 		    // The unit direction is recomputed only when the transform changes; equality compares
 		    // the matrix elements.
-		    if(!_matrix.Equals(transform))
+		    if(_matrix == null || !_matrix.Equals(transform))
 		    {
 				PointF[] pts = new PointF[2] {new PointF(0, 0), new PointF((float)Math.Cos(_Angle), (float)Math.Sin(_Angle))};
 				// Keeps a reference to the caller's matrix, so a later change to that matrix is
