@@ -90,8 +90,10 @@ namespace DataDynamics.SharpGraph.Graphics.Shapes
                 Point3d oy = device.LastPlaneOy * Bounds.Height;
                 // The normal comes from the cross product of the two face edges, negated and then
                 // scaled to exactly Depth. A zero-area Bounds gives a zero-length normal, so the
-                // division by its length is 0/0.
+                // plane's own axes supply the direction instead.
                 Point3d oz = -(ox ^ oy);
+                if (oz.Length == 0)
+                    oz = -(device.LastPlaneOx ^ device.LastPlaneOy);
                 oz *= m_depth / oz.Length;
 
                 // The normal is flipped in a left-handed world so that the box still extrudes to
