@@ -455,8 +455,8 @@ namespace DataDynamics.SharpGraph.Windows
             // Mirrors the designer ShouldSerialize pattern and decides whether Scroll is
             // persisted.
             if (m_Scroll == null)
-                return true;
-            return !m_Scroll.IsDifferent();
+                return false;
+            return m_Scroll.IsDifferent();
         }
 
         string m_Title = "";
