@@ -59,8 +59,8 @@ namespace DataDynamics.SharpGraph.Windows
             Charting.Padding borderSize = new Charting.Padding();
             borderSize.Bottom = Bottom;
             borderSize.Left = Left;
-            borderSize.Top = Right;
-            borderSize.Right = Top;
+            borderSize.Top = Top;
+            borderSize.Right = Right;
             return borderSize;
         }
     }
