@@ -168,6 +168,8 @@ namespace DataDynamics.SharpGraph.Windows
 		public override void Unprepare()
 		{
 			vsaEngine.Close();
+			vsaEngine = null;
+			codeItemChanged = true;
 		}
 
 		public override int AddFormula()
