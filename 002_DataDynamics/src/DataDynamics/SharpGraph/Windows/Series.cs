@@ -1987,6 +1987,7 @@ namespace DataDynamics.SharpGraph.Windows
                 string retVal = formatString;
 
                 System.Text.RegularExpressions.MatchCollection mcol = dataBindingRegexCustom.Matches(formatString);
+                int shift = 0;
 
                 foreach (System.Text.RegularExpressions.Match match in mcol)
                 {
@@ -2032,9 +2033,11 @@ namespace DataDynamics.SharpGraph.Windows
                     }
 
                     //change "{var}" with "{DataBind<index>}"
-                    retVal = retVal.Substring(0, match.Index + 1)
-                        + "DataBind" + index
-                        + retVal.Substring(match.Length + match.Index - 1);
+                    string replacement = "DataBind" + index;
+                    retVal = retVal.Substring(0, match.Index + shift + 1)
+                        + replacement
+                        + retVal.Substring(match.Length + match.Index + shift - 1);
+                    shift += replacement.Length - (match.Length - 2);
                 }
 
                 // Worked example: "{Price:C}" with Price in slot 0 keeps "{", inserts "DataBind0",
