@@ -1219,7 +1219,7 @@ namespace DataDynamics.SharpGraph.Windows
 			Persistence.ToXml(this,root, true);
 			MemoryStream stream = new MemoryStream();
 			document.Save(stream);
-			byte[] buffer = stream.GetBuffer();
+			byte[] buffer = stream.ToArray();
 
 			// The length is written first so QuickLoad can read exactly this many bytes back from
 			// a shared stream.
