@@ -641,10 +641,10 @@ public sealed partial class MainForm : Form {
 	private void RefreshFeatureMenu() {
 		int projectId = _currentUser.Settings.UserView.SelectedProjectId;
 
-		// The feature import and export entries are gated by the Defects_Import and Defects_Export
-		// rights.
+		// The feature import entry is gated by the Import right, which every kind shares, and the
+		// export entry by the features' own export right, as the features tab's export button is.
 		importFeaturesToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Defects_Import);
-		exportFeaturesToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Defects_Export);
+		exportFeaturesToolStripMenuItem.Enabled = _currentUser.Permissions.HasFeatureAccess(SecuredFeatures.Features_ExportGrid);
 		featureExportFieldsToolStripMenuItem.Enabled = exportFeaturesToolStripMenuItem.Enabled;
 
 		newFeatureToolStripMenuItem.Enabled = _currentUser.Permissions.HasProjectFeatureAccess(projectId, SecuredProjectFeatures.Feature_Add);
