@@ -1557,8 +1557,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       if (_preparingColumns) {
         return;
       }
-      // Indexed by ColumnIndex, unlike the other lookups, which go through DisplayIndex.
-      _gridSettings.ColumnSettings[ea.ColumnIndex].Size = emailsListView.Columns[ea.ColumnIndex].Width;
+      _gridSettings.ColumnSettings[emailsListView.Columns[ea.ColumnIndex].DisplayIndex].Size = emailsListView.Columns[ea.ColumnIndex].Width;
     }
     void emailsListView_DoubleClick(object sender, EventArgs ea) {
       switch (_currentUser.Settings.DoubleClickAction) {
