@@ -362,7 +362,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			try
 			{
-				if ( DesignMode || ah == null ) return;
+				if ( DesignMode || _rm == null ) return;
 
 				_itemsListView.AllowDrop = true;
 				_itemsListView.DragLeave += itemsListView_DragLeave;
@@ -451,7 +451,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			_listViewImageList = new ImageList{ColorDepth = ColorDepth.Depth32Bit};
 
 			ColumnSetting setting = _gridSettings.FindSetting( "VoteAverage" );
-			string headerString = setting.HeaderNameIsResource ? ah.GetString( setting.HeaderName ) : setting.HeaderName;
+			string headerString = setting.HeaderNameIsResource ? _rm.GetString( setting.HeaderName ) : setting.HeaderName;
 
 			using( Graphics graphics = Graphics.FromHwnd( _itemsListView.Handle ) )
 			{
@@ -578,12 +578,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// entries use their own resource string.
 				if ( multiEditField.TableFieldNames.Length == 1 && multiEditField.Name != "Reschedule" )
 				{
-					item.Text = String.Format( ah.GetString( ( multiEditField.FillFromDataset ? multiEditGeneric : multiEditGenericLimited ) ),
+					item.Text = String.Format( _rm.GetString( ( multiEditField.FillFromDataset ? multiEditGeneric : multiEditGenericLimited ) ),
 											   GetFieldLabel( multiEditField.TableFieldNames[0] ) );
 				}
 				else
 				{
-					item.Text = ah.GetString( "multiEdit_" + multiEditField.Name );
+					item.Text = _rm.GetString( "multiEdit_" + multiEditField.Name );
 				}
 
 				if ( multiEditField.FillFromDataset ) FillEditMenu( item, multiEditField.Name );
@@ -616,7 +616,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		/// </summary>
 		private void FillVoteMenu( ToolStripMenuItem item )
 		{
-			ToolStripMenuItem clear = new ToolStripMenuItem( ah.GetString( "contextMenu_Vote_Clear" ) );
+			ToolStripMenuItem clear = new ToolStripMenuItem( _rm.GetString( "contextMenu_Vote_Clear" ) );
 			clear.Tag = "Edit_Vote_0";
 			clear.Click += multiedit_Activate;
 			item.DropDownItems.Add( clear );
@@ -626,7 +626,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			for( int i = 1; i <= 5; i++ )
 			{
-				ToolStripMenuItem voteValue = new ToolStripMenuItem( ah.GetString( "contextMenu_Vote_" + i ) );
+				ToolStripMenuItem voteValue = new ToolStripMenuItem( _rm.GetString( "contextMenu_Vote_" + i ) );
 				voteValue.Tag = "Edit_Vote_" + i;
 				voteValue.Click += multiedit_Activate;
 				item.DropDownItems.Add( voteValue );					
@@ -652,7 +652,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			// The leading blank entry has tag prefix + "0". Id 0 is what the edit code receives to
 			// clear the value.
-			ToolStripMenuItem newMenuItem = new ToolStripMenuItem( ah.GetString( "multiEdit_Blank" ) );
+			ToolStripMenuItem newMenuItem = new ToolStripMenuItem( _rm.GetString( "multiEdit_Blank" ) );
 			newMenuItem.Tag = idPrefix + "0";
 			newMenuItem.Click += multiedit_Activate;
 			mg.DropDownItems.Add( newMenuItem );
@@ -729,10 +729,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					{
 						case FieldTypes.Selection:
 						case FieldTypes.Boolean:
-							item = new ToolStripMenuItem( string.Format( ah.GetString( "multiEdit_Generic" ), customRow["FieldLabel"] ) );
+							item = new ToolStripMenuItem( string.Format( _rm.GetString( "multiEdit_Generic" ), customRow["FieldLabel"] ) );
 							break;
 						default:
-							item = new ToolStripMenuItem( string.Format( ah.GetString( "multiEdit_Generic_Limited" ), customRow["FieldLabel"] ) );
+							item = new ToolStripMenuItem( string.Format( _rm.GetString( "multiEdit_Generic_Limited" ), customRow["FieldLabel"] ) );
 							break;
 					}
 					switch ( fieldType )
@@ -751,14 +751,14 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 							}
 							break;
 						case FieldTypes.Boolean:
-							ToolStripMenuItem boolItem = new ToolStripMenuItem( ah.GetString( "multiEdit_Custom_True" ) );
+							ToolStripMenuItem boolItem = new ToolStripMenuItem( _rm.GetString( "multiEdit_Custom_True" ) );
 							// Boolean tags end in "_True"/"_False", which multiedit_Activate reads
 							// with bool.TryParse.
 							boolItem.Tag = string.Format( "Custom_{0}_True", fieldId );
 							boolItem.Click += multiedit_Activate;
 							item.DropDownItems.Add( boolItem );
 
-							boolItem = new ToolStripMenuItem( ah.GetString( "multiEdit_Custom_False" ) );
+							boolItem = new ToolStripMenuItem( _rm.GetString( "multiEdit_Custom_False" ) );
 							boolItem.Tag = string.Format( "Custom_{0}_False", fieldId );
 							boolItem.Click += multiedit_Activate;
 							item.DropDownItems.Add( boolItem );
@@ -849,34 +849,34 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					}
 					break;
 				case "CustomerPortal":
-					ToolStripMenuItem item = new ToolStripMenuItem( ah.GetString( "multiEdit_CustomerPortal_Yes" ) );
+					ToolStripMenuItem item = new ToolStripMenuItem( _rm.GetString( "multiEdit_CustomerPortal_Yes" ) );
 					item.Tag = "Edit_CustomerPortal_1";
 					item.Click += multiedit_Activate;
 					mg.DropDownItems.Add( item );
 
-					item = new ToolStripMenuItem( ah.GetString( "multiEdit_CustomerPortal_No" ) );
+					item = new ToolStripMenuItem( _rm.GetString( "multiEdit_CustomerPortal_No" ) );
 					item.Tag = "Edit_CustomerPortal_0";
 					item.Click += multiedit_Activate;
 					mg.DropDownItems.Add( item );
 					break;
 				case "Archive":
-					item = new ToolStripMenuItem( ah.GetString( "multiEdit_Archive_Yes" ) );
+					item = new ToolStripMenuItem( _rm.GetString( "multiEdit_Archive_Yes" ) );
 					item.Tag = "Edit_Archive_1";
 					item.Click += multiedit_Activate;
 					mg.DropDownItems.Add( item );
                         
-					item = new ToolStripMenuItem( ah.GetString( "multiEdit_Archive_No" ) );
+					item = new ToolStripMenuItem( _rm.GetString( "multiEdit_Archive_No" ) );
 					item.Tag = "Edit_Archive_0";
 					item.Click += multiedit_Activate;
 					mg.DropDownItems.Add( item );
 					break;
 				case "IsCompleted":
-					item = new ToolStripMenuItem( ah.GetString( "multiEdit_Custom_True" ) );
+					item = new ToolStripMenuItem( _rm.GetString( "multiEdit_Custom_True" ) );
 					item.Tag = "Edit_IsCompleted_1";
 					item.Click += multiedit_Activate;
 					mg.DropDownItems.Add( item );
 
-					item = new ToolStripMenuItem( ah.GetString( "multiEdit_Custom_False" ) );
+					item = new ToolStripMenuItem( _rm.GetString( "multiEdit_Custom_False" ) );
 					item.Tag = "Edit_IsCompleted_0";
 					item.Click += multiedit_Activate;
 					mg.DropDownItems.Add( item );
@@ -1045,7 +1045,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						}
 						return;
 					}
-					MessageBox.Show( ah.GetString( "error_PermissionDeniedMessage" ) );
+					MessageBox.Show( _rm.GetString( "error_PermissionDeniedMessage" ) );
 					return;
 			}
 
@@ -1274,7 +1274,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					// holds it.
 					if ( lockId == 0 )
 					{
-						MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdLocked" ), itemId.ToString() ) );
+						MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdLocked" ), itemId.ToString() ) );
 						return;
 					}
 
@@ -1285,7 +1285,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					if ( multiEditType != MultiEditType.Archived &&
 						 !HasFieldAccess( fieldId, _currentUser.UserId, item.ProjectId, Telrino.OnTime.DataLayer.Conversion.ToFieldRecordType( _currentItemType ) ) )
 					{
-						MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdNoPermission" ), itemId.ToString() ) );
+						MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdNoPermission" ), itemId.ToString() ) );
 						return;
 					}
 					switch ( multiEditType )
@@ -1298,7 +1298,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 																					UserSecurityCache.EditPermission(
 																						_currentItemType ) ) )
 							{
-								MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdNoPermission" ),
+								MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdNoPermission" ),
 																itemId.ToString() ) );
 								return;
 							}
@@ -1307,7 +1307,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 							if ( !_currentUser.Permissions.HasProjectFeatureAccess( item.ProjectId,
 																					SecuredProjectFeatures.Features_Archive ) )
 							{
-								MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdNoPermission" ),
+								MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdNoPermission" ),
 																itemId.ToString() ) );
 								return;
 							}
@@ -1315,14 +1315,14 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						default:
 							if ( !_currentUser.Permissions.HasProjectFeatureAccess( item.ProjectId, UserSecurityCache.EditPermission( _currentItemType ) ) )
 							{
-								MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdNoPermission" ), itemId ) );
+								MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdNoPermission" ), itemId ) );
 								return;
 							}
 							break;
 					}
 				}
 
-				using ( ProgressForm pf = new ProgressForm( ah.GetString( "progressForm_Description" ), ah.GetString( "progressForm_Title" ) ) )
+				using ( ProgressForm pf = new ProgressForm( _rm.GetString( "progressForm_Description" ), _rm.GetString( "progressForm_Title" ) ) )
 				{
 					try
 					{
@@ -1343,7 +1343,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 								GetEntireWorkflow( projectWorkflowSettings.WorkflowId ) : null;
 							foreach ( OnTimeItem item in lockIds.Keys )
 							{
-								pf.UpdateProgress( string.Format( Utils.GetResourceString( ah, "progressForm_Edit" +
+								pf.UpdateProgress( string.Format( Utils.GetResourceString( _rm, "progressForm_Edit" +
 																						   _currentItemType.ToString(), _gs.ItemTypeReplacementStrings ), item.ItemId ),
 												   ( ++progressCurrentItem * 100 ) / progressTotalItems );
 								_ontimeItems.UpdateItemProject( item, newValue, projectWorkflowSettings, workflow, false, null );
@@ -1353,7 +1353,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						{
 							foreach ( OnTimeItem item in lockIds.Keys )
 							{
-								pf.UpdateProgress( string.Format( Utils.GetResourceString( ah, "progressForm_Edit" +
+								pf.UpdateProgress( string.Format( Utils.GetResourceString( _rm, "progressForm_Edit" +
 																						   _currentItemType.ToString(), _gs.ItemTypeReplacementStrings ),
 																  item.ItemId.ToString() ),
 												   ( ++progressCurrentItem * 100 ) / progressTotalItems );
@@ -1532,18 +1532,18 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		{
 			Utils.ClearToolStripItemCollection( _sortToolStripDropDownButton.DropDownItems );
 
-			ToolStripMenuItem sortMenu = new ToolStripMenuItem( ah.GetString( "menu_Sort_FirstColumn" ) );
+			ToolStripMenuItem sortMenu = new ToolStripMenuItem( _rm.GetString( "menu_Sort_FirstColumn" ) );
 			_sortToolStripDropDownButton.DropDownItems.Add( sortMenu );
 			FillSortMenuDetails( sortMenu );
-			sortMenu = new ToolStripMenuItem( ah.GetString( "menu_Sort_SecondColumn" ) );
+			sortMenu = new ToolStripMenuItem( _rm.GetString( "menu_Sort_SecondColumn" ) );
 			_sortToolStripDropDownButton.DropDownItems.Add( sortMenu );
 			FillSortMenuDetails( sortMenu );
-			sortMenu = new ToolStripMenuItem( ah.GetString( "menu_Sort_ThirdColumn" ) );
+			sortMenu = new ToolStripMenuItem( _rm.GetString( "menu_Sort_ThirdColumn" ) );
 			_sortToolStripDropDownButton.DropDownItems.Add( sortMenu );
 			FillSortMenuDetails( sortMenu );
 			_sortToolStripDropDownButton.DropDownItems.Add( new ToolStripSeparator() );
 
-			sortMenu = new ToolStripMenuItem( ah.GetString( "menu_Sort_Clear" ) );
+			sortMenu = new ToolStripMenuItem( _rm.GetString( "menu_Sort_Clear" ) );
 			sortMenu.Tag = "Sort_NoSort";
 			sortMenu.Click += sortitem_Activate;
 			_sortToolStripDropDownButton.DropDownItems.Add( sortMenu );
@@ -1564,12 +1564,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					// say visible.
 					if ( !_gs.UseVoting && ( csv.DataFieldName == "VoteAverage" || csv.DataFieldName == "VoteCount" ) ) continue;
 					li = new ToolStripMenuItem();
-					li.Text = ( csv.HeaderNameIsResource ? ah.GetString( csv.HeaderName ) : csv.HeaderName );
-					lia = new ToolStripMenuItem( ah.GetString( "sortLinkAsc" ) );
+					li.Text = ( csv.HeaderNameIsResource ? _rm.GetString( csv.HeaderName ) : csv.HeaderName );
+					lia = new ToolStripMenuItem( _rm.GetString( "sortLinkAsc" ) );
 					lia.Tag = csv.DataFieldName;
 					lia.Click += sortitem_Activate;
 					li.DropDownItems.Add( lia );
-					lid = new ToolStripMenuItem( ah.GetString( "sortLinkDesc" ) );
+					lid = new ToolStripMenuItem( _rm.GetString( "sortLinkDesc" ) );
 					// The descending tag is the field name plus " DESC", the same form stored in
 					// the view's sort strings, so a direct string comparison finds the checked
 					// entry.
@@ -1684,7 +1684,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 							}
 							if ( primaryMenu == null )
 							{
-								primaryMenu = new ToolStripMenuItem( ah.GetString( "CustomRecordTypes." +
+								primaryMenu = new ToolStripMenuItem( _rm.GetString( "CustomRecordTypes." +
 																				   Conversion.ToCustomRecordType(
 																					   (FieldRecordTypes)drv["RecordType"] ) ) );
 								primaryMenu.Tag = (int)drv["RecordType"];
@@ -1708,7 +1708,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			_groupToolStripDropDownButton.DropDownItems.Add( new ToolStripSeparator() );
 
-			item = new ToolStripMenuItem( ah.GetString( "groupByNone" ) );
+			item = new ToolStripMenuItem( _rm.GetString( "groupByNone" ) );
 			item.Name = "ungroupToolStripMenuItem";
 			item.Tag = "Ungroup";
 			item.Click += ungroupToolStripMenuItem_Click;
@@ -2003,7 +2003,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			string displayField = Fields.GetGroupDisplayField( fieldName );
 
 			var listViewGroups = new List<ListViewGroup>();
-			string noneGroupHeader = ah.GetString( "noneGroupHeader" );
+			string noneGroupHeader = _rm.GetString( "noneGroupHeader" );
 
 			// Get unique items into the dictionary
 			var normalizedGroups = new Dictionary<object, object>();
@@ -2025,8 +2025,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						{
 							decimal amount = (decimal)groupObj;
 							// A rounded average of 0 means no votes yet.
-							if ( amount == 0 ) headerText = ah.GetString( "vote_GroupHeader_NoVotes" );
-							else headerText = string.Format( ah.GetString( "vote_GroupHeader" ), amount );
+							if ( amount == 0 ) headerText = _rm.GetString( "vote_GroupHeader_NoVotes" );
+							else headerText = string.Format( _rm.GetString( "vote_GroupHeader" ), amount );
 						}
 						else
 						{
@@ -2146,7 +2146,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			 *	{2:#,##0.0} hours remaining
 			 *	{3:p0} complete
 			 */
-			string format = Utils.GetResourceString( ah, "items_WorkSummary", null );
+			string format = Utils.GetResourceString( _rm, "items_WorkSummary", null );
 
 			int count = (int)dr["Count"];
 			double actualHrs = 0d;
@@ -2171,7 +2171,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if ( isLoading )
 			{
 				sb.Append( ' ' );
-				sb.AppendFormat( Utils.GetResourceString( ah, "message_Title_Loading", null ) );
+				sb.AppendFormat( Utils.GetResourceString( _rm, "message_Title_Loading", null ) );
 			}
 			return sb.ToString();
 		}
@@ -2257,7 +2257,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						if ( !_gs.UseVoting && ( cs.DataFieldName == "VoteAverage" || cs.DataFieldName == "VoteCount" ) ) continue;
 
 						ColumnHeader lvc = new ColumnHeader();
-						lvc.Text = ( cs.HeaderNameIsResource ? ah.GetString( cs.HeaderName ) : cs.HeaderName );
+						lvc.Text = ( cs.HeaderNameIsResource ? _rm.GetString( cs.HeaderName ) : cs.HeaderName );
 						if ( cs.DataFieldName == "VoteAverage" )
 						{
 							if ( _vista )
@@ -2700,7 +2700,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					}
 					if ( primaryMenu == null )
 					{
-						primaryMenu = new ToolStripMenuItem( ah.GetString( "CustomRecordTypes." + Conversion.ToCustomRecordType( cs.FieldType ) ) );
+						primaryMenu = new ToolStripMenuItem( _rm.GetString( "CustomRecordTypes." + Conversion.ToCustomRecordType( cs.FieldType ) ) );
 						primaryMenu.Tag = (int)cs.FieldType;
 						_columnsToolStripDropDownButton.DropDownItems.Add( primaryMenu );
 					}
@@ -2762,7 +2762,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		    if ( _currentUser.Permissions.IsAdmin() )
 		    {
 		        _workflowToolStripDropDownButton.DropDownItems.Add( new ToolStripSeparator() );
-		        var menuItem = new ToolStripMenuItem( ah.GetString( "workflowToolBar_AdminOverride" ) );
+		        var menuItem = new ToolStripMenuItem( _rm.GetString( "workflowToolBar_AdminOverride" ) );
 		        WorkflowStepCollection allowedSteps = Workflows.GetAllowedSteps( currentWorkflow, _currentUser, currentStep );
 		        using ( DataSet ds = allowedSteps.ToDataSet() )
 		        {
@@ -2871,7 +2871,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		public void FillColorCodingMenu()
 		{
-			ColorCodingHelper.PopulateColorCodingMenu( ah, _currentItemType, _currentSettingsView, _colorCodingToolStripDropDownButton.DropDownItems, ColorCodingToolStripMenuItem_DropDownItemClicked );
+			ColorCodingHelper.PopulateColorCodingMenu( _rm, _currentItemType, _currentSettingsView, _colorCodingToolStripDropDownButton.DropDownItems, ColorCodingToolStripMenuItem_DropDownItemClicked );
 		}
 
 		private static void UncheckColorCodingMenu( ToolStripMenuItem item )
@@ -2972,9 +2972,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					if ( lockId == 0 )
 					{
 						string text = !String.IsNullOrEmpty( username )
-										? string.Format( ah.GetString( "lockManager_LockFailed_Message_UserName" ), username )
-										: ah.GetString( "lockManager_LockFailed_Message" );
-						MessageBox.Show( text, ah.GetString( "lockManager_LockFailed_Header" ) );
+										? string.Format( _rm.GetString( "lockManager_LockFailed_Message_UserName" ), username )
+										: _rm.GetString( "lockManager_LockFailed_Message" );
+						MessageBox.Show( text, _rm.GetString( "lockManager_LockFailed_Header" ) );
 						return;
 					}
 					try
@@ -2995,8 +2995,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 								// released in finally.
 								while ( result != DialogResult.OK && step.RequireWorkLogEntry )
 								{
-									if ( MessageBox.Show( ah.GetString( "control_Message_WorkLogRequiredMessage" ),
-														  ah.GetString( "control_Message_WorkLogRequired" ),
+									if ( MessageBox.Show( _rm.GetString( "control_Message_WorkLogRequiredMessage" ),
+														  _rm.GetString( "control_Message_WorkLogRequired" ),
 														  MessageBoxButtons.OKCancel ) != DialogResult.OK )
 									{
 										return;
@@ -3033,9 +3033,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 								// failed validation.
 								lockId = 0;
 								string text = !String.IsNullOrEmpty( username )
-												? string.Format( ah.GetString( "lockManager_LockFailed_Message_UserName" ), username )
-												: ah.GetString( "lockManager_LockFailed_Message" );
-								MessageBox.Show( text, ah.GetString( "lockManager_LockFailed_Header" ) );
+												? string.Format( _rm.GetString( "lockManager_LockFailed_Message_UserName" ), username )
+												: _rm.GetString( "lockManager_LockFailed_Message" );
+								MessageBox.Show( text, _rm.GetString( "lockManager_LockFailed_Header" ) );
 								return;
 							}
 
@@ -3494,7 +3494,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			{
 				// The user is asked whether to duplicate subitems as well, but only for top-level
 				// items that have them.
-				OnTimeItem newItem = _currentItem.Duplicate( _currentUser, _gs, ConfirmActionOnParentWithSubItems(_currentItem, ah.GetString("gridContextMenu_Duplicate").ToLower()) );
+				OnTimeItem newItem = _currentItem.Duplicate( _currentUser, _gs, ConfirmActionOnParentWithSubItems(_currentItem, _rm.GetString("gridContextMenu_Duplicate").ToLower()) );
 				if ( newItem != null )
 				{
 					RefreshItemListView( true, newItem.ItemId );
@@ -3513,7 +3513,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 		protected void DeleteSelectedItems()
 		{
 			if ( _itemsListView.SelectedItems.Count == 0 ||
-				 MessageBox.Show( ah.GetString( "multiEdit_DeleteConfirm" ), ah.GetString( "multiEdit_Delete" ), MessageBoxButtons.YesNo ) != DialogResult.Yes )
+				 MessageBox.Show( _rm.GetString( "multiEdit_DeleteConfirm" ), _rm.GetString( "multiEdit_Delete" ), MessageBoxButtons.YesNo ) != DialogResult.Yes )
 				return;
 
 			GetSelectedItemIds();
@@ -3534,7 +3534,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						if ( _currentItemType == ItemTypes.Incident )
 							itemText = _itemsDataSet.Tables[0].Rows.Find( itemId )["IncidentNumber"].ToString();
 						else itemText = itemId.ToString();
-						MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdLocked" ), itemText ) );
+						MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdLocked" ), itemText ) );
 						return;
 					}
 
@@ -3547,12 +3547,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						if ( _currentItemType == ItemTypes.Incident )
 							itemText = _itemsDataSet.Tables[0].Rows.Find( itemId )["IncidentNumber"].ToString();
 						else itemText = itemId.ToString();
-						MessageBox.Show( string.Format( ah.GetString( "multiEdit_ItemIdNoPermission" ), itemText ) );
+						MessageBox.Show( string.Format( _rm.GetString( "multiEdit_ItemIdNoPermission" ), itemText ) );
 						return;
 					}
 				}
 
-				using ( ProgressForm pf = new ProgressForm( ah.GetString( "progressForm_Description" ), ah.GetString( "progressForm_Title" ) ) )
+				using ( ProgressForm pf = new ProgressForm( _rm.GetString( "progressForm_Description" ), _rm.GetString( "progressForm_Title" ) ) )
 				{
 					try
 					{
@@ -3562,7 +3562,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 						foreach ( int itemId in _selectedItemIds )
 						{
-							pf.UpdateProgress( string.Format( Utils.GetResourceString( ah, string.Format( "progressForm_Delete{0}", _currentItemType ), _gs.ItemTypeReplacementStrings ), itemId.ToString() ), ( ++progressCurrentItem * 100 ) / progressTotalItems );
+							pf.UpdateProgress( string.Format( Utils.GetResourceString( _rm, string.Format( "progressForm_Delete{0}", _currentItemType ), _gs.ItemTypeReplacementStrings ), itemId.ToString() ), ( ++progressCurrentItem * 100 ) / progressTotalItems );
 
 							_ontimeItems.Delete( itemId );
 							// The row is removed locally so the following refresh does not need to
@@ -3603,12 +3603,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			if ( !_currentUser.Permissions.HasProjectFeatureAccess( _currentItem.ProjectId, UserSecurityCache.DeletePermission( _currentItemType ) ) )
 			{
-				MessageBox.Show( ah.GetString( "error_PermissionDeniedMessage" ), ah.GetString( "error_PermissionDenied" ) );
+				MessageBox.Show( _rm.GetString( "error_PermissionDeniedMessage" ), _rm.GetString( "error_PermissionDenied" ) );
 				return;
 			}
 
-			string promptMessage = string.Format( Utils.GetResourceString( ah, string.Format( "{0}sControl_ConfirmDeleteMessage", _currentItemType.ToString().ToLower() ), _gs.ItemTypeReplacementStrings ), _currentItemType == ItemTypes.Incident ? ( (Telrino.OnTime.DataLayer.Incident)_currentItem ).IncidentNumber : _currentItem.ItemId.ToString() );
-			string caption = ah.GetString( string.Format( "{0}sControl_ConfirmDelete", _currentItemType.ToString().ToLower() ) );
+			string promptMessage = string.Format( Utils.GetResourceString( _rm, string.Format( "{0}sControl_ConfirmDeleteMessage", _currentItemType.ToString().ToLower() ), _gs.ItemTypeReplacementStrings ), _currentItemType == ItemTypes.Incident ? ( (Telrino.OnTime.DataLayer.Incident)_currentItem ).IncidentNumber : _currentItem.ItemId.ToString() );
+			string caption = _rm.GetString( string.Format( "{0}sControl_ConfirmDelete", _currentItemType.ToString().ToLower() ) );
 			if ( MessageBox.Show( promptMessage, caption, MessageBoxButtons.YesNo ) != DialogResult.Yes ) return;
 
 			int rowIndex = _itemsListView.SelectedIndices[0];
@@ -3621,9 +3621,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if ( lockId == 0 )
 			{
 				promptMessage = !String.IsNullOrEmpty( username )
-									? string.Format( ah.GetString( "lockManager_LockFailed_Message_UserName" ), username )
-									: ah.GetString( "lockManager_LockFailed_Message" );
-				MessageBox.Show( promptMessage, ah.GetString( "lockManager_LockFailed_Header" ) );
+									? string.Format( _rm.GetString( "lockManager_LockFailed_Message_UserName" ), username )
+									: _rm.GetString( "lockManager_LockFailed_Message" );
+				MessageBox.Show( promptMessage, _rm.GetString( "lockManager_LockFailed_Header" ) );
 				return;
 			}
 
@@ -3675,7 +3675,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// The item-id placeholder is left as "{0}" for the email form to fill in.
 			replace.Add( "[ITEMID]", "{0}" );
 			replace.Add( "[ITEMNAME]", _currentItem.Name );
-			msgForm.Subject = Utils.GetResourceString( ah, "sendEmail_DetailedSubject", replace );
+			msgForm.Subject = Utils.GetResourceString( _rm, "sendEmail_DetailedSubject", replace );
 
 			msgForm.To = email;
 
@@ -3719,8 +3719,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 															Telrino.Plugins.Mail.MessageType.None );
 			if ( string.IsNullOrEmpty( link ) )
 			{
-				MessageBox.Show( Uri.UnescapeDataString( ah.GetString( "control_Message_BaseUrlRequiredMessage" ) ),
-								 ah.GetString( "control_Message_BaseUrlRequired" ) );
+				MessageBox.Show( Uri.UnescapeDataString( _rm.GetString( "control_Message_BaseUrlRequiredMessage" ) ),
+								 _rm.GetString( "control_Message_BaseUrlRequired" ) );
 				return;
 			}
 			Clipboard.SetText( link, TextDataFormat.UnicodeText );
@@ -3745,8 +3745,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 															Telrino.Plugins.Mail.MessageType.None );
 			if ( string.IsNullOrEmpty( link ) )
 			{
-				MessageBox.Show( Uri.UnescapeDataString( ah.GetString( "control_Message_PortalBaseUrlRequiredMessage" ) ),
-								 ah.GetString( "control_Message_BaseUrlRequired" ) );
+				MessageBox.Show( Uri.UnescapeDataString( _rm.GetString( "control_Message_PortalBaseUrlRequiredMessage" ) ),
+								 _rm.GetString( "control_Message_BaseUrlRequired" ) );
 				return;
 			}
 			Clipboard.SetText( link, TextDataFormat.UnicodeText );
@@ -3763,7 +3763,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if ( !_currentUser.Permissions.HasProjectFeatureAccess( _currentItem.ProjectId, UserSecurityCache.EditPermission( _currentItemType ) ) )
 			{
 				string label = _currentItemType.ToString().ToLower();
-				MessageBox.Show( ah.GetString( label + "sControl_Error_PermissionDeniedMessage" ), ah.GetString( label + "sControl_Error_PermissionDenied" ) );
+				MessageBox.Show( _rm.GetString( label + "sControl_Error_PermissionDeniedMessage" ), _rm.GetString( label + "sControl_Error_PermissionDenied" ) );
 				return;
 			}
 
@@ -3773,9 +3773,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if ( lockId == 0 )
 			{
 				string text = !String.IsNullOrEmpty( username )
-								? string.Format( ah.GetString( "lockManager_LockFailed_Message_UserName" ), username )
-								: ah.GetString( "lockManager_LockFailed_Message" );
-				MessageBox.Show( text, ah.GetString( "lockManager_LockFailed_Header" ) );
+								? string.Format( _rm.GetString( "lockManager_LockFailed_Message_UserName" ), username )
+								: _rm.GetString( "lockManager_LockFailed_Message" );
+				MessageBox.Show( text, _rm.GetString( "lockManager_LockFailed_Header" ) );
 				return;
 			}
 
@@ -3799,10 +3799,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		protected bool ConfirmItemMove( ItemTypes fromItemType, ItemTypes toItemType )
 		{
-			string message = string.Format( ah.GetString( "items_Confirm_MoveItemTypeMessage" ),
+			string message = string.Format( _rm.GetString( "items_Confirm_MoveItemTypeMessage" ),
 											_gs.GetItemReplacementString( fromItemType, false ),
 											_gs.GetItemReplacementString( toItemType, false ) );
-			return MessageBox.Show( message, ah.GetString( "manageCustomersForm_ConfirmMove" ), MessageBoxButtons.YesNo ) == DialogResult.Yes;
+			return MessageBox.Show( message, _rm.GetString( "manageCustomersForm_ConfirmMove" ), MessageBoxButtons.YesNo ) == DialogResult.Yes;
 		}
 
 		protected bool ConfirmActionOnParentWithSubItems( OnTimeItem otItem, string action )
@@ -4178,9 +4178,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				{
 					_editItemMode = false;
 					string text = !String.IsNullOrEmpty( username )
-									? string.Format( ah.GetString( "lockManager_LockFailed_Message_UserName" ), username )
-									: ah.GetString( "lockManager_LockFailed_Message" );
-					MessageBox.Show( text, ah.GetString( "lockManager_LockFailed_Header" ) );
+									? string.Format( _rm.GetString( "lockManager_LockFailed_Message_UserName" ), username )
+									: _rm.GetString( "lockManager_LockFailed_Message" );
+					MessageBox.Show( text, _rm.GetString( "lockManager_LockFailed_Header" ) );
 					return;
 				}
 				// The lock timer starts only after the lock is held. Details are then refilled in
@@ -4202,7 +4202,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			{
 				form.CurrentUser = _currentUser;
 
-				form.Filter = string.Format( "{0}|{1}", ah.GetString( "addAttachment_ImageFilter" ),
+				form.Filter = string.Format( "{0}|{1}", _rm.GetString( "addAttachment_ImageFilter" ),
 											 "*.jpg;*.jpeg;*.jpe;*.bmp;*.png;*.gif;*.tif;*.tiff;*.emf;*.wmf;*.ico;*.cur" );
 
 				if ( form.ShowDialog() == DialogResult.OK )

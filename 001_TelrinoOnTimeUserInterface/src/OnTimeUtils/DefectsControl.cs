@@ -211,7 +211,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (updateGridColumns)
 				PrepareItemGridColumns();
 
-			defectsToolStrip.SetState(ah, userSettings.DefectsView.WindowsData.ToolbarHiddenButtons);
+			defectsToolStrip.SetState(_rm, userSettings.DefectsView.WindowsData.ToolbarHiddenButtons);
 		}
 
 		public void SaveUserSettings() {
@@ -409,7 +409,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 		private bool SetEmailMenuItem(ToolStripMenuItem tsmi, string key, string address) {
 			tsmi.Tag = address;
-			tsmi.Text = String.Format("{0}: {1}", ah.GetString(key), String.IsNullOrEmpty(address) ? ah.GetString("sendEmail_NoAddress") : address);
+			tsmi.Text = String.Format("{0}: {1}", _rm.GetString(key), String.IsNullOrEmpty(address) ? _rm.GetString("sendEmail_NoAddress") : address);
 			return tsmi.Enabled = !String.IsNullOrEmpty(address);
 		}
 
@@ -447,7 +447,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				string lockOwner;
 				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
 				if (lockId == 0) {
-					MessageBox.Show(!String.IsNullOrEmpty(lockOwner) ? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner) : ah.GetString("lockManager_LockFailed_Message"), ah.GetString("lockManager_LockFailed_Header"));
+					MessageBox.Show(!String.IsNullOrEmpty(lockOwner) ? String.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner) : _rm.GetString("lockManager_LockFailed_Message"), _rm.GetString("lockManager_LockFailed_Header"));
 					return false;
 				}
 			}
@@ -472,7 +472,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			else if (copy is Incident)
 				OnItemCopiedToIncident((Incident) copy);
 			else
-				MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"), ah.GetString("lockManager_LockFailed_Header"));
+				MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"), _rm.GetString("lockManager_LockFailed_Header"));
 			return true;
 		}
 
@@ -493,8 +493,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			saveFileDialog.FileName = MainTabControl._gs.DefectPluralString + ".csv";
 			saveFileDialog.DefaultExt = "csv";
 			saveFileDialog.OverwritePrompt = true;
-			saveFileDialog.Filter = ah.GetString("featuresControl_ExportDialogFilter");
-			saveFileDialog.Title = Utils.GetResourceString(ah, "featuresControl_ExportDialog", MainTabControl._gs.ItemTypeReplacementStrings);
+			saveFileDialog.Filter = _rm.GetString("featuresControl_ExportDialogFilter");
+			saveFileDialog.Title = Utils.GetResourceString(_rm, "featuresControl_ExportDialog", MainTabControl._gs.ItemTypeReplacementStrings);
 			if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
 				return;
 
@@ -512,8 +512,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				using (var ds = new Defects().GetPage(treeViewNode, 0, 0, MainTabControl._currentUser, true)) {
 					var exportSettings = new DefectExportSettings();
 					exportSettings.SetSettings(MainTabControl._currentUser.Settings.DefectsExportSettings);
-					if (UIUtils.ExportDataView(ds.Tables[0].DefaultView, exportSettings.ColumnSettings, ah, saveFileDialog.FileName, MainTabControl._currentUser.Settings.ExportHtmlDetails))
-						MessageBox.Show(Utils.GetResourceString(ah, "featuresControl_Message_ExportMessage", MainTabControl._gs.ItemTypeReplacementStrings), ah.GetString("featuresControl_Message_Export"));
+					if (UIUtils.ExportDataView(ds.Tables[0].DefaultView, exportSettings.ColumnSettings, _rm, saveFileDialog.FileName, MainTabControl._currentUser.Settings.ExportHtmlDetails))
+						MessageBox.Show(Utils.GetResourceString(_rm, "featuresControl_Message_ExportMessage", MainTabControl._gs.ItemTypeReplacementStrings), _rm.GetString("featuresControl_Message_Export"));
 				}
 			} finally {
 				Cursor = Cursors.Default;
@@ -568,7 +568,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// The defect is read from the database each time; one deleted elsewhere reloads the list.
 				var defect = (Defect) _ontimeItems.GetByItemId((int) defectsListView.SelectedItems[0].Tag, MainTabControl._currentUser.UserId, UserTypes.Standard);
 				if (defect == null) {
-					MessageBox.Show(ah.GetString("itemDeleted_Error").Replace("{ITEMTYPE}", MainTabControl._gs.GetItemReplacementString(_currentItemType, false)), ah.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
+					MessageBox.Show(_rm.GetString("itemDeleted_Error").Replace("{ITEMTYPE}", MainTabControl._gs.GetItemReplacementString(_currentItemType, false)), _rm.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
 					RefreshItemListView(true);
 					return;
 				}
@@ -666,7 +666,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 					if (!_lockManager.ValidateLock(_lockId, _currentItem.ItemId, _lockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, _currentItem.LastUpdated, true, out lockId, out lockOwner)) {
 						_lockId = 0;
 						_lockFailedValidation = true;
-						MessageBox.Show(!String.IsNullOrEmpty(lockOwner) ? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner) : ah.GetString("lockManager_LockFailed_Message"), ah.GetString("lockManager_LockFailed_Header"));
+						MessageBox.Show(!String.IsNullOrEmpty(lockOwner) ? String.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner) : _rm.GetString("lockManager_LockFailed_Message"), _rm.GetString("lockManager_LockFailed_Header"));
 						return;
 					}
 					_lockId = lockId;
@@ -692,7 +692,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (!_editItemMode)
 				return;
 
-			if (_lockFailedValidation || MessageBox.Show(ah.GetString("featuresControl_Message_SaveChangesQuestion"), ah.GetString("featuresControl_Message_SaveChanges"), MessageBoxButtons.YesNo) != DialogResult.Yes) {
+			if (_lockFailedValidation || MessageBox.Show(_rm.GetString("featuresControl_Message_SaveChangesQuestion"), _rm.GetString("featuresControl_Message_SaveChanges"), MessageBoxButtons.YesNo) != DialogResult.Yes) {
 				CancelItemEdit();
 				if (refreshDetailsOnCancel)
 					RefreshItemDetailButtons();

@@ -428,10 +428,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (MainTabControl._gs == null)
 				return;
 
-			sortToolStripDropDownButton.Text = ah.GetString("featuresControl_Sort");
-			multiEditToolStripDropDownButton.Text = ah.GetString("multiEdit");
-			groupToolStripDropDownButton.Text = ah.GetString("featuresControl_Group");
-			viewsToolStripDropDownButton.Text = ah.GetString("featuresControl_Views");
+			sortToolStripDropDownButton.Text = _rm.GetString("featuresControl_Sort");
+			multiEditToolStripDropDownButton.Text = _rm.GetString("multiEdit");
+			groupToolStripDropDownButton.Text = _rm.GetString("featuresControl_Group");
+			viewsToolStripDropDownButton.Text = _rm.GetString("featuresControl_Views");
 			// toolstrip and menu strips
 			OnTimeApplication.LocalizeMenuItems(featuresToolStrip.Items);			
 			OnTimeApplication.LocalizeMenuItems(featuresContextMenuStrip.Items);
@@ -472,7 +472,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (updateGridColumns)
 				PrepareItemGridColumns();
 
-			featuresToolStrip.SetState(ah,userSettings.FeaturesView.WindowsData.ToolbarHiddenButtons);
+			featuresToolStrip.SetState(_rm,userSettings.FeaturesView.WindowsData.ToolbarHiddenButtons);
 		}
 
 		public void SaveUserSettings() {
@@ -823,13 +823,13 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// SetEmailMenuItem is on the left of the "||". Each menu item is always relabelled,
 			// even after an earlier one has already found an address. Swapping the operands would
 			// let short-circuiting skip the later items.
-			somethingToEmail = SetEmailMenuItem(emailAssignedToToolStripMenuItem, ah.GetString("featuresControl_Context_EmailAssignedTo"), tag) || somethingToEmail;
+			somethingToEmail = SetEmailMenuItem(emailAssignedToToolStripMenuItem, _rm.GetString("featuresControl_Context_EmailAssignedTo"), tag) || somethingToEmail;
 
 			tag = null;
 			if (_currentFeature.ReportedById > 0)
 				if ((user = users.GetByUserId(null, _currentFeature.ReportedById, false)) != null)
 					tag = user.Email;
-			somethingToEmail = SetEmailMenuItem(emailRequestedByToolStripMenuItem, ah.GetString("featuresControl_Context_EmailRequestedBy"), tag) || somethingToEmail;
+			somethingToEmail = SetEmailMenuItem(emailRequestedByToolStripMenuItem, _rm.GetString("featuresControl_Context_EmailRequestedBy"), tag) || somethingToEmail;
 
 			tag = null;
 			// Customer contacts are looked up separately from users. A missing contact leaves the
@@ -837,7 +837,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (_currentFeature.ReportedByCustomerContactId > 0)
 				if ((customer = new CustomerContacts().GetByCustomerContactId(_currentFeature.ReportedByCustomerContactId)) != null)
 					tag = customer.Email;
-			somethingToEmail = SetEmailMenuItem(emailCustomerToolStripMenuItem, ah.GetString("featuresControl_Context_EmailCustomer"), tag) || somethingToEmail;
+			somethingToEmail = SetEmailMenuItem(emailCustomerToolStripMenuItem, _rm.GetString("featuresControl_Context_EmailCustomer"), tag) || somethingToEmail;
 
 			// set the email menu active flag depending on if there are any email addresses found
 			emailToolStripMenuItem.Enabled = somethingToEmail;
@@ -854,7 +854,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// state it just set.
 				return tsmi.Enabled = true;
 			} else {
-				tsmi.Text = String.Format("{0}: {1}", text, ah.GetString("sendEmail_NoAddress"));
+				tsmi.Text = String.Format("{0}: {1}", text, _rm.GetString("sendEmail_NoAddress"));
 				return tsmi.Enabled = false;
 			}
 		}
@@ -892,10 +892,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// known, and the message uses the generic text when it is empty.
 				if (lockId == 0) {
 					var msg = !String.IsNullOrEmpty(lockOwner)
-						? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-						: ah.GetString("lockManager_LockFailed_Message");
+						? String.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+						: _rm.GetString("lockManager_LockFailed_Message");
 
-					MessageBox.Show(msg, ah.GetString("lockManager_LockFailed_Header"));
+					MessageBox.Show(msg, _rm.GetString("lockManager_LockFailed_Header"));
 					return false;
 				}
 			} else {
@@ -915,7 +915,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (defect != null)
 				OnItemCopiedToDefect(defect);
 			else
-				MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"), ah.GetString("lockManager_LockFailed_Header"));
+				MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"), _rm.GetString("lockManager_LockFailed_Header"));
 			return true;
 		}
 
@@ -935,10 +935,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
 				if (lockId == 0) {
 					var msg = !String.IsNullOrEmpty(lockOwner)
-						? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-						: ah.GetString("lockManager_LockFailed_Message");
+						? String.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+						: _rm.GetString("lockManager_LockFailed_Message");
 
-					MessageBox.Show(msg, ah.GetString("lockManager_LockFailed_Header"));
+					MessageBox.Show(msg, _rm.GetString("lockManager_LockFailed_Header"));
 					return false;
 				}
 			} else {
@@ -955,7 +955,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (task != null)
 				OnItemCopiedToTask(task);
 			else
-				MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"), ah.GetString("lockManager_LockFailed_Header"));
+				MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"), _rm.GetString("lockManager_LockFailed_Header"));
 			return true;
 		}
 
@@ -975,10 +975,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				lockId = _lockManager.AcquireLock(_currentItem.ItemId, _currentItem.LockType, MainTabControl._currentUser.UserId, UserTypes.Standard, ApplicationCheck.LockSessionId, MainTabControl._gs.LockTimeout, true, out lockOwner);
 				if (lockId == 0) {
 					var msg = !String.IsNullOrEmpty(lockOwner)
-						? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-						: ah.GetString("lockManager_LockFailed_Message");
+						? String.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+						: _rm.GetString("lockManager_LockFailed_Message");
 
-					MessageBox.Show(msg, ah.GetString("lockManager_LockFailed_Header"));
+					MessageBox.Show(msg, _rm.GetString("lockManager_LockFailed_Header"));
 					return false;
 				}
 			} else {
@@ -995,7 +995,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (incident != null)
 				OnItemCopiedToIncident(incident);
 			else
-				MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"), ah.GetString("lockManager_LockFailed_Header"));
+				MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"), _rm.GetString("lockManager_LockFailed_Header"));
 			return true;
 		}
 
@@ -1023,7 +1023,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			// Report access is checked per report id, apart from the toolbar state set in
 			// RefreshItemToolbar.
 			if (!MainTabControl._currentUser.Permissions.HasReportAccess(reportId)) {
-				MessageBox.Show(ah.GetString("featuresControl_Error_PermissionDeniedMessage"), ah.GetString("featuresControl_Error_PermissionDenied"));
+				MessageBox.Show(_rm.GetString("featuresControl_Error_PermissionDeniedMessage"), _rm.GetString("featuresControl_Error_PermissionDenied"));
 				return;
 			}
 
@@ -1061,8 +1061,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			saveFileDialog.DefaultExt = "csv";
 			saveFileDialog.InitialDirectory = Application.ExecutablePath;
 			saveFileDialog.OverwritePrompt = true;
-			saveFileDialog.Filter = ah.GetString("featuresControl_ExportDialogFilter");
-			saveFileDialog.Title = Utils.GetResourceString(ah, "featuresControl_ExportDialog", MainTabControl._gs.ItemTypeReplacementStrings);
+			saveFileDialog.Filter = _rm.GetString("featuresControl_ExportDialogFilter");
+			saveFileDialog.Title = Utils.GetResourceString(_rm, "featuresControl_ExportDialog", MainTabControl._gs.ItemTypeReplacementStrings);
 			if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
 				return;
 
@@ -1095,9 +1095,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						gridSettings.SetSettings(MainTabControl._currentUser.Settings.FeaturesExportSettings);
 						// The success message appears only when ExportDataView reports success.
 						if (
-							UIUtils.ExportDataView(ds.Tables[0].DefaultView, gridSettings.ColumnSettings, ah, fileName,
+							UIUtils.ExportDataView(ds.Tables[0].DefaultView, gridSettings.ColumnSettings, _rm, fileName,
 													MainTabControl._currentUser.Settings.ExportHtmlDetails))
-							MessageBox.Show(Utils.GetResourceString(ah, "featuresControl_Message_ExportMessage", MainTabControl._gs.ItemTypeReplacementStrings), ah.GetString("featuresControl_Message_Export"));
+							MessageBox.Show(Utils.GetResourceString(_rm, "featuresControl_Message_ExportMessage", MainTabControl._gs.ItemTypeReplacementStrings), _rm.GetString("featuresControl_Message_Export"));
 					}
 			} finally {
 				Cursor = Cursors.Default;
@@ -1351,7 +1351,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				// reloads.
 				Feature feature = (Feature) _ontimeItems.GetByItemId((int) featuresListView.SelectedItems[0].Tag, MainTabControl._currentUser.UserId, UserTypes.Standard);
 				if (feature == null) {
-					MessageBox.Show(ah.GetString("itemDeleted_Error").Replace("{ITEMTYPE}", MainTabControl._gs.GetItemReplacementString(_currentItemType, false)), ah.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
+					MessageBox.Show(_rm.GetString("itemDeleted_Error").Replace("{ITEMTYPE}", MainTabControl._gs.GetItemReplacementString(_currentItemType, false)), _rm.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
 					RefreshItemListView(true);
 					return;
 				}
@@ -1524,10 +1524,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 						_lockId = 0;
 						_lockFailedValidation = true;
 						var msg = !String.IsNullOrEmpty(lockOwner)
-							? String.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-							: ah.GetString("lockManager_LockFailed_Message");
+							? String.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+							: _rm.GetString("lockManager_LockFailed_Message");
 
-						MessageBox.Show(msg, ah.GetString("lockManager_LockFailed_Header"));
+						MessageBox.Show(msg, _rm.GetString("lockManager_LockFailed_Header"));
 						return;
 					} else if (_lockId != lockId) {
 						// Validation may hand back a different lock id, and that new id is the one
@@ -1569,7 +1569,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 
 			// After a failed lock validation the user is not asked; the edit is cancelled.
 			// Answering anything but Yes also cancels.
-			if (_lockFailedValidation || MessageBox.Show(ah.GetString("featuresControl_Message_SaveChangesQuestion"), ah.GetString("featuresControl_Message_SaveChanges"), MessageBoxButtons.YesNo) != DialogResult.Yes) {
+			if (_lockFailedValidation || MessageBox.Show(_rm.GetString("featuresControl_Message_SaveChangesQuestion"), _rm.GetString("featuresControl_Message_SaveChanges"), MessageBoxButtons.YesNo) != DialogResult.Yes) {
 				CancelItemEdit();
 				if(refreshDetailsOnCancel)
 					RefreshItemDetailButtons();

@@ -31,7 +31,6 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			}
 		}
 		protected readonly System.Resources.ResourceManager _rm = Utils.GetResourceManager();
-		protected System.Resources.ResourceManager ah { get { return _rm; } }
 		protected MainTabs _mainTab;
 
 		protected EventHandler<ItemUpdatedEventArgs> _addEditItemForm_ItemUpdated;

@@ -357,12 +357,12 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
 
     protected override void Localize() {
       OnTimeApplication.LocalizeControl(this);
-      sortToolStripDropDownButton.Text = ah.GetString("tasksControl_Sort");
-      multiEditToolStripDropDownButton.Text = ah.GetString("multiEdit");
-      groupToolStripDropDownButton.Text = ah.GetString("tasksControl_Group");
+      sortToolStripDropDownButton.Text = _rm.GetString("tasksControl_Sort");
+      multiEditToolStripDropDownButton.Text = _rm.GetString("multiEdit");
+      groupToolStripDropDownButton.Text = _rm.GetString("tasksControl_Group");
       OnTimeApplication.LocalizeMenuItems(tasksToolStrip.Items);
       OnTimeApplication.LocalizeMenuItems(tasksContextMenuStrip.Items);
-      viewsToolStripDropDownButton.Text = ah.GetString("tasksControl_Views");
+      viewsToolStripDropDownButton.Text = _rm.GetString("tasksControl_Views");
     }
 
     public override void LoadControl(bool updateGridColumns) {
@@ -475,7 +475,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         PrepareItemGridColumns();
       }
 
-      tasksToolStrip.SetState(ah, userSettings.TasksView.WindowsData.ToolbarHiddenButtons);
+      tasksToolStrip.SetState(_rm, userSettings.TasksView.WindowsData.ToolbarHiddenButtons);
     }
 
     /// <summary>
@@ -905,8 +905,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       }
 
       if (!MainTabControl._currentUser.Permissions.HasReportAccess(reportId)) {
-        MessageBox.Show(ah.GetString("tasksControl_Error_PermissionDeniedMessage"),
-                        ah.GetString("tasksControl_Error_PermissionDenied"));
+        MessageBox.Show(_rm.GetString("tasksControl_Error_PermissionDeniedMessage"),
+                        _rm.GetString("tasksControl_Error_PermissionDenied"));
         return;
       }
 
@@ -943,8 +943,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       saveFileDialog.DefaultExt = "csv";
       saveFileDialog.InitialDirectory = Application.ExecutablePath;
       saveFileDialog.OverwritePrompt = true;
-      saveFileDialog.Filter = ah.GetString("tasksControl_ExportDialogFilter");
-      saveFileDialog.Title = Utils.GetResourceString(ah, "tasksControl_ExportDialog",
+      saveFileDialog.Filter = _rm.GetString("tasksControl_ExportDialogFilter");
+      saveFileDialog.Title = Utils.GetResourceString(_rm, "tasksControl_ExportDialog",
                                                      MainTabControl._gs.ItemTypeReplacementStrings);
       if (saveFileDialog.ShowDialog(this) == DialogResult.OK) {
         path = saveFileDialog.FileName;
@@ -970,11 +970,11 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
             if (ds != null && ds.Tables.Count > 0) {
               var exportSettings = new TaskExportSettings();
               exportSettings.SetSettings(MainTabControl._currentUser.Settings.TasksExportSettings);
-              if (UIUtils.ExportDataView(ds.Tables[0].DefaultView, exportSettings.ColumnSettings, ah, path,
+              if (UIUtils.ExportDataView(ds.Tables[0].DefaultView, exportSettings.ColumnSettings, _rm, path,
                                          MainTabControl._currentUser.Settings.ExportHtmlDetails)) {
-                MessageBox.Show(Utils.GetResourceString(ah, "tasksControl_Message_ExportMessage",
+                MessageBox.Show(Utils.GetResourceString(_rm, "tasksControl_Message_ExportMessage",
                                                         MainTabControl._gs.ItemTypeReplacementStrings),
-                                ah.GetString("tasksControl_Message_Export"));
+                                _rm.GetString("tasksControl_Message_Export"));
               }
             }
           }
@@ -1017,9 +1017,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
                                           out lockOwner);
         if (lockId == 0) {
           string message = !string.IsNullOrEmpty(lockOwner)
-                             ? string.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-                             : ah.GetString("lockManager_LockFailed_Message");
-          MessageBox.Show(message, ah.GetString("lockManager_LockFailed_Header"));
+                             ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+                             : _rm.GetString("lockManager_LockFailed_Message");
+          MessageBox.Show(message, _rm.GetString("lockManager_LockFailed_Header"));
           return false;
         }
       }
@@ -1042,8 +1042,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         OnItemCopiedToDefect(defect);
       }
       else {
-        MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"),
-                        ah.GetString("lockManager_LockFailed_Header"));
+        MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"),
+                        _rm.GetString("lockManager_LockFailed_Header"));
       }
 
       return true;
@@ -1076,9 +1076,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
                                           true, out lockOwner);
         if (lockId == 0) {
           string message = !string.IsNullOrEmpty(lockOwner)
-                             ? string.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-                             : ah.GetString("lockManager_LockFailed_Message");
-          MessageBox.Show(message, ah.GetString("lockManager_LockFailed_Header"));
+                             ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+                             : _rm.GetString("lockManager_LockFailed_Message");
+          MessageBox.Show(message, _rm.GetString("lockManager_LockFailed_Header"));
           return false;
         }
       }
@@ -1100,8 +1100,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         OnItemCopiedToFeature(feature);
       }
       else {
-        MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"),
-                        ah.GetString("lockManager_LockFailed_Header"));
+        MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"),
+                        _rm.GetString("lockManager_LockFailed_Header"));
       }
 
       return true;
@@ -1134,9 +1134,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
                                           MainTabControl._gs.LockTimeout, true, out lockOwner);
         if (lockId == 0) {
           string message = !string.IsNullOrEmpty(lockOwner)
-                             ? string.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-                             : ah.GetString("lockManager_LockFailed_Message");
-          MessageBox.Show(message, ah.GetString("lockManager_LockFailed_Header"));
+                             ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+                             : _rm.GetString("lockManager_LockFailed_Message");
+          MessageBox.Show(message, _rm.GetString("lockManager_LockFailed_Header"));
           return false;
         }
       }
@@ -1158,8 +1158,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         OnItemCopiedToIncident(incident);
       }
       else {
-        MessageBox.Show(ah.GetString("lockManager_LockFailed_Subitem_Message"),
-                        ah.GetString("lockManager_LockFailed_Header"));
+        MessageBox.Show(_rm.GetString("lockManager_LockFailed_Subitem_Message"),
+                        _rm.GetString("lockManager_LockFailed_Header"));
       }
 
       return true;
@@ -1207,10 +1207,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         // A null result means the task was removed after the list was filled, so the user is told
         // and the list is reloaded from the database.
         if (item == null) {
-          MessageBox.Show(ah.GetString("itemDeleted_Error").Replace("{ITEMTYPE}",
+          MessageBox.Show(_rm.GetString("itemDeleted_Error").Replace("{ITEMTYPE}",
                                                                     MainTabControl._gs.GetItemReplacementString(
                                                                       _currentItemType, false)),
-                          ah.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
+                          _rm.GetString("itemDeleted_Error_Header"), MessageBoxButtons.OK);
           RefreshItemListView(true);
           return;
         }
@@ -1266,9 +1266,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         e.Item.Checked = !e.Item.Checked;
         _reversingCompletedCheck = false;
         var message = !string.IsNullOrEmpty(lockOwner)
-                       ? string.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-                       : ah.GetString("lockManager_LockFailed_Message");
-        MessageBox.Show(message, ah.GetString("lockManager_LockFailed_Header"));
+                       ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+                       : _rm.GetString("lockManager_LockFailed_Message");
+        MessageBox.Show(message, _rm.GetString("lockManager_LockFailed_Header"));
         return;
       }
       
@@ -1313,8 +1313,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         switch (colSetting.DataFieldName) {
           case "IsCompleted":
             e.Item.SubItems[i + subItemStart].Text = task.IsCompleted
-                                                       ? ah.GetString("tasksControl_Yes")
-                                                       : ah.GetString("tasksControl_No");
+                                                       ? _rm.GetString("tasksControl_Yes")
+                                                       : _rm.GetString("tasksControl_No");
             break;
 
           case "CompletionDate":
@@ -1390,7 +1390,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       }
       // The call comes before "|| enabled" so it always runs and updates the entry text even when
       // an earlier entry already enabled the menu.
-      enabled = SetEmailMenuItem(emailAssignedToToolStripMenuItem, ah.GetString("incidentsControl_Context_EmailAssignedTo"), tag) ||
+      enabled = SetEmailMenuItem(emailAssignedToToolStripMenuItem, _rm.GetString("incidentsControl_Context_EmailAssignedTo"), tag) ||
                 enabled;
       tag = null;
       if (_currentTask.ReportedById > 0) {
@@ -1400,7 +1400,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         }
       }
       enabled =
-        SetEmailMenuItem(emailReportedByToolStripMenuItem, ah.GetString("incidentsControl_Context_EmailReportedBy"), tag) ||
+        SetEmailMenuItem(emailReportedByToolStripMenuItem, _rm.GetString("incidentsControl_Context_EmailReportedBy"), tag) ||
         enabled;
 
       tag = null;
@@ -1410,7 +1410,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
           tag = contact.Email;
         }
       }
-      enabled = SetEmailMenuItem(emailCustomerToolStripMenuItem, ah.GetString("incidentsControl_Context_EmailCustomer"), tag) ||
+      enabled = SetEmailMenuItem(emailCustomerToolStripMenuItem, _rm.GetString("incidentsControl_Context_EmailCustomer"), tag) ||
                 enabled;
 
       emailToolStripMenuItem.Enabled = enabled;
@@ -1423,7 +1423,7 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
         // that was set on the entry.
         return tsmi.Enabled = true;
       }
-      tsmi.Text = string.Format("{0}: {1}", text, ah.GetString("sendEmail_NoAddress"));
+      tsmi.Text = string.Format("{0}: {1}", text, _rm.GetString("sendEmail_NoAddress"));
       return tsmi.Enabled = false;
     }
 
@@ -1755,9 +1755,9 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
             _lockId = 0;
             _lockFailedValidation = true;
             string message = !string.IsNullOrEmpty(lockOwner)
-                               ? string.Format(ah.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
-                               : ah.GetString("lockManager_LockFailed_Message");
-            MessageBox.Show(message, ah.GetString("lockManager_LockFailed_Header"));
+                               ? string.Format(_rm.GetString("lockManager_LockFailed_Message_UserName"), lockOwner)
+                               : _rm.GetString("lockManager_LockFailed_Message");
+            MessageBox.Show(message, _rm.GetString("lockManager_LockFailed_Header"));
             return;
           }
           // The validation may hand back a new lock id; the stored id is updated so the release
@@ -1796,8 +1796,8 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils {
       // When the lock already failed validation, saving is not offered and the edit is cancelled
       // without asking.
       if (!_lockFailedValidation &&
-          MessageBox.Show(ah.GetString("tasksControl_Message_SaveChangesQuestion"),
-                          ah.GetString("tasksControl_Message_SaveChanges"),
+          MessageBox.Show(_rm.GetString("tasksControl_Message_SaveChangesQuestion"),
+                          _rm.GetString("tasksControl_Message_SaveChanges"),
                           MessageBoxButtons.YesNo) == DialogResult.Yes) {
         SaveItemEdit();
       }
