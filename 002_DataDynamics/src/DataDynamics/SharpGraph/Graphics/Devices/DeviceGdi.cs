@@ -318,15 +318,15 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
       };
       info.TopTransform.TransformPoints(pts);
       GraphicsPath graphicsPath1 = new GraphicsPath();
-      // 57.2957... is degrees per radian.
-      graphicsPath1.AddArc(0.0f - rx, 0.0f - ry, 2f * rx, 2f * ry, (float) (rs.MinAngle * 57.29577951308232), (float) (rs.Span * 57.29577951308232));
+      // toGradt is degrees per radian.
+      graphicsPath1.AddArc(0.0f - rx, 0.0f - ry, 2f * rx, 2f * ry, (float) (rs.MinAngle * toGradt), (float) (rs.Span * toGradt));
       GraphicsPath graphicsPath2 = (GraphicsPath) graphicsPath1.Clone();
       graphicsPath2.Transform(this.MTransform2);
       if ((double) originalCone.TopRatio > 0.0) {
         float num1 = rx * originalCone.TopRatio;
         float num2 = ry * originalCone.TopRatio;
         GraphicsPath graphicsPath3 = new GraphicsPath();
-        graphicsPath3.AddArc(-num1, -num2, 2f * num1, 2f * num2, (float) (rs.MinAngle * 57.29577951308232), (float) (rs.Span * 57.29577951308232));
+        graphicsPath3.AddArc(-num1, -num2, 2f * num1, 2f * num2, (float) (rs.MinAngle * toGradt), (float) (rs.Span * toGradt));
         graphicsPath3.Reverse();
         graphicsPath3.Transform(info.TopTransform);
         graphicsPath2.AddPath(graphicsPath3, true);
