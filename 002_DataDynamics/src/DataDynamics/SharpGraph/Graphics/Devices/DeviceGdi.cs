@@ -57,24 +57,24 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
     private Brush GetBrush(Backdrop fillStyle, PointF firstPoint) {
       Brush brush;
       if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Pattern) {
-        brush = (Brush) new HatchBrush(fillStyle.Pattern, fillStyle.GraphicsColor1, fillStyle.GraphicsColor2);
+        brush = new HatchBrush(fillStyle.Pattern, fillStyle.GraphicsColor1, fillStyle.GraphicsColor2);
       } else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Solid || fillStyle.GraphicsBackdropStyle == BackdropStyle.Transparent) {
-        brush = (Brush) new SolidBrush(fillStyle.GraphicsColor1);
+        brush = new SolidBrush(fillStyle.GraphicsColor1);
       } else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Gradient && (fillStyle.Gradient == GradientType.DiagonalDown || fillStyle.Gradient == GradientType.DiagonalUp || fillStyle.Gradient == GradientType.Horizontal || fillStyle.Gradient == GradientType.Vertical)) {
-        brush = (Brush) new LinearGradientBrush(fillStyle.GraphicsLinearStartPoint, fillStyle.GraphicsLinearEndPoint, fillStyle.GraphicsColor1, fillStyle.GraphicsColor2);
+        brush = new LinearGradientBrush(fillStyle.GraphicsLinearStartPoint, fillStyle.GraphicsLinearEndPoint, fillStyle.GraphicsColor1, fillStyle.GraphicsColor2);
       } else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Picture) {
         switch (fillStyle.PictureAlignment) {
           case PicturePutStyle.Stretched:
           case PicturePutStyle.Tiled:
             Matrix clone = fillStyle.GraphicsSampleMatrix;
-            brush = (Brush) new TextureBrush(fillStyle.GraphicsPicture);
+            brush = new TextureBrush(fillStyle.GraphicsPicture);
             // The texture tile is anchored at the shape's first point, so the pattern moves with
             // the shape and does not stay fixed to the surface.
             clone.Translate(firstPoint.X, firstPoint.Y, MatrixOrder.Append);
             ((TextureBrush) brush).Transform = clone;
             break;
           default:
-            brush = (Brush) null;
+            brush = null;
             break;
         }
       } else {
@@ -92,7 +92,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
         pathGradientBrush.CenterPoint = fillStyle.GraphicsRadialCenter;
         pathGradientBrush.CenterColor = fillStyle.GraphicsColor1;
         pathGradientBrush.SurroundColors = surroundColors;
-        brush = (Brush) pathGradientBrush;
+        brush = pathGradientBrush;
       }
       return brush;
     }
@@ -216,10 +216,10 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
 
     protected override void DrawSectorInternal(Line lineStyle, Backdrop fillStyle, PointF center, float innerRx, float innerRy, float outerRx, float outerRy, float startAngle, float sweepAngle) {
       GraphicsPath sector = this.GetSector(lineStyle, fillStyle, center, innerRx, innerRy, outerRx, outerRy, startAngle, sweepAngle);
-      Pen pen = (Pen) null;
+      Pen pen = null;
       if (lineStyle != null && lineStyle.Weight > 0 && lineStyle.Color != Color.Transparent)
         pen = this.GetPen(lineStyle);
-      Brush brush = (Brush) null;
+      Brush brush = null;
       if (fillStyle != null) {
         if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Gradient && (fillStyle.Gradient == GradientType.FromCenter || fillStyle.Gradient == GradientType.FromCorner))
           brush = this.CreateGradientCenterBrh(center, outerRx, outerRy, fillStyle);
@@ -348,7 +348,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
         }
         bool cone1 = (double) originalCone.TopRatio < 1.0;
         float[] values = CreateColorValues(rx, ry, originalCone.Center, originalCone.BottomY, rs, num1, out points1, cone1);
-        Brush light = (Brush) null;
+        Brush light = null;
         Color[] colors = new Color[values.Length];
         SolidBrush solidBrush = info.FillBrush as SolidBrush;
         for (int index = 0; index < values.Length; ++index)
@@ -380,7 +380,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
             for (int index = 0; index < colors.Length; ++index)
               colorBlend.Positions[index] = (float) ((numArray[index] - numArray[0]) / d);
             gradientBrush.InterpolationColors = colorBlend;
-            light = (Brush) gradientBrush;
+            light = gradientBrush;
           }
         } else {
           this.MTransform2.TransformPoints(points1);
@@ -407,7 +407,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
           blend.Factors[1] = 1f;
           pathGradientBrush.Blend = blend;
           pathGradientBrush.WrapMode = WrapMode.TileFlipXY;
-          light = (Brush) pathGradientBrush;
+          light = pathGradientBrush;
         }
         // A solid base color is already mixed into the lit colors. Only other brushes are painted
         // first, with the light layered on top.
@@ -461,19 +461,19 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
         Point3d perpendicularVector = new Point3d(0.0f, 1f, 0.0f);
         Device2d.ILightCalculator lightCalculator = new Device2d.PolygonLightCalculator(points2, new Point3d(cone.Center.X, cone.Center.Y, cone.BottomY), lightSource, perpendicularVector, InfiniteLightSource, LightSource, NormalizedLightSource, DirectionalLightRatio);
         SolidBrush solidBrush = info.FillBrush as SolidBrush;
-        Brush brush = (Brush) null;
+        Brush brush = null;
         // With an infinite light source one value shades the whole plane. Otherwise each outline
         // vertex gets its own color through a path gradient.
         if (InfiniteLightSource) {
           float num8 = lightCalculator.GetLightValue(0);
-          brush = (Brush) new SolidBrush(solidBrush == null ? Device2d.LightToShadeColor(num8) : Device2d.ApplyLightToColor(solidBrush.Color, num8));
+          brush = new SolidBrush(solidBrush == null ? Device2d.LightToShadeColor(num8) : Device2d.ApplyLightToColor(solidBrush.Color, num8));
         } else {
           Color[] surroundColors = new Color[points2.Length];
           for (int index = 0; index < points2.Length; ++index) {
             float lightValue = lightCalculator.GetLightValue(index);
             surroundColors[index] = solidBrush == null ? Device2d.LightToShadeColor(lightValue) : Device2d.ApplyLightToColor(solidBrush.Color, lightValue);
           }
-          brush = (Brush) new PathGradientBrush(graphicsPath1)
+          brush = new PathGradientBrush(graphicsPath1)
           {
             CenterColor = Device.GetPointCenterColor(surroundColors),
             SurroundColors = surroundColors
@@ -600,8 +600,8 @@ namespace DataDynamics.SharpGraph.Graphics.Devices {
     }
 
     internal class ConeRenderData : Device2d.ConeDeviceData {
-      public Pen StrokePen = (Pen) null;
-      public Brush FillBrush = (Brush) null;
+      public Pen StrokePen = null;
+      public Brush FillBrush = null;
     }
   }
 }
