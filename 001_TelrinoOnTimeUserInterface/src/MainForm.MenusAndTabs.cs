@@ -518,9 +518,6 @@ namespace Telrino.OnTime.UserInterface
 
 		private void RefreshReportsToolbarByType(Report.ReportTypes reportType, DataSet ds, ToolStripDropDownButton menuItem)
 		{
-			// The button's own earlier state is restored only when an item is added, so a button that
-			// was hidden stays hidden (Visible reads false for every button of a hidden tool strip).
-			var isVisible = menuItem.Available;
 			Utils.ClearToolStripItemCollection(menuItem.DropDownItems);
 			menuItem.Visible = false;
 
@@ -538,7 +535,7 @@ namespace Telrino.OnTime.UserInterface
 
 					menuItem.DropDownItems.Add(tsi);
 					//Show MainMenu Parent
-					menuItem.Visible = isVisible;
+					menuItem.Visible = true;
 				}
 			}
 		}

@@ -302,6 +302,16 @@ namespace OnTime.Tests
 						FormDriver.Field<ToolStripMenuItem>( main, "showToolbarToolStripMenuItem" ).PerformClick();
 						Assert.Equal( container.TopToolStripPanel.Bottom, container.ContentPanel.Top );
 
+						// The Reports drop-down hides while no project report is active, and shows again with one.
+						ToolStripItem reports = FormDriver.Field<ToolStripItem>( main, "reportsToolStripDropDownButton" );
+						foreach( int active in new[] { 0, 1 } )
+						{
+							db.Query( "UPDATE Reports SET IsActive = " + active + " WHERE ReportType = 5; SELECT 1" );
+							new ReportShortcuts().ResetCache();
+							typeof( MainForm ).GetMethod( "RefreshReportsMenu", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( main, null );
+							Assert.Equal( active == 1, reports.Available );
+						}
+
 						// With the Reports drop-down shown the buttons no longer fit the toolbar.
 						ToolStrip toolbar = FormDriver.Field<ToolStrip>( main, "mainToolStrip" );
 						FormDriver.Field<ToolStripItem>( main, "reportsToolStripDropDownButton" ).Visible = true;
