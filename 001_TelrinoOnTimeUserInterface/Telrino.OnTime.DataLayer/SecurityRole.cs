@@ -9,7 +9,7 @@ namespace Telrino.OnTime.DataLayer
 	/// </summary>
 	public class SecurityRole
 	{
-		public string RoleName;
+		public string RoleName = string.Empty;
 
 		public int SecurityRoleId { get; set; }
 		public bool IsAdmin { get; set; }

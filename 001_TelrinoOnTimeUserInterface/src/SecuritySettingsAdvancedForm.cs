@@ -418,6 +418,10 @@ namespace Telrino.OnTime.UserInterface
 				{
 					securityRoles.UpdateSecurityRole(_securityRole);
 				}
+				else
+				{
+					securityRoles.AddSecurityRole(_securityRole);
+				}
 
 				//-- Delete prior entries
 				SecurityRoleFields securityRoleFields = new SecurityRoleFields();

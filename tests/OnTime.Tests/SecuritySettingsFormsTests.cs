@@ -159,6 +159,18 @@ namespace OnTime.Tests
 					Assert.Empty( Checked( FormDriver.Field<CheckedListBox>( form, "featureFieldsCheckedListBox" ) ) );
 				}
 				Assert.Equal( new[] { 1 }, Ids( db, "SecurityRoleFields", "FieldId", roleId ) );
+
+				// Without a role id the form stores a new role with its ticked fields.
+				using( SecuritySettingsAdvancedForm form = new SecuritySettingsAdvancedForm() )
+				{
+					Open( form );
+					FormDriver.Field<CheckedListBox>( form, "taskFieldsCheckedListBox" ).SetItemChecked( 0, true );
+					Click( form, "okButton" );
+				}
+				int newRoleId = ( int )db.Query( "SELECT MAX(SecurityRoleId) FROM SecurityRoles" ).Rows[0][0];
+				Assert.NotEqual( roleId, newRoleId );
+				Assert.Single( Ids( db, "SecurityRoleFields", "FieldId", newRoleId ) );
+				Assert.Empty( Ids( db, "SecurityRoleFields", "FieldId", 0 ) );
 			}
 		}
 
