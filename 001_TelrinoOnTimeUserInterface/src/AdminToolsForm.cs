@@ -242,11 +242,11 @@ namespace Telrino.OnTime.UserInterface
 			{
 				settings = GlobalSettings.Get();
 			}
-			catch
+			catch(Exception error)
 			{
-				// If loading fails, a new GlobalSettings is saved, so every setting except the
-				// three XSLT values keeps its default.
-				settings = new GlobalSettings();
+				// If loading fails, nothing is saved, so the stored settings are kept.
+				MessageBox.Show(error.Message);
+				return;
 			}
 
 			settings.DefectHistoryXslt = defectXsltTextBox.Text;
@@ -282,8 +282,8 @@ namespace Telrino.OnTime.UserInterface
 		private void getGlobalSettingsButton_Click(object sender, EventArgs e)
 		{
 			DataSet results = Common.Data.SqlHelper.ExecuteDataset(DataTools.GetConnectionString(), CommandType.Text, "Select GlobalSettingsXml From GlobalSettings");
-			// Only the first column of the first row is shown. An empty table makes Rows[0] throw.
-			globalSettingsTextBox.Text = results.Tables[0].Rows[0][0].ToString();
+			// Only the first column of the first row is shown; an empty table shows nothing.
+			globalSettingsTextBox.Text = results.Tables[0].Rows.Count == 0 ? string.Empty : results.Tables[0].Rows[0][0].ToString();
 		}
 
 		private void sqlEncodeButton_Click(object sender, EventArgs e)

@@ -43,6 +43,20 @@ namespace OnTime.Tests
 					Assert.Equal( "<defect-history/>", FormDriver.Field<TextBox>( form, "defectXsltTextBox" ).Text );
 					Assert.Equal( "it's tasks", FormDriver.Field<TextBox>( form, "taskXsltTextBox" ).Text );
 				}
+
+				// Settings that fail to load are reported and not saved over; with no settings row nothing is shown.
+				db.Query( "UPDATE GlobalSettings SET GlobalSettingsXml = '<GlobalSettings><IsHosted>maybe</IsHosted></GlobalSettings>'; SELECT 1" );
+				GlobalSettings.ResetCache();
+				using( AdminToolsForm form = new AdminToolsForm() )
+				{
+					Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => { form.Show(); Application.DoEvents(); } ) );
+					Assert.Equal( 1, FormDriver.AnswerMessageBoxes( DialogResult.OK, () => FormDriver.Field<Button>( form, "saveGlobalSettingsButton" ).PerformClick() ) );
+					Assert.Contains( "maybe", ( string )db.Query( "SELECT GlobalSettingsXml FROM GlobalSettings" ).Rows[0][0] );
+					db.Query( "DELETE FROM GlobalSettings; SELECT 1" );
+					FormDriver.Field<Button>( form, "getGlobalSettingsButton" ).PerformClick();
+					Assert.Equal( string.Empty, FormDriver.Field<TextBox>( form, "globalSettingsTextBox" ).Text );
+				}
+				GlobalSettings.ResetCache();
 			}
 		}
 	}
