@@ -339,12 +339,12 @@ namespace Telrino.OnTime.UserInterface
 
         private void LoadNotificationFields()
         {
-            // Wiki templates have no field list. The list is left as it is, and LoadTemplate hides
+            // Wiki templates have no field list. The list is left empty, and LoadTemplate hides
             // it.
+            emailFieldsCheckedListBox.Items.Clear();
             if (_currentTemplate.ItemType == NotificationItemType.WIKI)
                 return;
 
-            emailFieldsCheckedListBox.Items.Clear();
             var notificationEmailFields = _currentTemplate.EmailFields;
             // A template with no saved fields starts from the default field set for its item type.
             if (notificationEmailFields == null || notificationEmailFields.Count == 0)

@@ -144,7 +144,12 @@ namespace OnTime.Tests
 					Assert.Equal( "{ITEMDETAILS}" + Environment.NewLine + "{ITEMLINK}", FormDriver.Field<RichTextBox>( form, "templateBodyRichTextBox" ).Text );
 					tree.SelectedNode = Node( tree, "Notifications", "Users", "Defects", "Added" );
 					Assert.Equal( "New: <<1:Name>>", subject.Text );
+					// A wiki page template shown next takes none of the defect template's fields.
+					tree.SelectedNode = Node( tree, "Notifications", "Users", "Wiki page" ).Nodes[0];
+					Assert.Empty( fields.Items );
+					subject.Text += "!";
 					Click( form, "saveButton" );
+					Assert.Equal( "", db.Query( "SELECT EmailFields FROM EmailTemplates WHERE EmailSubject LIKE '%!'" ).Rows[0][0] );
 				}
 				DataTable stored = db.Query( "SELECT EmailSubject, EmailBody, MessageType, EmailFields FROM EmailTemplates WHERE EmailTemplateId IN (1, 5) ORDER BY EmailTemplateId" );
 				DataTable added = db.Query( "SELECT FieldId FROM Fields WHERE TableFieldName IN ('ReleaseId', 'ProjectId') AND RecordType IN (0, 1) ORDER BY RecordType, FieldId" );
