@@ -131,6 +131,14 @@ namespace OnTime.Tests
 				Assert.Equal( new[] { "Favorites", "Cart", "All projects", "Payroll", "Web", "Shop", "Cart" }, Items( combo ) );
 				Assert.Equal( 1, combo.SelectedIndex );
 				Assert.Equal( 3, combo.GetSelectedItemValue() );
+
+				// The same project picked among all projects is found there again, and then among the favourites.
+				combo.SelectedIndex = 6;
+				control.InvalidateSelectedProject();
+				Assert.Equal( 6, combo.SelectedIndex );
+				combo.SelectedIndex = 1;
+				control.InvalidateSelectedProject();
+				Assert.Equal( 1, combo.SelectedIndex );
 				control.FindForm().Dispose();
 			}
 		}

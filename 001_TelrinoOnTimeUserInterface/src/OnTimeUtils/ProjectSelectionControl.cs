@@ -424,6 +424,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 			if (!_populatingProjects)
 			{
 				_currentUser.Settings.UserView.SelectedProjectId = cbProjects.GetSelectedItemValue();
+				// The favourites are the list's first top node.
+				TreeNode node = cbProjects.ToolStripTreeViewDropDown.ToolStripTreeView.TreeView.SelectedNode;
+				while (node != null && node.Parent != null) node = node.Parent;
+				_currentUser.Settings.UserView.SelectedProjectIsFavorite = node != null && node.Index == 0;
 				OnSelectedProjectChanged();
 			}
 		}
