@@ -166,6 +166,28 @@ namespace DataDynamics.SharpGraph.Tests
 		}
 
 		[Fact]
+		public void LayoutKeepsEachItemsAlignmentWhenAnotherIsRemoved()
+		{
+			Charting2.ChartElement panel = new Charting2.ChartElement();
+			panel.Container = new Charting2.LegendLayout(Charting2.LegendLayout.LegendOrientation.Vertical);
+			Charting2.ChartElement first = new Charting2.ChartElement(), centred = new Charting2.ChartElement(), last = new Charting2.ChartElement();
+			panel.Container.SetAlignment(first, Charting2.LegendLayout.LegendEdge.Start);
+			panel.Container.SetAlignment(centred, Charting2.LegendLayout.LegendEdge.Center);
+			panel.Container.SetAlignment(last, Charting2.LegendLayout.LegendEdge.End);
+			panel.Container.Items.RemoveObject(first);
+			using (Bitmap bitmap = new Bitmap(100, 100))
+			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+			{
+				Graphics.Devices.DeviceGdi device = new Graphics.Devices.DeviceGdi(g);
+				panel.Prepare(device);
+				panel.SetBoundRect(device, new RectangleF(0, 0, 100, 100));
+			}
+			// Each item is 10 wide.
+			Assert.Equal(45f, centred.LayoutRect.X);
+			Assert.Equal(90f, last.LayoutRect.X);
+		}
+
+		[Fact]
 		public void HitTestFindsThePointUnderThePointer()
 		{
 			Chart chart = CreateChart(ChartType.Bar2D, new double[] {2}, new double[] {8});

@@ -88,9 +88,8 @@ namespace Charting2
 		}
 
 		/// <summary>
-		/// Adds the component on first use, so an element's alignment is keyed by its index in the
-		/// list. Removing an element from Items would shift the indices and leave the alignments
-		/// attached to the wrong elements.
+		/// Adds the component on first use. An element's alignment is keyed by the element itself,
+		/// so removing another element from Items leaves it attached to the right one.
 		/// </summary>
 		public void SetAlignment(ChartElement component, LabelPosition2 alignment)
 		{
@@ -100,7 +99,7 @@ namespace Charting2
 				index = elements.AddObject(component);
 			}
 
-			alignments[index] = alignment;
+			alignments[component] = alignment;
 		}
 	
 		public void SetAlignment(ChartElement component, LegendEdge alignment)
@@ -159,7 +158,7 @@ namespace Charting2
 					ChartElement component = obj2 as ChartElement;
 					// Every element must have an alignment entry, which SetAlignment provides.
 					// Without one, the unboxing cast would fail.
-					LabelPosition2 alignment = (LabelPosition2)alignments[elements.IndexOfObject(obj2)];
+					LabelPosition2 alignment = (LabelPosition2)alignments[obj2];
 
 					if (alignment.usesAlignment)
 					{
@@ -335,7 +334,7 @@ namespace Charting2
 				float acrossSize = vertical ? size.Width : size.Height;
 				if (IsFixed(item))
 				{
-					LabelPosition2 alignment = (LabelPosition2)alignments[elements.IndexOfObject(item)];
+					LabelPosition2 alignment = (LabelPosition2)alignments[item];
 					along = Math.Max(along, alongSize + (vertical ? alignment.MarginY : alignment.MarginX));
 					acrossSize += vertical ? alignment.MarginX : alignment.MarginY;
 				}
@@ -370,7 +369,7 @@ namespace Charting2
             {
                 return false;
             }
-            return ((LabelPosition2)alignments[index]).usesAlignment;
+            return ((LabelPosition2)alignments[obj]).usesAlignment;
 		}
 
 		public float PrimaryExtent
