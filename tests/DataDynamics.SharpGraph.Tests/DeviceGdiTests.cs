@@ -36,7 +36,7 @@ namespace DataDynamics.SharpGraph.Tests
 		}
 
 		[Fact]
-		public void DrawsLineGradientPolygonSectorAndText()
+		public void DrawsLineGradientPolygonSectorMarkerAndText()
 		{
 			using (Bitmap bitmap = new Bitmap(200, 200))
 			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
@@ -61,6 +61,11 @@ namespace DataDynamics.SharpGraph.Tests
 				sector.SweepAngle = (float)(Math.PI / 2);
 				device.Draw(sector);
 
+				// A point marker without a border is filled with its fill.
+				Charting2.MarkerGlyph marker = new Charting2.MarkerGlyph(Charting2.Marker2.MarkerSymbol.FilledCircle, new PointF(150, 160), 20);
+				marker.Fill = new Backdrop(Color.Red);
+				device.Draw(marker);
+
 				TextStyle style = new TextStyle();
 				style.Font = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
 				style.Color = Color.Green;
@@ -83,6 +88,8 @@ namespace DataDynamics.SharpGraph.Tests
 				Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(165, 125).ToArgb());
 				Assert.True(IsWhite(bitmap.GetPixel(135, 125)));
 				Assert.True(IsWhite(bitmap.GetPixel(165, 155)));
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(150, 40).ToArgb());
+				Assert.True(IsWhite(bitmap.GetPixel(163, 53)));
 
 				// The text is anchored at its top left corner, pixel (10, 160).
 				Assert.Equal(10f, textBounds.X, 0);

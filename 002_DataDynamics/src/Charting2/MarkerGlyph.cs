@@ -168,9 +168,10 @@ namespace Charting2
 					d.DrawSector(border, fill, Center, 0, 0, rad, rad, 0, 6.2831855f, false);
 					break;
 				case Marker2.MarkerSymbol.FilledCircle:
-					// A filled circle takes its fill colour from Border, so it requires a border.
+					// A filled circle takes its fill colour from Border, or is filled with Fill
+					// when there is no border.
 					d.DrawSector(
-						null, new Backdrop(Border.Color),
+						null, border != null ? new Backdrop(Border.Color) : fill,
 						Center, 0, 0, rad, rad, 0, 6.2831855f, true);
 					break;
 			}
