@@ -150,12 +150,10 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			attr.Value= "100%";
 			svgElement.Attributes.Append(attr);
 			attr= document.CreateAttribute("viewBox");
-			// The last two viewBox values are the right and bottom edges, not a width and height.
-			// For a region at (10, 20) of size 100 by 50 this writes "10 20 110 70".
-			int right= this.OutputRegion.X + this.OutputRegion.Width;
-			int bottom= this.OutputRegion.Y + this.OutputRegion.Height;
+			// The viewBox is the left and top edges followed by the width and height. For a region
+			// at (10, 20) of size 100 by 50 this writes "10 20 100 50".
 			attr.Value= this.OutputRegion.X + " " + this.OutputRegion.Y + " " + 
-				right + " " + bottom;
+				this.OutputRegion.Width + " " + this.OutputRegion.Height;
 			svgElement.Attributes.Append(attr);
 			// These defaults give crisp edges and fast text; PushAAMode nests groups that override
 			// them.
