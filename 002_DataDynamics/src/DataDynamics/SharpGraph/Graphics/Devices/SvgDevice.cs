@@ -547,7 +547,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			// with other colours still see the placeholders.
 			string templateCopy= (string) this.hatchTemplate.Clone();
 			templateCopy= templateCopy.Replace("%color1%", FormatColor(bi.GraphicsColor1));
-			templateCopy= templateCopy.Replace("%color2%", FormatColor(bi.GraphicsColor1));//deep shading
+			templateCopy= templateCopy.Replace("%color2%", FormatColor(bi.GraphicsColor2));
 
 			XmlElement el= document.CreateElement("hatches");
 			el.InnerXml= templateCopy;
