@@ -21,11 +21,19 @@ namespace DataDynamics.SharpGraph.Tests
 		}
 
 		[Fact]
-		public void WritesTheOutputRegionAsViewBox()
+		public void WritesTheViewBoxAndSectorFills()
 		{
 			XmlDocument doc = new XmlDocument();
-			CreateDevice(doc, new Rectangle(10, 20, 100, 50));
+			SvgDevice device = CreateDevice(doc, new Rectangle(10, 20, 100, 50));
 			Assert.Equal("10 20 100 50", doc.DocumentElement.GetAttribute("viewBox"));
+
+			// A centred picture has no pattern form: the sector is drawn unfilled.
+			Shapes.Sector sector = new Shapes.Sector(new Backdrop(new Bitmap(4, 4), PicturePutStyle.Centered), null);
+			sector.OuterRX = sector.OuterRY = 10;
+			sector.SweepAngle = 1;
+			device.Draw(sector);
+			XmlElement path = (XmlElement)doc.GetElementsByTagName("path")[0];
+			Assert.Equal("none", path.GetAttribute("fill"));
 		}
 	}
 }

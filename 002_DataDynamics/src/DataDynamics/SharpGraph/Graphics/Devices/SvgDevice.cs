@@ -431,11 +431,12 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				fillAttr.Add(attr);
 			}
 			// Если это изображение
-			else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Picture)
+			else if ((fillStyle.GraphicsBackdropStyle == BackdropStyle.Picture) &&
+				((fillStyle.PictureAlignment == PicturePutStyle.Tiled) || (fillStyle.PictureAlignment == PicturePutStyle.Stretched)))
 			{
-				// CreatePictureFill returns null for alignments other than Tiled or Default;
-				// FillPolygon sends those cases down the clip-path route before this branch is
-				// reached.
+				// Only tiled and stretched pictures become a pattern. FillPolygon draws the others
+				// clipped to the polygon; sectors and cones have no such route and fall through to
+				// no fill, as the GDI device leaves them.
 				fillAttr.Add(this.CreatePictureFill(fillStyle, polygon));
 			}
 			// Если это штриховка
