@@ -20,6 +20,11 @@ namespace DataDynamics.SharpGraph.Tests
 			return device;
 		}
 
+		private static float Number(XmlElement element, string name)
+		{
+			return float.Parse(element.GetAttribute(name), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		[Fact]
 		public void WritesTheViewBoxAndSectorFills()
 		{
@@ -34,6 +39,40 @@ namespace DataDynamics.SharpGraph.Tests
 			device.Draw(sector);
 			XmlElement path = (XmlElement)doc.GetElementsByTagName("path")[0];
 			Assert.Equal("none", path.GetAttribute("fill"));
+		}
+
+		[Fact]
+		public void DrawsLitConeSidesAndLids()
+		{
+			XmlDocument doc = new XmlDocument();
+			SvgDevice device = CreateDevice(doc, new Rectangle(10, 20, 200, 200));
+			device.Projection = ProjectionType.Orthogonal;
+			device.RotationAngleX = 20;
+			device.RotationAngleY = 30;
+			device.DirectionalLightRatio = 0.5f;
+			Shapes.Cone cone = new Shapes.Cone(new Backdrop(GradientType.FromCenter, Color.Red, Color.Blue), null);
+			cone.Center = new PointF(100, 100);
+			cone.OuterRX = cone.OuterRY = 40;
+			cone.SweepAngle = (float)(Math.PI * 2);
+			cone.Height = 50;
+			cone.TopRatio = 0.5f;
+			device.Draw(cone);
+
+			// The light on the side runs across the cone, perpendicular to its axis on the screen,
+			// and is centred on that axis.
+			Device2d.ConeDeviceData data = (Device2d.ConeDeviceData)cone.extraData;
+			PointF[] bottom = { PointF.Empty }, top = { PointF.Empty };
+			data.BottomTransform.TransformPoints(bottom);
+			data.TopTransform.TransformPoints(top);
+			float dx = top[0].X - bottom[0].X, dy = top[0].Y - bottom[0].Y, length = (float)Math.Sqrt(dx * dx + dy * dy);
+			XmlNodeList gradients = doc.GetElementsByTagName("linearGradient");
+			Assert.NotEmpty(gradients);
+			foreach (XmlElement gradient in gradients)
+			{
+				float x = Number(gradient, "x1"), y = (Number(gradient, "y1") + Number(gradient, "y2")) / 2;
+				// The middle of the gradient lies on the line of the axis.
+				Assert.InRange(((x - bottom[0].X) * dy - (y - bottom[0].Y) * dx) / length, -1.5, 1.5);
+			}
 		}
 	}
 }

@@ -1428,7 +1428,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				sideFillStyle= new Backdrop(GradientType.Vertical, colors[0],
 					colors[colors.Length - 1]);
 				sideFillStyle.FitToRectangle(new RectangleF((PointF) beg,
-					new SizeF((float) end.X, (float) end.Y)));
+					new SizeF((float) (end.X - beg.X), (float) (end.Y - beg.Y))));
 				ColorBlend blend= new ColorBlend(colors.Length);
 				blend.Colors= colors;
 				for (int j= 0; j < colors.Length; ++j)
