@@ -73,6 +73,10 @@ namespace DataDynamics.SharpGraph.Tests
 				// The middle of the gradient lies on the line of the axis.
 				Assert.InRange(((x - bottom[0].X) * dy - (y - bottom[0].Y) * dx) / length, -1.5, 1.5);
 			}
+			// The lids, each an unlit copy under a shaded one, are drawn in their planes.
+			foreach (XmlElement path in doc.GetElementsByTagName("path"))
+				if (path.GetAttribute("d").Contains(" A "))
+					Assert.NotEqual("", path.GetAttribute("transform"));
 		}
 	}
 }

@@ -1154,6 +1154,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				{
 					// The unlit copy goes below the shaded lid so that the shade tints it.
 					XmlElement lidSideForGrad= (XmlElement) lid.Clone();
+					lidSideForGrad.SetAttribute("transform", this.FormatMatrix(transform));
 					ApplyAttributes(parts.FillAttributes, lidSideForGrad);
 					this.coneGroup.AppendChild(lidSideForGrad);
 				}
@@ -1167,8 +1168,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				this.coneGroup.AppendChild(lid);
 			}
 			
-			// The transform is added after the lid is appended, so it goes on the shaded element
-			// only, not on the unlit copy placed under it.
+			// The unlit copy under a shaded lid got the same transform when it was made.
 			XmlAttribute transformAttr = document.CreateAttribute("transform");
 			transformAttr.Value = this.FormatMatrix(transform);
 			lid.Attributes.Append(transformAttr);
