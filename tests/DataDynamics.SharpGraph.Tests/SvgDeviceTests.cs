@@ -77,6 +77,10 @@ namespace DataDynamics.SharpGraph.Tests
 			foreach (XmlElement path in doc.GetElementsByTagName("path"))
 				if (path.GetAttribute("d").Contains(" A "))
 					Assert.NotEqual("", path.GetAttribute("transform"));
+			// The top lid is half the base, and the cone keeps its own size.
+			Assert.Contains("A 20.0000 20.0000", doc.OuterXml);
+			Assert.Equal(40f, cone.OuterRX);
+			Assert.Equal(40f, cone.OuterRY);
 		}
 	}
 }

@@ -1122,16 +1122,17 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			ConeData parts= (ConeData) cone.extraData;
 
 			// draw lid.
+			float outerRx= cone.OuterRX, outerRy= cone.OuterRY;
 			if (lidRatio != 1)
 			{
-				// magnitude of lid
-				cone.OuterRX*= lidRatio; cone.OuterRY*= lidRatio;
+				// magnitude of lid, leaving the cone's own radii as they are
+				outerRx*= lidRatio; outerRy*= lidRatio;
 			}
 			PointF origin= new PointF(0, 0);
 
 			// Lids are drawn at the origin; the transform attribute added at the end places them.
-			XmlElement lid= this.CreateSectorPath(origin, cone.OuterRX * cone.InnerRatio, cone.OuterRY * cone.InnerRatio,
-				cone.OuterRX, cone.OuterRY, cone.StartAngle, cone.SweepAngle);
+			XmlElement lid= this.CreateSectorPath(origin, outerRx * cone.InnerRatio, outerRy * cone.InnerRatio,
+				outerRx, outerRy, cone.StartAngle, cone.SweepAngle);
 
 			// should we add lighting
 			if (this.DirectionalLightRatio > 0)
