@@ -773,12 +773,11 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			System.Text.StringBuilder dashStrBld= new System.Text.StringBuilder();
 			if (style.PenDashPattern != null)
 			{
-				// The first dash value uses the invariant culture; the values appended after it
-				// use the current culture's default formatting.
+				// Every dash value is written with the invariant culture.
 				dashStrBld.Append(style.PenDashPattern[0].ToString(CultureInfo.InvariantCulture));
 				for (int i= 1; i < style.PenDashPattern.Length; ++i)
 				{
-					dashStrBld.Append(" ").Append(style.PenDashPattern[i]);
+					dashStrBld.Append(" ").Append(style.PenDashPattern[i].ToString(CultureInfo.InvariantCulture));
 				}
 				attr= this.document.CreateAttribute("stroke-dasharray");
 				attr.Value= dashStrBld.ToString();
