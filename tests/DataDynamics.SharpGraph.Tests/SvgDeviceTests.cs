@@ -73,10 +73,14 @@ namespace DataDynamics.SharpGraph.Tests
 				// The middle of the gradient lies on the line of the axis.
 				Assert.InRange(((x - bottom[0].X) * dy - (y - bottom[0].Y) * dx) / length, -1.5, 1.5);
 			}
-			// The lids, each an unlit copy under a shaded one, are drawn in their planes.
+			// Every side and lid has its outline; the lids, each an unlit copy under a shaded one,
+			// are drawn in their planes.
 			foreach (XmlElement path in doc.GetElementsByTagName("path"))
+			{
+				Assert.StartsWith("M ", path.GetAttribute("d"));
 				if (path.GetAttribute("d").Contains(" A "))
 					Assert.NotEqual("", path.GetAttribute("transform"));
+			}
 			// The top lid is half the base, and the cone keeps its own size.
 			Assert.Contains("A 20.0000 20.0000", doc.OuterXml);
 			Assert.Equal(40f, cone.OuterRX);

@@ -1340,9 +1340,9 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 					pathValue += " L " + rotUnitPt.X.ToString(FloatFormat, numberFormat) + " " + rotUnitPt.Y.ToString(FloatFormat, numberFormat);
 				}
 				// transform path
-				attr = this.document.CreateAttribute("transform");
-				attr.Value = this.FormatMatrix(this.MTransform2);
-				pathEl.Attributes.Append(attr);
+				XmlAttribute transformAttr = this.document.CreateAttribute("transform");
+				transformAttr.Value = this.FormatMatrix(this.MTransform2);
+				pathEl.Attributes.Append(transformAttr);
 			}
 			else
 			{
