@@ -150,12 +150,10 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			attr.Value= "100%";
 			svgElement.Attributes.Append(attr);
 			attr= document.CreateAttribute("viewBox");
-			// The last two viewBox values are the right and bottom edges, not a width and height.
-			// For a region at (10, 20) of size 100 by 50 this writes "10 20 110 70".
-			int right= this.OutputRegion.X + this.OutputRegion.Width;
-			int bottom= this.OutputRegion.Y + this.OutputRegion.Height;
+			// The viewBox is the left and top edges followed by the width and height. For a region
+			// at (10, 20) of size 100 by 50 this writes "10 20 100 50".
 			attr.Value= this.OutputRegion.X + " " + this.OutputRegion.Y + " " + 
-				right + " " + bottom;
+				this.OutputRegion.Width + " " + this.OutputRegion.Height;
 			svgElement.Attributes.Append(attr);
 			// These defaults give crisp edges and fast text; PushAAMode nests groups that override
 			// them.
@@ -433,11 +431,12 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				fillAttr.Add(attr);
 			}
 			// Если это изображение
-			else if (fillStyle.GraphicsBackdropStyle == BackdropStyle.Picture)
+			else if ((fillStyle.GraphicsBackdropStyle == BackdropStyle.Picture) &&
+				((fillStyle.PictureAlignment == PicturePutStyle.Tiled) || (fillStyle.PictureAlignment == PicturePutStyle.Stretched)))
 			{
-				// CreatePictureFill returns null for alignments other than Tiled or Default;
-				// FillPolygon sends those cases down the clip-path route before this branch is
-				// reached.
+				// Only tiled and stretched pictures become a pattern. FillPolygon draws the others
+				// clipped to the polygon; sectors and cones have no such route and fall through to
+				// no fill, as the GDI device leaves them.
 				fillAttr.Add(this.CreatePictureFill(fillStyle, polygon));
 			}
 			// Если это штриховка
@@ -549,7 +548,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			// with other colours still see the placeholders.
 			string templateCopy= (string) this.hatchTemplate.Clone();
 			templateCopy= templateCopy.Replace("%color1%", FormatColor(bi.GraphicsColor1));
-			templateCopy= templateCopy.Replace("%color2%", FormatColor(bi.GraphicsColor1));//deep shading
+			templateCopy= templateCopy.Replace("%color2%", FormatColor(bi.GraphicsColor2));
 
 			XmlElement el= document.CreateElement("hatches");
 			el.InnerXml= templateCopy;
@@ -774,12 +773,11 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			System.Text.StringBuilder dashStrBld= new System.Text.StringBuilder();
 			if (style.PenDashPattern != null)
 			{
-				// The first dash value uses the invariant culture; the values appended after it
-				// use the current culture's default formatting.
+				// Every dash value is written with the invariant culture.
 				dashStrBld.Append(style.PenDashPattern[0].ToString(CultureInfo.InvariantCulture));
 				for (int i= 1; i < style.PenDashPattern.Length; ++i)
 				{
-					dashStrBld.Append(" ").Append(style.PenDashPattern[i]);
+					dashStrBld.Append(" ").Append(style.PenDashPattern[i].ToString(CultureInfo.InvariantCulture));
 				}
 				attr= this.document.CreateAttribute("stroke-dasharray");
 				attr.Value= dashStrBld.ToString();
@@ -1123,16 +1121,17 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 			ConeData parts= (ConeData) cone.extraData;
 
 			// draw lid.
+			float outerRx= cone.OuterRX, outerRy= cone.OuterRY;
 			if (lidRatio != 1)
 			{
-				// magnitude of lid
-				cone.OuterRX*= lidRatio; cone.OuterRY*= lidRatio;
+				// magnitude of lid, leaving the cone's own radii as they are
+				outerRx*= lidRatio; outerRy*= lidRatio;
 			}
 			PointF origin= new PointF(0, 0);
 
 			// Lids are drawn at the origin; the transform attribute added at the end places them.
-			XmlElement lid= this.CreateSectorPath(origin, cone.OuterRX * cone.InnerRatio, cone.OuterRY * cone.InnerRatio,
-				cone.OuterRX, cone.OuterRY, cone.StartAngle, cone.SweepAngle);
+			XmlElement lid= this.CreateSectorPath(origin, outerRx * cone.InnerRatio, outerRy * cone.InnerRatio,
+				outerRx, outerRy, cone.StartAngle, cone.SweepAngle);
 
 			// should we add lighting
 			if (this.DirectionalLightRatio > 0)
@@ -1155,6 +1154,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				{
 					// The unlit copy goes below the shaded lid so that the shade tints it.
 					XmlElement lidSideForGrad= (XmlElement) lid.Clone();
+					lidSideForGrad.SetAttribute("transform", this.FormatMatrix(transform));
 					ApplyAttributes(parts.FillAttributes, lidSideForGrad);
 					this.coneGroup.AppendChild(lidSideForGrad);
 				}
@@ -1168,8 +1168,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				this.coneGroup.AppendChild(lid);
 			}
 			
-			// The transform is added after the lid is appended, so it goes on the shaded element
-			// only, not on the unlit copy placed under it.
+			// The unlit copy under a shaded lid got the same transform when it was made.
 			XmlAttribute transformAttr = document.CreateAttribute("transform");
 			transformAttr.Value = this.FormatMatrix(transform);
 			lid.Attributes.Append(transformAttr);
@@ -1341,9 +1340,9 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 					pathValue += " L " + rotUnitPt.X.ToString(FloatFormat, numberFormat) + " " + rotUnitPt.Y.ToString(FloatFormat, numberFormat);
 				}
 				// transform path
-				attr = this.document.CreateAttribute("transform");
-				attr.Value = this.FormatMatrix(this.MTransform2);
-				pathEl.Attributes.Append(attr);
+				XmlAttribute transformAttr = this.document.CreateAttribute("transform");
+				transformAttr.Value = this.FormatMatrix(this.MTransform2);
+				pathEl.Attributes.Append(transformAttr);
 			}
 			else
 			{
@@ -1429,7 +1428,7 @@ namespace DataDynamics.SharpGraph.Graphics.Devices
 				sideFillStyle= new Backdrop(GradientType.Vertical, colors[0],
 					colors[colors.Length - 1]);
 				sideFillStyle.FitToRectangle(new RectangleF((PointF) beg,
-					new SizeF((float) end.X, (float) end.Y)));
+					new SizeF((float) (end.X - beg.X), (float) (end.Y - beg.Y))));
 				ColorBlend blend= new ColorBlend(colors.Length);
 				blend.Colors= colors;
 				for (int j= 0; j < colors.Length; ++j)
