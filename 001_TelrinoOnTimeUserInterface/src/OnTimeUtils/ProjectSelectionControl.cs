@@ -426,7 +426,10 @@ namespace Telrino.OnTime.UserInterface.OnTimeUtils
 				_currentUser.Settings.UserView.SelectedProjectId = cbProjects.GetSelectedItemValue();
 				// The favourites are the list's first top node.
 				TreeNode node = cbProjects.ToolStripTreeViewDropDown.ToolStripTreeView.TreeView.SelectedNode;
-				while (node != null && node.Parent != null) node = node.Parent;
+				while (node != null && node.Parent != null)
+				{
+					node = node.Parent;
+				}
 				_currentUser.Settings.UserView.SelectedProjectIsFavorite = node != null && node.Index == 0;
 				OnSelectedProjectChanged();
 			}
